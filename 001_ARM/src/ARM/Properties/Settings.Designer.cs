@@ -1,0 +1,51 @@
+namespace ARM.Properties {
+    
+    
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.3.0.0")]
+    internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static Settings defaultInstance = ((Settings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new Settings())));
+        
+        public static Settings Default {
+            get {
+                return defaultInstance;
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        public global::System.Windows.Forms.FormWindowState MyState {
+            get {
+                return ((global::System.Windows.Forms.FormWindowState)(this["MyState"]));
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        public global::System.Drawing.Point MyLoc {
+            get {
+                return ((global::System.Drawing.Point)(this["MyLoc"]));
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        public global::System.Drawing.Size MySize {
+            get {
+                return ((global::System.Drawing.Size)(this["MySize"]));
+            }
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public global::System.Collections.Specialized.StringCollection GridColumnsWidth {
+            get {
+                return ((global::System.Collections.Specialized.StringCollection)(this["GridColumnsWidth"]));
+            }
+            set {
+                this["GridColumnsWidth"] = value;
+            }
+        }
+    }
+}

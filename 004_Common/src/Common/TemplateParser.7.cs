@@ -1,0 +1,6 @@
+namespace Common
+{
+    public partial class TemplateParser
+    {
+    }
+}

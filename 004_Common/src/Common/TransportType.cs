@@ -1,0 +1,16 @@
+namespace Common
+{
+    public enum TransportType
+    {
+        /// <summary>
+        /// ByEmail is 0, so an unset field defaults to email.
+        /// </summary>
+        ByEmail = 0,
+        ByUPPD = 1,
+        ByFTP = 2,
+        ByFile = 3,
+        ByWebAPI = 4,
+        GarPok = 5,
+        DataHub = 6
+    }
+}
