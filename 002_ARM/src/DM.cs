@@ -14,7 +14,7 @@ using Npgsql;
 
 namespace ARM
 {
-    public class DM
+    public partial class DM
     {
         public IDbConnection DBCon;
         public IDbDataAdapter DBAdap;

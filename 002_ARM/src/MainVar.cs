@@ -27,7 +27,7 @@ namespace ARM
     using System.Xml.Serialization;
     using static ARM.Properties.CommonResource;
 
-    public static class MainVar
+    public static partial class MainVar
     {
         public static string ConStr;    //Строка подключения к базе
         public static Form mainForm;   //ссылка текущую форму, чтобы тормозить при ошибках и т.п.
