@@ -1,0 +1,201 @@
+-- Seed data for a first start: system parameters, users and rights, dictionaries and a small
+-- sample configuration (one company, two substations, three metering points with meters,
+-- one scheme, one group) with a month of data up to today.
+
+------------------------------------------------------------------------------------------
+-- system parameters (t_sysparam: idparam, paramtype, paramname, val, paramdescr)
+------------------------------------------------------------------------------------------
+INSERT INTO t_sysparam VALUES
+ (1, 1, 'DB_VERSION', '5.0.0', 'Database version'),
+ (2, 1, 'MIN_VERS_ARM', '0.0.0.0', 'Minimal version of the ARM viewer'),
+ (3, 1, 'MIN_VERS_MANUAL', '0.0.0.0', 'Minimal version of ecManual'),
+ (4, 1, 'MIN_VERS_CONF', '0.0.0.0', 'Minimal version of Conf'),
+ (5, 1, 'MIN_VERS_MAIL', '0.0.0.0', 'Minimal version of MailServer'),
+ (6, 1, 'MIN_VERS_REPORT', '0.0.0.0', 'Minimal version of the report generator'),
+ (8, 1, 'USE_CHANNELS', '0', 'Use the channel list (t_channels) instead of A+/A-/R+/R-'),
+ (9, 1, 'DIV_FOR_PATH', ' / ', 'Separator of node paths'),
+ (10, 1, 'GLOBAL_COUNT', '0', 'Global counters'),
+ (11, 1, 'UPDATE_ENABLE', '0', 'Self-update through the database'),
+ (12, 1, 'USE_MAILER_SECTORS', '0', 'Mail server sectors'),
+ (13, 1, 'MAKETS_STORE_DEPTH', '365', 'Days the makets are kept'),
+ (14, 1, 'MAKETS_LOG_DEPTH', '90', 'Days the maket logs are kept'),
+ (15, 1, 'EXTEND_CONF_TREE', '0', 'Extended configuration tree'),
+ (16, 1, 'SORTNUM_READONLY', '0', 'Sort numbers read only'),
+ (17, 1, 'USE_MS_ARCHIVEDATA', '0', 'Keep maket data rows'),
+ (18, 1, 'SAVE_BILLING', '0', 'Billing numbers per meter'),
+ (19, 1, 'MIN_TREE_LEVEL', 'OBJECT', 'Node type of the consumer level'),
+ (20, 1, 'DB_LANG', 'uk', 'Language of the database texts'),
+ (21, 1, 'CHECK_SYNC_METER', '0', 'Check meter time synchronisation'),
+ (22, 1, 'DEF_METER_MINSYNC', '5', 'Default minimal time difference, s'),
+ (23, 1, 'DEF_METER_MAXSYNC', '600', 'Default maximal time difference, s'),
+ (24, 1, 'COMPANY_ID', '0', 'Own company'),
+ (25, 1, 'USE_DST', '0', 'Daylight saving time'),
+ (26, 1, 'USE_LAST_AUTOREAD', '0', 'Use the last meter reading'),
+ (27, 1, 'SCRIPT_DEEP', '1', 'Days scripts look back'),
+ (28, 1, 'DEFAULT_REQUEST_DEEP', '1', 'Days a request looks back'),
+ (29, 1, 'SALDO_PRECISION', '3', 'Balance precision'),
+ (30, 1, 'SALDO_CALC_DEEP', '1', 'Days balances look back'),
+ (31, 1, 'REMOTE_TASK_TIMEOUT', '60', 'Remote task timeout, s'),
+ (40, 2, 'TARIF_NAME', '1', 'T1'),
+ (41, 2, 'TARIF_NAME', '2', 'T2'),
+ (42, 2, 'TARIF_NAME', '3', 'T3'),
+ (43, 2, 'TARIF_NAME', '4', 'T4'),
+ (50, 2, 'ETYPE', '0', 'All'),
+ (51, 2, 'ETYPE', '1', 'Electricity'),
+ (52, 2, 'ETYPE', '2', 'Heat'),
+ (53, 2, 'ETYPE', '3', 'Water'),
+ (54, 2, 'ETYPE', '4', 'Gas'),
+ (60, 2, 'VOC_SOB', '1', 'Login'),
+ (61, 2, 'VOC_SOB', '2', 'Logout'),
+ (62, 2, 'VOC_SOB', '3', 'Error'),
+ (63, 2, 'VOC_SOB', '4', 'Connection'),
+ (64, 2, 'VOC_SOB', '13', 'Request error'),
+ (65, 2, 'VOC_SOB', '17', 'Connection of a linked point'),
+ (70, 2, 'VOC_PORTMODE', '0', 'Off'),
+ (71, 2, 'VOC_PORTMODE', '1', 'Polling'),
+ (80, 2, 'VOC_SECTOR', '1', 'Sector 1'),
+ (90, 2, 'MAKET_CLASS', '1', '30817'),
+ (100, 2, 'SCRIPT_TYPE', '0', 'Check'),
+ (101, 2, 'SCRIPT_TYPE', '1', 'Calculation'),
+ (110, 2, 'TP_ULINK', '0', 'Nodes'),
+ (111, 2, 'TP_ULINK', '1', 'Schemes'),
+ (112, 2, 'TP_ULINK', '2', 'Groups'),
+ (113, 2, 'TP_ULINK', '3', 'Points'),
+ (114, 2, 'TP_ULINK', '4', 'Reports'),
+ (115, 2, 'TP_ULINK', '5', 'Makets'),
+ (116, 2, 'TP_ULINK', '6', 'Transports'),
+ (117, 2, 'TP_ULINK', '7', 'DB functions'),
+ (120, 2, 'TP_ULINK', '100', 'All applications'),
+ (121, 2, 'TP_ULINK', '101', 'ARM'),
+ (122, 2, 'TP_ULINK', '102', 'Conf'),
+ (123, 2, 'TP_ULINK', '106', 'MailServer'),
+ (124, 2, 'TP_ULINK', '109', 'ecManual'),
+ (125, 2, 'TP_ULINK', '200', 'Functions');
+
+------------------------------------------------------------------------------------------
+-- users and rights
+-- admin / admin        : full access to every program (group 1)
+-- blocked / blocked    : blocked account (isblocked = 1), login refused with result 3
+-- noaccess / noaccess  : valid account whose group has NO_ACCESS (0) to all programs,
+--                        login refused with result 5 (user has no access to the program)
+-- pwd = Cryptor_RENSAVIA.Enc(password.PadRight(12)); dbpwd = Enc('postgres'.PadRight(12))
+------------------------------------------------------------------------------------------
+INSERT INTO web_groups VALUES (1, 'Administrators'), (2, 'Blocked'), (3, 'No access');
+
+INSERT INTO web_users (id, un, pwd, fio, idgr, isblocked, isclosed, dbun, dbpwd) VALUES
+ (1, 'admin', 'zzEwmNTsR0tfX8hNLnvvkA==', 'Administrator', 1, 0, 0, 'postgres', 'feAburlxfeZC0M2VEZXkNA=='),
+ (2, 'blocked', 'WRBT6l2hrmvSoISal/567A==', 'Blocked user', 2, 1, 0, 'postgres', 'feAburlxfeZC0M2VEZXkNA=='),
+ (3, 'noaccess', 'dSn0uIh3mmQSEAKwqgF1/g==', 'User without program access', 3, 0, 0, 'postgres', 'feAburlxfeZC0M2VEZXkNA==');
+SELECT setval('web_users_id_seq', 3);
+
+-- group rights: all nodes, schemes, groups, points, reports, makets, transports (idlink 0 = all)
+-- and AppList.ALL (100) with FULL_ACCESS (0xFFFF); group 3 has ALL with NO_ACCESS (0)
+INSERT INTO web_grouplink (idgr, tp, idlink)
+SELECT g, tp, 0 FROM unnest(ARRAY[1, 2, 3]) g, generate_series(0, 7) tp;
+INSERT INTO web_grouplink (idgr, tp, idlink) VALUES
+ (1, 100, 65535), (2, 100, 65535), (3, 100, 0);
+-- the same per user, for a login that reads the user's own rows (UseGroupAccess = false)
+INSERT INTO web_userlink (iduser, tp, idlink)
+SELECT u.id, l.tp, l.idlink FROM web_users u JOIN web_grouplink l ON l.idgr = u.idgr;
+
+------------------------------------------------------------------------------------------
+-- dictionaries
+------------------------------------------------------------------------------------------
+-- parenttype: ids of the node types a node may be put under, space separated; -1 = never
+-- added by hand
+INSERT INTO sp_typenode (idtype, typedenom, typename, parenttype) VALUES
+ (1, 'COMPANY', 'Company', ' 0 '),
+ (2, 'OBJECT', 'Object', ' 0 1 2 '),
+ (3, 'SHINA', 'Bus', ' 2 '),
+ (10, 'FIDER', 'Metering point', ' 1 2 3 '),
+ (11, 'METER', 'Meter', ' -1 '),
+ (12, 'CALCDATA', 'Calculated parameter', ' 1 2 3 20 21 '),
+ (13, 'LINK', 'Link to a point', ' 1 2 3 '),
+ (20, 'CDDIR', 'Folder of calculated parameters', ' 0 1 2 '),
+ (21, 'CDDIRGROUP', 'Group of calculated parameters', ' 20 21 '),
+ (22, 'TARIFF', 'Tariff', ' 20 21 '),
+ (30, 'MUDIR', 'Folder of devices', ' -1 ');
+
+INSERT INTO sp_typeschet (idtypeschet, nametypeschet, vendor, etype, schetmode, nametype) VALUES
+ (1, 'CE301', 'Energomera', 1, 1, 'CE301'),
+ (2, 'NIK 2303', 'NIK', 1, 1, 'NIK 2303'),
+ (3, 'Manual', 'Manual', 1, 0, 'Manual');
+
+INSERT INTO sp_grcom (idgrcom, nametype, value) VALUES (1, '30 min', 30), (2, '60 min', 60);
+
+INSERT INTO sp_typefiders (idtypefider, nametype) VALUES (0, 'Consumer'), (1, 'Feeder');
+
+INSERT INTO sp_seasonw (idstree, name) VALUES (1, 'Winter'), (2, 'Summer');
+
+INSERT INTO sp_zonenames (idzone, namezone, color) VALUES (1, 'Peak', 16711680), (2, 'Half-peak', 16776960), (3, 'Night', 255);
+
+INSERT INTO sp_unit (idunit, nameunit, sikoef, sortnum) VALUES (1, 'kWh', 1, 1), (2, 'kvarh', 1, 2);
+
+-- channels: dr 1..4 = A+, A-, R+, R-
+INSERT INTO sp_quality (idparam, txt, dr, etype, typeparam, unitref) VALUES
+ (1, 'Active energy import', 1, 1, 0, 1),
+ (2, 'Active energy export', 2, 1, 0, 1),
+ (3, 'Reactive energy import', 3, 1, 0, 2),
+ (4, 'Reactive energy export', 4, 1, 0, 2);
+INSERT INTO t_channels (noderef, paramref, cname, integration, unitref) VALUES
+ (1, 1, 'A+', 0, 1), (2, 2, 'A-', 0, 1), (3, 3, 'R+', 0, 2), (4, 4, 'R-', 0, 2);
+
+------------------------------------------------------------------------------------------
+-- sample configuration
+------------------------------------------------------------------------------------------
+INSERT INTO t_fiders (idfiders, idtypefider, namefider, data_set, modify_date, etype, ismanual, eiccode) VALUES
+ (1, 1, 'Feeder 1', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000011'),
+ (2, 1, 'Feeder 2', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000022'),
+ (3, 0, 'Consumer 3', '2024-01-01', '2024-01-01', 1, 1, '62Z0000000000033');
+
+INSERT INTO t_schet (idschet, idfiders, idtypeschet, idgrcom, serial, dt_start, isactive, idsubtypeschet) VALUES
+ (1, 1, 1, 1, 100001, '2024-01-01', 1, -1),
+ (2, 2, 1, 1, 100002, '2024-01-01', 1, -1),
+ (3, 3, 2, 1, 100003, '2024-01-01', 1, -1);
+
+INSERT INTO t_conftree (idnode, typedenom, nodename, objref, parentref, sortnum, etype) VALUES
+ (1, 'COMPANY', 'Demo company', 0, 0, 1, 0),
+ (2, 'OBJECT', 'Substation 1', 0, 1, 1, 0),
+ (3, 'FIDER', 'Feeder 1', 1, 2, 1, 1),
+ (4, 'METER', 'CE301 100001', 1, 3, 1, 1),
+ (5, 'FIDER', 'Feeder 2', 2, 2, 2, 1),
+ (6, 'METER', 'CE301 100002', 2, 5, 1, 1),
+ (7, 'OBJECT', 'Substation 2', 0, 1, 2, 0),
+ (8, 'FIDER', 'Consumer 3', 3, 7, 1, 1),
+ (9, 'METER', 'NIK 2303 100003', 3, 8, 1, 1);
+
+INSERT INTO t_nodeparam (idnode, paramdenom, paramval, dateval) VALUES (8, 'USE_MANUAL', '1', '2024-01-01');
+
+INSERT INTO t_tree (idtree, nametree, etype) VALUES (1, 'Main scheme', 1);
+SELECT setval('t_tree_idtree_seq', 1);
+INSERT INTO t_treemembers (idtree, idmember) VALUES (1, 1), (1, 2), (1, 3);
+
+INSERT INTO gr_descr (idgr, namegr, parentref, sortnum, islevel) VALUES (1, 'Substation 1 total', 0, 1, 0);
+INSERT INTO gr_sostav (idgr, idfiders, dr, znak) VALUES (1, 1, 1, 1), (1, 2, 1, 1);
+
+------------------------------------------------------------------------------------------
+-- sample data: 30-minute profile (d_gr30), hourly values (d_gr) and midnight readings
+-- (d_autoread) for A+ and A- of the three points, from 31 days ago up to today
+------------------------------------------------------------------------------------------
+INSERT INTO d_gr30 (val, real_val, real_val2, val_pokaz, rcode, idfiders, dt, ind, dr, h25, integrity, pr_val)
+SELECT v, v, null, null, 100, f, dt,
+       (extract(hour FROM dt) * 2 + extract(minute FROM dt) / 30)::integer + 1, d, 0, 100, null
+  FROM generate_series(1, 3) f, generate_series(1, 2) d,
+       generate_series(current_date - 31, current_date + interval '23 hours 30 minutes', interval '30 minutes') dt,
+       LATERAL (SELECT round((f * 10 + (3 - d) * 5 + 8 * sin(extract(epoch FROM dt) / 7200.0))::numeric, 3)::double precision AS v) x;
+
+INSERT INTO d_gr (idfiders, dt, ind, val, rcode, val_pokaz, dr, h25, rounded)
+SELECT idfiders, date_trunc('hour', dt), extract(hour FROM dt)::integer + 1, sum(val), 100, null, dr, 0, null
+  FROM d_gr30 GROUP BY idfiders, dr, date_trunc('hour', dt), extract(hour FROM dt);
+
+INSERT INTO d_autoread (idfiders, dt, dr, zn1, zn2, zn3, zn4, rcode)
+SELECT f.idfiders, day, f.dr, round((10000 + coalesce(s.tot, 0))::numeric, 3), round((6000 + coalesce(s.tot, 0) * 0.6)::numeric, 3),
+       round((4000 + coalesce(s.tot, 0) * 0.4)::numeric, 3), 0, 100
+  FROM (SELECT DISTINCT idfiders, dr FROM d_gr30) f
+  CROSS JOIN generate_series(current_date - 31, current_date, interval '1 day') day
+  LEFT JOIN LATERAL (SELECT sum(val) AS tot FROM d_gr30 g
+                      WHERE g.idfiders = f.idfiders AND g.dr = f.dr AND g.dt < day) s ON true;
+
+INSERT INTO d_jurnal (idfiders, dt, idsob, info) VALUES
+ (1, current_date - 2 + interval '10 hours', 1, 'Power on'),
+ (2, current_date - 1 + interval '11 hours', 2, 'Cover opened');
