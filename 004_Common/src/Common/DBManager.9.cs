@@ -1,8 +1,5 @@
 using ARM;
-using MailServer.MailSending;
 using Newtonsoft.Json;
-using Open.Core.ExceptionLogging.Core;
-using ProfileNetDAL;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
-using ACSSignatureVerification;
 
 namespace Common
 {

@@ -12,7 +12,7 @@ using Oracle.DataAccess.Client;
 
 namespace Common
 {
-    public static class GetDataClass
+    public static partial class GetDataClass
     {
         /// <summary>
         /// Перенести фидера из подготовки данных в dbo.IBS_PLATFORM

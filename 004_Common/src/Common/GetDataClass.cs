@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Common
 {
-    public static  class GetDataClass
+    public static partial class GetDataClass
     {
         /// <summary>
         /// Returns one of two shapes: the boxed double 0 when sD1 has no date, otherwise a

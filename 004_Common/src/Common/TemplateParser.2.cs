@@ -1,5 +1,4 @@
 using ARM;
-using Select.HtmlToPdf;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +6,6 @@ using System.Data;
 using ComponentFactory.Krypton.Toolkit;
 using HtmlAgilityPack;
 using System.Data.SqlClient;
-using ARM.Functions;
 using Common;
 
 namespace Common

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.IO;
-using ARM.Auxiliary;
 using ARM;
 
 namespace Common

@@ -1,14 +1,12 @@
 #region
 
 using ARM;
-using OBDEREN.DM;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using EicCodeData = Common.FiderRecalc.EicCodeData;
 using FiderAccTypes = ARM.MainVar.FiderAccTypes;
 using MailRoundType = Common.ERoundType;
 using EnergyUnits = Common.EnergyUnits;

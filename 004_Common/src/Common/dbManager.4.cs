@@ -5,7 +5,6 @@ using System.Data;
 
 using ARM;
 using ARM.UI;
-using ARM.HTMLParser;
 using Npgsql;
 using NpgsqlTypes;
 

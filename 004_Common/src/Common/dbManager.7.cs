@@ -209,7 +209,7 @@ WHERE idtransport = {tr.TransportId}";
             return (((fdrm & 0x01) != 0 && dr == 1) || ((fdrm & 0x02) != 0 && dr == 2) || ((fdrm & 0x04) != 0 && dr == 3) || ((fdrm & 0x08) != 0 && dr == 4)) && isMaskedDr;
 		}
 
-		public List<fiders_AUTOREAD_info> GetFiderDataAUTOREAD(DateTime date, dbManager.MailTaskRecord task, bool showEmptyDailyData, List<string> addParams = null, List<int> rCodes = null, bool isMax = false, int shiftDays = 0)
+		public List<fiders_AUTOREAD_info> GetFiderDataAUTOREAD(DateTime date, MailTaskRecord task, bool showEmptyDailyData, List<string> addParams = null, List<int> rCodes = null, bool isMax = false, int shiftDays = 0)
 		{
 			List<fiders_AUTOREAD_info> list = new List<fiders_AUTOREAD_info>();
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using ARM;
-using ARM.TransportPacket;
 using MailServer.Parser;
 using System.Linq;
 using Microsoft.Win32;

@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using BaseApi;
-using ARM.Prompt;
 
 namespace ARM.UI {
   /// <summary>

@@ -12,8 +12,9 @@ using System.Xml;
 using ARM;
 using ARM.Dispatcher;
 using Common;
-using MailLogging;
 using MailServer.Parser;
+using MailService = ARM.MailService;
+using Properties = ARM.Properties;
 
 namespace MailServer.Dispatcher
 {

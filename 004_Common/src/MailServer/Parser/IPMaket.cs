@@ -10,6 +10,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using static ARM.MainVar;
+using Properties = ARM.Properties;
 
 namespace MailServer.Parser
 {

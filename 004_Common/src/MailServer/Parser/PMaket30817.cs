@@ -425,7 +425,7 @@ namespace MailServer.Parser
 						// Writes 24 hours on a normal day and 25 when the date counts as Standard
 						// time, so the extra hour is kept.
 						int lTimeDelta = 23;
-						if (ARM.UI.DayLightSavingTime.GetDayLightSavingTime(date, ARM.Config.Instance.IsUseDaylightSavingTime) == DaylightSavingTimeEnum.Standard)
+						if (ARM.UI.DayLightSavingTime.GetDayLightSavingTime(date, ARM.Config.Instance.IsUseDaylightSavingTime) == ARM.UI.EDayLightSavingType.RegularDate)
 							lTimeDelta++;
 
 						if (count > lTimeDelta)

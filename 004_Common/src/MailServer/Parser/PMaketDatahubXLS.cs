@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using ARM;
 using Common;
+using Office;
 
 namespace MailServer.Parser
 {

@@ -5,7 +5,6 @@ using ARM;
 using Common;
 using static ARM.ClassExtentions;
 using static ARM.MainVar;
-using static Common.Messages;
 using static ARM.Properties.CommonResource;
 
 namespace MailServer.Parser

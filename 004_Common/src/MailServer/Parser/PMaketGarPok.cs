@@ -9,7 +9,6 @@ using ARM;
 using Common;
 using static ARM.MainVar;
 using static ARM.ClassExtentions;
-using static Common.Messages;
 using static ARM.Properties.CommonResource;
 
 namespace MailServer.Parser

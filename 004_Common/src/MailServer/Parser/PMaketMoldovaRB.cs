@@ -5,8 +5,8 @@ using System.IO;
 using System.Text;
 using System.Globalization;
 using Common;
+using Office;
 using ARM;
-using GlobalDataBaseConnection;
 using System.Windows.Forms;
 using System.Linq;
 

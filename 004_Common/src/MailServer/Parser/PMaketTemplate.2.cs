@@ -13,7 +13,6 @@ namespace MailServer.Parser
 {
   internal partial class PMaketTemplate : IPMaket
   {
-    private readonly int maketId;
 
     public override IPMaket DoParsing(FileStream fin, ref Common.SMaketProcessingResult dataResult, int transportId)
     {

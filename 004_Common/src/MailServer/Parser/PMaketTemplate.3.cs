@@ -1,5 +1,4 @@
 using ARM.Properties;
-using Common.SigningData;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -317,11 +317,11 @@ namespace MailServer.Parser
             // Header, body and footer always exist. C_GROUP blocks are added as they appear. Every
             // tag's text is appended to the block selected by templateType together with
             // currentGroup.
-            var workingArrays = new List<TemplateWorkingArray>
+            var workingArrays = new List<TemplateWorkingPart>
             {
-                new TemplateWorkingArray(Common.WPTemplateType.Header, "header"),
-                new TemplateWorkingArray(Common.WPTemplateType.Body, "body"),
-                new TemplateWorkingArray(Common.WPTemplateType.Footer, "footer")
+                new TemplateWorkingPart(Common.WPTemplateType.Header, "header"),
+                new TemplateWorkingPart(Common.WPTemplateType.Body, "body"),
+                new TemplateWorkingPart(Common.WPTemplateType.Footer, "footer")
             };
 
 
@@ -382,7 +382,7 @@ namespace MailServer.Parser
                             case "C_GROUP":
                                 // A C_GROUP is linked to the block it opens in. That block gets a
                                 // "{n}" placeholder that will expand to the group's rendered rows.
-                                var cGroup = new TemplateWorkingArray(WPTemplateType.C_Group, null, MethodExtensions.GetWorkingElem(workingArrays, templateType, currentGroup));
+                                var cGroup = new TemplateWorkingPart(WPTemplateType.C_Group, null, MethodExtensions.GetWorkingElem(workingArrays, templateType, currentGroup));
 
                                 var _tmpRootCG = MethodExtensions.GetWorkingElem(workingArrays, templateType, currentGroup);
                                 if (_tmpRootCG != null)

@@ -4,10 +4,8 @@ using System.Linq;
 using Common;
 using ARM;
 using System.Text;
-using ARM.Structs;
 using ARM.Properties;
 using HtmlAgilityPack;
-using Select.HtmlToPdf;
 
 namespace MailServer.Parser
 {
@@ -27,12 +25,12 @@ namespace MailServer.Parser
     /// <param name="roundPlace">Точность округления значений энергии</param>
     /// <param name="suppressEmptyRows">Пропустить пустые строки в таблицах или записать в ячейку отсутствия данных</param>
     /// <returns>Документ</returns>
-    private string DoDeParsingTemplate(IEnumerable<FiderGrInfo> fidersList, List<TemplateWorkingArray> workingArray, string grouping, DateTime date, bool wo4950HalfHour, ERoundType roundType,
+    private string DoDeParsingTemplate(IEnumerable<FiderGrInfo> fidersList, List<TemplateWorkingPart> workingArray, string grouping, DateTime date, bool wo4950HalfHour, ERoundType roundType,
       int roundPlace, bool suppressEmptySummerHour, bool suppressEmptyRows)
     {
       // Rows come from the body template or from the group border template whose name matches the
       // grouping.
-      TemplateWorkingArray workArr = workingArray.GetWorkingElem(grouping == "body" ? WPTemplateType.Body : WPTemplateType.GroupBorder, grouping);
+      TemplateWorkingPart workArr = workingArray.GetWorkingElem(grouping == "body" ? WPTemplateType.Body : WPTemplateType.GroupBorder, grouping);
       // A leading "-" in Sort reverses order: "-GroupNum" gives sortDesc -1 and sort "GroupNum".
       int sortDesc = workArr.Sort?.StartsWith("-") ?? false ? -1 : 1;
       string sort = workArr.Sort?.TrimStart('-');

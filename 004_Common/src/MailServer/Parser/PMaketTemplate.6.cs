@@ -9,7 +9,6 @@ namespace MailServer.Parser
 {
   partial class PMaketTemplate : IPMaket
   {
-    int taskId = 0;
 
     public string IsThisStrExists(string origin, string str)
     {
@@ -82,7 +81,7 @@ namespace MailServer.Parser
     #region DoDeParsing DoDeParsingCommon
 
     public void DoDeParsingCommon(List<FiderGrInfo> fidersList, DateTime date, StreamWriter newFile, bool wo4950HalfHour, int inTransport, 
-      List<TemplateWorkingArray> inWorkingArray, ERoundType roundType, int roundPlace, bool suppressEmptySummerHour, bool suppressEmptyRows)
+      List<TemplateWorkingPart> inWorkingArray, ERoundType roundType, int roundPlace, bool suppressEmptySummerHour, bool suppressEmptyRows)
     {
       if (fidersList == null)
       {
@@ -120,7 +119,7 @@ namespace MailServer.Parser
             suppressEmptyRows));
           // Argument lists are cleared once the body has been rendered, so the working array
           // cannot be reused for another date after this call.
-          foreach (TemplateWorkingArray templ in inWorkingArray)
+          foreach (TemplateWorkingPart templ in inWorkingArray)
           {
             templ.ArgList?.Clear();
             templ.Parent?.ArgList?.Clear();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ARM;
 using Common;
-using MailServer.Template;
 
 namespace MailServer.Parser
 {
@@ -22,7 +21,7 @@ namespace MailServer.Parser
         /// groupingType, or else from the nearest Gr15/Gr30/Gr60 ancestor of workArr. The default
         /// is 30 minutes.
         /// </summary>
-        private IEnumerable<FiderGrInfo> SplitByIntervals(FiderGrInfo f, string groupingType, TemplateWorkingArray workArr,
+        private IEnumerable<FiderGrInfo> SplitByIntervals(FiderGrInfo f, string groupingType, TemplateWorkingPart workArr,
                                                           bool wo4950HalfHour, bool suppressEmptySummerHour, DateTime date)
         {
             var integr = 30;

@@ -3,7 +3,6 @@ using System.Data.OleDb;
 using Common;
 using ESignLib;
 using MailKit;
-using MailServer.Parser.DDS;
 using Exception = System.Exception;
 
 namespace MailServer.Parser

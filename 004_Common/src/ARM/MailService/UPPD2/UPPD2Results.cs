@@ -1,10 +1,6 @@
 using System.Windows.Forms;
-using ARM.PluginLib;
 using ARM.Common;
-using ARM.Agents;
 
-using ARM.IBSPersonal.Structures;
-using ARM.IBSPersonal;
 
 namespace ARM.MailService.UPPD2
 {
