@@ -497,6 +497,106 @@ namespace ARM
         /// </summary>
         public int LastMeterAccuracyClass;
 
+        // ecManual (ecManual.cfg)
+        public bool AllowMeterDataEdit = false;
+        public string AutoTemplateStartCell = "3;1";
+        public string ConsumptionTemplateStartCell = "3;1";
+        public string MonthGrTemplateStartCell = "6;3";
+        public int FillType;
+        public int PotrFillType;
+        public int PrognosisFillType;
+        public bool NeedRecalcData = true;
+        public bool UseLogDetail = false;
+        public bool UseLogForm = true;
+        public int importThreadCount = 1;
+        public bool btnFinderChecked;
+        public bool btnResourceChecked;
+        public bool cbAutoFillChecked;
+        public bool cbFixDataChecked;
+        public bool cbUseZoneChecked;
+        public int chbResourceSelIndex;
+        public bool chisOnlyActive = true;
+        public string clcDr = "1";
+        public string clcDr30 = "1";
+        public string clcDrPotr = "1";
+        public string clcDrTn = "1";
+        public bool dontShowGeneral = false;
+        public int wTreeWidth;
+        public Size wSizeMass;
+        public Point wPointMass;
+
+        // Conf (Conf.cfg)
+        public bool AskExit = true;
+        public Size MainConfSize;
+        public Point MainConfPoint;
+        public FormWindowState MainConfFormState;
+        public bool BypassAnalysisIsOpened;
+        public bool MailerLogIsOpened;
+        public bool MetrologyAnalysisIsOpened;
+        public bool PortScheduleAnalysisIsOpened;
+        public bool ReplaceHistoryIsOpened;
+        public bool RequestAnalysisIsOpened;
+        public bool SendedAnalysisIsOpened;
+        public bool TimeAnalysisIsOpened;
+        public string GridFilterCheckedColumns = "";
+        public string MaketsAddressesBuffer = "";
+        public Size RequestAnalysisFormSize;
+        public Point RequestAnalysisFormLocation;
+        public FormWindowState RequestAnalysisFormState;
+        public int RequestAnalysisMainSpliterDist = 250;
+        public int RequestAnalysisContentSpliterDist = 250;
+        public Size SendedAnalysisSize;
+        public Point SendedAnalysisPoint;
+        public FormWindowState SendedAnalysisFormState;
+        public int SendedAnalysisSpliterDist = 250;
+        public int SendedAnalysisDataSpliterDist = 250;
+        public bool SendedAnalysisDiffsCollapsed;
+        public int SendedAnalysisCbbDateType;
+        public bool SendedAnalysisCbNotFull;
+        public bool SendedAnalysisChbSeveralTimes;
+        public bool SendedAnalysisChbDiffs;
+        public bool TypeMaketVocabShowId = false;
+        public bool UseImportByOriginalNum = false;
+        public bool UseSimplePatch = false;
+
+        // Conf and MailServer: mail sending
+        public string smtpServer = "";
+        public string smtpLogin = "";
+        public string smtpDomain = "";
+        public bool smtpDomainTrue = false;
+        public int SecSMTPDelay = 0;
+        public int SendingDelay = 0;
+
+        // MailServer (MailServer.cfg)
+        public int MailerSector = 1;
+        public int autoLoginTimeout = 0;
+        public bool toTray = false;
+        public bool close2Tray = false;
+        public int SelectedTab;
+        public int logLevel = 1;
+        public string schedulerPath = ".\\Scheduler";
+        public int MaxConnectionCnt = 5;
+        public int DataHubTimeout = 30000;
+        public int PrecisionTAR = 2;
+        public bool PrecisionLimitCheck = false;
+        public bool DataSummCheck = true;
+        public bool IsMailbodyISO = false;
+        public bool AddAttachmentsWhenInbody = false;
+        public string AdvertFileName = "";
+        public bool IsUseExternConnModules = false;
+        public int RetransmittingCnt = 3;
+        public int UPPDSessionTimeout = 30;
+        public int SignTimestampCnt = 3;
+        public int ReSignTimeoutSec = 5;
+        public int GarPokGetStatusAttemptsCount = 10;
+        public int GarPokGetStatusPauseSec = 10;
+        public string GarPokJsonBodyTemplate = "";
+        public string DBFConnectionStr = "Provider=VFPOLEDB.1;Data Source={0};";
+        public string ParadoxConnectionStr = "Provider=Microsoft.Jet.OLEDB.4.0;Extended Properties=Paradox 5.x;";
+        public bool SyriToRounding = false;
+        public bool SyriToDoubling = false;
+        public bool UseZipPacking = false;
+
         /// <summary>
         /// This is static and not part of the settings, so the attribute keeps it out of the XML.
         /// </summary>
