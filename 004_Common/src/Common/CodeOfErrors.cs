@@ -21,3 +21,27 @@ namespace Common
         public const int eDebug = 4;
     }
 }
+
+namespace Common
+{
+    /// <summary>
+    /// Log levels of the archive and parser steps for WWErrors.ToConsole.
+    /// </summary>
+    public static class LogLevel
+    {
+        public const int ERROR = 1;
+        public const int High = 1;
+        public const int Medium = 2;
+        public const int Low = 3;
+        public const int TRACE = 4;
+    }
+
+    /// <summary>
+    /// Log level of the mail archive messages.
+    /// </summary>
+    public enum ConsoleMsgType
+    {
+        MailError = 1,
+        MailDebug = 3
+    }
+}

@@ -10,5 +10,6 @@ namespace Common
       Autoread,  
       Paradox,
       Heat,
+      Undef = None,
   }
 }

@@ -13,6 +13,7 @@ namespace Common
         public int DrAMinus;
         public int DrRPlus;
         public int DrRMinus;
+        public static readonly DirectionMask NoMask;
     }
 
 }

@@ -38,5 +38,6 @@ namespace Common
       /// Tailed MATH.ROUND for a DEVREGION_63, but *10 
       /// </summary>
       TAILED_MT_DAY,
+      NONE = NOTHING,
   }
 }

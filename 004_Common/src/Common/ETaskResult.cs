@@ -12,6 +12,7 @@ namespace Common
       /// <summary>
       /// Members are numbered by position, so AllOk is 2 and ParallelProcessing is 4.
       /// </summary>
-      ParallelProcessing
+      ParallelProcessing,
+      ConnectionError = TransportError
   }
 }

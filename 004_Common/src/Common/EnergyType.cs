@@ -18,6 +18,7 @@ namespace Common
     public enum EnergyUnits
     {
         KWt,
+        Default = KWt,
         MWt
     }
 }

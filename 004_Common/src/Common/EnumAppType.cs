@@ -9,6 +9,7 @@ namespace Common
         /// Exe is 0 and is the default for an unset field.
         /// </summary>
         Exe,
-        Service
+        Service,
+        TrayProcess = Exe
     }
 }

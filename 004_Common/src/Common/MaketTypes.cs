@@ -57,6 +57,8 @@ namespace Common
 
         //приём данных о компании
         Maket_IBS_CompanyParamsReceive,
+        Maket_ObvoFen,
+        Maket_30921 = 30921,
 
         /// <summary>
         /// These values are explicit so they stay fixed however the members above change.

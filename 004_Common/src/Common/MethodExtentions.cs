@@ -487,7 +487,7 @@ namespace Common
             // The database log is written whatever LoggerLevel is, unlike the file log. Its
             // string.Format is not guarded, so a bad format string throws here. Single quotes
             // become double quotes only in the database text.
-            MainVar.ToDbLog(MainVar.localDM, isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Info,
+            MainVar.ToDbLog(MainVar.localDM, isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Message,
                 Program.form.GlobalRequestID, string.Format(message.Replace('\'', '"'), args), inSession);
         }
         #endregion

@@ -11,5 +11,6 @@ namespace Common
         public int RTwo;
         public int RThree;
         public int RFour;
+        public static readonly QuadrantMask NoMask;
     }
 }

@@ -7,6 +7,8 @@ namespace Common
         /// it to text gives only one of the names.
         /// </summary>
         WrongEmptyDataFider = 100,
-        WrongEmptyDataGroup = 100
+        WrongEmptyDataGroup = 100,
+        RCodeForFider = WrongEmptyDataFider,
+        RCodeForConsumer = WrongEmptyDataGroup
     }
 }

@@ -7,6 +7,8 @@ namespace Common
         /// neither.
         /// </summary>
         SENDING = -1,
-        RECEIVING = 1
+        RECEIVING = 1,
+        Output = SENDING,
+        Input = RECEIVING
     }
 }

@@ -11,6 +11,14 @@ namespace Common
         ByFile = 3,
         ByWebAPI = 4,
         GarPok = 5,
-        DataHub = 6
+        DataHub = 6,
+        EMAIL = ByEmail,
+        FTP = ByFTP,
+        WEB = ByWebAPI,
+        UPPD = ByUPPD,
+        NetworkFolder = ByFile,
+        REST = DataHub,
+        INTERNAL = 7,
+        None = -1
     }
 }

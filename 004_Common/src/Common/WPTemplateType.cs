@@ -9,7 +9,8 @@ namespace Common
         /// <summary>
         /// C_Group walks the structure at the highest branching level.
         /// </summary>
-        C_Group,    //обход на высоком уровне ветвления, обязателен для МЭК-01, для МЭК-07 не обязателен
+        C_Group,
+        GroupBorder,    //обход на высоком уровне ветвления, обязателен для МЭК-01, для МЭК-07 не обязателен
     }
 
 }

@@ -444,7 +444,7 @@ SELECT typedenom, idnode, lvl FROM tree";
 
 			DataSet dsFidersGroup = new DataSet();
             
-			string data = GetDataField(task.UseLoss, task.LossOnly, task.UseKoef, "gr.");
+			string data = GetDataField(task.UseLoss, task.LossOnly, task.UseKoef, "gr.", false, task.IsForecast);
 			// The range is half-open, [startingDate, date). Rows with rcode 202 are left out, and
 			// MWt divides the kWh values by 1000.
 			string query = $@"
@@ -498,8 +498,8 @@ FROM (SELECT {data}{( task.EnergyUnit == EnergyUnits.MWt ? " / 1000" : string.Em
 					throw new Exception( string.Format( ARM.Properties.CommonResource.logRoundGrAbort, integration ) );
 			}
 
-			string FidersData = GetDataField(taskId.UseLoss, taskId.LossOnly, taskId.UseKoef, "d.");
-			string BypassData = GetDataField(taskId.UseLoss, taskId.LossOnly, taskId.UseKoef, "d2.");
+			string FidersData = GetDataField(taskId.UseLoss, taskId.LossOnly, taskId.UseKoef, "d.", false, taskId.IsForecast);
+			string BypassData = GetDataField(taskId.UseLoss, taskId.LossOnly, taskId.UseKoef, "d2.", false, taskId.IsForecast);
 			// Each slot is the group sum of signed members, rounded to 5 places. The slot counts
 			// as 0 when the group has a bypass fider and that fider had any zero half-hour in the
 			// same day and slot.

@@ -293,7 +293,7 @@ WHERE {SqlAccessAdd} AND {sqlWhere}");
                         H25AtNaturalPosition = GetCBValue(flags, 4096),
                         FinalColon = GetCBValue(flags, 2),
                         FinalCR = GetCBValue(flags, 4),
-                        EnergyUnit = (this.GetInt(row["energyunit"], 0) == 0) ? EnergyUnits.Default : EnergyUnits.MWt,
+                        EnergyUnit = (GetInt(row["energyunit"], 0) == 0) ? EnergyUnits.Default : EnergyUnits.MWt,
                         UseLoss = GetCBValue(flags, 32),
                         LossOnly = GetCBValue(flags, 256),
                         DateMask = row["date_mask"].ToString(),
@@ -301,7 +301,7 @@ WHERE {SqlAccessAdd} AND {sqlWhere}");
                         ZeroValue = row["zero_value"].ToString(),
                         NullValue = row["null_value"].ToString(),
                         IsForecast = GetCBValue(flags, 2048),
-                        DisablePokazRecalc = this.IsDisablePokazIsSQLFields && this.GetBool(row["disable_pokaz_recalc"]),
+                        DisablePokazRecalc = this.IsDisablePokazIsSQLFields && GetBool(row["disable_pokaz_recalc"]),
                         TextEncoding = GetInt(row["text_encoding"], 0),
                         RoundingType = (ERoundType) GetInt(row["roundtype"], 0),
                         RoundingPlace = GetInt(row["roundplace"], 0),
@@ -490,7 +490,7 @@ DELETE FROM ms_tasks WHERE idtask = {taskId};";
         /// <summary>
         /// Загрузка принятых точек учёта в задании
         /// </summary>
-        public List<FiderInfo> GetAcceptedFiders(int taskId) {
+        public List<global::Common.FiderInfo> GetAcceptedFiders(int taskId) {
             // Only feeders whose tree node is of type FIDER or CALCDATA are listed. The busbar and
             // object levels are optional, so their names may be empty.
             var query = $@"
@@ -505,13 +505,13 @@ LEFT JOIN sp_usertypeschet ss on sch.idsubtypeschet = ss.idsubtype
 ORDER BY mf.sortnum";
             // A failed query returns null rather than an empty list.
             var table = this.dmExecQryNE(query);
-            return table == null ? null : table.Rows.Cast<DataRow>().Select(r => new FiderInfo() {
+            return table == null ? null : table.Rows.Cast<DataRow>().Select(r => new global::Common.FiderInfo() {
                 FiderObject = r["nameobjects"].ToString(),
-                FiderCode = this.GetInt(r["idfiders"], 0),
+                FiderCode = GetInt(r["idfiders"], 0),
                 FiderCodeInMaket = r["codeinmaket"].ToString(),
                 FiderName = r["namefider"].ToString(),
-                Direction = MainVar.DirectionToStr(this.GetInt(r["direction"], 0)),
-                IsCalcData = this.GetInt(r["idtypefider"], 0) == -2,
+                Direction = MainVar.DirectionToStr(GetInt(r["direction"], 0)),
+                IsCalcData = GetInt(r["idtypefider"], 0) == -2,
                 FiderPath = r["pathfider"].ToString(),
                 SerialNumber = r["serial"].ToString(),
                 SortNum = r["sortnum"].ToString(),

@@ -246,12 +246,12 @@ namespace Common
     // Влияние коэффициента трансформации на знания активной и реактивной энергии
     bool GetUseKoef(int taskId)
     {
-      return GetCBValue(dm.GetNumberNE("SELECT combine_bitmap FROM ms_tasks WHERE idtask = {0}", taskId), (int)ARM.TransportPacket.TransportCombineBitmapFields.bmaAcceptNetValues);
+      return GetCBValue(dm.GetNumberNE("SELECT combine_bitmap FROM ms_tasks WHERE idtask = {0}", taskId), (int)TaskCombineMasks.UseKoef);
     }
     // Влияние идет ли расчет по параметрам контракта энергию Фидера
     bool GetUseLoss(int taskId)
     {
-      return GetCBValue(dm.GetNumberNE("SELECT combine_bitmap FROM ms_tasks WHERE idtask = {0}", taskId), (int)ARM.TransportPacket.TransportCombineBitmapFields.bmaAcceptPokazLoss);
+      return GetCBValue(dm.GetNumberNE("SELECT combine_bitmap FROM ms_tasks WHERE idtask = {0}", taskId), (int)TaskCombineMasks.UseLoss);
     }
 
     // Получить коеффициент трансформации

@@ -13,6 +13,12 @@ namespace Common
         /// <summary>
         /// DontSend is 4, the last value.
         /// </summary>
-        DontSend
+        DontSend,
+        Error = DataError,
+        DataNoFull = DataNotFull,
+        DataPartial = DataNotFull,
+        DataErrTemplate = DataError,
+        DataTypeMissmatch = DataError,
+        EnergyAreaIdentifyError = DataError
     }
 }

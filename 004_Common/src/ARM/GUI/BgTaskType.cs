@@ -11,5 +11,7 @@ namespace ARM.GUI
       /// переключить из режима ручного запуска в авто и обратно
       /// </summary>
       Automatic,
+      ByTransport = ByTransportId,
+      ByTask = ByTaskId,
   }
 }

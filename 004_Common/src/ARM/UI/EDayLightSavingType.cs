@@ -8,5 +8,7 @@ namespace ARM.UI {
     SummerToWinter,
     WinterToSummer,
     RegularDate,
+    None = RegularDate,
+    NoDayLightSavingTime = RegularDate,
   }
 }

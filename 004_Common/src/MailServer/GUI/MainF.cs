@@ -595,7 +595,7 @@ namespace MailServer.GUI
                 if (tranks != null)
                 {
                     // ToDictionary throws on a duplicate TaskId; the counts are for the log only.
-                    taskState = tranks.SelectMany(t => Program.dbManager.GetTasksByTransport(t.TransportId)).ToDictionary(t => t.TaskId, t => t.IsActive);
+                    taskState = tranks.SelectMany(t => Program.dbManager.GetTasksByTransport(t.TransportId, DateTime.Now)).ToDictionary(t => t.TaskId, t => t.IsActive);
                 }
 
                 var actCnt = taskState.Count(t => t.Value);
@@ -1036,7 +1036,7 @@ namespace MailServer.GUI
                 DateTime dtDel = DateTime.Now;
                 dtDel = dtDel.Date;
                 dtDel = dtDel.AddDays(-Config.Instance.DataStorageDays);
-                Program.dbManager.DeleteOldArchiveData(MainVar.localDM, dtDel);
+                Program.dbManager.DeleteOldArchiveData(MainVar.localDM, dtDel, false);
             }
         }
 

@@ -165,12 +165,12 @@ namespace MailServer.Parser
                 {
                     db.Connect();
                     string[] arr = queryArr.Cast<string>().ToArray();
-                    WWErrors.ToConsole(MsgType.MSG, transportId,
+                    WWErrors.ToConsole((int)MsgType.MSG, transportId,
                         "AddToD_GR->SQL request count: " + arr.Length, false);
-                    WWErrors.ToConsole(MsgType.MSG, transportId
+                    WWErrors.ToConsole((int)MsgType.MSG, transportId
                         , "AddToD_GR->Start SQL request: " + string.Join("", arr), false);
                     db.ExecSQL((string[])queryArr.ToArray(typeof(string)));
-                    WWErrors.ToConsole(MsgType.MSG, transportId,
+                    WWErrors.ToConsole((int)MsgType.MSG, transportId,
                         "AddToD_GR->SQL request done", false);
                 }
                 finally
@@ -197,9 +197,9 @@ namespace MailServer.Parser
                 try
                 {
                     db.Connect();
-                    WWErrors.ToConsole(MsgType.MSG, inTransport, "ProcessData count: " + inFidersList.Count, false);
+                    WWErrors.ToConsole((int)MsgType.MSG, inTransport, "ProcessData count: " + inFidersList.Count, false);
                     Program.dbManager.ProcessAcceptedData(db, inFidersList, inStartDate, inFinishDate, inTransport, inDBUpdateType, disablePokazRecalc);
-                    WWErrors.ToConsole(MsgType.MSG, inTransport, "ProcessData done", false);
+                    WWErrors.ToConsole((int)MsgType.MSG, inTransport, "ProcessData done", false);
                 }
                 finally
                 {
@@ -232,7 +232,7 @@ namespace MailServer.Parser
             bool isHeatGR = inDBUpdateType == DBProcessTypeEnum.Heat;
             List<MaketData> maketDataList = myIMaket.Maket.ParamList.Cast<MaketData>().ToList();
 
-            WWErrors.ToConsole(MsgType.MSG,
+            WWErrors.ToConsole((int)MsgType.MSG,
                 transportId, "AddToDataBaseCommon() Start");
 
             var WaitingFidersList = Program.dbManager.GetWaitingFidersList(inTaskID, myIMaket.Maket.DrMask, myIMaket.Maket.Quadrants, inDBUpdateType, myIMaket.Maket.mDate);
@@ -248,12 +248,12 @@ namespace MailServer.Parser
             // a zero result is returned.
             if (WaitingFidersList == null)
             {
-                WWErrors.ToConsole(MsgType.ERR, myIMaket.SessionId, transportId, true, Properties.CommonResource.errIPMNoFiders,
+                WWErrors.ToConsole((int)MsgType.ERROR, myIMaket.SessionId, transportId, true, Properties.CommonResource.errIPMNoFiders,
                     myIMaket.Maket.maket, myIMaket.DstFileNameLnk);
                 return new SMaketProcessingResult(0);
             }
 
-            WWErrors.ToConsole(MsgType.MSG,
+            WWErrors.ToConsole((int)MsgType.MSG,
                 transportId, "AddToDataBaseCommon() - WaitingFidersList done");
 
             // One flag per expected fider, set when a matching row with data has been seen.
@@ -275,7 +275,7 @@ namespace MailServer.Parser
                     // the whole maket before anything is written, returning the zero result.
                     if (divItemAccepted[divItemIter])
                     {
-                        WWErrors.ToConsole(MsgType.ERR, myIMaket.SessionId, transportId, true, Properties.CommonResource.errIPMDubleFider,
+                        WWErrors.ToConsole((int)MsgType.ERROR, myIMaket.SessionId, transportId, true, Properties.CommonResource.errIPMDubleFider,
                             myIMaket.DstFileNameLnk, tempMaket.mCodeFider, tempMaket.mCodeParam);
                         return retVal;
                     }
@@ -297,7 +297,7 @@ namespace MailServer.Parser
                         else
                         {
                             string[] periodMask = myIMaket.Maket.DataAllocMask.Split(',');
-                            WWErrors.ToConsole(MsgType.WARN,
+                            WWErrors.ToConsole((int)MsgType.WARNING,
                                 transportId, Properties.CommonResource.errIPMFillField, DataAllocMask);
                             for (int i = 0; i < periodMask.Length; i++)
                             {
@@ -312,7 +312,7 @@ namespace MailServer.Parser
                         // IntPeriod must be positive, since it is the divisor here.
                         if (ss != myIMaket.Maket.IntPeriod)
                         {
-                            WWErrors.ToConsole(MsgType.WARN, myIMaket.SessionId, transportId, true, Properties.CommonResource.errIPMEmptyString,
+                            WWErrors.ToConsole((int)MsgType.WARNING, myIMaket.SessionId, transportId, true, Properties.CommonResource.errIPMEmptyString,
                                 myIMaket.DstFileNameLnk, tempMaket.mCodeFider, tempMaket.mCodeParam,
                                 100 * ss / myIMaket.Maket.IntPeriod);
                             // A row with some intervals missing still counts as received if at
@@ -329,7 +329,7 @@ namespace MailServer.Parser
                 }
             }
 
-            WWErrors.ToConsole(MsgType.MSG,
+            WWErrors.ToConsole((int)MsgType.MSG,
                 transportId, "AddToDataBaseCommon() - ItemAccepted done");
 
             // The completeness count starts at the full number of expected fiders and is reduced
@@ -339,7 +339,7 @@ namespace MailServer.Parser
             {
                 if (!divItemAccepted[i])
                 {
-                    WWErrors.ToConsole(MsgType.WARN, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMLoadData,
+                    WWErrors.ToConsole((int)MsgType.WARNING, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMLoadData,
                         myIMaket.DstFileNameLnk, WaitingFidersList[i].FiderCodeInMaket, WaitingFidersList[i].Direction);
                     retVal.DataPercentage -= 1.0f;
                 }
@@ -368,7 +368,7 @@ namespace MailServer.Parser
                 var dRMaskDict = Program.dbManager.GetFiderDrMaskByCodeInMaket(inTaskID, myIMaket.Maket.mDate, fidernames, isParadox, out wrongCode);
                 if (dRMaskDict == null)
                 {
-                    WWErrors.ToConsole(MsgType.ERR, myIMaket.SessionId, transportId, true, "В прикрепленных объетах обнаружены повторяющиеся коды в макете: {0}. Прием этого макета прерывается.", wrongCode);
+                    WWErrors.ToConsole((int)MsgType.ERROR, myIMaket.SessionId, transportId, true, "В прикрепленных объетах обнаружены повторяющиеся коды в макете: {0}. Прием этого макета прерывается.", wrongCode);
                     return retVal;
                 }
 
@@ -381,7 +381,7 @@ namespace MailServer.Parser
                     divItemIter = WaitingFidersList.FindIndex(w => w.FiderCodeInMaket == tempMaket.mCodeFider && w.Direction == tempMaket.mCodeParam);
                     if (divItemIter < 0)
                     {
-                        WWErrors.ToConsole(MsgType.WARN, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMFiderWrong,
+                        WWErrors.ToConsole((int)MsgType.WARNING, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMFiderWrong,
                             tempMaket.mCodeFider, tempMaket.mCodeParam);
                         continue;
                     }
@@ -392,7 +392,7 @@ namespace MailServer.Parser
                     {
                         if (!MaketsCanReceiveToCalcData.Contains(maket) && !task.IsForecast)
                         {
-                            WWErrors.ToConsole(MsgType.ERR, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMCantReceiveToCalcData,
+                            WWErrors.ToConsole((int)MsgType.ERROR, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMCantReceiveToCalcData,
                                 tempMaket.mCodeFider);
                             continue;
                         }
@@ -405,7 +405,7 @@ namespace MailServer.Parser
                             // maket date, so the row is skipped and counted as lost.
                             if (Program.dbManager.GetIdSchetByCodeinmaket(inTaskID, tempMaket.mCodeFider, myIMaket.Maket.mDate, false) < 0)
                             {
-                                WWErrors.ToConsole(MsgType.ERR, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMHaveMetter,
+                                WWErrors.ToConsole((int)MsgType.ERROR, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMHaveMetter,
                                     tempMaket.mCodeFider, myIMaket.Maket.mDate.Date);
                                 retVal.DataPercentage -= 1.0f;
                                 continue;
@@ -413,7 +413,7 @@ namespace MailServer.Parser
                         }
                         catch (Exception)
                         {
-                            WWErrors.ToConsole(MsgType.ERR, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMMetter,
+                            WWErrors.ToConsole((int)MsgType.ERROR, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMMetter,
                                 tempMaket.mCodeFider);
                             retVal.DataPercentage -= 1.0f;
                             continue;
@@ -423,7 +423,7 @@ namespace MailServer.Parser
                     // serial; heat data is looked up without a serial.
                     if (Program.dbManager.GetIdTypeFiderByCodeinmaket(inTaskID, tempMaket.mCodeFider, myIMaket.Maket.mDate, isHeatGR ? 0 : tempMaket.mSerial) < -2)
                     {
-                        WWErrors.ToConsole(MsgType.ERR, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMFider,
+                        WWErrors.ToConsole((int)MsgType.ERROR, myIMaket.SessionId, transportId, false, Properties.CommonResource.errIPMFider,
                             tempMaket.mCodeFider, tempMaket.mSerial > 0 ? $" (serial = {tempMaket.mSerial})" : string.Empty);
                         retVal.DataPercentage -= 1.0f;
                         continue;
@@ -446,7 +446,7 @@ namespace MailServer.Parser
                         {
                             // No mask could convert the code, so the row is skipped and counted as
                             // lost.
-                            WWErrors.ToConsole(MsgType.ERR, transportId,
+                            WWErrors.ToConsole((int)MsgType.ERROR, transportId,
                                 Properties.CommonResource.errIPMConvert, tempMaket.mCodeFider, tempMaket.mCodeParam);
                             retVal.DataPercentage--;
                             continue;
@@ -520,7 +520,7 @@ namespace MailServer.Parser
                             errorString = Program.dbManager.AddHeat(inTaskID, tempMaket.mCodeFider, tempMaket.mParam[0], inDr, myIMaket.Maket.mDate, -1);
                             break;
                         default:
-                            WWErrors.ToConsole(MsgType.ERR,
+                            WWErrors.ToConsole((int)MsgType.ERROR,
                                 transportId, Properties.CommonResource.errIPMTypeWrong, inDBUpdateType);
                             break;
                     }
@@ -563,7 +563,7 @@ namespace MailServer.Parser
                 throw e;
             }
 
-            WWErrors.ToConsole(MsgType.MSG,
+            WWErrors.ToConsole((int)MsgType.MSG,
                 transportId, "AddToDataBaseCommon() - ActiveList done");
 
 
@@ -632,7 +632,7 @@ namespace MailServer.Parser
                         break;
 
                     default:
-                        WWErrors.ToConsole(MsgType.ERR,
+                        WWErrors.ToConsole((int)MsgType.ERROR,
                             transportId, Properties.CommonResource.errIPMTypeWrong, inDBUpdateType);
                         break;
                 }
@@ -663,7 +663,7 @@ namespace MailServer.Parser
                 }
             }
 
-            WWErrors.ToConsole(MsgType.MSG,
+            WWErrors.ToConsole((int)MsgType.MSG,
                 transportId, "AddToDataBaseCommon() - ReactiveList done");
 
             // Any remainder smaller than a full batch runs on this thread before waiting for the
@@ -671,12 +671,12 @@ namespace MailServer.Parser
             if (errorList.Count > 0)
             {
                 string[] arr = errorList.Cast<string>().ToArray();
-                WWErrors.ToConsole(MsgType.MSG, transportId,
+                WWErrors.ToConsole((int)MsgType.MSG, transportId,
                     "AddToD_GR->SQL request count: " + arr.Length, false);
-                WWErrors.ToConsole(MsgType.MSG,
+                WWErrors.ToConsole((int)MsgType.MSG,
                         transportId, "AddToD_GR->dbManager Start SQL request: " + string.Join("", arr));
                 Program.dbManager.UseRequest(String.Join("", arr));
-                WWErrors.ToConsole(MsgType.MSG, transportId,
+                WWErrors.ToConsole((int)MsgType.MSG, transportId,
                     "AddToD_GR->SQL request done", false);
             }
             bool has_threads_alive = false;
@@ -696,11 +696,11 @@ namespace MailServer.Parser
                 }
             }
             while (has_threads_alive == false);
-            WWErrors.ToConsole(MsgType.MSG, transportId, "AddToD_GR->Finish SQL request");
+            WWErrors.ToConsole((int)MsgType.MSG, transportId, "AddToD_GR->Finish SQL request");
             // Worker results are empty strings on success, so only non-empty text is reported.
             if (String.Join("", errors).Trim() != "")
             {
-                WWErrors.ToConsole(MsgType.ERR, transportId, "Errors in processing :" + string.Join(Environment.NewLine, errors));
+                WWErrors.ToConsole((int)MsgType.ERROR, transportId, "Errors in processing :" + string.Join(Environment.NewLine, errors));
             }
             // The thread and error lists are reset so the recalculation threads below report only
             // their own results.
@@ -754,10 +754,10 @@ namespace MailServer.Parser
                         }
                     }
                     while (has_threads_alive == false);
-                    WWErrors.ToConsole(MsgType.MSG, transportId, "Process Data Finish");
+                    WWErrors.ToConsole((int)MsgType.MSG, transportId, "Process Data Finish");
                     if (String.Join("", errors).Trim() != "")
                     {
-                        WWErrors.ToConsole(MsgType.ERR, transportId, "Errors in processing :" + string.Join(Environment.NewLine, errors));
+                        WWErrors.ToConsole((int)MsgType.ERROR, transportId, "Errors in processing :" + string.Join(Environment.NewLine, errors));
                     }
                 }
             }
@@ -766,13 +766,13 @@ namespace MailServer.Parser
             {
                 foreach (sReFillMeterData updateData in updateFidersData)
                 {
-                    WWErrors.ToConsole(MsgType.MSG, transportId, "ReFillMeterData(IdFider={0})", updateData.IdFider);
+                    WWErrors.ToConsole((int)MsgType.MSG, transportId, "ReFillMeterData(IdFider={0})", updateData.IdFider);
                     // Autoread meter data is refilled once for every row collected above, in the
                     // order of the rows; a non-null result is the error text.
                     object result = Recalc.ReFillMeterData(localDM, updateData.IdFider, updateData.IdMeter, updateData.Dr, updateData.dtVal, logger);
                     if (result != null)
                     {
-                        WWErrors.ToConsole(MsgType.ERR, transportId, "ReFillMeterData() Error - " + (string)result);
+                        WWErrors.ToConsole((int)MsgType.ERROR, transportId, "ReFillMeterData() Error - " + (string)result);
                     }
                 }
             }
@@ -785,9 +785,9 @@ namespace MailServer.Parser
                     MainVar.DateToDateTimeFormatNoZone(Dgr2Dgr30StartDate), MainVar.DateToDateTimeFormatNoZone(Dgr2Dgr30FinishDate))));
                 if (!String.IsNullOrEmpty(q))
                 {
-                    WWErrors.ToConsole(MsgType.MSG, transportId, "Forecast calclossandparam start: {0}", q);
+                    WWErrors.ToConsole((int)MsgType.MSG, transportId, "Forecast calclossandparam start: {0}", q);
                     Program.dbManager.UseRequest(q);
-                    WWErrors.ToConsole(MsgType.MSG, transportId, "Forecast calclossandparam finish");
+                    WWErrors.ToConsole((int)MsgType.MSG, transportId, "Forecast calclossandparam finish");
                 }
             }
             // DataPercentage started as the number of expected fiders and lost one for each
@@ -796,7 +796,7 @@ namespace MailServer.Parser
             // decrements gives 7 / 10 * 100 = 70.
             retVal.DataPercentage = (retVal.DataPercentage / divItemAccepted.Length) * 100.0d;
             retVal.ReturnCodeParse();
-            WWErrors.ToConsole(MsgType.MSG,
+            WWErrors.ToConsole((int)MsgType.MSG,
                 transportId, "AddToDataBaseCommon() - Finish");
             return retVal;
 
@@ -994,7 +994,7 @@ namespace MailServer.Parser
                 }
                 else
                 {
-                    WWErrors.ToConsole(MsgType.ERR, TransportID,
+                    WWErrors.ToConsole((int)MsgType.ERROR, TransportID,
                         Properties.CommonResource.errIPMDir, inDr);
                 }
             }
@@ -1007,7 +1007,7 @@ namespace MailServer.Parser
             {
                 if (inIdx < 0 || inIdx >= ListSize)
                 {
-                    WWErrors.ToConsole(MsgType.ERR, TransportID,
+                    WWErrors.ToConsole((int)MsgType.ERROR, TransportID,
                         Properties.CommonResource.errIPMIndex, inIdx);
                     return null;
                 }
@@ -1018,7 +1018,7 @@ namespace MailServer.Parser
             {
                 if (inIdx < 0 || inIdx >= ListSize)
                 {
-                    WWErrors.ToConsole(MsgType.ERR, TransportID,
+                    WWErrors.ToConsole((int)MsgType.ERROR, TransportID,
                         Properties.CommonResource.errIPMIndex2, inIdx);
                     return 0;
                 }
@@ -1029,7 +1029,7 @@ namespace MailServer.Parser
             {
                 if (inIdx < 0 || inIdx >= ListSize)
                 {
-                    WWErrors.ToConsole(MsgType.ERR,
+                    WWErrors.ToConsole((int)MsgType.ERROR,
                         TransportID, Properties.CommonResource.errIPMIndex3, inIdx);
                     return null;
                 }
