@@ -184,7 +184,8 @@ CREATE TABLE sp_quality (
     dr integer,
     etype integer DEFAULT 1,
     typeparam integer DEFAULT 0,
-    unitref integer
+    unitref integer,
+    usekoef integer DEFAULT 1
 );
 
 CREATE TABLE sp_unit (
@@ -589,3 +590,1002 @@ SELECT t.idnode, t.typedenom, t.nodename, t.objref, t.parentref, t.sortnum, t.et
   LEFT JOIN t_schet ser ON t.typedenom IN ('FIDER', 'LINK') AND ser.idfiders = t.objref
         AND ser.idschet = fgetidschet(t.objref, NULL::timestamp)
   LEFT JOIN sp_typeschet ts ON ts.idtypeschet = sch.idtypeschet;
+
+------------------------------------------------------------------------------------------
+-- mail server: transports, tasks (makets), archive, requests from the other programs
+------------------------------------------------------------------------------------------
+-- direction 'O' = sending, 'I' = receiving; combine_bitmap: flags (1 active, 128 continuous,
+-- 2048 send to the first success, ...); periodity / week_schedule: schedule codes
+CREATE TABLE ms_transport (
+    idtransport integer PRIMARY KEY,
+    transportname varchar(255),
+    direction varchar(1) DEFAULT 'O',
+    idsector integer DEFAULT 0,
+    periodity integer DEFAULT 0,
+    week_schedule integer DEFAULT 0,
+    retry_number integer DEFAULT 0,
+    connection_start varchar(5) DEFAULT '00:00',
+    connection_finish varchar(5) DEFAULT '23:59',
+    combine_bitmap integer DEFAULT 0,
+    lastsuccesstransfer timestamp,
+    lastwrongtransfer timestamp,
+    inbox varchar(255),
+    outbox varchar(255),
+    savefile_path varchar(255),
+    savefile_typeftp integer DEFAULT 0,
+    email_sender varchar(255),
+    email_codepage varchar(50),
+    email_smtp_addres varchar(255),
+    email_smtp_port integer DEFAULT 25,
+    email_smtp_secure_options integer DEFAULT 0,
+    email_smtp_auth_type integer DEFAULT 0,
+    email_smtp_login varchar(255),
+    email_smtp_passwd varchar(255),
+    email_smtp_ad_domen varchar(255),
+    email_pop3_addres varchar(255),
+    email_pop3_port integer DEFAULT 110,
+    email_pop3_secure_options integer DEFAULT 0,
+    email_pop3_login varchar(255),
+    email_pop3_passwd varchar(255),
+    email_proxy_addr varchar(255),
+    email_proxy_port integer,
+    email_proxy_login varchar(255),
+    email_proxy_passwd varchar(255),
+    uppd_server_addr varchar(255),
+    uppd_server_port varchar(10),
+    uppd_user varchar(255),
+    uppd_password varchar(255),
+    web_url varchar(1000),
+    web_method varchar(20),
+    web_content_type varchar(255),
+    web_auth_type integer DEFAULT 0,
+    web_user varchar(255),
+    web_password varchar(255),
+    web_response_ok varchar(1000),
+    web_response_fail varchar(1000),
+    web_error_tag varchar(255),
+    web_usesign integer DEFAULT 0,
+    web_idsign integer,
+    web_key_path varchar(255)
+);
+
+CREATE TABLE ms_maket (
+    idmaket integer PRIMARY KEY,
+    maketname varchar(255),
+    idclass varchar(10),
+    is_sql integer DEFAULT 0
+);
+
+CREATE TABLE ms_template (
+    idmaket integer PRIMARY KEY,
+    templatemaket text
+);
+
+CREATE TABLE ms_tasks (
+    idtask integer PRIMARY KEY,
+    taskname varchar(255),
+    idmaket integer,
+    idtransport integer,
+    combine_bitmap integer DEFAULT 0,
+    filemask varchar(255),
+    objectid varchar(255),
+    energyunit integer DEFAULT 0,
+    date_mask varchar(50),
+    decimal_separator varchar(1),
+    number_mask varchar(50),
+    zero_value varchar(20),
+    null_value varchar(20),
+    text_encoding integer DEFAULT 0,
+    roundtype integer DEFAULT 0,
+    roundplace integer DEFAULT 0,
+    draplus integer DEFAULT 0,
+    draminus integer DEFAULT 0,
+    drrplus integer DEFAULT 0,
+    drrminus integer DEFAULT 0,
+    qrone integer DEFAULT 0,
+    qrtwo integer DEFAULT 0,
+    qrthree integer DEFAULT 0,
+    qrfour integer DEFAULT 0,
+    type_source integer DEFAULT 0,
+    usesign integer DEFAULT 0,
+    idsign integer DEFAULT 0,
+    email_addres_list text,
+    email_subject varchar(1000),
+    email_inbodytext text,
+    convert_to_pdf integer DEFAULT 0,
+    use_template_parser integer DEFAULT 0,
+    select_node_denom varchar(20),
+    sending_node_denom varchar(20),
+    email_param_denom varchar(50),
+    disable_pokaz_recalc integer DEFAULT 0,
+    lastsuccesstransfer timestamp
+);
+
+CREATE TABLE ms_tasksparam (
+    idtask integer NOT NULL,
+    paramname varchar(100) NOT NULL,
+    val text,
+    dateval timestamp
+);
+
+-- subelement_type: 'F' point, 'G' group, 'N' node
+CREATE TABLE ms_mailfiders (
+    idtask integer NOT NULL,
+    subelement_id integer NOT NULL,
+    subelement_type varchar(1) DEFAULT 'F',
+    codeinmaket varchar(255),
+    direction integer DEFAULT 0,
+    draplus integer DEFAULT 0,
+    draminus integer DEFAULT 0,
+    drrplus integer DEFAULT 0,
+    drrminus integer DEFAULT 0,
+    qrone integer DEFAULT 0,
+    qrtwo integer DEFAULT 0,
+    qrthree integer DEFAULT 0,
+    qrfour integer DEFAULT 0,
+    sortnum integer DEFAULT 0,
+    usesufix integer DEFAULT 0
+);
+
+CREATE TABLE t_mailertree (
+    idnode integer PRIMARY KEY,
+    namenode varchar(255),
+    objref integer,
+    parentref integer DEFAULT 0,
+    sortnum integer DEFAULT 0
+);
+
+CREATE TABLE ms_archive (
+    idarc integer PRIMARY KEY DEFAULT nextval('seq_idarc_ms_archive'),
+    dt timestamp,
+    idtask integer,
+    filelink varchar(1000),
+    dtdata timestamp,
+    ismanual integer DEFAULT 0,
+    result varchar(1000),
+    maketbody text,
+    transportref integer,
+    isdel integer DEFAULT 0
+);
+CREATE INDEX ix_ms_archive_task ON ms_archive(idtask, dtdata);
+
+CREATE TABLE ms_archivedata (
+    idarc_ref integer,
+    fidersid integer,
+    dr integer,
+    data_code varchar(100),
+    data_val double precision,
+    rcode integer,
+    row_code varchar(100)
+);
+
+CREATE TABLE ms_archiverows (
+    idarc integer,
+    idrow integer,
+    typerow integer,
+    textrow text,
+    status integer,
+    dtaccept timestamp
+);
+
+CREATE TABLE ms_compensation (
+    src_idarc_ref integer,
+    dst_idarc_ref integer,
+    fidersid integer,
+    directionid integer,
+    dt timestamp,
+    val double precision
+);
+
+CREATE TABLE ms_datamanual (
+    idfiders integer,
+    dr integer,
+    ind integer,
+    codeinmaket varchar(255),
+    value double precision,
+    rcode integer,
+    datapercentage double precision,
+    fullmaket text,
+    dt timestamp
+);
+
+-- requests the other programs queue for the mail server (command codes, addinfo = args)
+CREATE TABLE ms_remoterequest (
+    idrequest integer PRIMARY KEY,
+    dtrequest timestamp,
+    command integer,
+    addinfo text,
+    dtdata timestamp,
+    isdone integer DEFAULT 0
+);
+
+CREATE VIEW ms_v_arc AS
+SELECT a.idarc, a.dt, a.dtdata, a.idtask, t.taskname, t.idmaket, a.result, a.ismanual
+  FROM ms_archive a LEFT JOIN ms_tasks t ON t.idtask = a.idtask;
+
+------------------------------------------------------------------------------------------
+-- polling: ports, devices, request tree, remote tasks for the requester service
+------------------------------------------------------------------------------------------
+CREATE TABLE t_ports (
+    idports integer PRIMARY KEY,
+    nameports varchar(255),
+    idtypeport integer,
+    active integer DEFAULT 1,
+    portmode integer DEFAULT 0,
+    idsector integer DEFAULT 0,
+    rsport varchar(50),
+    rsspeed varchar(50),
+    ipadres varchar(255),
+    ipport varchar(10),
+    ismodem integer DEFAULT 0,
+    modemstr varchar(255),
+    period integer DEFAULT 30,
+    lastconn timestamp,
+    timeoffset integer DEFAULT 0,
+    repeatcnt integer DEFAULT 3,
+    readtm integer DEFAULT 3000,
+    writetm integer DEFAULT 3000,
+    writedelay integer DEFAULT 0,
+    handhtm integer DEFAULT 0,
+    etype integer DEFAULT 1,
+    reserveport integer,
+    reservportlist varchar(255),
+    useevents integer DEFAULT 0,
+    passw varchar(255),
+    modify_date timestamp
+);
+CREATE TABLE t_portdescr (
+    idports integer,
+    idfiders integer,
+    asdu varchar(50)
+);
+CREATE TABLE t_portparam (
+    idport integer,
+    idparam integer,
+    idtype integer,
+    active integer DEFAULT 1,
+    val varchar(255),
+    eventparam varchar(255),
+    dt timestamp
+);
+CREATE TABLE t_portschedule (
+    idports integer PRIMARY KEY,
+    allmonth integer DEFAULT 1,
+    dayofmonth integer DEFAULT 0,
+    allweek integer DEFAULT 1,
+    dayofweek integer DEFAULT 0,
+    alltime integer DEFAULT 1,
+    daytimeb integer DEFAULT 0,
+    daytimee integer DEFAULT 0
+);
+CREATE TABLE t_systemuspd (
+    iduspd integer PRIMARY KEY,
+    nameuspd varchar(255),
+    idports integer,
+    isactive integer DEFAULT 1,
+    asdu varchar(50)
+);
+CREATE TABLE t_sostavuspd (
+    iduspd integer,
+    idfiders integer
+);
+-- typenode: 'GROUP', 'PORT', 'USPD', 'FIDER'
+CREATE TABLE t_reqtree (
+    idnode integer PRIMARY KEY,
+    namenode varchar(255),
+    typenode varchar(20),
+    objref integer DEFAULT 0,
+    parentref integer DEFAULT 0,
+    sortnum integer DEFAULT 0
+);
+CREATE VIEW v_reqtree AS
+SELECT t.*,
+       coalesce(port.active, uspd.isactive, m.isactive, 1) AS active,
+       coalesce(port.portmode, ts.schetmode, 0) AS mode, m.serial,
+       coalesce(uspd.asdu, cast(m.callnum AS varchar)) AS callnum, ts.nametypeschet, m.idschet
+  FROM t_reqtree t
+  LEFT JOIN t_ports port ON port.idports = t.objref AND t.typenode = 'PORT'
+  LEFT JOIN t_systemuspd uspd ON uspd.iduspd = t.objref AND t.typenode = 'USPD'
+  LEFT JOIN t_fiders f ON f.idfiders = t.objref AND t.typenode = 'FIDER'
+  LEFT JOIN t_schet m ON m.idfiders = f.idfiders AND m.idschet = fgetidschet(f.idfiders, NULL::timestamp)
+  LEFT JOIN sp_typeschet ts ON ts.idtypeschet = m.idtypeschet;
+
+-- commands for the requester service: devlist "<meter> #<request type>@<param>"
+CREATE TABLE remotetasks (
+    idtask integer PRIMARY KEY,
+    idport integer,
+    devlist text,
+    dtstart timestamp,
+    nametask varchar(255),
+    isdone integer DEFAULT 0,
+    result text,
+    idsession integer
+);
+
+CREATE TABLE t_schetextparam (
+    idschet integer,
+    idport integer,
+    idtable integer,
+    active integer DEFAULT 1,
+    deep integer DEFAULT 1
+);
+
+CREATE TABLE d_spec_log (
+    dt timestamp,
+    task_type integer,
+    task_id integer,
+    log_text text
+);
+
+------------------------------------------------------------------------------------------
+-- calculated parameters, formulas, losses, scripts
+------------------------------------------------------------------------------------------
+CREATE TABLE t_formula (
+    idformula integer PRIMARY KEY,
+    nameformula varchar(255),
+    txt text,
+    pic text,
+    noderef integer DEFAULT 0,
+    period integer DEFAULT 30,
+    fmode integer DEFAULT 0,
+    formulatemplateref integer,
+    roundmode integer DEFAULT 0,
+    roundkoef integer DEFAULT 0
+);
+CREATE TABLE t_formula_member (
+    idformula integer,
+    idfiders integer,
+    idmission integer,
+    dr integer,
+    loss_mode integer DEFAULT 0,
+    sign integer DEFAULT 1
+);
+CREATE TABLE t_formula_member_period (
+    id serial PRIMARY KEY,
+    idformula integer,
+    idfiders integer,
+    dr integer,
+    datefrom timestamp,
+    dateto timestamp
+);
+CREATE TABLE t_formulaobjects (
+    formularef integer,
+    objectdenom varchar(50),
+    objectid integer
+);
+CREATE TABLE sp_formulatemplate (
+    idformulatemplate integer PRIMARY KEY,
+    nameformulatemplate varchar(255),
+    txt text,
+    pic text,
+    period integer DEFAULT 30,
+    ftype integer DEFAULT 0
+);
+CREATE TABLE sp_formulatemplateobjects (
+    formulatemplateref integer,
+    objectdenom varchar(50),
+    objectdescr varchar(255)
+);
+CREATE TABLE t_loss (
+    idloss integer PRIMARY KEY,
+    nameloss varchar(255),
+    txt text
+);
+CREATE TABLE t_losstype_member (
+    idtype integer,
+    idparam integer
+);
+
+CREATE TABLE t_calc (
+    idfiders integer,
+    dtbegin timestamp,
+    dtend timestamp,
+    calcmode integer DEFAULT 0,
+    idsector integer DEFAULT 0,
+    modify_date timestamp DEFAULT now()
+);
+
+CREATE TABLE t_bypassjournal (
+    idfider integer,
+    idbpfider integer,
+    dt timestamp,
+    state integer
+);
+
+CREATE TABLE t_script (
+    s_id integer PRIMARY KEY,
+    s_name varchar(255),
+    s_descr text,
+    s_text text,
+    s_denom varchar(50),
+    s_active integer DEFAULT 1,
+    s_type integer DEFAULT 0,
+    subtype integer DEFAULT 0,
+    idsector integer DEFAULT 0
+);
+CREATE TABLE t_script_nodes (
+    s_ref integer,
+    idnode integer,
+    isactive integer DEFAULT 1
+);
+CREATE TABLE t_script_result (
+    s_ref integer,
+    fider_ref integer,
+    dt timestamp,
+    res integer,
+    reftaskmail integer,
+    reftasksms integer
+);
+CREATE TABLE t_script_email (
+    s_ref integer,
+    res integer,
+    idtask integer,
+    repeatcnt integer DEFAULT 0,
+    tmsilent integer DEFAULT 0
+);
+CREATE TABLE t_script_sms (
+    s_ref integer,
+    res integer,
+    phones varchar(1000),
+    repeatcnt integer DEFAULT 0,
+    tmsilent integer DEFAULT 0
+);
+CREATE TABLE t_script_errdescr (
+    s_ref integer,
+    res integer,
+    errdescr text
+);
+
+------------------------------------------------------------------------------------------
+-- zones, seasons, limits, calendars
+------------------------------------------------------------------------------------------
+CREATE TABLE t_seasons (
+    idseason integer PRIMARY KEY,
+    idstree integer,
+    nameseason varchar(100),
+    startdt timestamp,
+    enddt timestamp
+);
+CREATE TABLE t_seasonsmonth (
+    idseason integer,
+    idmonth integer
+);
+CREATE TABLE t_zoneswork (
+    idseason integer,
+    idzone integer,
+    startw varchar(8),
+    endw varchar(8)
+);
+CREATE VIEW v_zones AS
+SELECT s.idstree, s.idseason, m.idmonth, w.idzone, z.namezone, z.color, w.startw, w.endw
+  FROM t_seasons s
+  JOIN t_seasonsmonth m ON m.idseason = s.idseason
+  JOIN t_zoneswork w ON w.idseason = s.idseason
+  LEFT JOIN sp_zonenames z ON z.idzone = w.idzone;
+CREATE TABLE t_limits (
+    idnode integer,
+    idzonekind integer,
+    idzone integer,
+    limittype integer,
+    startdt timestamp,
+    val double precision
+);
+CREATE TABLE t_calendar (
+    calendardenom varchar(50),
+    dt timestamp,
+    daytype integer
+);
+CREATE TABLE t_vocdate (
+    idtypedate integer,
+    dateval timestamp
+);
+CREATE TABLE t_pntkoef (
+    idtypekoef integer,
+    dt timestamp,
+    h_num integer,
+    val double precision
+);
+
+------------------------------------------------------------------------------------------
+-- reports (ARM report tabs, report generator tables)
+------------------------------------------------------------------------------------------
+CREATE TABLE rep_vocab (
+    voc_id integer,
+    voc_gid integer,
+    voc_param integer,
+    voc_txt varchar(255)
+);
+CREATE TABLE rep_xls (
+    x_id integer PRIMARY KEY,
+    x_name varchar(255),
+    x_ext varchar(10),
+    x_bytes bytea
+);
+CREATE TABLE rep_param (
+    p_id integer PRIMARY KEY,
+    p_gid integer,
+    p_name varchar(255)
+);
+CREATE TABLE rep_paramlist (
+    paramlistid integer PRIMARY KEY,
+    reportref integer,
+    paramref integer,
+    paramcoord varchar(50),
+    datacoord varchar(50),
+    datadirect integer DEFAULT 0,
+    objdirect integer DEFAULT 0,
+    groupfieldname varchar(255),
+    useinsert integer DEFAULT 0,
+    pl_pid integer
+);
+CREATE TABLE rep_object (
+    o_id integer,
+    o_plid integer
+);
+CREATE TABLE rep_elementlist (
+    paramlistref integer,
+    fieldname varchar(255),
+    colnum integer,
+    rownum integer,
+    isshow integer DEFAULT 1,
+    sortind integer DEFAULT 0
+);
+CREATE TABLE rep_paramelements (
+    paramref integer,
+    elementname varchar(255)
+);
+CREATE TABLE d_report (
+    idfiders integer,
+    dt timestamp,
+    reptype integer,
+    repdata text
+);
+CREATE TABLE rs_vocab (
+    voc_id integer,
+    voc_gid integer,
+    voc_txt varchar(255),
+    voc_param integer
+);
+CREATE TABLE rs_param (
+    p_id integer PRIMARY KEY,
+    p_gid integer,
+    p_name varchar(255)
+);
+CREATE TABLE rt_report (
+    r_id integer PRIMARY KEY,
+    r_gid integer,
+    r_name varchar(255),
+    r_xls integer,
+    r_template varchar(255),
+    r_docmode integer DEFAULT 0,
+    r_info text
+);
+CREATE TABLE rt_paramlist (
+    pl_id integer PRIMARY KEY,
+    pl_rid integer,
+    pl_pid integer,
+    pl_x integer,
+    pl_y integer,
+    pl_insert integer,
+    pl_step integer,
+    pl_direct integer,
+    pl_odirect integer,
+    pl_edirect integer,
+    pl_zone integer,
+    pl_gid integer,
+    pl_folder integer,
+    pl_param varchar(255)
+);
+CREATE TABLE rt_object (
+    o_id integer,
+    o_plid integer,
+    o_fid integer,
+    o_gid integer,
+    sort_id integer
+);
+CREATE TABLE rt_xls (
+    x_id integer PRIMARY KEY,
+    x_name varchar(255),
+    x_ext varchar(10),
+    x_bytes bytea,
+    sha1 varchar(64)
+);
+CREATE TABLE rt_sql (
+    s_id integer PRIMARY KEY,
+    s_text text
+);
+
+------------------------------------------------------------------------------------------
+-- self-update, user filters, mass tasks, misc dictionaries
+------------------------------------------------------------------------------------------
+CREATE TABLE t_update (
+    u_path varchar(1000),
+    sha1 varchar(64),
+    update_mode integer
+);
+CREATE TABLE t_update_b (
+    u_id integer PRIMARY KEY,
+    u_path varchar(1000),
+    u_type integer,
+    u_mode integer,
+    u_date timestamp,
+    u_text text
+);
+CREATE TABLE t_userfilter (
+    idfilter integer PRIMARY KEY,
+    iduser integer,
+    filtername varchar(255),
+    typetree integer,
+    filterdata text
+);
+CREATE TABLE t_userfilterparam (
+    userid integer,
+    paramdenom varchar(50),
+    paramname varchar(255)
+);
+CREATE TABLE sp_filterparam (
+    paramdenom varchar(50),
+    paramname varchar(255),
+    sortid integer
+);
+CREATE TABLE t_masstasks (
+    idtask integer PRIMARY KEY,
+    name varchar(255),
+    type integer,
+    state integer DEFAULT 0,
+    data text,
+    listeic text,
+    userid integer,
+    adminid integer,
+    dtcreate timestamp DEFAULT now(),
+    dtconfirm timestamp,
+    dtdone timestamp,
+    info text
+);
+CREATE TABLE t_massfiders (
+    idtask integer,
+    idf integer,
+    eiccode varchar(50),
+    iddcu integer,
+    idondcu integer,
+    status integer DEFAULT 0,
+    error text,
+    data text
+);
+CREATE TABLE t_objects (
+    idobjects integer PRIMARY KEY,
+    nameobjects varchar(255),
+    descr text,
+    etype integer DEFAULT 1
+);
+CREATE TABLE sp_transparam (
+    idtrans integer,
+    paramdenom varchar(50),
+    paramval varchar(255)
+);
+CREATE TABLE sp_descfirma (
+    namefirma varchar(255),
+    contractid varchar(50)
+);
+CREATE TABLE sp_esign (
+    idsign integer PRIMARY KEY,
+    namesign varchar(255),
+    keypath varchar(1000),
+    keypwd varchar(255)
+);
+CREATE TABLE sp_events_pair (
+    idsob_begin integer,
+    idsob_end integer
+);
+CREATE TABLE d_events (
+    idfiders integer,
+    idschet integer,
+    dt timestamp,
+    idsob integer
+);
+CREATE TABLE d_multim (
+    idfiders integer,
+    dt timestamp,
+    idparam integer,
+    val double precision
+);
+
+------------------------------------------------------------------------------------------
+-- helper functions the SQL of the programs calls
+------------------------------------------------------------------------------------------
+-- the code rounds float columns with round(x, n)
+CREATE FUNCTION round(double precision, integer) RETURNS double precision
+LANGUAGE sql IMMUTABLE AS $$ SELECT round($1::numeric, $2)::double precision $$;
+
+-- ordering key of a profile row: the repeated (25th) hour sorts after the first one
+CREATE FUNCTION dt_h25(p_dt timestamp, p_h25 integer) RETURNS timestamp
+LANGUAGE sql IMMUTABLE AS $$ SELECT p_dt + coalesce(p_h25, 0) * interval '1 second' $$;
+
+CREATE FUNCTION getdate_db() RETURNS timestamp
+LANGUAGE sql STABLE AS $$ SELECT now()::timestamp $$;
+
+-- path of names from the root to a node of t_conftree (p_mode 0: without the node itself)
+CREATE FUNCTION nodepath(p_idnode integer, p_mode integer) RETURNS text
+LANGUAGE sql STABLE AS $$
+    WITH RECURSIVE up AS (
+        SELECT idnode, parentref, nodename, 0 AS lvl FROM t_conftree WHERE idnode = p_idnode
+        UNION ALL
+        SELECT c.idnode, c.parentref, c.nodename, u.lvl + 1 FROM t_conftree c JOIN up u ON c.idnode = u.parentref
+    )
+    SELECT string_agg(nodename, coalesce((SELECT val FROM t_sysparam WHERE paramname = 'DIV_FOR_PATH' LIMIT 1), ' / ')
+                      ORDER BY lvl DESC)
+      FROM up WHERE p_mode <> 0 OR lvl > 0
+$$;
+
+-- path of a point (t_fiders id) in the configuration tree; p_mode 0 without, 1 with its name
+CREATE FUNCTION fgetfiderpath(p_idfiders integer, p_mode integer) RETURNS text
+LANGUAGE sql STABLE AS $$
+    SELECT coalesce(nodepath(c.idnode, p_mode), f.namefider)
+      FROM t_fiders f
+      LEFT JOIN t_conftree c ON c.objref = f.idfiders AND c.typedenom IN ('FIDER', 'CALCDATA')
+     WHERE f.idfiders = p_idfiders
+     LIMIT 1
+$$;
+
+CREATE FUNCTION fgetfiderpaths(p_mode integer) RETURNS TABLE(objref integer, fiderpath text)
+LANGUAGE sql STABLE AS $$
+    SELECT c.objref, nodepath(c.idnode, p_mode) FROM t_conftree c WHERE c.typedenom IN ('FIDER', 'CALCDATA')
+$$;
+
+-- path of a node of the request tree, names joined by p_div
+CREATE FUNCTION fgetportpath(p_idnode integer, p_div varchar) RETURNS text
+LANGUAGE sql STABLE AS $$
+    WITH RECURSIVE up AS (
+        SELECT idnode, parentref, namenode, 0 AS lvl FROM t_reqtree WHERE idnode = p_idnode
+        UNION ALL
+        SELECT r.idnode, r.parentref, r.namenode, u.lvl + 1 FROM t_reqtree r JOIN up u ON r.idnode = u.parentref
+    )
+    SELECT string_agg(namenode, p_div ORDER BY lvl DESC) FROM up WHERE lvl > 0
+$$;
+
+-- nearest node of type p_typedenom on the way from a node to the root (id / name)
+CREATE FUNCTION fgetparentnodeid(p_idnode integer, p_typedenom varchar) RETURNS integer
+LANGUAGE sql STABLE AS $$
+    WITH RECURSIVE up AS (
+        SELECT idnode, parentref, typedenom, 0 AS lvl FROM t_conftree WHERE idnode = p_idnode
+        UNION ALL
+        SELECT c.idnode, c.parentref, c.typedenom, u.lvl + 1 FROM t_conftree c JOIN up u ON c.idnode = u.parentref
+    )
+    SELECT idnode FROM up WHERE typedenom = p_typedenom ORDER BY lvl LIMIT 1
+$$;
+CREATE FUNCTION fgetparentnode(p_idnode integer, p_typedenom varchar) RETURNS varchar
+LANGUAGE sql STABLE AS $$
+    SELECT nodename FROM t_conftree WHERE idnode = fgetparentnodeid(p_idnode, p_typedenom)
+$$;
+
+-- request tree ids: p_mode 0 node, ancestors and subtree; 1 node and subtree; 2 node and ancestors
+CREATE FUNCTION reqtree(p_idnode integer, p_mode integer) RETURNS TABLE(id integer)
+LANGUAGE sql STABLE AS $$
+    WITH RECURSIVE down AS (
+        SELECT idnode FROM t_reqtree WHERE idnode = p_idnode AND p_mode IN (0, 1)
+        UNION
+        SELECT r.idnode FROM t_reqtree r JOIN down d ON r.parentref = d.idnode
+    ), up AS (
+        SELECT idnode, parentref FROM t_reqtree WHERE idnode = p_idnode AND p_mode IN (0, 2)
+        UNION
+        SELECT r.idnode, r.parentref FROM t_reqtree r JOIN up u ON r.idnode = u.parentref
+    )
+    SELECT idnode FROM down UNION SELECT idnode FROM up
+$$;
+CREATE FUNCTION reqtree2(p_list text, p_mode integer) RETURNS TABLE(id integer)
+LANGUAGE sql STABLE AS $$
+    SELECT DISTINCT n.id
+      FROM unnest(string_to_array(p_list, ',')) AS l(x),
+           LATERAL reqtree(nullif(trim(l.x), '')::integer, p_mode) n
+     WHERE nullif(trim(l.x), '') IS NOT NULL
+$$;
+
+-- serial number of the meter of a point at a moment (null: the current one)
+CREATE FUNCTION fgetschetserial(p_idfiders integer, p_dt timestamptz) RETURNS bigint
+LANGUAGE sql STABLE AS $$
+    SELECT serial FROM t_schet WHERE idschet = fgetidschet(p_idfiders, p_dt)
+$$;
+CREATE FUNCTION fgetschetserials(p_dt timestamptz) RETURNS TABLE(idfiders integer, serial bigint)
+LANGUAGE sql STABLE AS $$
+    SELECT f.idfiders, fgetschetserial(f.idfiders, p_dt) FROM t_fiders f
+$$;
+
+-- transformer ratios of a point valid at a moment (t_fiderskoef), 1 when none is set
+CREATE FUNCTION fgetfiderkoefrow(p_idfiders integer, p_dt timestamptz) RETURNS t_fiderskoef
+LANGUAGE sql STABLE AS $$
+    SELECT * FROM t_fiderskoef
+     WHERE idfiders = p_idfiders
+       AND (p_dt IS NULL OR ((dtstart IS NULL OR dtstart <= p_dt) AND (dtend IS NULL OR dtend > p_dt)))
+     ORDER BY dtstart DESC NULLS LAST LIMIT 1
+$$;
+CREATE FUNCTION fgetfiderkoef(p_idfiders integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$ SELECT coalesce((fgetfiderkoefrow(p_idfiders, p_dt)).koef, 1) $$;
+CREATE FUNCTION fgetfiderkoefau(p_idfiders integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$ SELECT fgetfiderkoef(p_idfiders, p_dt) $$;
+CREATE FUNCTION fgetfiderkoefi(p_idfiders integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$
+    SELECT coalesce((r).ki_h / nullif((r).ki_l, 0), 1) FROM (SELECT fgetfiderkoefrow(p_idfiders, p_dt) AS r) x
+$$;
+CREATE FUNCTION fgetfiderkoefu(p_idfiders integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$
+    SELECT coalesce((r).ku_h / nullif((r).ku_l, 0), 1) FROM (SELECT fgetfiderkoefrow(p_idfiders, p_dt) AS r) x
+$$;
+CREATE FUNCTION fgetfiderkoefih(p_idfiders integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$ SELECT coalesce((fgetfiderkoefrow(p_idfiders, p_dt)).ki_h, 1) $$;
+CREATE FUNCTION fgetfiderkoefil(p_idfiders integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$ SELECT coalesce((fgetfiderkoefrow(p_idfiders, p_dt)).ki_l, 1) $$;
+CREATE FUNCTION fgetfiderkoefuh(p_idfiders integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$ SELECT coalesce((fgetfiderkoefrow(p_idfiders, p_dt)).ku_h, 1) $$;
+CREATE FUNCTION fgetfiderkoeful(p_idfiders integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$ SELECT coalesce((fgetfiderkoefrow(p_idfiders, p_dt)).ku_l, 1) $$;
+
+-- value of a node parameter valid at a moment (latest dateval not after p_dt)
+CREATE FUNCTION nodeparam(p_idnode integer, p_paramdenom varchar, p_dt timestamptz) RETURNS varchar
+LANGUAGE sql STABLE AS $$
+    SELECT paramval FROM t_nodeparam
+     WHERE idnode = p_idnode AND paramdenom = p_paramdenom AND (p_dt IS NULL OR dateval <= p_dt)
+     ORDER BY dateval DESC LIMIT 1
+$$;
+-- current parameters of a node
+CREATE FUNCTION node_params(p_idnode integer) RETURNS TABLE(paramname varchar, paramval varchar)
+LANGUAGE sql STABLE AS $$
+    SELECT DISTINCT ON (paramdenom) paramdenom, paramval FROM t_nodeparam
+     WHERE idnode = p_idnode AND dateval <= now()
+     ORDER BY paramdenom, dateval DESC
+$$;
+-- parameter of a point: the parameter of its tree node, else its t_fidersparam value
+CREATE FUNCTION fiderparam(p_idfiders integer, p_paramdenom varchar, p_dt timestamptz) RETURNS varchar
+LANGUAGE sql STABLE AS $$
+    SELECT coalesce(
+        (SELECT nodeparam(c.idnode, p_paramdenom, p_dt) FROM t_conftree c
+          WHERE c.objref = p_idfiders AND c.typedenom IN ('FIDER', 'CALCDATA') LIMIT 1),
+        (SELECT val FROM t_fidersparam WHERE idfiders = p_idfiders AND paramname = p_paramdenom))
+$$;
+
+-- channels of a point: its own channel list (t_channels_fiders) or the standard channels
+-- the current meter records (t_schet.drmeter bits 1, 2, 4, 8 = A+, A-, R+, R-)
+CREATE FUNCTION channels_get(p_idfiders integer)
+RETURNS TABLE(dr integer, cname varchar, paramref integer, unit integer, integration integer, usekoef integer)
+LANGUAGE sql STABLE AS $$
+    SELECT q.dr, c.cname, c.paramref, coalesce(c.unitref, q.unitref), c.integration, q.usekoef
+      FROM t_channels c JOIN sp_quality q ON q.idparam = c.paramref
+     WHERE c.noderef IN (SELECT noderef FROM t_channels_fiders WHERE fiderref = p_idfiders)
+    UNION ALL
+    SELECT q.dr, c.cname, c.paramref, coalesce(c.unitref, q.unitref), c.integration, q.usekoef
+      FROM t_channels c JOIN sp_quality q ON q.idparam = c.paramref
+     WHERE NOT EXISTS (SELECT 1 FROM t_channels_fiders WHERE fiderref = p_idfiders)
+       AND q.dr BETWEEN 1 AND 4
+       AND c.noderef = (SELECT min(c2.noderef) FROM t_channels c2 WHERE c2.paramref = c.paramref)
+       AND (coalesce((SELECT drmeter FROM t_schet WHERE idschet = fgetidschet(p_idfiders, NULL::timestamp)), 0)
+            & (1 << (q.dr - 1))) > 0
+$$;
+CREATE FUNCTION channels_get_all()
+RETURNS TABLE(idfiders integer, dr integer, cname varchar, paramref integer, unit integer, integration integer, usekoef integer)
+LANGUAGE sql STABLE AS $$
+    SELECT f.idfiders, c.* FROM t_fiders f, LATERAL channels_get(f.idfiders) c
+$$;
+
+-- name of a channel (direction) number
+CREATE FUNCTION fgetdirectionname(p_dr integer) RETURNS varchar
+LANGUAGE sql STABLE AS $$
+    SELECT coalesce((SELECT min(c.cname) FROM t_channels c JOIN sp_quality q ON q.idparam = c.paramref WHERE q.dr = p_dr),
+                    p_dr::varchar)
+$$;
+
+-- "hh:mi-hh:mi" of interval number p_ind (1-based) of p_period minutes
+CREATE FUNCTION fintervaltostr(p_ind integer, p_period integer) RETURNS varchar
+LANGUAGE sql IMMUTABLE AS $$
+    SELECT to_char(time '00:00' + (p_ind - 1) * p_period * interval '1 minute', 'HH24:MI') || '-' ||
+           CASE WHEN p_ind * p_period >= 1440 THEN '24:00'
+                ELSE to_char(time '00:00' + p_ind * p_period * interval '1 minute', 'HH24:MI') END
+$$;
+
+CREATE FUNCTION fgetzonename(p_idzone integer) RETURNS varchar
+LANGUAGE sql STABLE AS $$ SELECT namezone FROM sp_zonenames WHERE idzone = p_idzone $$;
+
+-- limit of a node for a zone kind and limit type valid at a moment
+CREATE FUNCTION fgetlimit(p_idnode integer, p_idzone integer, p_limittype integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$
+    SELECT val FROM t_limits
+     WHERE idnode = p_idnode AND idzone = p_idzone AND limittype = p_limittype AND (p_dt IS NULL OR startdt <= p_dt)
+     ORDER BY startdt DESC LIMIT 1
+$$;
+
+-- meter event text and code of a d_jurnal row
+CREATE FUNCTION fgetsobdescr(p_idfiders integer, p_idsob integer, p_dt timestamptz) RETURNS text
+LANGUAGE sql STABLE AS $$
+    SELECT coalesce((SELECT info FROM d_jurnal WHERE idfiders = p_idfiders AND idsob = p_idsob AND dt = p_dt LIMIT 1),
+                    (SELECT name_param FROM sp_list WHERE denom = 'EVENTS' AND val = p_idsob LIMIT 1),
+                    p_idsob::text)
+$$;
+CREATE FUNCTION fgetsobgostcode(p_idfiders integer, p_idsob integer, p_dt timestamptz) RETURNS integer
+LANGUAGE sql IMMUTABLE AS $$ SELECT p_idsob $$;
+
+-- text and priority of a script result
+CREATE FUNCTION fgetscripterr(p_s_ref integer, p_res integer) RETURNS text
+LANGUAGE sql STABLE AS $$
+    SELECT coalesce((SELECT errdescr FROM t_script_errdescr WHERE s_ref = p_s_ref AND res = p_res LIMIT 1), p_res::text)
+$$;
+CREATE FUNCTION fgetscriptpriority(p_s_ref integer, p_res integer) RETURNS integer
+LANGUAGE sql STABLE AS $$ SELECT CASE WHEN coalesce(p_res, 0) = 0 THEN 0 ELSE 1 END $$;
+
+CREATE FUNCTION formulaperiod(p_idformula integer) RETURNS integer
+LANGUAGE sql STABLE AS $$ SELECT coalesce((SELECT period FROM t_formula WHERE idformula = p_idformula), 30) $$;
+
+------------------------------------------------------------------------------------------
+-- data entry: profile values, 30-minute profile, quality values
+------------------------------------------------------------------------------------------
+-- Rebuilds the 30-minute profile (d_gr30) of a point from its interval values (d_gr) for
+-- [p_dt1, p_dt2]: a value of a longer interval is split evenly over its 30-minute slots,
+-- shorter intervals are summed into their slot; real_val = val * ratio of the point.
+CREATE FUNCTION fupdate_gr30(p_idfiders integer, p_dt1 timestamp, p_dt2 timestamp) RETURNS integer
+LANGUAGE plpgsql AS $$
+DECLARE
+    v_step integer;
+    v_n integer;
+BEGIN
+    SELECT coalesce(g.value, 30) INTO v_step
+      FROM t_schet s LEFT JOIN sp_grcom g ON g.idgrcom = s.idgrcom
+     WHERE s.idschet = fgetidschet(p_idfiders, p_dt1);
+    v_step := coalesce(nullif(v_step, 0), 30);
+    DELETE FROM d_gr30 WHERE idfiders = p_idfiders AND dt >= date_trunc('hour', p_dt1) AND dt <= p_dt2
+       AND coalesce(rcode, 0) NOT IN (107, 108, 113);
+    INSERT INTO d_gr30 (val, real_val, real_val2, val_pokaz, rcode, idfiders, dt, ind, dr, h25, integrity, pr_val)
+    SELECT sum(x.v), sum(x.v) * fgetfiderkoef(p_idfiders, x.slot), null, null, max(x.rcode), p_idfiders, x.slot,
+           (extract(hour FROM x.slot) * 2 + extract(minute FROM x.slot) / 30)::integer + 1, x.dr, x.h25, 100, null
+      FROM (SELECT date_trunc('hour', d.dt) + floor(extract(minute FROM d.dt + k * interval '30 minutes') / 30)
+                   * interval '30 minutes' + (k / 2) * interval '1 hour' AS slot,
+                   d.val / greatest(v_step / 30, 1) AS v, d.rcode, d.dr, d.h25
+              FROM d_gr d, generate_series(0, greatest(v_step / 30, 1) - 1) k
+             WHERE d.idfiders = p_idfiders AND d.dt >= date_trunc('hour', p_dt1) AND d.dt <= p_dt2) x
+     WHERE NOT EXISTS (SELECT 1 FROM d_gr30 o WHERE o.idfiders = p_idfiders AND o.dt = x.slot AND o.dr = x.dr AND o.h25 = x.h25)
+     GROUP BY x.slot, x.dr, x.h25;
+    GET DIAGNOSTICS v_n = ROW_COUNT;
+    RETURN v_n;
+END $$;
+
+-- Stores one interval value of a point (d_gr, replacing the row of the same slot) and
+-- refreshes its 30-minute profile. Arguments as the programs pass them:
+-- point, time, value, two multipliers, channel, data kind, 25th-hour flag, mask, code, slot.
+CREATE FUNCTION addtodata(p_idfiders integer, p_dt timestamp, p_val double precision, p_k1 double precision,
+                          p_k2 double precision, p_dr integer, p_kind integer, p_h25 integer, p_mask integer,
+                          p_rcode integer, p_ind integer) RETURNS integer
+LANGUAGE plpgsql AS $$
+BEGIN
+    DELETE FROM d_gr WHERE idfiders = p_idfiders AND dt = p_dt AND dr = p_dr AND h25 = p_h25;
+    INSERT INTO d_gr (idfiders, dt, ind, val, rcode, val_pokaz, dr, h25, rounded)
+    VALUES (p_idfiders, p_dt, p_ind, p_val * coalesce(p_k1, 1) * coalesce(p_k2, 1), p_rcode, null, p_dr, p_h25, null);
+    DELETE FROM d_gr30 WHERE idfiders = p_idfiders AND dr = p_dr AND h25 = p_h25
+       AND dt >= p_dt AND dt < p_dt + interval '1 minute' * greatest(coalesce(
+           (SELECT g.value FROM t_schet s JOIN sp_grcom g ON g.idgrcom = s.idgrcom
+             WHERE s.idschet = fgetidschet(p_idfiders, p_dt)), 30), 30);
+    PERFORM fupdate_gr30(p_idfiders, p_dt, p_dt);
+    RETURN 1;
+END $$;
+
+-- quality (instant) values
+CREATE FUNCTION addtoquality(p_idfiders integer, p_dt timestamp, p_idparam integer, p_val double precision) RETURNS integer
+LANGUAGE plpgsql AS $$
+BEGIN
+    DELETE FROM d_quality WHERE idfiders = p_idfiders AND dt = p_dt AND idparam = p_idparam;
+    INSERT INTO d_quality (idfiders, dt, idparam, dr, val)
+    VALUES (p_idfiders, p_dt, p_idparam, (SELECT dr FROM sp_quality WHERE idparam = p_idparam), p_val);
+    RETURN 1;
+END $$;
+CREATE FUNCTION addtoqualitygr(p_idfiders integer, p_dt timestamp, p_idparam integer, p_val double precision,
+                               p_addtogr integer, p_grtype integer, p_minusint integer, p_addtodaybill integer) RETURNS integer
+LANGUAGE sql AS $$ SELECT addtoquality(p_idfiders, p_dt, p_idparam, p_val) $$;
+
+-- after an edit of the 30-minute profile: real values of the point from its raw values and
+-- ratio (calculated parameters built on it are not evaluated here)
+CREATE FUNCTION calclossandparam(p_idfiders integer, p_dt1 timestamptz, p_dt2 timestamptz) RETURNS integer
+LANGUAGE plpgsql AS $$
+DECLARE v_n integer;
+BEGIN
+    UPDATE d_gr30 SET real_val = val * fgetfiderkoef(idfiders, dt)
+     WHERE idfiders = p_idfiders AND dt >= p_dt1 AND dt < p_dt2 AND val IS NOT NULL;
+    GET DIAGNOSTICS v_n = ROW_COUNT;
+    RETURN v_n;
+END $$;
+CREATE FUNCTION recalc(p_idfiders integer, p_dt1 timestamptz, p_dt2 timestamptz) RETURNS integer
+LANGUAGE sql AS $$ SELECT fupdate_gr30(p_idfiders, p_dt1::timestamp, p_dt2::timestamp) $$;

@@ -148,10 +148,11 @@ INSERT INTO t_fiders (idfiders, idtypefider, namefider, data_set, modify_date, e
  (2, 1, 'Feeder 2', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000022'),
  (3, 0, 'Consumer 3', '2024-01-01', '2024-01-01', 1, 1, '62Z0000000000033');
 
-INSERT INTO t_schet (idschet, idfiders, idtypeschet, idgrcom, serial, dt_start, isactive, idsubtypeschet) VALUES
- (1, 1, 1, 1, 100001, '2024-01-01', 1, -1),
- (2, 2, 1, 1, 100002, '2024-01-01', 1, -1),
- (3, 3, 2, 1, 100003, '2024-01-01', 1, -1);
+-- drmeter: channels the meter records, bits 1, 2, 4, 8 = A+, A-, R+, R-
+INSERT INTO t_schet (idschet, idfiders, idtypeschet, idgrcom, serial, dt_start, isactive, idsubtypeschet, drmeter) VALUES
+ (1, 1, 1, 1, 100001, '2024-01-01', 1, -1, 15),
+ (2, 2, 1, 1, 100002, '2024-01-01', 1, -1, 15),
+ (3, 3, 2, 1, 100003, '2024-01-01', 1, -1, 3);
 
 INSERT INTO t_conftree (idnode, typedenom, nodename, objref, parentref, sortnum, etype) VALUES
  (1, 'COMPANY', 'Demo company', 0, 0, 1, 0),
@@ -174,7 +175,7 @@ INSERT INTO gr_descr (idgr, namegr, parentref, sortnum, islevel) VALUES (1, 'Sub
 INSERT INTO gr_sostav (idgr, idfiders, dr, znak) VALUES (1, 1, 1, 1), (1, 2, 1, 1);
 
 ------------------------------------------------------------------------------------------
--- sample data: 30-minute profile (d_gr30), hourly values (d_gr) and midnight readings
+-- sample data: 30-minute profile (d_gr30), meter interval values (d_gr) and midnight readings
 -- (d_autoread) for A+ and A- of the three points, from 31 days ago up to today
 ------------------------------------------------------------------------------------------
 INSERT INTO d_gr30 (val, real_val, real_val2, val_pokaz, rcode, idfiders, dt, ind, dr, h25, integrity, pr_val)
@@ -184,9 +185,9 @@ SELECT v, v, null, null, 100, f, dt,
        generate_series(current_date - 31, current_date + interval '23 hours 30 minutes', interval '30 minutes') dt,
        LATERAL (SELECT round((f * 10 + (3 - d) * 5 + 8 * sin(extract(epoch FROM dt) / 7200.0))::numeric, 3)::double precision AS v) x;
 
+-- the meters record 30-minute intervals (sp_grcom 1), so their interval values equal the profile
 INSERT INTO d_gr (idfiders, dt, ind, val, rcode, val_pokaz, dr, h25, rounded)
-SELECT idfiders, date_trunc('hour', dt), extract(hour FROM dt)::integer + 1, sum(val), 100, null, dr, 0, null
-  FROM d_gr30 GROUP BY idfiders, dr, date_trunc('hour', dt), extract(hour FROM dt);
+SELECT idfiders, dt, ind, val, rcode, null, dr, h25, null FROM d_gr30;
 
 INSERT INTO d_autoread (idfiders, dt, dr, zn1, zn2, zn3, zn4, rcode)
 SELECT f.idfiders, day, f.dr, round((10000 + coalesce(s.tot, 0))::numeric, 3), round((6000 + coalesce(s.tot, 0) * 0.6)::numeric, 3),
