@@ -11,7 +11,6 @@ using ComponentFactory.Krypton.Toolkit;
 
 namespace ARM
 {
-    enum addMode { addNew, changeCur };
 
     public partial class addFider : ComponentFactory.Krypton.Toolkit.KryptonForm
     {

@@ -1,6 +1,3 @@
-using ARM.UC.Abstract;
-using ARM.UC.Controls;
-using ARM.UC.Controls.Table;
 using ComponentFactory.Krypton.Toolkit;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using ARM.Utility;
 using System;
 using System.Collections.Generic;
 using System.Data;

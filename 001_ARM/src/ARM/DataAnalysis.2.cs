@@ -12,7 +12,6 @@ using System.Net.Sockets;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
 using ARM.Common;
-using ARM.Adm;
 using ARM.Properties;
 
 namespace ARM

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
-using ARM.Utility;
 using System.Linq.Expressions;
 
 namespace ARM

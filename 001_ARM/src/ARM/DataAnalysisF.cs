@@ -6,11 +6,9 @@ using System.Text;
 using System.Drawing;
 using System.Linq;
 using ComponentFactory.Krypton.Navigator;
-using ReportObjects;
 using Office;
 using ARM.ViewForms;
 using System.ComponentModel;
-using ecDBCommand;
 
 namespace ARM
 {
@@ -645,7 +643,7 @@ namespace ARM
             // A manager is returned only when DB managers are in use and dm is set. Otherwise it
             // is null, which the caller reports as an error.
             if (useDBManager && dm != null)
-                return SelectDbManagerF.SelectDBManager(dm, ecModemsAndChannelsInfo.eCmdModuleType.Requester, autosel, sector);
+                return SelectDbManagerF.SelectDBManager(dm, eCmdModuleType.Requester, autosel, sector);
             return null;
         }
 
@@ -693,7 +691,7 @@ namespace ARM
                             // This waits at most 10 for the server reply. A string result is shown
                             // as the log, while a null result with an error text is reported
                             // together with the manager.
-                            var ret = await DBCommandManager.ExecuteCommand(dm, dbManag.ModId, ecServicesManager.eCmdManager.GetRequesterLog,
+                            var ret = await DBCommandManager.ExecuteCommand(dm, dbManag.ModId, eCmdManager.GetRequesterLog,
                                 $"{ecServicesManager.ServicesFunc.cPORTID}={idports};{ecServicesManager.ServicesFunc.cDATE}={ d.ToString(MainVar.cDT)};{ecServicesManager.ServicesFunc.cFROMB}={fromByte};{ecServicesManager.ServicesFunc.cFROME}={endByte}",
                                 out error, 10);
                             if ((ret != null) && (ret is string))

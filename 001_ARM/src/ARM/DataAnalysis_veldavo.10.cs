@@ -5,13 +5,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Windows.Forms;
-using ARM.Class;
 using ARM.Common;
-using ARM.DataSetTableAdapters;
-using ARM.MWControls;
-using ARM.QueryConstructor;
-using ARM.ToolForms;
-using ARM.Tools;
 using ComponentFactory.Krypton.Toolkit;
 
 namespace ARM {

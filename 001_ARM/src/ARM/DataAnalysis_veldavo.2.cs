@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Globalization;
 using System.Drawing.Drawing2D;
-using MyTreeView;
 using MWControls;
 using ComponentFactory.Krypton.Toolkit;
 using ZedGraph;
@@ -14,8 +13,6 @@ using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using ARM.Properties;
 using System.Text;
-using ARM.FLib.Model;
-using ARM.Control;
 using System.Diagnostics;
 
 namespace ARM
@@ -401,8 +398,6 @@ namespace ARM
             return fiders;
         }
 
-        DataTable dtf;
-        string FirstFiders = "";
 
         private void RefreshData()
         {
@@ -469,11 +464,6 @@ namespace ARM
                 return string.Format("{0}\\{1}", GetNodePath((ViewTreeNode)node.Parent), node.Text);
         }
 
-        int ik;
-        int kolAll;
-        int kolFull;
-        int endMonth;
-        double procFull;
 
         /// <summary>
         /// Returns the number of calendar months touched by the range, inclusive of both ends,

@@ -1,7 +1,5 @@
 using ARM.Common;
 using ARM.Properties;
-using ARM.UDP.Common;
-using ReportedErrors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -10,12 +10,10 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ARM.Common;
-using ARM.Controls;
-using ARM.LoadSelectFidersTree2;
+using static ARM.LoadSelectFidersTree2;
 using ARM.Properties;
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Toolkit;
-using ARM.Formula;
 
 namespace ARM
 {

@@ -1,5 +1,4 @@
 using System;
-using CommonData;
 using System.Windows.Forms;
 
 namespace ARM

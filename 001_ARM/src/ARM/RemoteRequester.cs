@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using ARM.Properties;
 using ComponentFactory.Krypton.Toolkit;
 using Common;
-using Config = Common.Config;
+using Config = ARM.Config;
 using ListView = System.Windows.Forms.ListView;
 using ToolTip = System.Windows.Forms.ToolTip;
 

@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Logging;
-using DBNet;
-using QWERY;
-using PassInput;
 using MySql.Data.MySqlClient;
 using Npgsql;
-using static QWERY.GlassCutter;
-using static ecTypes.ecTypes;
 using ecReport;
 
 namespace ARM

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Linq;
-using ARM.Controls;
 using ARM.Properties;
 using ComponentFactory.Krypton.Toolkit;
 

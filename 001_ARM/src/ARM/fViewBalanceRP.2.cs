@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Npgsql;
-using ARM.Functions;
 using ZedGraph;
 using System.Diagnostics.Tracing;
 

@@ -7,13 +7,10 @@ using System.Data;
 using System.Data.Common;
 using ZedGraph;
 using System.Drawing;
-using ARM.Agent;
 
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
-using ARM.ToolsView;
 
-using DAL;
 using ARM.Properties;
 
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using ExtensionMethods;
 using ComponentFactory.Krypton.Toolkit;
 using ZedGraph;
 using Line = ZedGraph.LineItem;

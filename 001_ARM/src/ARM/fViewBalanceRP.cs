@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
 using PelleLia;
-using ARM.Balance;
 
 namespace ARM {
     public partial class fViewBalanceRP : fBaseViewForm {

@@ -15,8 +15,6 @@ namespace ARM
     using System.IO.Compression;
     using System.Linq;
     using Oracle.DataAccess.Client;
-    using VSProviderDB;
-    using VSProviderDB.IProviderDB;
 
     public partial class fViewConsumption : fBaseViewForm
     {

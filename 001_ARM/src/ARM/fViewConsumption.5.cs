@@ -1,5 +1,4 @@
 using ARM.Properties;
-using ARM.Reports;
 using ARM.ViewForms;
 using ComponentFactory.Krypton.Toolkit;
 using System;

@@ -8,10 +8,9 @@ using System.Text;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Toolkit;
-using ARM.Office;
+using Office;
 using Npgsql;
 using System.Diagnostics;
-using VSSharp;
 using OfficeOpenXml;
 
 namespace ARM

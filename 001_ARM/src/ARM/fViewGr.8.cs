@@ -1,22 +1,13 @@
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using ARM.BalanceForms;
-using ARM.BalanceForms.Balance;
-using ARM.Forms;
-using ARM.Localization;
-using ARM.Maket;
-using ARM.News;
 
-using BaseFormsLib;
 
 using ComponentFactory.Krypton.Docking;
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Toolkit;
 
-using EmbedEventLib;
 
-using STOCK.Classes;
 
 namespace ARM
 {

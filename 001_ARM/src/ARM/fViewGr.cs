@@ -11,8 +11,6 @@ using ComponentFactory.Krypton.Toolkit;
 using ComponentFactory.Krypton.Navigator;
 
 using ARM.Properties;
-using EasyF.Controls;
-using TemplLib;
 using PelleLia;
 using System.Linq;
 using System.Drawing.Imaging;

@@ -9,8 +9,6 @@ using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Toolkit;
 using ZedGraph;
 using ARM.Properties;
-using MWGlobal;
-using MWTreeView;
 using PelleLia;
 
 namespace ARM

@@ -6,8 +6,6 @@ using System.Linq;
 using ARM;
 using ARM.UI;
 using Npgsql;
-using ARM_OdbcHelper;
-using Common.Crypt;
 using System.Security.Cryptography;
 using System.Net.Mail;
 using ARM.Properties;

@@ -11,7 +11,6 @@ using Oracle.DataAccess.Client;
 using ARM;
 using ARM.Properties;
 using ARM.UI;
-using ARM.UI.BaseImport;
 using Npgsql;
 
 #endregion

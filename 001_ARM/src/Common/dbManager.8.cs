@@ -8,7 +8,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ARM;
-using ARM.Forms;
 using ARM.UI;
 using ComponentFactory.Krypton.Toolkit;
 using Microsoft.SqlServer.Server;

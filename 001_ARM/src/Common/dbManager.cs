@@ -185,10 +185,6 @@ namespace Common
         /// Doubles single quotes for a value placed inside a '...' literal. Null passes through as
         /// null.
         /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value?.Replace("'", "''");
-        }
         #endregion
 
         #region Технические методы

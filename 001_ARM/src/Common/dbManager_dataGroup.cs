@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;
-using ARM.UI.ZedGraph;
 using ARM;
-using CommonComponents.Utils;
 
 namespace Common
 {

@@ -4,7 +4,6 @@ namespace ARM.Common
 {
     using System;
     using System.Windows.Forms;
-    using LSInterfacesV2;
     using static ARM.Properties.CommonResource;
 
     public partial class SortButton : UserControl

@@ -2,7 +2,7 @@ using ARM.Properties;
 using System;
 using System.Data;
 using System.Windows.Forms;
-using static ARM.Common.MainVar;
+using static ARM.MainVar;
 
 namespace ARM.Common
 {

@@ -1,0 +1,26 @@
+namespace Common
+{
+    /// <summary>
+    /// One value row read by dbManager.8 (ReadValueRow): feeder, interval index, value, rcode,
+    /// direction and the extra-hour flag. It stands where the code had an anonymous type.
+    /// </summary>
+    internal sealed class u<TFiderId, TInd, TVal, TRcode, TDr, TIsH25>
+    {
+        public TFiderId FiderId { get; }
+        public TInd Ind { get; }
+        public TVal Val { get; }
+        public TRcode Rcode { get; }
+        public TDr Dr { get; }
+        public TIsH25 IsH25 { get; }
+
+        public u(TFiderId fiderId, TInd ind, TVal val, TRcode rcode, TDr dr, TIsH25 isH25)
+        {
+            FiderId = fiderId;
+            Ind = ind;
+            Val = val;
+            Rcode = rcode;
+            Dr = dr;
+            IsH25 = isH25;
+        }
+    }
+}
