@@ -134,7 +134,8 @@ CREATE TABLE sp_typeschet (
     schetmode integer DEFAULT 0,
     nametype varchar(100),
     idprotocol integer,
-    kolvodr integer DEFAULT 4
+    kolvodr integer DEFAULT 4,
+    sort_id integer DEFAULT 0
 );
 
 CREATE TABLE sp_usertypeschet (
@@ -148,6 +149,7 @@ CREATE TABLE sp_usertypeschet (
 CREATE TABLE sp_grcom (
     idgrcom integer PRIMARY KEY,
     nametype varchar(100),
+    namegrcom varchar(100),
     value integer,
     idtypeschet integer,
     modify_date timestamp
@@ -160,7 +162,7 @@ CREATE TABLE sp_typefiders (
 
 CREATE TABLE sp_list (
     denom varchar(50) NOT NULL,
-    val integer,
+    val varchar(50),
     name_param varchar(255),
     isro integer DEFAULT 0,
     isvisible integer DEFAULT 1,
@@ -175,6 +177,7 @@ CREATE TABLE sp_seasonw (
 CREATE TABLE sp_zonenames (
     idzone integer PRIMARY KEY,
     namezone varchar(100),
+    numzone integer,
     color integer
 );
 
@@ -215,13 +218,14 @@ CREATE TABLE sp_typenodeparam (
     idparam serial PRIMARY KEY,
     paramdenom varchar(50) UNIQUE,
     nameparam varchar(255),
-    paramtype integer DEFAULT 0,
+    paramtype varchar(10) DEFAULT 'STR',
     defval varchar(255),
     vocsql text,
     valsql text,
     withhistory integer DEFAULT 0,
     etype integer DEFAULT 0,
-    idgroup integer DEFAULT 0
+    idgroup integer DEFAULT 0,
+    ishint integer DEFAULT 0
 );
 
 CREATE TABLE sp_typenodeparamset (
@@ -236,7 +240,9 @@ CREATE TABLE sp_typeport (
 
 CREATE TABLE sp_trans (
     idtrans integer PRIMARY KEY,
-    nametrans varchar(255)
+    nametrans varchar(255),
+    typetrans integer DEFAULT 0,
+    npp integer DEFAULT 0
 );
 
 ------------------------------------------------------------------------------------------
@@ -310,7 +316,7 @@ CREATE TABLE t_schet (
     needsync integer DEFAULT 0,
     minsync integer DEFAULT 5,
     maxsync integer DEFAULT 600,
-    passw varchar(50),
+    meterpassw varchar(50),
     drmeter integer DEFAULT 0,
     isactive integer DEFAULT 1,
     meterkoef double precision DEFAULT 1,
@@ -831,6 +837,7 @@ CREATE TABLE t_ports (
     reserveport integer,
     reservportlist varchar(255),
     useevents integer DEFAULT 0,
+    iduspd integer,
     passw varchar(255),
     modify_date timestamp
 );
@@ -938,7 +945,7 @@ CREATE TABLE t_formula_member (
     idmission integer,
     dr integer,
     loss_mode integer DEFAULT 0,
-    sign integer DEFAULT 1
+    sign varchar(1) DEFAULT '+'
 );
 CREATE TABLE t_formula_member_period (
     id serial PRIMARY KEY,
@@ -989,7 +996,7 @@ CREATE TABLE t_bypassjournal (
     idfider integer,
     idbpfider integer,
     dt timestamp,
-    state integer
+    state varchar(10)
 );
 
 CREATE TABLE t_script (
@@ -1027,6 +1034,7 @@ CREATE TABLE t_script_sms (
     s_ref integer,
     res integer,
     phones varchar(1000),
+    portref integer,
     repeatcnt integer DEFAULT 0,
     tmsilent integer DEFAULT 0
 );
@@ -1053,13 +1061,14 @@ CREATE TABLE t_seasonsmonth (
 CREATE TABLE t_zoneswork (
     idseason integer,
     idzone integer,
-    startw varchar(8),
-    endw varchar(8)
+    startw integer,
+    endw integer
 );
+-- zone intervals of each season; startw/endw are 30-minute slot numbers (1..48); callers
+-- join t_seasonsmonth for the month
 CREATE VIEW v_zones AS
-SELECT s.idstree, s.idseason, m.idmonth, w.idzone, z.namezone, z.color, w.startw, w.endw
+SELECT s.idstree, s.idseason, w.idzone, z.namezone, z.numzone, z.color, w.startw, w.endw
   FROM t_seasons s
-  JOIN t_seasonsmonth m ON m.idseason = s.idseason
   JOIN t_zoneswork w ON w.idseason = s.idseason
   LEFT JOIN sp_zonenames z ON z.idzone = w.idzone;
 CREATE TABLE t_limits (
@@ -1170,6 +1179,7 @@ CREATE TABLE rt_paramlist (
     pl_step integer,
     pl_direct integer,
     pl_odirect integer,
+    pl_objdirect integer,
     pl_edirect integer,
     pl_zone integer,
     pl_gid integer,
@@ -1248,7 +1258,7 @@ CREATE TABLE t_massfiders (
     eiccode varchar(50),
     iddcu integer,
     idondcu integer,
-    status integer DEFAULT 0,
+    status varchar(20),
     error text,
     data text
 );

@@ -127,7 +127,15 @@ INSERT INTO sp_typefiders (idtypefider, nametype) VALUES (0, 'Consumer'), (1, 'F
 
 INSERT INTO sp_seasonw (idstree, name) VALUES (1, 'Winter'), (2, 'Summer');
 
-INSERT INTO sp_zonenames (idzone, namezone, color) VALUES (1, 'Peak', 16711680), (2, 'Half-peak', 16776960), (3, 'Night', 255);
+INSERT INTO sp_zonenames (idzone, namezone, numzone, color) VALUES (1, 'Peak', 1, 16711680), (2, 'Half-peak', 2, 16776960), (3, 'Night', 3, 255);
+-- one season for the whole year in each day-zone scheme, zones as 30-minute slot ranges:
+-- night 00:00-07:00 and 23:00-24:00, peak 07:00-11:00 and 17:00-21:00, half-peak otherwise
+INSERT INTO t_seasons (idseason, idstree, nameseason, startdt, enddt) VALUES
+ (1, 1, 'Winter', '2000-01-01', null), (2, 2, 'Summer', '2000-01-01', null);
+INSERT INTO t_seasonsmonth (idseason, idmonth) SELECT s, m FROM generate_series(1, 2) s, generate_series(1, 12) m;
+INSERT INTO t_zoneswork (idseason, idzone, startw, endw)
+SELECT s, z, b, e FROM generate_series(1, 2) s,
+  (VALUES (3, 1, 14), (1, 15, 22), (2, 23, 34), (1, 35, 42), (2, 43, 46), (3, 47, 48)) AS w(z, b, e);
 
 INSERT INTO sp_unit (idunit, nameunit, sikoef, sortnum) VALUES (1, 'kWh', 1, 1), (2, 'kvarh', 1, 2);
 
