@@ -5,11 +5,9 @@ namespace ARM
     using System.Runtime.Versioning;
     using System.Security.Cryptography;
     using System.Windows.Forms;
-    using ARM.DirectoryWatcher;
     using ComponentFactory.Krypton.Navigator;
     using ComponentFactory.Krypton.Toolkit;
     using ElgamaDC;
-    using ecCrypt;
     using System.Security;
 
     public partial class ClientAPI

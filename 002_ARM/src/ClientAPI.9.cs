@@ -31,7 +31,7 @@ namespace ARM
                 strReq = strReq.Replace("OBIS_CODES", "'" + string.Join("','", isGr ? qpGrObis : qpObis) + "'");
 
                 if (!SendRequest(apiUrl, isGr ? "average-value-profiles/search" : "instant-values/search", cPOST,
-                    strReq, out resJson, allowFailure: false))
+                    strReq, out resJson, false))
                     throw new Exception(resJson);
 
                 dynamic json;
@@ -71,7 +71,7 @@ namespace ARM
 
                 // получаем список новых событий
 
-                if (!SendRequest(apiUrl, "events/search", cPOST, strReq, out resJson, allowFailure: false))
+                if (!SendRequest(apiUrl, "events/search", cPOST, strReq, out resJson, false))
                     throw new Exception(resJson);
 
                 dynamic json;
@@ -106,7 +106,7 @@ namespace ARM
 
                 // получаем список новых событий
 
-                if (!SendRequest(apiUrl, "events/search", cPOST, strReq, out resJson, allowFailure: false))
+                if (!SendRequest(apiUrl, "events/search", cPOST, strReq, out resJson, false))
                     throw new Exception(resJson);
 
                 dynamic json;

@@ -94,10 +94,10 @@ select c.idfiders, min(dtbegin) as dtbegin, max(dtend) as dtend, {0}fgetfiderpat
             if (recalcMode == 1)
             {
                 string fn = string.IsNullOrEmpty(l.FileName) ? "DataBaseInspector.Scripts.log" : System.IO.Path.GetFileNameWithoutExtension(l.FileName) + ".Scripts" + System.IO.Path.GetExtension(l.FileName);
-                logger = new ecLogger(l.LogDir, fn, l.MaxType, l.WinPtr) { AddPort = false };
+                logger = new ecLogger(l.LogDir, fn, l.MaxType, l.WinPtr, null) { AddPort = false };
             }
             else
-                logger = new ecLogger(l.LogDir, l.FileName, l.MaxType, l.WinPtr) { AddPort = false };
+                logger = new ecLogger(l.LogDir, l.FileName, l.MaxType, l.WinPtr, null) { AddPort = false };
             this.idSector = _idSector;
             _reconectInterval = reconectInterval;
             RecalcMode = recalcMode;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
-using ARM.ElectroMeters.ElMetersCommon;
 using ARM.ViewForms;
 
 
@@ -286,11 +285,11 @@ SELECT idfiders, dt, ind, real_val, rcode, h25
 				var str1 = dm.GetStringNE(qry);
 				if (!grbSourceTypeGr.Visible)
 				{
-					MainVar.ToDbLog(MainVar.DbLogMessageType.InitDataLogMessage, MainVar.UserInfo.userId, string.Format(Properties.CommonResource.fixForm_fixDbLog, str1, edDt.Value.Date.ToShortDateString()));
+					MainVar.ToDbLog(MainVar.DbLogMessageType.UserLogMessage, MainVar.UserInfo.userId, string.Format(Properties.CommonResource.fixForm_fixDbLog, str1, edDt.Value.Date.ToShortDateString()));
 				}
 				else
 				{
-					MainVar.ToDbLog(MainVar.DbLogMessageType.InitDataLogMessage, MainVar.UserInfo.userId, string.Format(Properties.CommonResource.fixForm_fixDbLog2, str1, edDt.Value.Date.ToShortDateString(), str));
+					MainVar.ToDbLog(MainVar.DbLogMessageType.UserLogMessage, MainVar.UserInfo.userId, string.Format(Properties.CommonResource.fixForm_fixDbLog2, str1, edDt.Value.Date.ToShortDateString(), str));
 				}
 			}
 
@@ -302,7 +301,7 @@ update d_gr30 set rcode={0} where idfiders in ({1}) and dt>={2} and dt<{3} {4};
 
 			// The dr filter is applied only when the source group is shown. Otherwise every dr of
 			// the points is updated.
-			sqlText = string.Format(sqlText, (int)MainVar.Rcode.PickUp, fiders, MainVar.DateToDateFormat(edDt.Value), MainVar.DateToDateFormat(edDt.Value.AddDays(1)), grbSourceTypeGr.Visible ? $" and dr in ({strDR})" : " ");
+			sqlText = string.Format(sqlText, (int)MainVar.Rcode.ManualFixed, fiders, MainVar.DateToDateFormat(edDt.Value), MainVar.DateToDateFormat(edDt.Value.AddDays(1)), grbSourceTypeGr.Visible ? $" and dr in ({strDR})" : " ");
 			dm.ExecCommandNE(sqlText);
 		}
 
@@ -327,11 +326,11 @@ update d_gr30 set rcode={0} where idfiders in ({1}) and dt>={2} and dt<{3} {4};
 				var str1 = dm.GetStringNE(qry);
 				if (!grbSourceTypeGr.Visible)
 				{
-					MainVar.ToDbLog(MainVar.DbLogMessageType.InitDataLogMessage, MainVar.UserInfo.userId, string.Format(Properties.CommonResource.fixForm_unFixDbLog, str1, edDt.Value.Date.ToShortDateString()));
+					MainVar.ToDbLog(MainVar.DbLogMessageType.UserLogMessage, MainVar.UserInfo.userId, string.Format(Properties.CommonResource.fixForm_unFixDbLog, str1, edDt.Value.Date.ToShortDateString()));
 				}
 				else
 				{
-					MainVar.ToDbLog(MainVar.DbLogMessageType.InitDataLogMessage, MainVar.UserInfo.userId, string.Format(Properties.CommonResource.fixForm_unFixDbLog2, str1, edDt.Value.Date.ToShortDateString(), str));
+					MainVar.ToDbLog(MainVar.DbLogMessageType.UserLogMessage, MainVar.UserInfo.userId, string.Format(Properties.CommonResource.fixForm_unFixDbLog2, str1, edDt.Value.Date.ToShortDateString(), str));
 				}
 			}
 
@@ -342,7 +341,7 @@ update d_gr set rcode={0} where idfiders in ({1}) and dt>={2} and dt<{3} and rco
 update d_gr30 set rcode={0} where idfiders in ({1}) and dt>={2} and dt<{3} and rcode={4} {5};
                 ";
 
-			sqlText = string.Format(sqlText, (int)MainVar.Rcode.Edited, fiders, MainVar.DateToDateFormat(edDt.Value), MainVar.DateToDateFormat(edDt.Value.AddDays(1)), (int)MainVar.Rcode.PickUp, grbSourceTypeGr.Visible ? $" and dr in ({strDR})" : " ");
+			sqlText = string.Format(sqlText, (int)MainVar.Rcode.Manual, fiders, MainVar.DateToDateFormat(edDt.Value), MainVar.DateToDateFormat(edDt.Value.AddDays(1)), (int)MainVar.Rcode.ManualFixed, grbSourceTypeGr.Visible ? $" and dr in ({strDR})" : " ");
 
 			dm.ExecCommandNE(sqlText);
 		}

@@ -228,7 +228,7 @@ namespace ARM
 			string sort = string.Empty;
 			switch (param.sort)
 			{
-				case TreeSortOrder.Num:
+				case TreeSortOrder.Number:
 					sort = "sortnum, objref, nodename";
 					break;
 				case TreeSortOrder.Alphabet:

@@ -225,7 +225,7 @@ namespace ARM
             switch ( param.sort )
             {
                 // For any other sort value the string stays empty and rows keep the table order.
-                case TreeSortOrder.Default: _sort = "sortnum, objref, nodename"; break;
+                case TreeSortOrder.Number: _sort = "sortnum, objref, nodename"; break;
                 case TreeSortOrder.Alphabet: _sort = "nodename, objref"; break;
             }
             if ( !param.useCalcData )
@@ -242,7 +242,7 @@ namespace ARM
             }
             else
             {
-                string eType = ((Controls.ConfTreeNode) parentNode)?.TypeDenom;
+                string eType = ((ConfTreeNode) parentNode)?.TypeDenom;
                 var rows = ds.Tables["v_Conf_Tree"].Select("parentref = " + pid, _sort).AsEnumerable();
                 // Under a calculated-data folder, subfolders come before other rows. At the root
                 // they come after. Where keeps the sorted order inside each group.
@@ -279,7 +279,7 @@ namespace ARM
             if ( rows != null )
             switch ( param.sort )
             {
-                case TreeSortOrder.Default:
+                case TreeSortOrder.Number:
                     rows = rows.OrderBy(x => x["sortnum"]).ThenBy(x => x["objref"]).ThenBy(x => x["nodename"]).ToList(); break;
                 case TreeSortOrder.Alphabet:
                     rows = rows.OrderBy(x => x["nodename"]).ThenBy(x => x["objref"]).ToList(); break;
@@ -342,13 +342,13 @@ namespace ARM
             // A node is read-only if its own row says so or if any ancestor is read-only.
             if ( UseReadonly )
                 isReadonly = row["rdonly"].ToString() == "1" ||
-                    (parentNode != null && (((Controls.ConfTreeNode) parentNode).ReadOnly || ((Controls.ConfTreeNode) parentNode).GetParentsRdOnly(parentNode)));
+                    (parentNode != null && (((ConfTreeNode) parentNode).ReadOnly || ((ConfTreeNode) parentNode).GetParentsRdOnly(parentNode)));
             string backLight = null;
             if ( MainVar.UseBacklightInTree )
                 backLight = row["blight"]?.ToString();
             int iconInd = GetNumImage(denom, row["NameTypeSchet"].ToString(), isDel, param.ilTree, backLight);
 
-            Controls.ConfTreeNode newNode = new Controls.ConfTreeNode
+            ConfTreeNode newNode = new ConfTreeNode
             {
                 Name = name,
                 Text = text,
@@ -450,7 +450,7 @@ namespace ARM
             // the removed slot.
             for ( int i = 0; i < ConfTree.Nodes.Count; i++ )
             {
-                Controls.ConfTreeNode Node = (Controls.ConfTreeNode) ConfTree.Nodes[i];
+                ConfTreeNode Node = (ConfTreeNode) ConfTree.Nodes[i];
                 DeleteEmptyNode(Node);
                 if ( Node.Nodes.Count == 0 )
                 if ( Node.TypeDenom != "FIDER" && Node.TypeDenom != "CALCDATA" && Node.TypeDenom != "LINK" && Node.TypeDenom != "METER" )
@@ -463,11 +463,11 @@ namespace ARM
         /// <summary>
         /// Удалить пустой узел дерева
         /// </summary>
-        static void DeleteEmptyNode(Controls.ConfTreeNode Node)
+        static void DeleteEmptyNode(ConfTreeNode Node)
         {
             for ( int i = 0; i < Node.Nodes.Count; i++ )
             {
-                Controls.ConfTreeNode EmptyNode = (Controls.ConfTreeNode) Node.Nodes[i];
+                ConfTreeNode EmptyNode = (ConfTreeNode) Node.Nodes[i];
                 DeleteEmptyNode(EmptyNode);
                 if ( EmptyNode.Nodes.Count == 0 )
                     if ( EmptyNode.TypeDenom != "FIDER" && EmptyNode.TypeDenom != "CALCDATA" && EmptyNode.TypeDenom != "LINK" && EmptyNode.TypeDenom != "METER" )

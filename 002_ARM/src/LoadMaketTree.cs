@@ -6,8 +6,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using DBSProc;
-using ARM.Models;
 
 namespace ARM
 {
@@ -64,7 +62,7 @@ namespace ARM
                 case 0:
                     string orderby;
                     // ORDER BY 1 sorts by the first selected column.
-                    if (sort == TreeSortOrder.Sort) orderby = "idmaket";
+                    if (sort == TreeSortOrder.Number) orderby = "idmaket";
                     else
                     if (sort == TreeSortOrder.Alphabet) orderby = "maketname";
                     else orderby = "1";
@@ -280,7 +278,7 @@ LEFT JOIN (SELECT idtransport, direction FROM ms_transport) r ON (r.idtransport 
             // For any other order the sort string stays empty and Select applies no sort.
             switch (sort)
             {
-                case TreeSortOrder.Sort: orderby = "sortnum, objref"; break;
+                case TreeSortOrder.Number: orderby = "sortnum, objref"; break;
                 case TreeSortOrder.Alphabet: orderby = "namenode, objref"; break;
             }
 
@@ -474,7 +472,7 @@ LEFT JOIN (SELECT idtransport, direction FROM ms_transport) r ON (r.idtransport 
                 };
 
                 string orderby;
-                if (sort == TreeSortOrder.Sort) orderby = "mt.sortnum, tsk.idtask";
+                if (sort == TreeSortOrder.Number) orderby = "mt.sortnum, tsk.idtask";
                 else if (sort == TreeSortOrder.Alphabet) orderby = "tsk.taskname";
                 else orderby = "1";
 
@@ -531,7 +529,7 @@ ORDER BY {orderby}";
         {
             var list = new List<MaketTreeNode>();
             string orderby;
-            if (sort == TreeSortOrder.Sort) orderby = "idtransport";
+            if (sort == TreeSortOrder.Number) orderby = "idtransport";
             else if (sort == TreeSortOrder.Alphabet) orderby = "transportname";
             else orderby = "1";
 

@@ -287,7 +287,7 @@ WITH RECURSIVE tree AS(SELECT v.*, 1 as level FROM t_ReqTree v WHERE {0}
             string orderby = string.Empty;
             switch (sort)
             {
-                case TreeSortOrder.Default: orderby = "sortnum, objref, namenode"; break;
+                case TreeSortOrder.Number: orderby = "sortnum, objref, namenode"; break;
                 case TreeSortOrder.Alphabet: orderby = "namenode, objref"; break;
                 default: break;
             }

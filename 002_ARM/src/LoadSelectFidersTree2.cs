@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using ArmCommon;
 using MWControls;
 
 namespace ARM
@@ -294,7 +293,7 @@ where paramname = 'BILLING_SERIAL') b on (t.objref = b.idfiders) where 1=1 {0} "
                 case TreeSortOrder.Alphabet:
                     strOrder = "nodename, objref";
                     break;
-                case TreeSortOrder.CalcFirst:
+                case TreeSortOrder.Number:
                    strOrder = "sortnum, objref, nodename";
                     break;
             }

@@ -20,7 +20,7 @@ namespace ARM
             // which is by idtransport.
             List<TransportTreeNode> orderList(List<TransportTreeNode> list, TreeSortOrder s)
             {
-                if (s == TreeSortOrder.Sort) return list.OrderBy(t => t.Id).ToList();
+                if (s == TreeSortOrder.Number) return list.OrderBy(t => t.Id).ToList();
                 if (s == TreeSortOrder.Alphabet) return list.OrderBy(t => t.NameEnt).ThenBy(t => t.Id).ToList();
                 return list;
             }

@@ -120,7 +120,7 @@ CASE t.parentref WHEN c.pref THEN 1 ELSE 0 END as bp, ec.eiccode FROM v_view_tre
 
             string sortStr = string.Empty;
             // Any other sort value leaves sortStr empty and keeps the row order of the DataTable.
-            if (sort == TreeSortOrder.Sortnum)
+            if (sort == TreeSortOrder.Number)
                 sortStr = "sortnum, objref, nodename";
             else if (sort == TreeSortOrder.Alphabet)
                 sortStr = "nodename, objref";

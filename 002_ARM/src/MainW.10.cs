@@ -3,30 +3,15 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
 using System.Drawing.Printing;
-using AccessData;
-using VSForms;
-using VSReports;
-using VSMessageBox;
-using MeterLib;
 using ARM.Common;
-using VSAlgorithm;
 using Npgsql;
-using ARM.ExcelDocks;
-using WelberoSvod;
 using System.IO.Compression;
 using Newtonsoft.Json.Linq;
 using System.DirectoryServices.AccountManagement;
 using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
-using Welbero.ApiLib.ARMApi;
-using VSReports.ProgGraph;
-using ARMComparison;
-using VSDateSelector;
-using ARM.ExternalLoads;
 using PelleLia;
 using System.Diagnostics.Eventing.Reader;
-using ARM.XlsxData;
-using Formulas;
 
 namespace ARM
 {

@@ -1,5 +1,3 @@
-using ARM.Auto;
-using ARM.Query;
 using ComponentFactory.Krypton.Toolkit;
 using ElgamaDC;
 using ICSharpCode.SharpZipLib.Zip;

@@ -7,13 +7,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 
-using AIIS;
-using AIIS.UI;
-using AIIS.UI.Desktop;
-using AIIS.UI.Desktop.Controls;
-using AIIS.Common;
 using System.Data.SqlClient;
 
 namespace ARM

@@ -7,13 +7,10 @@ using System.Data.Common;
 using System.Globalization;
 using System.Linq;
 using KRang = ComponentFactory.Krypton.Navigator;
-using Solmu;
-using ECan = ARM.SolmuExt.AdpnConformity;
 using Npgsql;
 using System.Dynamic;
 using ARM.Properties;
 using Newtonsoft.Json;
-using ecManual.Properties;
 
 namespace ARM
 {

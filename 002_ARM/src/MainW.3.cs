@@ -1,4 +1,3 @@
-using ARM.Forms;
 using ARM.Properties;
 using ComponentFactory.Krypton.Toolkit;
 using ElgamaDC;

@@ -8,17 +8,10 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
 
-using ARM.AutoRead.PoweradPK;
-using ARM.AutoRead.ChazKAlm;
-using ARM.Expluatation;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using ARM.Design;
-using ARM.Export;
 using ElgamaDC;
-using ARM.Forms.Remote;
 using System.Net.NetworkInformation;
-using ARM.Helper;
 namespace ARM
 {
 	public partial class MainW

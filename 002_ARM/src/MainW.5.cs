@@ -92,7 +92,7 @@ namespace ARM
             rCode = Convert.ToInt32(gridAuto[8, row.Index].Value);
           }
           catch { }
-          if (rCode == ((int)MainVar.Rcode.rcReplacedMeter) || rCode == (int)MainVar.Rcode.rcSwitchOff || rCode == (int)MainVar.Rcode.rcSwitchOn)
+          if (rCode == ((int)MainVar.Rcode.StopMeterData) || rCode == (int)MainVar.Rcode.StopMeterData || rCode == (int)MainVar.Rcode.StartMeterData)
             continue;
 
           // Only rows with at least one value cell tagged 1 are saved. Untouched rows are skipped
@@ -133,7 +133,7 @@ namespace ARM
                 // replaced meter, the smaller value is refused outright with no prompt. Otherwise
                 // the operator is asked, and answering No also refuses it. Only Yes leaves fl
                 // false and lets the row through.
-                fl = rcode == (int)MainVar.Rcode.rcReplacedMeter || rcode == (int)MainVar.Rcode.rcManual;
+                fl = rcode == (int)MainVar.Rcode.StopMeterData || rcode == (int)MainVar.Rcode.ManualFixed;
                 if (!fl && MessageBox.Show(this, Properties.CommonResource.mesInputRVPokaz, Properties.CommonResource.cWarning, MessageBoxButtons.YesNo) == DialogResult.No)
                   fl = true;
                 if (fl)
@@ -163,7 +163,7 @@ namespace ARM
               {
                 //Выдано показание больше следующего
                 int rcode = dm.GetNumber("select rcode from d_autoread where idfiders={0} and dt={1} and dr={2}", idFiders, MainVar.DateToDateFormat(dtAuto.Value.AddDays(1)), drVal);
-                fl = rcode == (int)MainVar.Rcode.rcReplacedMeter || rcode == (int)MainVar.Rcode.rcManual;
+                fl = rcode == (int)MainVar.Rcode.StopMeterData || rcode == (int)MainVar.Rcode.ManualFixed;
                 if (!fl && MessageBox.Show(this, Properties.CommonResource.mesInputDVPokaz, Properties.CommonResource.cWarning, MessageBoxButtons.YesNo) == DialogResult.No)
                   fl = true;
                 if (fl)
@@ -198,7 +198,7 @@ namespace ARM
             else
             {
               if (!dm.ExecCommand("delete from d_autoread where idfiders={0} and dt={1} and dr={2} and rcode={3}", idFider,
-              MainVar.DateToDateFormat(dtAuto.Value), drVal, (int)MainVar.Rcode.rcAuto))
+              MainVar.DateToDateFormat(dtAuto.Value), drVal, (int)MainVar.Rcode.Manual))
               {
                 ErrorStr = Properties.CommonResource.cErrDelOldData;
                 Err.ShowError(Properties.CommonResource.cError, ErrorStr);
@@ -211,7 +211,7 @@ namespace ARM
             // The main reading goes in as zone 0, and zone cells 3–5 follow as zones 1–3. The
             // record code is rcManual when chbFixData is checked, otherwise rcAuto.
             dm.ExecCommand(MainVar.MakeExecSQL("AddToData", idFider +
-              ", '" + dtAuto.Value.ToString(MainVar.cDT) + "', " + val + ", 1, 1, " + drVal + ", 8, 0, 255," + ((int)(chbFixData.Checked ? MainVar.Rcode.rcManual : MainVar.Rcode.rcAuto)) + ",0")
+              ", '" + dtAuto.Value.ToString(MainVar.cDT) + "', " + val + ", 1, 1, " + drVal + ", 8, 0, 255," + ((int)(chbFixData.Checked ? MainVar.Rcode.ManualFixed : MainVar.Rcode.Manual)) + ",0")
               );
 
             if (cbUseZone.Checked)
@@ -220,21 +220,21 @@ namespace ARM
               {
                 val = ObjToDouble(row.Cells[3].Value);
                 dm.ExecCommand(MainVar.MakeExecSQL("AddToData", idFider +
-                  ", '" + dtAuto.Value.ToString(MainVar.cDT) + "', " + val + ", 1, 1, " + drVal + ", 8, 1, 255," + ((int)(chbFixData.Checked ? MainVar.Rcode.rcManual : MainVar.Rcode.rcAuto)) + ",0")
+                  ", '" + dtAuto.Value.ToString(MainVar.cDT) + "', " + val + ", 1, 1, " + drVal + ", 8, 1, 255," + ((int)(chbFixData.Checked ? MainVar.Rcode.ManualFixed : MainVar.Rcode.Manual)) + ",0")
                 );
               }
               if (CheckNull(row.Cells[4].Value) != "null")
               {
                 val = ObjToDouble(row.Cells[4].Value);
                 dm.ExecCommand(MainVar.MakeExecSQL("AddToData", idFider +
-                  ", '" + dtAuto.Value.ToString(MainVar.cDT) + "', " + val + ", 1, 1, " + drVal + ", 8, 2, 255," + ((int)(chbFixData.Checked ? MainVar.Rcode.rcManual : MainVar.Rcode.rcAuto)) + ",0")
+                  ", '" + dtAuto.Value.ToString(MainVar.cDT) + "', " + val + ", 1, 1, " + drVal + ", 8, 2, 255," + ((int)(chbFixData.Checked ? MainVar.Rcode.ManualFixed : MainVar.Rcode.Manual)) + ",0")
                 );
               }
               if (CheckNull(row.Cells[5].Value) != "null")
               {
                 val = ObjToDouble(row.Cells[5].Value);
                 dm.ExecCommand(MainVar.MakeExecSQL("AddToData", idFider +
-                  ", '" + dtAuto.Value.ToString(MainVar.cDT) + "', " + val + ", 1, 1, " + drVal + ", 8, 3, 255," + ((int)(chbFixData.Checked ? MainVar.Rcode.rcManual : MainVar.Rcode.rcAuto)) + ",0")
+                  ", '" + dtAuto.Value.ToString(MainVar.cDT) + "', " + val + ", 1, 1, " + drVal + ", 8, 3, 255," + ((int)(chbFixData.Checked ? MainVar.Rcode.ManualFixed : MainVar.Rcode.Manual)) + ",0")
                 );
               }
             }
@@ -305,7 +305,7 @@ namespace ARM
               if (fillType == 5 && cbbFillParam.Visible)
                 denominator = int.Parse(cbbFillParam.SelectedValue.ToString());
               object result = Recalc.FillMeterData(dm, Convert.ToInt32(idFiders), idSchet, drVal, fillType, fillParam, dt,
-                dtAuto.Value.Date, curDay - prevDay, (chbFixData.Checked ? MainVar.Rcode.rcManual : MainVar.Rcode.rcAuto), true, Config.Instance.AllowMeterDataEdit, Convert.ToInt32(uDigitsPokaz.Value), denominator);
+                dtAuto.Value.Date, curDay - prevDay, (chbFixData.Checked ? MainVar.Rcode.ManualFixed : MainVar.Rcode.Manual), true, Config.Instance.AllowMeterDataEdit, Convert.ToInt32(uDigitsPokaz.Value), denominator);
               if (result is string)
               {
                 Err.ShowError(Properties.CommonResource.cError, Properties.CommonResource.cErrLoadConsum, result.ToString());
@@ -323,7 +323,7 @@ namespace ARM
                 idSchet = dm.GetNumber("SELECT {0}fgetidschet({1}, {2}){3}", MainVar.FuncPrefix, idFiders, MainVar.StrToDateTimeFormatNoZone(tCalc.ToString()), MainVar.OraDual);
               if (idSchet != -1)
               {
-                Recalc.RecalcArchiveData(dm, idSchet, idFiders, drVal, tCalc, (chbFixData.Checked ? (int)MainVar.Rcode.rcManual : (int)MainVar.Rcode.rcAuto));
+                Recalc.RecalcArchiveData(dm, idSchet, idFiders, drVal, tCalc, (chbFixData.Checked ? (int)MainVar.Rcode.ManualFixed : (int)MainVar.Rcode.Manual));
                 Recalc.RecalcPakazGr(true, dm, idSchet, idFiders, tCalc);
               }
               dm.CopyGrToGr30(idFiders, tCalc);

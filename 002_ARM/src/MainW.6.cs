@@ -585,25 +585,5 @@ OR np.dateVal is null
         #endregion
         #endregion
 
-        #region Nested Classes
-        /// <summary>
-        /// One hourly value of a monthly schedule. Dt is the hour's start, Is25 marks the repeated
-        /// autumn hour, and Value is null when the cell could not be read.
-        /// </summary>
-        class Hour
-        {
-            public DateTime Dt { get; set; }
-            public bool Is25 { get; set; }
-            public double? Value { get; set; }
-
-            public Hour(DateTime Dt, bool Is25, double? Value)
-            {
-                this.Dt = Dt;
-                this.Is25 = Is25;
-                this.Value = Value;
-            }
-
-        }
-        #endregion
     }
 }

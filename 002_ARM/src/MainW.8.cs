@@ -10,8 +10,6 @@ namespace ARM
     using System.Resources;
     using Properties;
     using System.Text;
-    using MetroModernUIToolkit;
-    using ERIZ;
     using System.Linq;
     using System.Drawing.Text;
     using ComponentFactory.Krypton.Toolkit;

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using ElgamaDC;
-using ARMDataModel;
 using System.Security.Cryptography;
 
 namespace ARM

@@ -208,7 +208,7 @@ namespace ARM
             this.sortBtn.Location = new System.Drawing.Point(226, 3);
             this.sortBtn.Name = "sortBtn";
             this.sortBtn.Size = new System.Drawing.Size(28, 23);
-            this.sortBtn.SortOrder = TreeSortOrder.Number;
+            this.sortBtn.SortOrder = Common.TreeSortOrder.Number;
             this.sortBtn.TabIndex = 5;
             this.sortBtn.BtnSortClickEvent += new System.EventHandler(this.sortBtn_BtnSortClickEvent);
             // 

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using ComponentFactory.Krypton.Navigator;
-using ARM.Controls;
-using ARM.DesignerForms;
-using ARM.ToolForms;
 using Optional = System.Reflection.Missing;
 
 namespace ARM

@@ -469,7 +469,7 @@ WHERE idTask={1} order by 1,2",
     }
 
     private void btNewTask_Click(object sender, EventArgs e) {
-      using (TaskF taskF = new TaskF(dm)) {
+      using (TaskF taskF = new TaskF(dm, -1, null)) {
         if (taskF.ShowDialog()==DialogResult.OK) {
           cMassTask t = taskF.GetTask();
           RefreshTasks(t?.id);
@@ -509,7 +509,7 @@ WHERE idTask={1} order by 1,2",
             case eTaskType.GetRelay:
               t.viewObj = new ClientAPI.cApiDisconnectControl();
               break;
-            case eTaskType.SetLimit:
+            case eTaskType.SetThreshold:
             case eTaskType.GetThreshold:
               t.viewObj = new ClientAPI.cApiLimiter();
               break;
@@ -645,7 +645,7 @@ WHERE idTask={1} order by 1,2",
             // cleared so it can be confirmed again. A failed re-run only records the error in
             // info.
             if (!traceRepeat)
-              dm.ExecCommand(string.Format("UPDATE t_MassTasks set state={0}, adminId=null, dtConfirm=null, info='{1} {2}' WHERE idTask={3}", (int)eTaskState.Fresh, Properties.CommonResource.cError, ex.Message.Replace("'", "''"), idTask));
+              dm.ExecCommand(string.Format("UPDATE t_MassTasks set state={0}, adminId=null, dtConfirm=null, info='{1} {2}' WHERE idTask={3}", (int)eTaskState.New, Properties.CommonResource.cError, ex.Message.Replace("'", "''"), idTask));
             else
               dm.ExecCommand(string.Format("UPDATE t_MassTasks set info='{0} {1}' WHERE idTask={2}", Properties.CommonResource.cError, ex.Message.Replace("'", "''"), idTask));
             RefreshTasks(idTask);
@@ -757,7 +757,7 @@ WHERE idTask={1} order by 1,2",
         // The state is set to InProcess before validation, so even an invalid task passes through
         // InProcess before the catch marks it.
         task.dm.ExecCommandNE(string.Format("Update t_MassTasks set state={0} where idTask={1}", (int)eTaskState.InProcess, task.id));
-        if (task.tp == eTaskType.UNDEFINED) throw new Exception("Empty task type");
+        if (task.tp == eTaskType.None) throw new Exception("Empty task type");
         if (task.metersList == null || task.metersList.Count<=0) throw new Exception("Empty meters list");
         List<System.Threading.Tasks.Task> tl = new List<System.Threading.Tasks.Task>();
         foreach (KeyValuePair<int, List<string>> meterList in task.metersList) {
@@ -871,7 +871,7 @@ WHERE idTask={1} order by 1,2",
               }
             }
             break;
-          case eTaskType.SetLimit:
+          case eTaskType.SetThreshold:
           case eTaskType.GetThreshold:
             List<ClientAPI.cApiLimiter> limits = null;
             if (task.tp == eTaskType.GetThreshold) {
@@ -946,7 +946,7 @@ WHERE idTask={1} order by 1,2",
               case eTaskType.GetRelay:
                 controller = new ClientAPI.cApiDisconnectControl();
                 break;
-              case eTaskType.SetLimit:
+              case eTaskType.SetThreshold:
               case eTaskType.GetThreshold:
                 controller = new ClientAPI.cApiLimiter();
                 break;

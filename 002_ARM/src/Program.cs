@@ -21,7 +21,7 @@ namespace ARM
             MsgType mt = MsgType.MSG;
             if ((ARM.Config.Instance.UseLogDetail) || (ARM.Config.Instance.UseDebug))
                 mt = MsgType.TRACE;
-            Logger = new ecLogger(Application.StartupPath + @"\" + "log", "ecManual.log", mt);
+            Logger = new ecLogger(Application.StartupPath + @"\" + "log", "ecManual.log", mt, IntPtr.Zero, null);
             Logger.ToLog(ARM.Properties.CommonResource.logRunProgramVersion + " " + Application.ProductVersion, MsgType.MSG);
 
             mainW = new MainW();

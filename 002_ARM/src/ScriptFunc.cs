@@ -16,6 +16,17 @@ namespace ARM
         public static int MAX_DEEP = 15;
 
         /// <summary>
+        /// Коды rcode, по которым отбираются данные ресурсов
+        /// </summary>
+        public enum codeType
+        {
+            QUALITY = 107,
+            APC = 108,
+            FORCED = 109,
+            CTRL = 113
+        }
+
+        /// <summary>
         /// Экземпляр DM
         /// </summary>
         public static DM dm = MainVar.localDM;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using ClientAPI;
+using static ARM.ClientAPI;
 using System.Data;
 using ComponentFactory.Krypton.Toolkit;
 

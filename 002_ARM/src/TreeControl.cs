@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using ARM.ComplexTable;
 
 namespace ARM
 {
@@ -422,7 +421,15 @@ namespace ARM
         /// Code and returns the new value. Starting from Alphabet, the first read returns Code, the
         /// next Alphabet, and so on.
         /// </summary>
-        TreeSortOrder nextParamSort { get { _paramSort = _paramSort == TreeSortOrder.Code ? TreeSortOrder.Alphabet : TreeSortOrder.Code; return _paramSort; } }
+        /// <summary>
+        /// The sort button keeps its own enum; the tree takes the member of the same name.
+        /// </summary>
+        internal static TreeSortOrder ToTreeSort(Common.TreeSortOrder s)
+        {
+            return (TreeSortOrder)Enum.Parse(typeof(TreeSortOrder), s.ToString());
+        }
+
+        TreeSortOrder nextParamSort { get { _paramSort = _paramSort == TreeSortOrder.Number ? TreeSortOrder.Alphabet : TreeSortOrder.Number; return _paramSort; } }
         #endregion
 
         #region Методы
@@ -447,7 +454,7 @@ namespace ARM
                 Param.dm = this.TreeDM;
                 // When neither sort button is set, every call takes the next value from
                 // nextParamSort, so each reload switches the sort order.
-                Param.sort = sortBtn != null ? sortBtn.SortOrder : (OldSortBtn != null ? OldSortBtn.SortOrder : nextParamSort);
+                Param.sort = sortBtn != null ? ToTreeSort(sortBtn.SortOrder) : (OldSortBtn != null ? ToTreeSort(OldSortBtn.SortOrder) : nextParamSort);
                 Param.fullRefresh = fullRefresh;
                 Param.findNode = FindNode;
                 Param.filterNodes = filterNodes;

@@ -449,7 +449,7 @@ namespace ARM
 			Tree.Param.dm = dm;
 			Tree.Param.ilTree = MainVar.ilConfTree;
 			Tree.Param.useSerial = Config.Instance.ShowSerial;
-			Tree.Param.sort = sortBtn.SortOrder;
+			Tree.Param.sort = TreeControl.ToTreeSort(sortBtn.SortOrder);
 			// Mode 5 keeps the caller's node filter and full-refresh setting. Every other mode
 			// resets them on each load.
 			if (tp != 5)
@@ -864,7 +864,7 @@ namespace ARM
 			this.sortBtn.Margin = new System.Windows.Forms.Padding(0);
 			this.sortBtn.Name = "sortBtn";
 			this.sortBtn.Size = new System.Drawing.Size(26, 22);
-			this.sortBtn.SortOrder = ARM.TreeSortOrder.Number;
+			this.sortBtn.SortOrder = ARM.Common.TreeSortOrder.Number;
 			this.sortBtn.TabIndex = 30;
 			this.sortBtn.BtnSortClickEvent += new System.EventHandler(this.sortBtn_BtnSortClickEvent);
 			this.schemeSelect.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;

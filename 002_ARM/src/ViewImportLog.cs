@@ -518,14 +518,14 @@ LEFT JOIN (SELECT idfill, typefill, isactive FROM t_fill WHERE isactive = 1) fil
 												fiderId.Value,
 												idSchet,
 												val.Dr,
-												rbModeAverage: fillType,
-												avDaysQuantity: fillParam.ToString(),
-												startRecalc: dtStartRecalc,
-												begRecalc: val.DtBegin,
-												val: val.Val - zn,
-												rcode: fixData ? MainVar.Rcode.AutoData : MainVar.Rcode.NoData,
-												saveSource: true,
-												allowEdit: Config.Instance.AllowMeterDataEdit);
+												fillType,
+												fillParam.ToString(),
+												dtStartRecalc,
+												val.DtBegin,
+												val.Val - zn,
+												fixData ? MainVar.Rcode.AutoData : MainVar.Rcode.NoData,
+												true,
+												Config.Instance.AllowMeterDataEdit);
 											if (obj is string)
 											{
 												AddLogRecord(String.Format("({0}) - {1} : {2}", val, CommonResource.cErrLoadConsum, obj.ToString()));

@@ -182,7 +182,7 @@ namespace ARM.Common
                             if (!tableName.Contains("LINK"))
                                 tableName.Add("LINK");
                         }
-                        else if (Tree.Type == TreeControl.eTreeType.ConfirTree && paramDenom == "FIDER")
+                        else if (Tree.Type == TreeControl.eTreeType.ConfTree && paramDenom == "FIDER")
                             if (!tableName.Contains("LINK"))
                                 tableName.Add("LINK");
                     }
