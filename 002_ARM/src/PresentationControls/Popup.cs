@@ -67,7 +67,7 @@ namespace PresentationControls
         {
             if (!Resizable || m.Msg != WM_NCHITTEST || !IsHandleCreated)
                 return false;
-            int lp = m.LParam.ToInt32();
+            int lp = unchecked((int)m.LParam.ToInt64());
             Point p = PointToClient(new Point((short)(lp & 0xFFFF), (short)((lp >> 16) & 0xFFFF)));
             bool left = p.X < GripSize, right = p.X >= ClientSize.Width - GripSize;
             bool top = p.Y < GripSize, bottom = p.Y >= ClientSize.Height - GripSize;
