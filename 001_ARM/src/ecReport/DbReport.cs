@@ -39,7 +39,7 @@ namespace ecReport
     /// <summary>Ids of the selected points (comma separated); used by reports that choose points.</summary>
     public string SelectedObjects { get; set; }
     public ExecState ExecuteState { get; set; }
-    public Office.AOfficeDocument CurrentDoc { get; private set; }
+    public Office.ATableDocument CurrentDoc { get; private set; }
     public List<DbParam> Params { get; private set; }
 
     public DbReport( ARM.DM dm )
@@ -82,7 +82,7 @@ namespace ecReport
     {
       grid.Columns.Clear();
       grid.Rows.Clear();
-      CurrentDoc = Office.AOfficeDocument.GetInstance( grid );
+      CurrentDoc = Office.AOfficeDocument.GetInstance( grid ) as Office.ATableDocument;
       bool ok = true;
       foreach ( var p in Params )
       {
