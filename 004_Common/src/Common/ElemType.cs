@@ -37,6 +37,17 @@ namespace Common
         GrLoss0,
         GrLoss1,
         Saldo,
-        ScriptResult
+        ScriptResult,
+        Fullness30 = DataFN30,
+        Fullness60 = DataFN60,
+        GrF30 = GrForecast,
+        FiderHalfHour = GrForecast,
+        JQualityEvent = Journal,
+        GRAutoreadDay = ScriptResult + 1,
+        GRAutoreadCurDay,
+        CalcedDaily,
+        GrAll,
+        DataGrVal,
+        Undefined
     }
 }

@@ -488,7 +488,7 @@ namespace Common
             // string.Format is not guarded, so a bad format string throws here. Single quotes
             // become double quotes only in the database text.
             MainVar.ToDbLog(MainVar.localDM, isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Message,
-                Program.form.GlobalRequestID, string.Format(message.Replace('\'', '"'), args), inSession);
+                Program.form.GlobalRequestID, string.Format(message.Replace('\'', '"'), args), inSession, 0);
         }
         #endregion
 

@@ -86,15 +86,16 @@ AND s.paramdenom = st.paramdenom AND p.paramdenom in ({4}) AND p.idnode in ({1})
             // denominations are quoted with Qt.
             qry = string.Format (qry, MainVar.DateToDateFormat (date), string.Join (", ", nodeIds.Select (v => v.ToString ()))
                 , MainVar.FuncPrefix, string.Join (", ", groupings.Select (k => k.Qt ())), string.Join (", ", valueDenoms.Select (d => d.Qt ())));
-            paramList.AddRange (dm.ExecQryNE (qry).Rows.Cast<DataRow> ().Select (x => new AddParam (x)));
+            paramList.AddRange (dm.ExecQryNE (qry).Rows.Cast<DataRow> ().Select (x => new AddParam (x["typedenom"].ToString (), x["paramdenom"].ToString (), x["paramval"], Convert.ToDateTime (x["dateval"]))));
 
             // A zero id (the default) skips that lookup even if the grouping is present.
+            var context = new ParamsContext { date = date };
             if (groupings.Contains ("POSTACH") && postachId > 0)
-                paramList.AddRange (SelectAddParamsQry (postachId, "POSTACH", ref date));
+                paramList.AddRange (GetCompanyAddParams (postachId, "POSTACH", ref context));
             if (groupings.Contains ("CompanyInfo") && companyId > 0)
-                paramList.AddRange (SelectAddParamsQry (companyId, "CompanyInfo", ref date));
+                paramList.AddRange (GetCompanyAddParams (companyId, "CompanyInfo", ref context));
             if (groupings.Contains ("OSR") && osrId > 0)
-                paramList.AddRange (SelectAddParamsQry (osrId, "OSR", ref date));
+                paramList.AddRange (GetCompanyAddParams (osrId, "OSR", ref context));
 
             return paramList;
         }

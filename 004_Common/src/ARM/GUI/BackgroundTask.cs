@@ -187,7 +187,7 @@ namespace ARM.GUI
                             MailTaskRecord taskDescr = (MailTaskRecord)taskDescription;
                             // One send per company. The same task record is reused, so each
                             // company overwrites the address and ObjectId before its send.
-                            List<Common.CompanyMailingInfo> companyList = Program.dbManager.GetCompaniesForMailing(Program.dbManager.IsIbsWarningMaket(taskDescription.MaketId));
+                            List<global::Common.CompanyMailingInfo> companyList = Program.dbManager.GetCompaniesForMailing(Program.dbManager.IsIbsWarningMaket(taskDescription.MaketId));
                             foreach (CompanyMailingInfo company in companyList)
                             {
                                 // Addresses may be separated by ';' or ','. They are normalised to
@@ -335,11 +335,11 @@ namespace ARM.GUI
                                 {
                                     switch (transport.TransportType)
                                     {
-                                        case Common.TransportType.ByEmail:
+                                        case global::Common.TransportType.ByEmail:
                                             lastKnown = parser.ReceiveEmail();
                                             break;
 
-                                        case Common.TransportType.ByFTP:
+                                        case global::Common.TransportType.ByFTP:
                                             lastKnown = parser.ReceiveFTP();
                                             break;
                                             

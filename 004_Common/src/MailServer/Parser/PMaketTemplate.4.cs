@@ -6,6 +6,7 @@ using System.IO;
 using System.Xml;
 using ARM;
 using Common;
+using MethodExtensions = Common.MethodExtensions;
 
 namespace MailServer.Parser
 {
