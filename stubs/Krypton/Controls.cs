@@ -69,12 +69,12 @@ namespace ComponentFactory.Krypton.Toolkit
     {
         public KryptonLabel()
         {
-            AutoSize = true;
             StateCommon = new PaletteContent(this);
             StateNormal = new PaletteContent(this);
             StateDisabled = new PaletteContent(null);
             Values = new LabelValues(() => Text, v => Text = v, () => Image, v => { Image = v; if (v != null) ImageAlign = ContentAlignment.MiddleLeft; });
             Values.Changed = () => { if (AutoSize) Size = GetPreferredSize(Size.Empty); Invalidate(); };
+            AutoSize = true;
         }
         public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
         public PaletteContent StateCommon { get; private set; }
@@ -85,7 +85,7 @@ namespace ComponentFactory.Krypton.Toolkit
         public VisualOrientation Orientation { get; set; } = VisualOrientation.Top;
         public Control Target { get; set; }
 
-        private bool HasExtra { get { return !string.IsNullOrWhiteSpace(Values.ExtraText); } }
+        private bool HasExtra { get { return Values != null && !string.IsNullOrWhiteSpace(Values.ExtraText); } }
 
         public override Size GetPreferredSize(Size proposedSize)
         {
