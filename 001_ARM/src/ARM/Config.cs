@@ -59,6 +59,11 @@ namespace ARM
         public string DataBase = "EnergoCenter";
         public string ecUser = "";
         /// <summary>
+        /// Password of the database login ecUser, which the login dialog uses to read web_users.
+        /// Kept encrypted (Cryptor_RENSAVIA.Enc) in the file and in memory.
+        /// </summary>
+        public string ecPassword = "";
+        /// <summary>
         /// The default "PG" is used when the file has no DB_TYPE element. Reload also falls back to
         /// "PG" when the loaded value is null.
         /// </summary>
