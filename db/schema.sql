@@ -146,11 +146,12 @@ CREATE TABLE sp_usertypeschet (
     sort_id integer DEFAULT 0
 );
 
+-- column order: VocGrCom edits the first two columns after the key (name, value)
 CREATE TABLE sp_grcom (
     idgrcom integer PRIMARY KEY,
     nametype varchar(100),
-    namegrcom varchar(100),
     value integer,
+    namegrcom varchar(100),
     idtypeschet integer,
     modify_date timestamp
 );
@@ -236,6 +237,33 @@ CREATE TABLE sp_typenodeparamset (
 CREATE TABLE sp_typeport (
     idtypeport integer PRIMARY KEY,
     nametypeport varchar(100)
+);
+
+-- buses (per resource type) and the other small reference books of the vocabulary forms
+CREATE TABLE sp_shina (
+    idshina integer PRIMARY KEY,
+    nameshina varchar(255),
+    etype integer DEFAULT 1
+);
+CREATE TABLE t_shina (
+    idsh integer PRIMARY KEY,
+    descr varchar(255)
+);
+CREATE TABLE t_switch (
+    sw_id integer PRIMARY KEY,
+    sw_name varchar(255),
+    sw_state integer DEFAULT 0
+);
+CREATE TABLE sh_groups (
+    gr_id integer PRIMARY KEY,
+    gr_name varchar(255)
+);
+CREATE TABLE sp_paramaddr (
+    idparam integer PRIMARY KEY,
+    paramname varchar(255),
+    paramaddr varchar(50),
+    paramdiv double precision DEFAULT 1,
+    paramtimeout integer DEFAULT 0
 );
 
 CREATE TABLE sp_trans (
@@ -1599,3 +1627,33 @@ BEGIN
 END $$;
 CREATE FUNCTION recalc(p_idfiders integer, p_dt1 timestamptz, p_dt2 timestamptz) RETURNS integer
 LANGUAGE sql AS $$ SELECT fupdate_gr30(p_idfiders, p_dt1::timestamp, p_dt2::timestamp) $$;
+
+------------------------------------------------------------------------------------------
+-- stored procedures called through DM.ExecProc
+------------------------------------------------------------------------------------------
+-- DM.ExecProc(n, a, b, ...) reads sqlqry row sql_id = 0 (the call below) and passes n and
+-- the packed arguments "{a}{b}..." ("{null}" for an empty one).  execproc runs the statement
+-- stored in sqlqry row sql_id = n with $1, $2, ... replaced by the arguments as literals and
+-- answers 'OK', or the error text.
+CREATE FUNCTION execproc(p_sql_ref integer, p_params text) RETURNS text
+LANGUAGE plpgsql AS $$
+DECLARE
+    v_sql text;
+    v_args text[];
+    i integer;
+BEGIN
+    SELECT sql_str INTO v_sql FROM sqlqry WHERE sql_id = p_sql_ref AND sql_type = 'PG';
+    IF v_sql IS NULL THEN
+        RETURN 'Proc ' || p_sql_ref || ' not found';
+    END IF;
+    SELECT array_agg(CASE WHEN m[1] = 'null' THEN NULL ELSE m[1] END ORDER BY n)
+      INTO v_args
+      FROM regexp_matches(coalesce(p_params, ''), '\{([^}]*)\}', 'g') WITH ORDINALITY AS r(m, n);
+    FOR i IN REVERSE coalesce(array_length(v_args, 1), 0) .. 1 LOOP
+        v_sql := replace(v_sql, '$' || i, quote_nullable(v_args[i]));
+    END LOOP;
+    EXECUTE v_sql;
+    RETURN 'OK';
+EXCEPTION WHEN OTHERS THEN
+    RETURN SQLERRM;
+END $$;

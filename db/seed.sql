@@ -208,3 +208,57 @@ SELECT f.idfiders, day, f.dr, round((10000 + coalesce(s.tot, 0))::numeric, 3), r
 INSERT INTO d_jurnal (idfiders, dt, idsob, info) VALUES
  (1, current_date - 2 + interval '10 hours', 1, 'Power on'),
  (2, current_date - 1 + interval '11 hours', 2, 'Cover opened');
+
+------------------------------------------------------------------------------------------
+-- stored SQL (sqlqry): row 0 is the ExecProc dispatcher call; rows n hold the statements of
+-- ExecProc(n, ...) with $1, $2, ... for its arguments in the order the forms pass them
+-- (insert: key, shown columns; update: shown columns, key; delete: key)
+------------------------------------------------------------------------------------------
+INSERT INTO sqlqry (sql_id, sql_type, sql_str, descr) VALUES
+ (0, 'PG', 'select execproc({0}, ''{1}'')', 'ExecProc dispatcher'),
+ (101, 'PG', 'insert into sp_shina (idshina, nameshina, etype) values ($1, $2, $3)', 'sp_Shina_Insert'),
+ (102, 'PG', 'update sp_shina set nameshina = $1 where idshina = $2', 'sp_Shina_Update'),
+ (103, 'PG', 'delete from sp_shina where idshina = $1', 'sp_Shina_Delete'),
+ (104, 'PG', 'insert into sp_typefiders (idtypefider, nametype) values ($1, $2)', 'sp_TypeFiders_Insert'),
+ (105, 'PG', 'update sp_typefiders set nametype = $1 where idtypefider = $2', 'sp_TypeFiders_Update'),
+ (106, 'PG', 'delete from sp_typefiders where idtypefider = $1', 'sp_TypeFiders_Delete'),
+ (107, 'PG', 'insert into sp_typeschet (idtypeschet, nametypeschet, nametype) values ($1, $2, $2)', 'sp_TypeSchet_Insert'),
+ (108, 'PG', 'update sp_typeschet set nametype = $1 where idtypeschet = $2', 'sp_TypeSchet_Update'),
+ (109, 'PG', 'delete from sp_typeschet where idtypeschet = $1', 'sp_TypeSchet_Delete'),
+ (110, 'PG', 'insert into sp_grcom (idgrcom, nametype, value) values ($1, $2, $3)', 'sp_GRCom_Insert'),
+ (111, 'PG', 'update sp_grcom set nametype = $1, value = $2 where idgrcom = $3', 'sp_GRCom_Update'),
+ (112, 'PG', 'delete from sp_grcom where idgrcom = $1', 'sp_GRCom_Delete'),
+ (113, 'PG', 'insert into sp_typeport (idtypeport, nametypeport) values ($1, $2)', 'sp_TypePort_Insert'),
+ (114, 'PG', 'update sp_typeport set nametypeport = $1 where idtypeport = $2', 'sp_TypePort_Update'),
+ (115, 'PG', 'delete from sp_typeport where idtypeport = $1', 'sp_TypePort_Delete'),
+ (116, 'PG', 'insert into gr_descr (idgr, namegr) values ($1, $2)', 'gr_Descr_Insert'),
+ (117, 'PG', 'update gr_descr set namegr = $1 where idgr = $2', 'gr_Descr_Update'),
+ (118, 'PG', 'delete from gr_sostav where idgr = $1; delete from gr_descr where idgr = $1', 'gr_Descr_Delete'),
+ (119, 'PG', 'insert into t_objects (idobjects, nameobjects, descr) values ($1, $2, $3)', 't_Objects_Insert'),
+ (120, 'PG', 'update t_objects set nameobjects = $1, descr = $2 where idobjects = $3', 't_Objects_Update'),
+ (121, 'PG', 'delete from t_objects where idobjects = $1', 't_Objects_Delete'),
+ (126, 'PG', 'insert into t_tree (idtree, nametree, etype) values ($1, $2, $3)', 't_Tree_Insert'),
+ (127, 'PG', 'update t_tree set nametree = $1, etype = $2 where idtree = $3', 't_Tree_Update'),
+ (128, 'PG', 'delete from t_treemembers where idtree = $1; delete from t_tree where idtree = $1', 't_Tree_Delete'),
+ (131, 'PG', 'update sp_paramaddr set paramname = $1, paramaddr = $2 where idparam = $3', 'sp_ParamAddr_Update'),
+ (213, 'PG', 'insert into t_shina (idsh, descr) values ($1, $2)', 't_Shina_Insert'),
+ (214, 'PG', 'update t_shina set descr = $1 where idsh = $2', 't_Shina_Update'),
+ (245, 'PG', 'delete from t_shina where idsh = $1', 't_Shina_Delete'),
+ (233, 'PG', 'insert into t_switch (sw_id, sw_name, sw_state) values ($1, $2, $3)', 't_Switch_Insert'),
+ (234, 'PG', 'update t_switch set sw_name = $1, sw_state = $2 where sw_id = $3', 't_Switch_Update'),
+ (235, 'PG', 'delete from t_switch where sw_id = $1', 't_Switch_Delete'),
+ (500, 'PG', 'update t_schet set idtypeschet = $2 where idschet = $1', 't_schet type (detail insert)'),
+ (501, 'PG', 'update t_schet set serial = $1 where idschet = $2', 't_schet serial (detail update)'),
+ (502, 'PG', 'update t_schet set idtypeschet = null where idschet = $1', 't_schet type (detail delete)'),
+ (20001, 'PG', 'insert into sh_groups (gr_id, gr_name) values ($1, $2)', 'sh_groups_Insert'),
+ (20002, 'PG', 'update sh_groups set gr_name = $1 where gr_id = $2', 'sh_groups_Update'),
+ (20003, 'PG', 'delete from sh_groups where gr_id = $1', 'sh_groups_Delete');
+
+-- statements read by DM.GetSQL(id, args) (String.Format placeholders)
+INSERT INTO sqlqry (sql_id, sql_type, sql_str, descr) VALUES
+ (13, 'PG', 'select j.dt, f.namefider, j.idsob, fgetsobdescr(j.idfiders, j.idsob, j.dt) as descr from d_jurnal j join t_fiders f on f.idfiders = j.idfiders where j.idfiders in ({0}) and j.dt >= to_date(''{1}'', ''dd.mm.yyyy'') and j.dt < to_date(''{2}'', ''dd.mm.yyyy'') order by j.dt, f.namefider',
+  'event journal of points: {0} points, {1} from, {2} to (dd.MM.yyyy)'),
+ (32, 'PG', 'select v as "Value", n as "Name" from (values (1, ''1 min''), (5, ''5 min''), (10, ''10 min''), (15, ''15 min''), (30, ''30 min''), (60, ''1 h''), (180, ''3 h''), (720, ''12 h''), (1440, ''24 h'')) p(v, n) order by v',
+  'polling periods of a port, minutes'),
+ (63, 'PG', 'select d.day, count(l.dt) filter (where l.idtypemes = 4) as runs, count(l.dt) filter (where l.idtypemes = 4 and coalesce(l.val, 0) = 0) as successful, count(l.dt) filter (where l.idtypemes = 13) as errors, coalesce(sum(l.val) filter (where l.idtypemes = 5), 0)::integer as minutes from generate_series({1}::timestamp, {2}::timestamp, interval ''1 day'') d(day) left join d_log l on l.idports = {0} and l.dt >= d.day and l.dt < d.day + interval ''1 day'' group by d.day order by d.day',
+  'request analysis: per day of a port runs/successful/errors/minutes; {0} port, {1} {2} from/to as to_date');
