@@ -469,7 +469,6 @@ namespace ARM
             //Открываем шаблон
             FileInfo templateFileInfo = new FileInfo(templateFile);
             FileInfo newFile = new FileInfo(ResFileName);
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excelPackage = new ExcelPackage(templateFileInfo);
             //создаем нужное количество страниц
 
@@ -1555,7 +1554,6 @@ where f.idfiders in ({0})";
             //Открываем шаблон
             FileInfo templateFileInfo = new FileInfo(templateFile);
             FileInfo newFile = new FileInfo(ResFileName);
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excelPackage = new ExcelPackage(templateFileInfo);
             //создаем нужное количество страниц
 
