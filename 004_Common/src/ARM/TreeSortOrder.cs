@@ -9,6 +9,7 @@ namespace ARM
         None = -1,
         Number = 0,
         Alphabet = 1,
+        MeterNumber = 2,
     }
 
 }

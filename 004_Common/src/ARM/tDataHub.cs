@@ -132,7 +132,7 @@ namespace ARM
 
                 // With signing on, the signature file must also exist. A missing SIGN_ID leaves
                 // signId at 0.
-                if (ParentTask.IsBoolParam("USE_SIGN"))
+                if (ParentTask.IsBoolParam("USE_SIGN", false))
                 {
                     int.TryParse(ParentTask.GetParam("SIGN_ID", "0"), out signId);
                     if (string.IsNullOrEmpty(fileSignature)) fileSignature = ParentTask.GetParam("DH_SignFile");

@@ -157,7 +157,7 @@ ORDER BY d_pay", MainVar.SqlNow(), MainVar.FieldNameToDateFormat("paramval"), Ma
                 // The balance runs from the contract start to whichever is later, the contract end
                 // or now. Index 2 is tested for ordinary bills and index 3 for bill types listed
                 // in DistrBills, so the result needs at least four entries.
-                List<double> balans = GetDataClass.getBalans(MainVar.localDM, gr.Key, tmp.DBeg, DateTime.Now < tmp.DEnd ? tmp.DEnd : DateTime.Now);
+                List<double> balans = (List<double>)GetDataClass.getBalans(MainVar.localDM, gr.Key, tmp.DBeg, DateTime.Now < tmp.DEnd ? tmp.DEnd : DateTime.Now);
                 return (!distrTypes.Contains(tmp.BillType) && balans[2] < 0) || (distrTypes.Contains(tmp.BillType) && balans[3] < 0);
             }).SelectMany(gr => gr).ToList();
 
@@ -260,6 +260,7 @@ WHERE em.email is not null AND {5} <> ''", MainVar.FuncPrefix, task.SendingNodeD
         public struct FiderInfo
         {
             public int FiderId;
+            public int SchetId;
             public string FiderName;
             public MainVar.FiderAccTypes FiderType;
             public MainVar.FiderAccCalcTypes FiderTypeCalc;

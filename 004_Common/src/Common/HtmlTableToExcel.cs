@@ -103,7 +103,6 @@ namespace Common
 
             if (startRow == 0) startRow = 1;
             if (startCol == 0) startCol = 1;
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             using (var package = templateExists ? new ExcelPackage(new FileInfo(templatePath)) : new ExcelPackage())
             {
                 ExcelWorksheet worksheet = templateExists ? 

@@ -376,6 +376,15 @@ namespace Common
     /// </summary>
     public sealed class WWErrors
     {
+        /// <summary>
+        /// Log levels of the technical data steps.
+        /// </summary>
+        public static class LogType
+        {
+            public const int Error = 1;
+            public const int Warning = 2;
+        }
+
         public static int WM_USER = 0x7D1;  // 2001
         /// <summary>
         /// Объект для синхронизации потоков при доступе к файлу

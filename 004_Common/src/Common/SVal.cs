@@ -13,6 +13,7 @@ namespace Common
         /// значение без учета кратности (отображается в xml, бинарных данных), если DNP, то !=0
         /// </summary>
         public double RealVal; 
+        public double DurationVal;
         /// <summary>
         /// Codes 0 to 4 are the only values listed below; code 3 marks a gap that has to be
         /// skipped.

@@ -30,7 +30,7 @@ namespace Common
             // number of pairs the first-stage query is held against.
             var FidIntCount =
                 dm.GetNumberNE("select count(*) as Cnt from gr_sostav gs, t_fiders tf where idgr = {0} and gs.idfiders = tf.idfiders and tf.idtypefider != {1}",
-                                inGroup, (int)EElementType.IDTYPEFIDER_GENERATION);
+                                inGroup, (int)MainVar.FiderAccTypes.Generation);
             var StandardIntegretyCnt = GetStandardIntegretyCnt(inDate, 48);
             int DataDefeatsCount = 0;
             try
@@ -41,7 +41,7 @@ namespace Common
                                   + " and dgr.idfiders = sostav.idfiders and dgr.dr = sostav.dr and "
                                   + "  dgr.dt >= " + StartDate + " and dgr.dt < " + EndDate + " and "
                                   + "  dgr.integrity = 100 and tf.idfiders = sostav.idfiders and tf.idtypefider != "
-                                  + (int)EElementType.IDTYPEFIDER_GENERATION
+                                  + (int)MainVar.FiderAccTypes.Generation
                                   + " group by sostav.idfiders, sostav.dr, sostav.znak";
                 dmExecQry(dbSet, "FistStageAnalize", sqlCommText);
                 var FiderList = dbSet.Tables["FistStageAnalize"].Rows;
@@ -58,13 +58,13 @@ namespace Common
                                   + StartDate + " and dgr.dt < "
                                   + EndDate + " and "
                                   + "  dgr.integrity = 100 and tf.idfiders = sostav.idfiders and tf.idtypefider != "
-                                  + (int)EElementType.IDTYPEFIDER_GENERATION
+                                  + (int)MainVar.FiderAccTypes.Generation
                                   + " group by sostav.idfiders, sostav.dr, sostav.znak ) orig "
                                   + " on sostav1.idfiders = orig.idfiders and sostav1.dr = orig.dr where sostav1.idgr = "
                                   + inGroup
                                   + " and sostav1.idfiders = tf1.idfiders "
                                   + " and tf1.idtypefider != "
-                                  + (int)EElementType.IDTYPEFIDER_GENERATION
+                                  + (int)MainVar.FiderAccTypes.Generation
                                   + " ) aa where aa.prs is null "
                                   + " order by aa.idfiders, aa.dr ";
                     dmExecQry(dbSet, "SecondStageAnalize", sqlCommText);
@@ -180,7 +180,7 @@ namespace Common
             // have pr_val.
             var dbList = dm.ExecQryNE(@"SELECT rcode, ind, integrity, h25
                                         FROM d_gr30
-                                        WHERE dt >= {0} AND dt < {1} AND idfiders = {2} AND dr = {3}{4} ORDER BY ind", date.DateToDateFormat(), date.AddDays(1).DateToDateFormat(), fiderId, dr + sourceType, isForecast ? " AND pr_val is not null" : "")
+                                        WHERE dt >= {0} AND dt < {1} AND idfiders = {2} AND dr = {3}{4} ORDER BY ind", MainVar.DateToDateFormat(date), MainVar.DateToDateFormat(date.AddDays(1)), fiderId, dr + sourceType, isForecast ? " AND pr_val is not null" : "")
                 .Rows.Cast<DataRow>()
                 .Select(r => new
                 {

@@ -388,7 +388,7 @@ FROM ms_mailfiders WHERE idtask = {1}", toTaskId, fromTaskId);
             var localFinders = GetFidersInfoByTask(inTaskID, inDate, false);
             var fidersGrByCode = localFinders?
                 .Where(f => codesInMaket.Contains(f.CodeInMaket))
-                .Select(f => new af<string, DirectionMask>(isParadoxMaket ? !string.IsNullOrEmpty(f.SerialBil) ? f.SerialBil: f.Serial : f.CodeInMaket, f.DrMask))
+                .Select(f => new { Key = isParadoxMaket ? !string.IsNullOrEmpty(f.SerialBil) ? f.SerialBil: f.Serial : f.CodeInMaket, Val = f.DrMask })
                 .ToLookup(f => f.Key);
             
             if (fidersGrByCode != null && fidersGrByCode.Any(gr => gr.Count() > 1))

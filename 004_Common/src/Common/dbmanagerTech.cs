@@ -53,7 +53,7 @@ ORDER BY idfiders, dr, ind",
                 ARM.MainVar.DateToDateFormat(date), ARM.MainVar.DateToDateFormat(date.AddDays(1)), NotAcceptableRcodeList, string.Join(", ", Drs1_4.Select(d => (d - task.SourceType).ToString()))
             );
             var dt = dm.ExecQry(qry);
-            var rows = dt?.Rows.Cast<DataRow>().Select(r => new aa<int, int, double?, int, int, bool>(r));
+            var rows = dt?.Rows.Cast<DataRow>().Select(r => new { Ind = Convert.ToInt32(r["ind"]), Val = r["val"] == DBNull.Value ? (double?)null : Convert.ToDouble(r["val"]), Dr = Convert.ToInt32(r["dr"]), RCode = Convert.ToInt32(r["rcode"]) });
             #endregion
 
             foreach (var fider in fiders)
@@ -371,7 +371,6 @@ GROUP BY idfiders, tpsob", ARM.MainVar.FuncPrefix, string.Join(", ", fiders.Sele
                 {
                     CodeInMaket = fider.CodeInMaket,
                     FiderId = fider.FiderId,
-                    SchetId = fider.SchetId,
                     FiderName = fider.FiderName,
                     EICCode = fider.EICcode,
                     MeterTypeName = fider.MeterTypeName,
@@ -414,7 +413,7 @@ GROUP BY idfiders, tpsob", ARM.MainVar.FuncPrefix, string.Join(", ", fiders.Sele
                                     DataPercentage = 0,
                                     ReturnCode = eMaketReturnCode.EnergyAreaIdentifyError
                                 };
-                                ago.Msc.WWErrors.ToConsole($"Не найдено события с идентификатором [{e2}]", ago.Msc.WWErrors.LogType.Warning);
+                                WWErrors.ToConsole(WWErrors.LogType.Warning, task.TransportId, $"Не найдено события с идентификатором [{e2}]");
                             }
                             stVal.StrVal = string.Format("{0}{2}{1}", es == null ? "???" : es.Name, Program.dbManager.GetSob(Convert.ToInt32(r["idsob"]), fider.SchetId).Name, string.IsNullOrEmpty(r["info1"] as string) ? string.Empty : ":");
                             break;

@@ -16,6 +16,8 @@ namespace MailServ
 {
 	public class Sender
     {
+        // Log levels of the sending steps (WWErrors.ToConsole).
+        const int WWLogMessageNormalPriority = 1, WWLogMessageDetailedPriority = 3, WWLogMessageFullPriority = 4;
         /// <summary>
         /// This holds the outcome of the most recent Sending call and matches the value that call
         /// returns.
@@ -81,7 +83,7 @@ namespace MailServ
             }
             catch (Exception ex)
             {
-                   Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, trId, string.Format(ARM.Properties.CommonResource.errHostName, smtpServer, ex.Message)); //'Не возможно найти имя сервера smtp по ip адресу: {0}!
+                   Common.WWErrors.ToConsole(WWLogMessageNormalPriority, trId, string.Format(ARM.Properties.CommonResource.errHostName, smtpServer, ex.Message)); //'Не возможно найти имя сервера smtp по ip адресу: {0}!
                 return string.Empty;
             }
         }
@@ -99,7 +101,7 @@ namespace MailServ
             }
             catch (Exception)
             {
-                Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, trId, ARM.Properties.CommonResource.errFormAdress); //'Не возможно сформировать FROM для транспорта!
+                Common.WWErrors.ToConsole(WWLogMessageNormalPriority, trId, ARM.Properties.CommonResource.errFormAdress); //'Не возможно сформировать FROM для транспорта!
                 return string.Empty;
             }
         }
@@ -130,7 +132,7 @@ namespace MailServ
         {
 			try
 			{
-				Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageDetailedPriority, transport.TransportId, ARM.Properties.CommonResource.logInProc + " Sending()", new object[0]);
+				Common.WWErrors.ToConsole(WWLogMessageDetailedPriority, transport.TransportId, ARM.Properties.CommonResource.logInProc + " Sending()", new object[0]);
 
 				// 'Создаем письмо (более новый API нежели TraeningMail)
 				var messageTosend = new MimeMessage();
@@ -148,7 +150,7 @@ namespace MailServ
 					}
 					else
 					{
-						Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errFileNameAd + ARM.Config.Instance.AdvertFileName); // 'Файл с текстом рекламы не найден! ';
+						Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errFileNameAd + ARM.Config.Instance.AdvertFileName); // 'Файл с текстом рекламы не найден! ';
 					}
 				}
 
@@ -176,7 +178,7 @@ namespace MailServ
 
 				if (!CheckAddress(sFrom, out var addrFrom))
 				{
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errAdressSender + ": " + sFrom);// 'ОШИБКА! Адрес почты с которого отправляется сообщение записан неверно! '
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errAdressSender + ": " + sFrom);// 'ОШИБКА! Адрес почты с которого отправляется сообщение записан неверно! '
 					SendingResult = false;
 					return SendingResult;
 				}
@@ -200,7 +202,7 @@ namespace MailServ
 				// empty. The log lists only the rejected addresses, each quoted.
 				if (Addrs == null || Addrs.Count == 0 || emailList.Count != Addrs.Count)
 				{
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errAdtessRecip + ": " + string.Join(", ", (Addrs ?? new List<string>()).Where(m => !CheckAddress(m, out var addr)).Select(a => "'" + a + "'"))); // 'ОШИБКА! Адрес почты получателя записан неверно!
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errAdtessRecip + ": " + string.Join(", ", (Addrs ?? new List<string>()).Where(m => !CheckAddress(m, out var addr)).Select(a => "'" + a + "'"))); // 'ОШИБКА! Адрес почты получателя записан неверно!
 					SendingResult = false;
 					return SendingResult;
 				}
@@ -213,7 +215,7 @@ namespace MailServ
 
 				var sTraceTo = string.Format("From: {0}; To: {1};", addrFrom, emailList.First());
 
-				Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "1"));
+				Common.WWErrors.ToConsole(WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "1"));
 
 				if (emailList.Count > 1)
 				{
@@ -259,7 +261,7 @@ namespace MailServ
 						{
 							try
 							{
-								Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageFullPriority, transport.TransportId, $"Atachment={n} {filename} exists={File.Exists(filename)}");
+								Common.WWErrors.ToConsole(WWLogMessageFullPriority, transport.TransportId, $"Atachment={n} {filename} exists={File.Exists(filename)}");
 								// A file without an extension is sent as plain text rather than
 								// looked up in the MIME map.
 								var MimeType = string.IsNullOrEmpty(Path.GetExtension(filename)) ? "TEXT/PLAIN" : System.Web.MimeMapping.GetMimeMapping(filename);
@@ -281,7 +283,7 @@ namespace MailServ
 							}
 							catch (Exception ex)
 							{
-								Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errLoadFile + " " + filename, ex); // 'При загрузке файла для отправки в сообщении возникла ошибка!
+								Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errLoadFile + " " + filename, ex); // 'При загрузке файла для отправки в сообщении возникла ошибка!
 								// Streams opened so far are closed before rethrowing. This
 								// exception escapes the inner try, so that block's finally never
 								// sees this list.
@@ -291,7 +293,7 @@ namespace MailServ
 						}
 					}
 				}
-				Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "2"));
+				Common.WWErrors.ToConsole(WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "2"));
 
 				try
 				{
@@ -305,17 +307,17 @@ namespace MailServ
 					}
 					catch (Exception ex)
 					{
-						Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errDomenName+": " + ex.Message); // 'Не определено доменное имя SMTP-сервера!
+						Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errDomenName+": " + ex.Message); // 'Не определено доменное имя SMTP-сервера!
 						hostName = transport.EmailSMTPAddress;
 					}
 
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "3"));
+					Common.WWErrors.ToConsole(WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "3"));
 
 					sTraceTo += string.Format(" SMTP server: {0}; HostName: {1}; Port: {2};", transport.EmailSMTPAddress, hostName, transport.EmailSMTPPort);
 
 					messageTosend.Body = bodyBuilder;
 
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "7"));
+					Common.WWErrors.ToConsole(WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "7"));
 
 					using (SmtpClient smtpClient = new SmtpClient())
 					{
@@ -375,7 +377,7 @@ namespace MailServ
                                     sTraceTo += string.Format(" Login: {0};", transport.EmailSMTPLogin, transport.EmailSMTPPassword);
                                  }
 
-                                 Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "4"));
+                                 Common.WWErrors.ToConsole(WWLogMessageDetailedPriority, transport.TransportId, string.Format(ARM.Properties.CommonResource.logTraceProc, " Sending()", "4"));
 
                                  var sDomain = transport.EmailSMTPADDomen?.Trim();
                                  // The trimmed domain is written back onto the shared transport
@@ -460,13 +462,13 @@ namespace MailServ
                                        }
                                        catch (NotSupportedException ex)
                                        {
-                                          Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
-                                          Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ex.ToString());
+                                          Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
+                                          Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ex.ToString());
                                        }
                                        catch (MailKit.ServiceNotAuthenticatedException snaex)
                                        {
-                                          Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
-                                          Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, snaex.ToString());
+                                          Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
+                                          Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, snaex.ToString());
                                        }
                                     }
                                  }
@@ -481,40 +483,40 @@ namespace MailServ
 
 					// Success is logged only after Send and Disconnect both return without
 					// throwing.
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.logSendFileOk, fileName, transport.TransportName);
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.logSendFileOk, fileName, transport.TransportName);
 				}
 				catch (ArgumentNullException ex)
 				{
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, sTraceTo + Environment.NewLine + ARM.Properties.CommonResource.errSendLetter + " " + ex); // 'При отправке сообщения сервер smtp не поддерживает SSL соединение!
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, sTraceTo + Environment.NewLine + ARM.Properties.CommonResource.errSendLetter + " " + ex); // 'При отправке сообщения сервер smtp не поддерживает SSL соединение!
 					SendingResult = false;
 					return SendingResult;
 				}
 				catch (ArgumentOutOfRangeException ex)
 				{
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errSendLetter2 + " " + ex); // 'При отправке сообщения 
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errSendLetter2 + " " + ex); // 'При отправке сообщения 
 					SendingResult = false;
 					return SendingResult;
 				}
 				catch (InvalidOperationException ex)
 				{
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errSendLetter3 + " " + ex); // 'При отправке сообщения
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errSendLetter3 + " " + ex); // 'При отправке сообщения
 					SendingResult = false;
 					return SendingResult;
 				}
 				catch (IOException ex)
 				{
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errSendLetter4 + " " + ex); // 'При отправке сообщения возникла ошибка  IOException
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errSendLetter4 + " " + ex); // 'При отправке сообщения возникла ошибка  IOException
 					SendingResult = false;
 					return SendingResult;
 				}
 				catch (Exception ex)
 				{
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
-					Common.WWErrors.ToConsole(global::Common.STransportInfo.WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errSendLetter6 + " " + ex); // при отправке письма возникла ошибка
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, sTraceTo);
+					Common.WWErrors.ToConsole(WWLogMessageNormalPriority, transport.TransportId, ARM.Properties.CommonResource.errSendLetter6 + " " + ex); // при отправке письма возникла ошибка
 					SendingResult = false;
 					return SendingResult;
 				}

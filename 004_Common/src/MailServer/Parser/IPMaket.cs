@@ -76,6 +76,10 @@ namespace MailServer.Parser
         /// </summary>
         public int RCode = -1;
         public bool IsForecast = false;
+        /// <summary>
+        /// Line of the maket file being read.
+        /// </summary>
+        protected string fLine;
 
         public virtual MaketTypes getType()
         {

@@ -110,7 +110,7 @@ namespace MailServer.Parser
             var insertedFiders = data.Where(d => d.mParam[0].IsDataPresent && fiderEICs.ContainsKey(d.mCodeFider)).ToList();
             foreach (var d in insertedFiders)
             {
-                MainVar.localDM.FillMeterConsumtionToSource(fiderEICs[d.mCodeFider], fiderEICs[d.mCodeFider],
+                Recalc.FillMeterConsumtionToSource(MainVar.localDM, fiderEICs[d.mCodeFider], fiderEICs[d.mCodeFider],
                     d.mCodeParam, d.mParam[0].Val, task.SourceType, task.SourceType,
                     mDate, mDate.AddMonths(1).AddDays(-1.0), MainVar.Rcode.FromMaketData, null);
             }

@@ -20,7 +20,7 @@ namespace MailServer.Parser
       int i = templateMaketBody.IndexOf(tmpBodyStr) + 1;
       if (i < templateMaketBody.Count)
       {
-        if (templateMaketBody[i].Type != TemplatePrimitiveTypes.STR)
+        if (templateMaketBody[i].Type != TemplatePrimitiveTypes.Text)
           return;
 
         if (tempStr.IndexOf(templateMaketBody[i].Text) < 0)
