@@ -53,7 +53,7 @@ namespace ARM
             cbCritical.CheckedChanged -= cbCritical_CheckedChanged;
             cbScript.CheckedChanged -= cbScript_CheckedChanged;
             needFilterRefresh = false;
-            ARM.Office.ATableDocument office = Office.ATableDocument.GetInstance();
+            Office.ATableDocument office = Office.ATableDocument.GetInstance();
             try
             {
                 if (office == null)

@@ -37,7 +37,7 @@ FROM (t_fiders f
 WHERE f.idfiders = s.idfiders AND s.idgrcom = sp.idgrcom AND s.idtypeschet = t.idtypeschet AND s.dt_end is null AND idtypefider <> 0 AND idtypecalc <> 0
 	AND (c.typedenom = 'FIDER' OR c.typedenom = 'CALCDATA') AND c.objref = f.idfiders AND f.idfiders = {3}
 ORDER BY c.sortnum asc, isactive desc",
-GetTabIndex == TabType.Tab ? "1440" + " / sp.value" : count.ToString(), GetTabIndex == TabType.Tab ? "sp.value" : period.ToString(), MainVar.FuncPrefix, idFiders,
+GetTabIndex == TabType.Gr ? "1440" + " / sp.value" : count.ToString(), GetTabIndex == TabType.Gr ? "sp.value" : period.ToString(), MainVar.FuncPrefix, idFiders,
 MainVar.cDB_TYPE == "PG" ? $"left join (select * from channels_get_all() ch where dr > 0 and idfiders = {idFiders} order by dr limit 1) sdr on f.idfiders = sdr.idfiders" : "",
 MainVar.cDB_TYPE == "PG" ? ", sdr.dr " : "");
 
@@ -375,9 +375,9 @@ WHERE l.idmaster = s.idfiders AND s.dt_end is null AND idslave = {0}", idFiders)
                             row.Cells[ddateFormat].Style.BackColor = Color.Violet;
                         }
                         else if ((GetTabIndex == TabType.Autoread && dsDataRows[0]["cnt"].ToString() == (Config.Instance.DataAnalysisMonthly ? daysInMonth * 3 : 3).ToString())
-                                || (GetTabIndex == TabType.Tab || GetTabIndex == TabType.Gr30) && dsDataRows[0]["cnt"].ToString() == (Convert.ToInt32(ds.Tables["data"].Rows[0]["cnt"]) * (Config.Instance.DataAnalysisMonthly ? daysInMonth : 1)).ToString()
-                                || ((GetTabIndex == TabType.Tab || GetTabIndex == TabType.Gr30) && (!Config.Instance.DataAnalysisMonthly && period == 30 && date.isSummerToWinter() && dsDataRows[0]["cnt"].ToString() == "50"))
-                                || (GetTabIndex == TabType.Tab && !Config.Instance.DataAnalysisMonthly && period == 30 && date.isWinterToSummer() && dsDataRows[0]["cnt"].ToString() == "46"))
+                                || (GetTabIndex == TabType.Gr || GetTabIndex == TabType.Gr30) && dsDataRows[0]["cnt"].ToString() == (Convert.ToInt32(ds.Tables["data"].Rows[0]["cnt"]) * (Config.Instance.DataAnalysisMonthly ? daysInMonth : 1)).ToString()
+                                || ((GetTabIndex == TabType.Gr || GetTabIndex == TabType.Gr30) && (!Config.Instance.DataAnalysisMonthly && period == 30 && date.isSummerToWinter() && dsDataRows[0]["cnt"].ToString() == "50"))
+                                || (GetTabIndex == TabType.Gr && !Config.Instance.DataAnalysisMonthly && period == 30 && date.isWinterToSummer() && dsDataRows[0]["cnt"].ToString() == "46"))
                         {
                             row.Cells[ddateFormat].Style.BackColor = Color.LightGreen;
                             // wasEqual makes kolFull count each feeder at most once, however many

@@ -268,7 +268,7 @@ namespace ARM
             btRemoteReq.Name = "btRemoteReq";
             btRemoteReq.Size = new System.Drawing.Size(40, 40);
             btRemoteReq.TabIndex = 71;
-            btRemoteReq.Values.Image = Properties.Resources_veldavo.remote;
+            btRemoteReq.Values.Image = Properties.Resources.remote;
             btRemoteReq.Values.Text = "";
             btRemoteReq.Visible = false;
             btRemoteReq.Click += btRemoteReq_Click;
@@ -279,7 +279,7 @@ namespace ARM
             btBack.Name = "btBack";
             btBack.Size = new System.Drawing.Size(40, 40);
             btBack.TabIndex = 70;
-            btBack.Values.Image = Properties.Resources_veldavo.Undo24;
+            btBack.Values.Image = Properties.Resources.Undo24;
             btBack.Values.Text = "";
             btBack.Visible = false;
             btBack.Click += btBack_Click;
@@ -320,7 +320,7 @@ namespace ARM
             btnStat.Name = "btnStat";
             btnStat.Size = new System.Drawing.Size(40, 40);
             btnStat.TabIndex = 68;
-            btnStat.Values.Image = Properties.Resources_veldavo.FiderSummary;
+            btnStat.Values.Image = Properties.Resources.FiderSummary;
             btnStat.Values.Text = "";
             btnStat.Click += btnStat_Click;
             // 
@@ -412,7 +412,7 @@ namespace ARM
             BtRefresh.Name = "BtRefresh";
             BtRefresh.Size = new System.Drawing.Size(40, 40);
             BtRefresh.TabIndex = 9;
-            BtRefresh.Values.Image = Properties.Resources_veldavo.Refresh24;
+            BtRefresh.Values.Image = Properties.Resources.Refresh24;
             BtRefresh.Values.Text = "";
             BtRefresh.Click += BtRefresh_Click;
             // 

@@ -155,14 +155,14 @@ namespace ARM
         /// <summary>
         /// Meter types (sp_typeschet.idtypeschet) that RemoteRequester shows with their own icon. The
         /// numbering of sp_typeschet is not in the project; these are this program's codes, kept
-        /// clear of the literal codes 5, 8, 10 and 16 that the icon switch uses.
+        /// clear of the literal codes 5, 8, 10, 16 and 19 that the icon switch uses.
         /// </summary>
         public enum Devices
         {
             UNKNOWN = 0, NTESCHET4AS = 1, CE102_R5_X_X = 2, MT880_5 = 3, MICROSEC_M = 4, EK270_AN = 6, MTX_1_X_X_S = 7,
             NIK2303AP2_1 = 9, CE6850M_II = 11, AR4_300_X_2 = 12, EKOM_3000 = 13, PSEM_4Q_X_X_X_X_X_concentrator = 14, ITRN = 15,
-            PC_PSEM_4 = 17, ELM = 18, MIRTEK_M = 19, NEVA_MT = 20, VOSTOK_3 = 21, MEH_PSCH = 22, MEH_TSE1307 = 23, SCHT10 = 24,
-            UCOS = 25, EKOM_TOP = 26, AISKUE_UTILITES = 27
+            PC_PSEM_4 = 17, ELM = 18, MIRTEK_M = 20, NEVA_MT = 21, VOSTOK_3 = 22, MEH_PSCH = 23, MEH_TSE1307 = 24, SCHT10 = 25,
+            UCOS = 26, EKOM_TOP = 27, AISKUE_UTILITES = 28
         }
     }
 }

@@ -371,15 +371,15 @@ namespace ARM
         {
             InitializeComponent();
             SetLang();
-            this.splDevs.SplitterDistance = Common.Config.Instance.deviceListSplitter;
-            this.LogSplit.SplitterDistance = Common.Config.Instance.logSplitter;
-            this.taskListSplitter.SplitterDistance = Common.Config.Instance.taskListSplitter;
+            this.splDevs.SplitterDistance = Config.Instance.deviceListSplitter;
+            this.LogSplit.SplitterDistance = Config.Instance.logSplitter;
+            this.taskListSplitter.SplitterDistance = Config.Instance.taskListSplitter;
 
-            chkbParamShow.Checked = Common.Config.Instance.chkbParamShow;
-            ShowSubDevs(Common.Config.Instance.subDevsVisible);
-            chkbDumpLog.Checked = Common.Config.Instance.chkbDumpLog;
-            chkbDumpSql.Checked = Common.Config.Instance.chkbDumpSql;
-            chkbUserLog.Checked = Common.Config.Instance.chkbUserLog;
+            chkbParamShow.Checked = Config.Instance.chkbParamShow;
+            ShowSubDevs(Config.Instance.subDevsVisible);
+            chkbDumpLog.Checked = Config.Instance.chkbDumpLog;
+            chkbDumpSql.Checked = Config.Instance.chkbDumpSql;
+            chkbUserLog.Checked = Config.Instance.chkbUserLog;
             // The handler is called directly so the dump and SQL checkboxes are enabled to match
             // the restored user log setting. Assigning Checked does not fire it when the value is
             // unchanged.
@@ -396,15 +396,15 @@ namespace ARM
         {
             InitializeComponent();
             SetLang();
-            this.splDevs.SplitterDistance = Common.Config.Instance.deviceListSplitter;
-            this.LogSplit.SplitterDistance = Common.Config.Instance.logSplitter;
-            this.taskListSplitter.SplitterDistance = Common.Config.Instance.taskListSplitter;
+            this.splDevs.SplitterDistance = Config.Instance.deviceListSplitter;
+            this.LogSplit.SplitterDistance = Config.Instance.logSplitter;
+            this.taskListSplitter.SplitterDistance = Config.Instance.taskListSplitter;
 
-            chkbParamShow.Checked = Common.Config.Instance.chkbParamShow;
-            ShowSubDevs(Common.Config.Instance.subDevsVisible);
-            chkbDumpLog.Checked = Common.Config.Instance.chkbDumpLog;
-            chkbDumpSql.Checked = Common.Config.Instance.chkbDumpSql;
-            chkbUserLog.Checked = Common.Config.Instance.chkbUserLog;
+            chkbParamShow.Checked = Config.Instance.chkbParamShow;
+            ShowSubDevs(Config.Instance.subDevsVisible);
+            chkbDumpLog.Checked = Config.Instance.chkbDumpLog;
+            chkbDumpSql.Checked = Config.Instance.chkbDumpSql;
+            chkbUserLog.Checked = Config.Instance.chkbUserLog;
             chkbUserLog_CheckedChanged(null, null);
 
             useExtDm = _dm != null;
@@ -419,15 +419,15 @@ namespace ARM
         {
             InitializeComponent();
             SetLang();
-            splDevs.SplitterDistance = Common.Config.Instance.deviceListSplitter;
-            LogSplit.SplitterDistance = Common.Config.Instance.logSplitter;
-            taskListSplitter.SplitterDistance = Common.Config.Instance.taskListSplitter;
+            splDevs.SplitterDistance = Config.Instance.deviceListSplitter;
+            LogSplit.SplitterDistance = Config.Instance.logSplitter;
+            taskListSplitter.SplitterDistance = Config.Instance.taskListSplitter;
 
-            chkbParamShow.Checked = Common.Config.Instance.chkbParamShow;
-            ShowSubDevs(Common.Config.Instance.subDevsVisible);
-            chkbDumpLog.Checked = Common.Config.Instance.chkbDumpLog;
-            chkbDumpSql.Checked = Common.Config.Instance.chkbDumpSql;
-            chkbUserLog.Checked = Common.Config.Instance.chkbUserLog;
+            chkbParamShow.Checked = Config.Instance.chkbParamShow;
+            ShowSubDevs(Config.Instance.subDevsVisible);
+            chkbDumpLog.Checked = Config.Instance.chkbDumpLog;
+            chkbDumpSql.Checked = Config.Instance.chkbDumpSql;
+            chkbUserLog.Checked = Config.Instance.chkbUserLog;
             chkbUserLog_CheckedChanged(null, null);
 
             useExtDm = _dm != null;
@@ -593,10 +593,10 @@ namespace ARM
             splDevs.IsSplitterFixed = !visible;
             btSubDevFind.Visible = visible;
             txtSubDevFind.Visible = visible;
-            Common.Config.Instance.subDevsVisible = visible;
+            Config.Instance.subDevsVisible = visible;
             // When the panel is hidden, the splitter is pushed down so only the panel header
             // shows. It is placed at the container height minus the header height plus 2.
-            splDevs.SplitterDistance = visible ? Common.Config.Instance.deviceListSplitter : splDevs.Height - panelExtDevs.Height + 2;
+            splDevs.SplitterDistance = visible ? Config.Instance.deviceListSplitter : splDevs.Height - panelExtDevs.Height + 2;
         }
 
         private void btnSubDevsUp_Click(object sender, EventArgs e)
@@ -1208,7 +1208,7 @@ namespace ARM
         private void splDevs_SplitterMoved(object sender, SplitterEventArgs e)
         {
             if (splDevs.Enabled)
-                Common.Config.Instance.deviceListSplitter = splDevs.SplitterDistance;
+                Config.Instance.deviceListSplitter = splDevs.SplitterDistance;
         }
 
         bool need_check = true;
@@ -1329,7 +1329,7 @@ namespace ARM
 
         private void LogSplit_SplitterMoved(object sender, SplitterEventArgs e)
         {
-            Common.Config.Instance.logSplitter = this.LogSplit.SplitterDistance;
+            Config.Instance.logSplitter = this.LogSplit.SplitterDistance;
         }
 
         private void btMonitor_Click(object sender, EventArgs e)
@@ -1438,7 +1438,7 @@ namespace ARM
 
         private void splitContainerListDev_SplitterMoved(object sender, SplitterEventArgs e)
         {
-            Common.Config.Instance.taskListSplitter = this.taskListSplitter.SplitterDistance;
+            Config.Instance.taskListSplitter = this.taskListSplitter.SplitterDistance;
         }
 
         private void btnClearTasks_Click(object sender, EventArgs e)
@@ -1543,7 +1543,7 @@ namespace ARM
 
         private void chkbParamShow_CheckedChanged(object sender, EventArgs e)
         {
-            Common.Config.Instance.chkbParamShow = chkbParamShow.Checked;
+            Config.Instance.chkbParamShow = chkbParamShow.Checked;
         }
 
         private void chkbUserLog_CheckedChanged(object sender, EventArgs e)
@@ -1558,17 +1558,17 @@ namespace ARM
                 chkbDumpLog.Enabled = false;
                 chkbDumpSql.Enabled = false;
             }
-            Common.Config.Instance.chkbUserLog = chkbUserLog.Checked;
+            Config.Instance.chkbUserLog = chkbUserLog.Checked;
         }
 
         private void chkbDumpLog_CheckedChanged(object sender, EventArgs e)
         {
-            Common.Config.Instance.chkbDumpLog = chkbDumpLog.Checked;
+            Config.Instance.chkbDumpLog = chkbDumpLog.Checked;
         }
 
         private void chkbDumpSql_CheckedChanged(object sender, EventArgs e)
         {
-            Common.Config.Instance.chkbDumpSql = chkbDumpSql.Checked;
+            Config.Instance.chkbDumpSql = chkbDumpSql.Checked;
         }
 
         #region Designer

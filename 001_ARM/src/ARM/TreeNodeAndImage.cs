@@ -96,6 +96,7 @@ namespace ARM
 
 
 		private Image imageValue;
+		private Size imageSize;
 		public Image Image
 		{
 			get

@@ -605,7 +605,7 @@ namespace ARM
                 // Top groups are ordered by sort number, by name, or not at all, and Distinct
                 // keeps the first occurrence of each id. In two-level mode every TopParentId is 0,
                 // so this loop runs once.
-                foreach (int topId in f.OrderBy(r => sort == TreeSortOrder.Вид ? (object)r.TopParentSortNum : (sort == TreeSortOrder.Alphabet ? (object)r.TopParentName : 1)).Select(r => r.TopParentId).Distinct().ToList())
+                foreach (int topId in f.OrderBy(r => sort == TreeSortOrder.Number ? (object)r.TopParentSortNum : (sort == TreeSortOrder.Alphabet ? (object)r.TopParentName : 1)).Select(r => r.TopParentId).Distinct().ToList())
                 {
 
                     var rtop = f.Where(r => r.TopParentId == topId).ToList();
@@ -629,7 +629,7 @@ namespace ARM
                         rows.Add(NewRow(grid, guid, 0, null, string.Empty, rtop.First()?.TopParentName, string.Empty, string.Empty, t_cons1, t_cons2, t_val, t_unb, t_aunb, string.Format("{0} / {1}", Present, Need), string.Empty, string.Empty, precisionGR, isChbUnbalance, isParent: false, PathNode: "", CountType: ""));
                     }
 
-                    foreach (int currParent in rtop.OrderBy(r => sort == TreeSortOrder.Вид ? (object)r.ParentSortNum : (sort == TreeSortOrder.Alphabet ? (object)r.ParentName : 1)).Select(r => r.ParentRef).Distinct().ToList())
+                    foreach (int currParent in rtop.OrderBy(r => sort == TreeSortOrder.Number ? (object)r.ParentSortNum : (sort == TreeSortOrder.Alphabet ? (object)r.ParentName : 1)).Select(r => r.ParentRef).Distinct().ToList())
                     {
 
                         var rpar = rtop.Where(r => r.ParentRef == currParent).ToList();
@@ -676,7 +676,7 @@ namespace ARM
                                 // permissible value.
                                 rows.Add(NewRow(grid, guid, currParent, null, "VOLT", string.Empty, string.Empty, volt == 0 ? "--" : string.Format("{0:F} кВ", volt / 1000.0), v_cons1, v_cons2, v_val, v_unb, p_aunb, string.Format("{0} / {1}", v_Present, v_Need), string.Empty, UserName(pIdUserRec), precisionGR, isChbUnbalance, isParent: false, PathNode: "", CountType: ""));
                             }
-                            foreach (int leaf in lstVolt.OrderBy(r => sort == TreeSortOrder.Вид ? (object)r.SortNum : (sort == TreeSortOrder.Alphabet ? (object)r.NodeName : 1)).Select(r => r.IdNode).Distinct().ToList())
+                            foreach (int leaf in lstVolt.OrderBy(r => sort == TreeSortOrder.Number ? (object)r.SortNum : (sort == TreeSortOrder.Alphabet ? (object)r.NodeName : 1)).Select(r => r.IdNode).Distinct().ToList())
                             {
                                 var lstLeaf = lstVolt.Where(r => r.IdNode == leaf).ToList();
                                 var cons1 = SumNull(lstLeaf, true);

@@ -1927,7 +1927,7 @@ namespace ARM
                 case "CALCDATA":
                     #region редактирование расчетной величины
                     var f = MainVar.UserInfo.getAppAccess(AppList.CONF);
-                    AddCalcData f1 = new AddCalcData(dm, n.IdReal, -1, 1, false, f <= AppAccess.ReadOnly);
+                    AddCalcData f1 = new AddCalcData(dm, n.IdReal, -1, 1, false, f <= AppAccess.READ_ONLY);
                     if (f1.ShowDialog(this) == DialogResult.Cancel) break;
                     RefreshFiderTree();
                     var tmp1 = Tree.MWSchemeTree.Nodes.Find(idnode.ToString(), true);
@@ -1949,7 +1949,7 @@ namespace ARM
                         {
                             #region редактирование расчетной величины
                             f = MainVar.UserInfo.getAppAccess(AppList.CONF);
-                            AddCalcData calcDataForm = new AddCalcData(dm, n.IdReal, -1, 1, false, f <= AppAccess.ReadOnly);
+                            AddCalcData calcDataForm = new AddCalcData(dm, n.IdReal, -1, 1, false, f <= AppAccess.READ_ONLY);
                             if (calcDataForm.ShowDialog(this) != DialogResult.Cancel)
                             {
                                 RefreshFiderTree();
@@ -2072,7 +2072,7 @@ WHERE idtree not in (SELECT idtree FROM t_treemembers WHERE idmember = {0}) AND 
             }
             tsmiAddToScheme.Visible = n.TypeDenom == "FIDER";
             f = MainVar.UserInfo.getAppAccess(AppList.ARM);
-            tsmiAddToScheme.Enabled = tsmiAddToScheme.Enabled && !MainVar.DBReadonly && (f > AppAccess.ReadOnly);
+            tsmiAddToScheme.Enabled = tsmiAddToScheme.Enabled && !MainVar.DBReadonly && (f > AppAccess.READ_ONLY);
             if (n.TypeDenom == "FIDER" && tsmiAddToScheme.Enabled)
                 AddSchemesMenus(Convert.ToInt32(n.IdReal));
             tsmRR.Enabled = false;
@@ -2092,12 +2092,12 @@ WHERE idtree not in (SELECT idtree FROM t_treemembers WHERE idmember = {0}) AND 
                 else
                 {
                     f = MainVar.UserInfo.getAppAccess(AppList.CONF);
-                    if (f != AppAccess.None)
+                    if (f != AppAccess.NO_ACCESS)
                         tsmRR.Enabled = true;
                     else
                     {
                         f = MainVar.UserInfo.getAppAccess(AppList.REQUESTER);
-                        if (f != AppAccess.None)
+                        if (f != AppAccess.NO_ACCESS)
                             tsmRR.Enabled = true;
                     }
                 }

@@ -37,17 +37,17 @@ namespace ARM
             this.cbTime = new ComponentFactory.Krypton.Toolkit.KryptonCheckBox();
             this.stmTime = new ARM.SelectTime();
             this.cbTypeSutDt = new ComponentFactory.Krypton.Toolkit.KryptonComboBox();
-            this.btDelMonthB_GR = new ARM.PelleLia.DateChangeButton();
+            this.btDelMonthB_GR = new PelleLia.DateChangeButton();
             this.dtSutBeg = new ComponentFactory.Krypton.Toolkit.KryptonDateTimePicker();
             this.labdtSut1 = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
             this.dtSutEnd = new ComponentFactory.Krypton.Toolkit.KryptonDateTimePicker();
-            this.btAddMonthE_GR = new ARM.PelleLia.DateChangeButton();
-            this.btAddDayE_GR = new ARM.PelleLia.DateChangeButton();
-            this.btDelDayE_GR = new ARM.PelleLia.DateChangeButton();
-            this.btDelMonthE_GR = new ARM.PelleLia.DateChangeButton();
-            this.btAddMonthB_GR = new ARM.PelleLia.DateChangeButton();
-            this.btAddDayB_GR = new ARM.PelleLia.DateChangeButton();
-            this.btDelDayB_GR = new ARM.PelleLia.DateChangeButton();
+            this.btAddMonthE_GR = new PelleLia.DateChangeButton();
+            this.btAddDayE_GR = new PelleLia.DateChangeButton();
+            this.btDelDayE_GR = new PelleLia.DateChangeButton();
+            this.btDelMonthE_GR = new PelleLia.DateChangeButton();
+            this.btAddMonthB_GR = new PelleLia.DateChangeButton();
+            this.btAddDayB_GR = new PelleLia.DateChangeButton();
+            this.btDelDayB_GR = new PelleLia.DateChangeButton();
             this.kryptonLabel14 = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
             this.labdtSut2 = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
             this.lblTime = new ComponentFactory.Krypton.Toolkit.KryptonLabel();
@@ -509,7 +509,7 @@ namespace ARM
             // btDelMonthB_GR
             // 
             this.btDelMonthB_GR.DateControl = this.dtSutBeg;
-            this.btDelMonthB_GR.DateOperation = ARM.PelleLia.DateOper.DelMonths;
+            this.btDelMonthB_GR.DateOperation = PelleLia.DateOper.DelMonths;
             this.btDelMonthB_GR.Font = new System.Drawing.Font("Microsoft Sans Serif", 6F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.btDelMonthB_GR.Location = new System.Drawing.Point(246, 29);
             this.btDelMonthB_GR.Margin = new System.Windows.Forms.Padding(0);
@@ -555,7 +555,7 @@ namespace ARM
             // btAddMonthE_GR
             // 
             this.btAddMonthE_GR.DateControl = this.dtSutEnd;
-            this.btAddMonthE_GR.DateOperation = ARM.PelleLia.DateOper.AddMonth;
+            this.btAddMonthE_GR.DateOperation = PelleLia.DateOper.AddMonth;
             this.btAddMonthE_GR.Font = new System.Drawing.Font("Microsoft Sans Serif", 6F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.btAddMonthE_GR.Location = new System.Drawing.Point(471, 29);
             this.btAddMonthE_GR.Margin = new System.Windows.Forms.Padding(0);
@@ -582,7 +582,7 @@ namespace ARM
             // btDelDayE_GR
             // 
             this.btDelDayE_GR.DateControl = this.dtSutEnd;
-            this.btDelDayE_GR.DateOperation = ARM.PelleLia.DateOper.DelDay;
+            this.btDelDayE_GR.DateOperation = PelleLia.DateOper.DelDay;
             this.btDelDayE_GR.Font = new System.Drawing.Font("Microsoft Sans Serif", 6F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.btDelDayE_GR.Location = new System.Drawing.Point(421, 29);
             this.btDelDayE_GR.Margin = new System.Windows.Forms.Padding(0);
@@ -596,7 +596,7 @@ namespace ARM
             // btDelMonthE_GR
             // 
             this.btDelMonthE_GR.DateControl = this.dtSutEnd;
-            this.btDelMonthE_GR.DateOperation = ARM.PelleLia.DateOper.DelMonths;
+            this.btDelMonthE_GR.DateOperation = PelleLia.DateOper.DelMonths;
             this.btDelMonthE_GR.Font = new System.Drawing.Font("Microsoft Sans Serif", 6F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.btDelMonthE_GR.Location = new System.Drawing.Point(396, 29);
             this.btDelMonthE_GR.Margin = new System.Windows.Forms.Padding(0);
@@ -610,7 +610,7 @@ namespace ARM
             // btAddMonthB_GR
             // 
             this.btAddMonthB_GR.DateControl = this.dtSutBeg;
-            this.btAddMonthB_GR.DateOperation = ARM.PelleLia.DateOper.AddMonth;
+            this.btAddMonthB_GR.DateOperation = PelleLia.DateOper.AddMonth;
             this.btAddMonthB_GR.Font = new System.Drawing.Font("Microsoft Sans Serif", 6F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.btAddMonthB_GR.Location = new System.Drawing.Point(321, 29);
             this.btAddMonthB_GR.Margin = new System.Windows.Forms.Padding(0);
@@ -639,7 +639,7 @@ namespace ARM
             // btDelDayB_GR
             // 
             this.btDelDayB_GR.DateControl = this.dtSutBeg;
-            this.btDelDayB_GR.DateOperation = ARM.PelleLia.DateOper.DelDay;
+            this.btDelDayB_GR.DateOperation = PelleLia.DateOper.DelDay;
             this.btDelDayB_GR.Font = new System.Drawing.Font("Microsoft Sans Serif", 6F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
             this.btDelDayB_GR.Location = new System.Drawing.Point(271, 29);
             this.btDelDayB_GR.Margin = new System.Windows.Forms.Padding(0);

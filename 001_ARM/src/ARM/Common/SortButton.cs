@@ -14,8 +14,8 @@ namespace ARM.Common
         }
 
 
-        TreeSortOrder sortOrder;
-        public TreeSortOrder SortOrder
+        ARM.TreeSortOrder sortOrder;
+        public ARM.TreeSortOrder SortOrder
         {
             set
             {
@@ -27,12 +27,12 @@ namespace ARM.Common
                 // the current tooltip.
                 switch (value)
                 {
-                    case TreeSortOrder.Alphabet:
+                    case ARM.TreeSortOrder.Alphabet:
                         {
                             toolTip.SetToolTip(BtnSort, btnSortToolTipNumber);
                             break;
                         }
-                    case TreeSortOrder.Number:
+                    case ARM.TreeSortOrder.Number:
                         {
                             toolTip.SetToolTip(BtnSort, btnSortToolTipAlphabet);
                             break;
@@ -64,10 +64,10 @@ namespace ARM.Common
         {
             // Cleared on every click, so the check button never stays pressed.
             BtnSort.Checked = false;
-            if (SortOrder == TreeSortOrder.Alphabet)
-                SortOrder = TreeSortOrder.Number;
+            if (SortOrder == ARM.TreeSortOrder.Alphabet)
+                SortOrder = ARM.TreeSortOrder.Number;
             else
-                SortOrder = TreeSortOrder.Alphabet;
+                SortOrder = ARM.TreeSortOrder.Alphabet;
         }
 
     }
