@@ -37,6 +37,15 @@ namespace Common
         }
     };
 
+    /// <summary>
+    /// How the elements of a template part are grouped into blocks.
+    /// </summary>
+    public enum GroupingOperatorType
+    {
+        None,
+        ByParamIdent
+    }
+
     public class TemplateWorkingPart
     {
         public string Template;
@@ -46,6 +55,11 @@ namespace Common
 
         public List<TagInfo> ArgList;
         public string Sort;
+        public GroupingOperatorType GroupingOperator;
+        /// <summary>
+        /// Start of the reported period; journal events after it are counted.
+        /// </summary>
+        public DateTime BeginDt;
 
         public TemplateWorkingPart(WPTemplateType templateType, TemplateWorkingPart parent, string groupingType = null, string template = null)
         {
@@ -69,6 +83,11 @@ namespace Common
         public string ValueDenom { get; set; }
         public object Value { get; set; }
         public DateTime Dt { get; set; }
+        /// <summary>
+        /// Denomination of the parameters whose values come from the parameter type's query.
+        /// </summary>
+        public const string cIdParamSql = "IdParamSql";
+        public string NameDenom => ValueDenom;
 
         public AddParam(string grouping, string valueDenom, object value, DateTime dt, int nodeid = 0)
         { 
@@ -109,6 +128,12 @@ namespace Common
 
         public long SortNum;
         public List<AddParam> AddParams;
+        // Place of the element in the template's node order: depth, node, second node, identity, array index.
+        public int ND;
+        public int NodeRef;
+        public int NodeRef2;
+        public string Ident;
+        public int ArIndex;
         /// <summary>
         /// Only Type, CodeInMaket, Object and AddParams are set. The other reference fields stay
         /// null.
@@ -335,6 +360,14 @@ namespace Common
                 return true;
             }
             return false;
+        }
+        public static bool Get<T>(this List<AddParam> pars, string valueDenom, out T val)
+        {
+            return pars.Get(null, valueDenom, out val);
+        }
+        public static T GetOr<T>(this List<AddParam> pars, string valueDenom, T defaultVal)
+        {
+            return pars.Get(null, valueDenom, defaultVal);
         }
         public static T Get<T>(this List<AddParam> pars, string grouping, string valueDenom, T defaultVal)
         {

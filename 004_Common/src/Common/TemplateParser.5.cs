@@ -503,6 +503,12 @@ namespace Common
                             {
                                 var isCurrent = tag.Options.Get("current", false);
                                 var index = tag.Options.Get("channel", int.MinValue);
+                                // Writes the zone value of the wanted kind (current or history) for the channel.
+                                void IterateChannels(ElemType curType, ElemType histType)
+                                {
+                                    var zn = gr.FirstOrDefault(e => e.Type == (isCurrent ? curType : histType) && (index == int.MinValue || e.ArIndex == index));
+                                    args.Add(zn != null ? ZnOut(zn.Val, zeroMask, numberMask, decSeparator) : nullMask);
+                                }
 
                                 // Autoread adds all four zones in this order. Each single tag maps
                                 // one zone above its name: Autoread_all to Zn1, Autoread_zn1 to
