@@ -50,7 +50,8 @@ namespace ComponentFactory.Krypton.Toolkit
 
         internal void RaiseClick() { OnClick(EventArgs.Empty); }
 
-        internal void Refresh() { View?.UpdateFromSpec(); }
+        internal Action Changed;
+        internal void Refresh() { View?.UpdateFromSpec(); Changed?.Invoke(); }
 
         public override string ToString() { return string.IsNullOrEmpty(_text) ? _type.ToString() : _text; }
     }

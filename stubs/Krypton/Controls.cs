@@ -293,6 +293,8 @@ namespace ComponentFactory.Krypton.Toolkit
         public bool AllowButtonSpecToolTips { get; set; }
         public TextBoxButtonSpecCollection ButtonSpecs { get; private set; }
         public TextBox TextBox { get { return this; } }
+        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); KryptonComboBox.PlaceSpecs(this, 0); }
+        protected override void OnResize(EventArgs e) { base.OnResize(e); KryptonComboBox.PlaceSpecs(this, 0); }
         public class TextBoxButtonSpecCollection : ButtonSpecCollection<ButtonSpecAny> { }
     }
 
@@ -319,6 +321,7 @@ namespace ComponentFactory.Krypton.Toolkit
     {
         public KryptonNumericUpDown() { StateCommon = new PaletteInputControlTripleRedirect(this); }
         public InputControlStyle InputControlStyle { get; set; }
+        public bool AllowButtonSpecToolTips { get; set; }
         public ButtonStyle UpDownButtonStyle { get; set; } = ButtonStyle.InputControl;
         public PaletteInputControlTripleRedirect StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
@@ -496,10 +499,28 @@ namespace ComponentFactory.Krypton.Toolkit
     {
         public KryptonMonthCalendar()
         {
+            // The WinForms calendar draws over child controls, so its ButtonSpecs are offered in its context menu.
             ButtonSpecs = new MonthCalendarButtonSpecCollection();
-            var bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft, Visible = false };
-            Controls.Add(bar);
-            ButtonSpecHost.Attach(ButtonSpecs, bar, this);
+            ButtonSpecs.OwnerControl = this;
+            ButtonSpecs.Inserted = spec =>
+            {
+                if (ContextMenuStrip == null) ContextMenuStrip = new ContextMenuStrip();
+                var item = new ToolStripMenuItem(spec.Text, spec.Image, (s, e) => spec.PerformClick()) { Tag = spec };
+                spec.Changed = () =>
+                {
+                    item.Text = spec.Text;
+                    item.Image = spec.Image;
+                    item.Visible = spec.Visible;
+                    item.Enabled = spec.Enabled != ButtonEnabled.False;
+                };
+                ContextMenuStrip.Items.Add(item);
+            };
+            ButtonSpecs.Removed = spec =>
+            {
+                if (ContextMenuStrip == null) return;
+                for (int i = ContextMenuStrip.Items.Count - 1; i >= 0; i--)
+                    if (ContextMenuStrip.Items[i].Tag == spec) ContextMenuStrip.Items.RemoveAt(i);
+            };
         }
         public MonthCalendarButtonSpecCollection ButtonSpecs { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
