@@ -1229,8 +1229,9 @@ CREATE TABLE rt_xls (
     sha1 varchar(64)
 );
 CREATE TABLE rt_sql (
-    s_id integer PRIMARY KEY,
-    s_text text
+    sql_pid integer,
+    sql_mode integer DEFAULT 0,
+    sql_txt text
 );
 
 ------------------------------------------------------------------------------------------
@@ -1657,3 +1658,180 @@ BEGIN
 EXCEPTION WHEN OTHERS THEN
     RETURN SQLERRM;
 END $$;
+
+------------------------------------------------------------------------------------------
+-- fills (data completion rules), loss and script trees of Conf
+------------------------------------------------------------------------------------------
+CREATE TABLE t_filltree (
+    idnode integer PRIMARY KEY,
+    parentref integer DEFAULT 0,
+    typedenom varchar(20) DEFAULT 'GROUP',
+    nodename varchar(255),
+    sortnum integer DEFAULT 0
+);
+CREATE TABLE t_fill (
+    idfill integer PRIMARY KEY,
+    namefill varchar(255),
+    typefill integer DEFAULT 0,
+    isactive integer DEFAULT 1,
+    noderef integer
+);
+CREATE TABLE t_fillfider (
+    idfill integer,
+    idfiders integer
+);
+CREATE TABLE t_fillparams (
+    idfill integer,
+    paramname varchar(50),
+    val varchar(255)
+);
+CREATE TABLE t_lossestree (
+    idnode integer PRIMARY KEY,
+    parentref integer DEFAULT 0,
+    namenode varchar(255),
+    objref integer,
+    sortnum integer DEFAULT 0
+);
+CREATE TABLE t_scripttree (
+    idnode integer PRIMARY KEY,
+    parentref integer DEFAULT 0,
+    typedenom varchar(20) DEFAULT 'GROUP',
+    nodename varchar(255),
+    objref integer
+);
+
+------------------------------------------------------------------------------------------
+-- billing (IBS): companies, bills, payments, volumes, tariffs, acts
+------------------------------------------------------------------------------------------
+CREATE TABLE ibs_company (
+    idcomp integer PRIMARY KEY,
+    namecomp varchar(255),
+    typecomp integer DEFAULT 0,
+    npp integer DEFAULT 0
+);
+CREATE TABLE ibs_companyparam (
+    idcomp integer,
+    paramname varchar(50),
+    val varchar(255)
+);
+CREATE TABLE ibs_manager (
+    idmanager integer PRIMARY KEY,
+    fio varchar(255),
+    phone varchar(50),
+    email varchar(255),
+    descr varchar(1000),
+    status integer DEFAULT 0
+);
+CREATE TABLE ibs_bill (
+    id integer PRIMARY KEY,
+    noderef integer,
+    b_d1 timestamp,
+    b_d2 timestamp,
+    b_type varchar(10),
+    b_num varchar(50),
+    b_date timestamp,
+    b_user integer,
+    d_pay timestamp,
+    dateedit timestamp
+);
+CREATE TABLE ibs_bill_sub (
+    id integer,
+    idfiders integer,
+    par varchar(50),
+    priz integer DEFAULT 0,
+    val double precision
+);
+CREATE TABLE ibs_pay (
+    noderef integer,
+    dt timestamp,
+    suma double precision,
+    edrpou varchar(20),
+    month_index varchar(20),
+    dateedit timestamp,
+    pay_purpose varchar(1000),
+    bill_ref integer
+);
+CREATE TABLE ibs_platform (
+    noderef integer,
+    idfiders integer,
+    idpostach integer,
+    idosr integer,
+    numclass integer,
+    numgroup integer,
+    d1 timestamp,
+    d2 timestamp,
+    edit_user integer,
+    dateedit timestamp
+);
+CREATE TABLE ibs_volumes (
+    noderef integer,
+    idfiders integer,
+    idnode integer,
+    dt_period timestamp,
+    vol_decl double precision,
+    vol_corr_prev double precision,
+    vol_corr_cur double precision,
+    vol_fact double precision,
+    tar_bill double precision,
+    tar_bal double precision,
+    tar_withoutbal double precision,
+    edit_user integer,
+    dateedit timestamp,
+    id_zn integer
+);
+CREATE TABLE ibs_tarif (
+    comp_ref integer,
+    class_ref integer,
+    dt timestamp,
+    val double precision,
+    ish25 integer DEFAULT 0,
+    typetarif integer
+);
+CREATE TABLE ibs_act (
+    id integer PRIMARY KEY,
+    num_act varchar(50),
+    noderef integer,
+    dt timestamp
+);
+CREATE TABLE ibs_act_sub (
+    id integer,
+    idfiders integer,
+    par varchar(50),
+    priz integer DEFAULT 0,
+    val double precision
+);
+
+------------------------------------------------------------------------------------------
+-- data transfer templates (dts_*) of the mail server
+------------------------------------------------------------------------------------------
+CREATE TABLE dts_transport (
+    idtransport integer PRIMARY KEY,
+    nametr varchar(255),
+    typetr integer,
+    direction varchar(1)
+);
+CREATE TABLE dts_tr_param (
+    idtransport integer,
+    param varchar(50),
+    val varchar(1000)
+);
+CREATE TABLE dts_template (
+    idtemplate integer PRIMARY KEY,
+    nametemplate varchar(255),
+    idshedule integer,
+    idtransport integer
+);
+CREATE TABLE dts_templ_param (
+    idtemplate integer,
+    param varchar(50),
+    val varchar(1000)
+);
+CREATE TABLE dts_shedule (
+    idshedule integer PRIMARY KEY,
+    nameshedule varchar(255),
+    period integer
+);
+CREATE TABLE dts_shed_time (
+    idshedule integer,
+    tm varchar(8)
+);
