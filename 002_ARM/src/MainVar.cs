@@ -3851,7 +3851,7 @@ ORDER BY cast(val as integer)", from, to);
         private static string cDB_Type = "PG";
         public static int subd_vers = -1;
         public static DateTime MSMinDate = new DateTime(1753, 1, 1);
-        public static object Logger = null;
+        public static ecLogger Logger = null;
         public static Dictionary<string, List<string>> Operators = new Dictionary<string, List<string>>
         {
             {"Kyivstar", new List<string> {"067", "068", "096", "097", "098"}},

@@ -698,6 +698,12 @@ namespace ARM.Properties {
             }
         }
 
+        public static string cLast {
+            get {
+                return ResourceManager.GetString("cLast", resourceCulture);
+            }
+        }
+
         public static string cLastPokaz {
             get {
                 return ResourceManager.GetString("cLastPokaz", resourceCulture);
@@ -818,6 +824,12 @@ namespace ARM.Properties {
             }
         }
 
+        public static string cMaximum {
+            get {
+                return ResourceManager.GetString("cMaximum", resourceCulture);
+            }
+        }
+
         public static string cMessage {
             get {
                 return ResourceManager.GetString("cMessage", resourceCulture);
@@ -869,6 +881,12 @@ namespace ARM.Properties {
         public static string cMeteragePrint3 {
             get {
                 return ResourceManager.GetString("cMeteragePrint3", resourceCulture);
+            }
+        }
+
+        public static string cMinimum {
+            get {
+                return ResourceManager.GetString("cMinimum", resourceCulture);
             }
         }
 
