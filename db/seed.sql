@@ -173,6 +173,13 @@ INSERT INTO t_conftree (idnode, typedenom, nodename, objref, parentref, sortnum,
  (8, 'FIDER', 'Consumer 3', 3, 7, 1, 1),
  (9, 'METER', 'NIK 2303 100003', 3, 8, 1, 1);
 
+-- node parameters: definitions, the node types that carry them, one value
+INSERT INTO sp_typenodeparam (idparam, paramdenom, nameparam, paramtype, defval, withhistory) VALUES
+ (1, 'USE_MANUAL', 'Manual data entry', 'NUM', '0', 0),
+ (2, 'READONLY', 'Read only', 'NUM', '0', 0);
+SELECT setval('sp_typenodeparam_idparam_seq', 2);
+INSERT INTO sp_typenodeparamset (typedenom, paramdenom) VALUES
+ ('FIDER', 'USE_MANUAL'), ('CALCDATA', 'USE_MANUAL'), ('COMPANY', 'READONLY'), ('OBJECT', 'READONLY'), ('FIDER', 'READONLY');
 INSERT INTO t_nodeparam (idnode, paramdenom, paramval, dateval) VALUES (8, 'USE_MANUAL', '1', '2024-01-01');
 
 INSERT INTO t_tree (idtree, nametree, etype) VALUES (1, 'Main scheme', 1);
@@ -181,6 +188,20 @@ INSERT INTO t_treemembers (idtree, idmember) VALUES (1, 1), (1, 2), (1, 3);
 
 INSERT INTO gr_descr (idgr, namegr, parentref, sortnum, islevel) VALUES (1, 'Substation 1 total', 0, 1, 0);
 INSERT INTO gr_sostav (idgr, idfiders, dr, znak) VALUES (1, 1, 1, 1), (1, 2, 1, 1);
+
+-- mail server: one e-mail transport (sector 1, empty time window, so the scheduler never
+-- runs it on its own) with one inactive task sending the profile of the two feeders
+INSERT INTO ms_maket (idmaket, maketname, idclass, is_sql) VALUES (1, 'Profile 30 min', '4', 0);
+INSERT INTO ms_transport (idtransport, transportname, direction, idsector, periodity, week_schedule, retry_number,
+                          connection_start, connection_finish, combine_bitmap, email_sender, email_smtp_addres, email_smtp_port)
+VALUES (1, 'Demo e-mail', 'O', 1, 0, 0, 0, '00:00', '00:00', 0, 'arm@localhost', '127.0.0.1', 25);
+INSERT INTO ms_tasks (idtask, taskname, idmaket, idtransport, combine_bitmap, filemask, email_addres_list, email_subject,
+                      draplus, draminus)
+VALUES (1, 'Daily profile', 1, 1, 0, 'profile_%d.xml', 'operator@localhost', 'Daily profile', 1, 0);
+INSERT INTO ms_mailfiders (idtask, subelement_id, subelement_type, codeinmaket, draplus, sortnum) VALUES
+ (1, 1, 'F', '62Z0000000000011', 1, 1), (1, 2, 'F', '62Z0000000000022', 1, 2);
+INSERT INTO t_mailertree (idnode, namenode, objref, parentref, sortnum) VALUES
+ (1, 'Makets', null, 0, 1), (2, 'Daily profile', 1, 1, 1);
 
 ------------------------------------------------------------------------------------------
 -- sample data: 30-minute profile (d_gr30), meter interval values (d_gr) and midnight readings
