@@ -34,7 +34,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public string UniqueName { get; set; } = Guid.NewGuid().ToString("N").ToUpperInvariant();
         public object Owner { get; set; }
         public object Tag { get; set; }
-        public PaletteRelativeEdgeAlign Edge { get; set; } = PaletteRelativeEdgeAlign.Far;
         public ButtonEnabled Enabled { get { return _enabled; } set { _enabled = value; Refresh(); } }
         public ButtonCheckState Checked { get { return _checked; } set { _checked = value; Refresh(); } }
         public bool Visible { get { return _visible; } set { _visible = value; Refresh(); } }
@@ -56,16 +55,9 @@ namespace ComponentFactory.Krypton.Toolkit
         public override string ToString() { return string.IsNullOrEmpty(_text) ? _type.ToString() : _text; }
     }
 
-    public enum PaletteRelativeEdgeAlign { Inherit, Near, Far }
-
     public class ButtonSpecAny : ButtonSpec { }
 
-    public class ButtonSpecHeaderGroup : ButtonSpecAny
-    {
-        public HeaderLocation HeaderLocation { get; set; }
-    }
-
-    public enum HeaderLocation { PrimaryHeader, SecondaryHeader }
+    public class ButtonSpecHeaderGroup : ButtonSpecAny { }
 
     /// <summary>The button that shows one ButtonSpec.</summary>
     internal class ButtonSpecView : Button

@@ -12,9 +12,6 @@ namespace ComponentFactory.Krypton.Toolkit
     public class KryptonForm : Form
     {
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public bool AllowFormChrome { get; set; } = true;
-        public bool AllowStatusStripMerge { get; set; } = true;
-        public string TextExtra { get; set; } = string.Empty;
     }
 
     public class KryptonManager : Component
@@ -25,15 +22,11 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteModeManager GlobalPaletteMode { get; set; } = PaletteModeManager.Office2007Blue;
         /// <summary>Shared by all managers, as in Krypton.</summary>
         public GlobalStrings GlobalStrings { get { return _strings; } }
-        public static GlobalStrings Strings { get { return _strings; } }
-        public bool GlobalAllowFormChrome { get; set; } = true;
     }
 
     public class KryptonContextMenuItems : Component
     {
         public System.Collections.Generic.List<object> Items { get; } = new System.Collections.Generic.List<object>();
-        public bool StandardStyle { get; set; } = true;
-        public bool ImageColumn { get; set; } = true;
     }
 
     /// <summary>Base look of Krypton panels: VisualPanel.</summary>
@@ -138,9 +131,6 @@ namespace ComponentFactory.Krypton.Toolkit
             StateCommon = new PaletteTripleRedirect(this);
             StateNormal = new PaletteTriple(this);
             StateDisabled = new PaletteTriple(null);
-            StatePressed = new PaletteTriple(null);
-            StateTracking = new PaletteTriple(null);
-            OverrideFocus = new PaletteTripleRedirect(null);
             Values = new ButtonValues(() => Text, v => Text = v, () => ValuesImage, v => { ValuesImage = v; ShowImage(); });
             Values.Changed = () => _tip.SetToolTip(this, Values.ExtraText ?? string.Empty);
             Values.ImageStates.Changed = ShowImage;
@@ -151,9 +141,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteTripleRedirect StateCommon { get; private set; }
         public PaletteTriple StateNormal { get; private set; }
         public PaletteTriple StateDisabled { get; private set; }
-        public PaletteTriple StatePressed { get; private set; }
-        public PaletteTriple StateTracking { get; private set; }
-        public PaletteTripleRedirect OverrideFocus { get; private set; }
         public ButtonValues Values { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
 
@@ -277,17 +264,11 @@ namespace ComponentFactory.Krypton.Toolkit
         public KryptonTextBox()
         {
             StateCommon = new PaletteInputControlTripleRedirect(this);
-            StateNormal = new PaletteInputControlTripleStates(this);
-            StateDisabled = new PaletteInputControlTripleStates(null);
-            StateActive = new PaletteInputControlTripleStates(null);
             ButtonSpecs = new TextBoxButtonSpecCollection();
             ButtonSpecHost.Attach(ButtonSpecs, this, this);
         }
         public InputControlStyle InputControlStyle { get; set; }
         public PaletteInputControlTripleRedirect StateCommon { get; private set; }
-        public PaletteInputControlTripleStates StateNormal { get; private set; }
-        public PaletteInputControlTripleStates StateDisabled { get; private set; }
-        public PaletteInputControlTripleStates StateActive { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         public bool AlwaysActive { get; set; } = true;
         public bool AllowButtonSpecToolTips { get; set; }
@@ -394,8 +375,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public string CalendarTodayText { get; set; } = string.Empty;
         public string CalendarTodayFormat { get; set; } = "d";
         public DateTime[] CalendarAnnuallyBoldedDates { get; set; } = new DateTime[0];
-        public DateTime[] CalendarBoldedDates { get; set; } = new DateTime[0];
-        public DateTime[] CalendarMonthlyBoldedDates { get; set; } = new DateTime[0];
         public ButtonStyle CalendarDayOfWeekStyle { get; set; } = ButtonStyle.CalendarDay;
         public ButtonStyle CalendarDayStyle { get; set; } = ButtonStyle.CalendarDay;
         public HeaderStyle CalendarHeaderStyle { get; set; } = HeaderStyle.Calendar;
@@ -525,8 +504,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public MonthCalendarButtonSpecCollection ButtonSpecs { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         public HeaderStyle HeaderStyle { get; set; } = HeaderStyle.Calendar;
-        public ButtonStyle DayStyle { get; set; } = ButtonStyle.CalendarDay;
-        public ButtonStyle DayOfWeekStyle { get; set; } = ButtonStyle.CalendarDay;
     }
 
     public class MonthCalendarButtonSpecCollection : ButtonSpecCollection<ButtonSpecAny> { }
@@ -626,7 +603,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public VisualOrientation CaptionEdge { get; set; } = VisualOrientation.Top;
         public PaletteBackStyle GroupBackStyle { get; set; } = PaletteBackStyle.ControlGroupBox;
         public PaletteBorderStyle GroupBorderStyle { get; set; } = PaletteBorderStyle.ControlGroupBox;
-        public LabelStyle CaptionStyle { get; set; } = LabelStyle.GroupBoxCaption;
         public PaletteTriple StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         public void BeginInit() { SuspendLayout(); }

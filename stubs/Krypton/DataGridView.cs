@@ -16,8 +16,6 @@ namespace ComponentFactory.Krypton.Toolkit
             StateCommon = new PaletteDataGridViewRedirect(this);
             StateNormal = new PaletteDataGridViewAll(this);
             StateDisabled = new PaletteDataGridViewAll(null);
-            StateTracking = new PaletteDataGridViewCells(null, false);
-            StatePressed = new PaletteDataGridViewCells(null, false);
             StateSelected = new PaletteDataGridViewCells(this, true);
             BackgroundColor = SystemColors.Window;
         }
@@ -27,16 +25,12 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteDataGridViewRedirect StateCommon { get; private set; }
         public PaletteDataGridViewAll StateNormal { get; private set; }
         public PaletteDataGridViewAll StateDisabled { get; private set; }
-        public PaletteDataGridViewCells StateTracking { get; private set; }
-        public PaletteDataGridViewCells StatePressed { get; private set; }
         public PaletteDataGridViewCells StateSelected { get; private set; }
         public void BeginInit() { ((ISupportInitialize)this).BeginInit(); }
         public void EndInit() { ((ISupportInitialize)this).EndInit(); }
     }
 
     public class KryptonDataGridViewTextBoxColumn : DataGridViewTextBoxColumn { }
-
-    public class KryptonDataGridViewCheckBoxColumn : DataGridViewCheckBoxColumn { }
 
     public class KryptonDataGridViewButtonColumn : DataGridViewButtonColumn
     {
@@ -61,8 +55,6 @@ namespace ComponentFactory.Krypton.Toolkit
             set { _customFormat = value ?? string.Empty; DataGridView?.InvalidateCell(this); }
         }
 
-        public bool ShowCheckBox { get; set; }
-        public bool ShowUpDown { get; set; }
 
         public override Type EditType { get { return typeof(KryptonDataGridViewDateTimePickerEditingControl); } }
         public override Type ValueType { get { return typeof(DateTime); } }
@@ -106,8 +98,6 @@ namespace ComponentFactory.Krypton.Toolkit
             if (c == null) return;
             c.Format = _format;
             c.CustomFormat = _customFormat;
-            c.ShowCheckBox = ShowCheckBox;
-            c.ShowUpDown = ShowUpDown;
             object v = GetValue(rowIndex);
             c.Value = v is DateTime d && d >= c.MinDate && d <= c.MaxDate ? d : DateTime.Now;
         }
@@ -117,18 +107,8 @@ namespace ComponentFactory.Krypton.Toolkit
             var c = (KryptonDataGridViewDateTimePickerCell)base.Clone();
             c._format = _format;
             c._customFormat = _customFormat;
-            c.ShowCheckBox = ShowCheckBox;
-            c.ShowUpDown = ShowUpDown;
             return c;
         }
-    }
-
-    public class KryptonDataGridViewDateTimePickerColumn : DataGridViewColumn
-    {
-        public KryptonDataGridViewDateTimePickerColumn() : base(new KryptonDataGridViewDateTimePickerCell()) { }
-        private KryptonDataGridViewDateTimePickerCell Cell { get { return (KryptonDataGridViewDateTimePickerCell)CellTemplate; } }
-        public DateTimePickerFormat Format { get { return Cell.Format; } set { Cell.Format = value; } }
-        public string CustomFormat { get { return Cell.CustomFormat; } set { Cell.CustomFormat = value; } }
     }
 
     /// <summary>The picker a KryptonDataGridViewDateTimePickerCell edits with.</summary>

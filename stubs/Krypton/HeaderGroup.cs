@@ -77,13 +77,12 @@ namespace ComponentFactory.Krypton.Toolkit
             ButtonSpecs.OwnerControl = this;
             ButtonSpecs.Inserted = s =>
             {
-                var bar = s.HeaderLocation == HeaderLocation.SecondaryHeader ? _secondary : _primary;
-                bar.Buttons.Controls.Add(new ButtonSpecView(s) { Height = bar.Height - 2 });
+                _primary.Buttons.Controls.Add(new ButtonSpecView(s) { Height = _primary.Height - 2 });
             };
             ButtonSpecs.Removed = s => { if (s.View != null) { s.View.Parent?.Controls.Remove(s.View); s.View.Dispose(); s.View = null; } };
-            StateCommon = new PaletteHeaderGroup(_panel, _primary.Caption, _secondary.Caption);
-            StateNormal = new PaletteHeaderGroup(_panel, _primary.Caption, _secondary.Caption);
-            StateDisabled = new PaletteHeaderGroup(null, null, null);
+            StateCommon = new PaletteHeaderGroup(_panel, _primary.Caption);
+            StateNormal = new PaletteHeaderGroup(_panel, _primary.Caption);
+            StateDisabled = new PaletteHeaderGroup(null, null);
         }
 
         public KryptonGroupPanel Panel { get { return _panel; } }
@@ -100,9 +99,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteBorderStyle GroupBorderStyle { get; set; } = PaletteBorderStyle.ControlClient;
         public HeaderStyle HeaderStylePrimary { get; set; } = HeaderStyle.Primary;
         public HeaderStyle HeaderStyleSecondary { get; set; } = HeaderStyle.Secondary;
-        public VisualOrientation HeaderPositionPrimary { get; set; } = VisualOrientation.Top;
-        public VisualOrientation HeaderPositionSecondary { get; set; } = VisualOrientation.Bottom;
-        public bool AutoCollapseArrow { get; set; } = true;
 
         public bool HeaderVisiblePrimary
         {

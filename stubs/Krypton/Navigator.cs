@@ -16,12 +16,10 @@ namespace ComponentFactory.Krypton.Navigator
         internal KryptonNavigator Navigator;
 
         public KryptonPage() : this(string.Empty) { }
-        public KryptonPage(string text) : this(text, null, null) { }
-        public KryptonPage(string text, Image imageSmall, string uniqueName)
+        public KryptonPage(string text)
         {
             Text = text ?? string.Empty;
-            ImageSmall = imageSmall;
-            UniqueName = string.IsNullOrEmpty(uniqueName) ? Guid.NewGuid().ToString("N").ToUpperInvariant() : uniqueName;
+            UniqueName = Guid.NewGuid().ToString("N").ToUpperInvariant();
             ButtonSpecs = new PageButtonSpecCollection();
             StateCommon = new PaletteBack(this);
             StateNormal = new PaletteBack(this);
@@ -29,7 +27,6 @@ namespace ComponentFactory.Krypton.Navigator
         }
 
         public string TextTitle { get; set; } = string.Empty;
-        public string TextDescription { get; set; } = string.Empty;
         public string UniqueName { get; set; }
         public int Flags { get; set; }
         public bool LastVisibleSet { get; set; } = true;
@@ -37,9 +34,6 @@ namespace ComponentFactory.Krypton.Navigator
         public string ToolTipTitle { get; set; } = string.Empty;
         public string ToolTipBody { get; set; } = string.Empty;
         public LabelStyle ToolTipStyle { get; set; } = LabelStyle.ToolTip;
-        public Image ImageSmall { get; set; }
-        public Image ImageMedium { get; set; }
-        public Image ImageLarge { get; set; }
         public PageButtonSpecCollection ButtonSpecs { get; private set; }
         public PaletteBack StateCommon { get; private set; }
         public PaletteBack StateNormal { get; private set; }
@@ -122,7 +116,6 @@ namespace ComponentFactory.Krypton.Navigator
         public BarItemSizing ItemSizing { get; set; }
         public TabBorderStyle TabBorderStyle { get; set; } = TabBorderStyle.RoundedOutsizeMedium;
         public TabStyle TabStyle { get; set; } = TabStyle.HighProfile;
-        public bool BarMultiline { get { return _owner.Multiline; } set { _owner.Multiline = value; } }
     }
 
     public class NavigatorButton
@@ -189,7 +182,6 @@ namespace ComponentFactory.Krypton.Navigator
         public NavigatorHeader Header { get; private set; }
         public NavigatorPanel Panel { get; private set; }
         public bool AllowPageReorder { get; set; } = true;
-        public bool AllowTabFocus { get; set; } = true;
         public PaletteBackStyle PageBackStyle { get; set; } = PaletteBackStyle.ControlClient;
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
 

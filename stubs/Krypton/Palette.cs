@@ -53,10 +53,7 @@ namespace ComponentFactory.Krypton.Toolkit
         public int Rounding { get; set; } = -1;
         public Image Image { get; set; }
         public PaletteImageStyle ImageStyle { get; set; }
-        public PaletteGraphicsHint GraphicsHint { get; set; }
     }
-
-    public enum PaletteGraphicsHint { Inherit, None, AntiAlias }
 
     public class PaletteContentText : PaletteStateBase
     {
@@ -79,10 +76,7 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteImageStyle ImageStyle { get; set; }
         public PaletteRelativeAlign MultiLineH { get; set; }
         public PaletteRelativeAlign TextH { get; set; }
-        public PaletteRelativeAlign TextV { get; set; }
         public PaletteTextTrim Trim { get; set; }
-        public InheritBool MultiLine { get; set; }
-        public Image Image { get; set; }
     }
 
     public class PaletteContentImage : PaletteStateBase
@@ -90,8 +84,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteContentImage() : this(null) { }
         public PaletteContentImage(Control owner) : base(owner) { }
         public PaletteRelativeAlign ImageH { get; set; }
-        public PaletteRelativeAlign ImageV { get; set; }
-        public InheritBool Effect { get; set; }
     }
 
     public class PaletteContent : PaletteStateBase
@@ -101,19 +93,15 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteContent(Control owner) : base(owner)
         {
             ShortText = new PaletteContentText(owner);
-            LongText = new PaletteContentText(null);
             Image = new PaletteContentImage(owner);
         }
         public PaletteContentText ShortText { get; private set; }
-        public PaletteContentText LongText { get; private set; }
         public PaletteContentImage Image { get; private set; }
         public Padding Padding
         {
             get { return _padding; }
             set { _padding = value; if (Owner != null && value.All != -1) Owner.Padding = value; }
         }
-        public Size AdjacentGap { get; set; }
-        public InheritBool DrawFocus { get; set; }
     }
 
     public class PaletteTriple : PaletteStateBase
@@ -140,41 +128,31 @@ namespace ComponentFactory.Krypton.Toolkit
     {
         public PaletteTripleMetric() : this(null) { }
         public PaletteTripleMetric(Control owner) : base(owner) { }
-        public Padding ButtonPadding { get; set; }
-        public int ButtonEdgeInset { get; set; }
     }
 
     public class PaletteHeaderGroup : PaletteStateBase
     {
-        public PaletteHeaderGroup() : this(null, null, null) { }
-        public PaletteHeaderGroup(Control owner, Control primary, Control secondary) : base(owner)
+        public PaletteHeaderGroup() : this(null, null) { }
+        public PaletteHeaderGroup(Control owner, Control primary) : base(owner)
         {
             Back = new PaletteBack(owner);
             Border = new PaletteBorder(owner);
             HeaderPrimary = new PaletteTripleMetric(primary);
-            HeaderSecondary = new PaletteTripleMetric(secondary);
         }
         public PaletteBack Back { get; private set; }
         public PaletteBorder Border { get; private set; }
         public PaletteTripleMetric HeaderPrimary { get; private set; }
-        public PaletteTripleMetric HeaderSecondary { get; private set; }
     }
 
     public class PaletteWrapLabel : PaletteStateBase
     {
         private Font _font;
-        private Color _textColor = Color.Empty;
         public PaletteWrapLabel() : this(null) { }
         public PaletteWrapLabel(Control owner) : base(owner) { }
         public Font Font
         {
             get { return _font; }
             set { _font = value; if (Owner != null && value != null) Owner.Font = value; }
-        }
-        public Color TextColor
-        {
-            get { return _textColor; }
-            set { _textColor = value; if (Owner != null && !value.IsEmpty) Owner.ForeColor = value; }
         }
     }
 
@@ -212,12 +190,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteInputControlContentStates Content { get; private set; }
     }
 
-    public class PaletteInputControlTripleStates : PaletteInputControlTripleRedirect
-    {
-        public PaletteInputControlTripleStates() : this(null) { }
-        public PaletteInputControlTripleStates(Control owner) : base(owner) { }
-    }
-
     /// <summary>Cell content of a grid; font and colour go to a DataGridViewCellStyle.</summary>
     public class PaletteDataGridViewContentCommon
     {
@@ -239,7 +211,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public InheritBool MultiLine { get; set; }
         public PaletteRelativeAlign MultiLineH { get; set; }
         public PaletteRelativeAlign TextH { get; set; }
-        public PaletteRelativeAlign TextV { get; set; }
         public PaletteTextTrim Trim { get; set; }
         public Padding Padding { get; set; } = new Padding(-1);
     }
@@ -302,11 +273,9 @@ namespace ComponentFactory.Krypton.Toolkit
         {
             DataCell = new PaletteDataGridViewTripleStates(grid == null ? null : (Func<DataGridViewCellStyle>)(() => grid.DefaultCellStyle), selection);
             HeaderColumn = new PaletteDataGridViewTripleStates(grid == null ? null : (Func<DataGridViewCellStyle>)(() => grid.ColumnHeadersDefaultCellStyle), selection);
-            HeaderRow = new PaletteDataGridViewTripleStates(grid == null ? null : (Func<DataGridViewCellStyle>)(() => grid.RowHeadersDefaultCellStyle), selection);
         }
         public PaletteDataGridViewTripleStates DataCell { get; private set; }
         public PaletteDataGridViewTripleStates HeaderColumn { get; private set; }
-        public PaletteDataGridViewTripleStates HeaderRow { get; private set; }
     }
 
     public class PaletteDataGridViewAll : PaletteDataGridViewCells
@@ -324,13 +293,11 @@ namespace ComponentFactory.Krypton.Toolkit
             Background = GridBack.For(grid);
             DataCell = new PaletteDataGridViewTripleRedirect(grid == null ? null : (Func<DataGridViewCellStyle>)(() => grid.DefaultCellStyle));
             HeaderColumn = new PaletteDataGridViewTripleRedirect(grid == null ? null : (Func<DataGridViewCellStyle>)(() => grid.ColumnHeadersDefaultCellStyle));
-            HeaderRow = new PaletteDataGridViewTripleRedirect(grid == null ? null : (Func<DataGridViewCellStyle>)(() => grid.RowHeadersDefaultCellStyle));
         }
         public PaletteBack Background { get; private set; }
         public PaletteBackStyle BackStyle { get; set; }
         public PaletteDataGridViewTripleRedirect DataCell { get; private set; }
         public PaletteDataGridViewTripleRedirect HeaderColumn { get; private set; }
-        public PaletteDataGridViewTripleRedirect HeaderRow { get; private set; }
     }
 
     public class DataGridViewStyles

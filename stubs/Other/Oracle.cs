@@ -30,9 +30,6 @@ namespace Oracle.DataAccess.Client
 
         public string NumericCharacters { get; set; } = ".,";
         public string DateFormat { get; set; } = "DD-MON-RR";
-        public string TimeStampFormat { get; set; } = "DD-MON-RR HH.MI.SSXFF AM";
-        public string Language { get; set; } = "AMERICAN";
-        public string Territory { get; set; } = "AMERICA";
 
         public static OracleGlobalization GetThreadInfo() { return (OracleGlobalization)(_thread ?? new OracleGlobalization()).Clone(); }
         public static void SetThreadInfo(OracleGlobalization info) { _thread = info == null ? null : (OracleGlobalization)info.Clone(); }
@@ -185,7 +182,6 @@ namespace Oracle.DataAccess.Client
         public override UpdateRowSource UpdatedRowSource { get; set; } = UpdateRowSource.Both;
         public new OracleConnection Connection { get; set; }
         public new OracleParameterCollection Parameters { get { return _parameters; } }
-        public bool BindByName { get; set; }
 
         protected override DbConnection DbConnection { get { return Connection; } set { Connection = (OracleConnection)value; } }
         protected override DbParameterCollection DbParameterCollection { get { return _parameters; } }
@@ -226,9 +222,6 @@ namespace Oracle.DataAccess.Client
 
 namespace Oracle.DataAccess.Types
 {
-    /// <summary>The null of Oracle values; the namespace holds Oracle's own value types.</summary>
-    public interface INullable
-    {
-        bool IsNull { get; }
-    }
+    /// <summary>Placeholder so that <c>using Oracle.DataAccess.Types;</c> resolves; none of its types is used.</summary>
+    internal static class NamespacePlaceholder { }
 }

@@ -13,13 +13,8 @@ namespace SelectPdf
     {
         public PdfPageSize PdfPageSize { get; set; } = PdfPageSize.A4;
         public int WebPageWidth { get; set; } = 1024;
-        public int WebPageHeight { get; set; }
         public float MarginLeft { get; set; }
-        public float MarginRight { get; set; }
-        public float MarginTop { get; set; }
-        public float MarginBottom { get; set; }
         public HtmlToPdfPageFitMode AutoFitWidth { get; set; } = HtmlToPdfPageFitMode.ShrinkOnly;
-        public HtmlToPdfPageFitMode AutoFitHeight { get; set; } = HtmlToPdfPageFitMode.NoAdjustment;
     }
 
     public class PdfDocument
