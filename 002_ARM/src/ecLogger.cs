@@ -42,6 +42,26 @@ namespace ARM
         public static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
 
         /// <summary>
+        /// SendMessage to the log window. Under Mono user32's SendMessage is a stub that drops the
+        /// message, so there a window of this process gets it through its WndProc, on its own
+        /// thread and synchronously, as SendMessage does.
+        /// </summary>
+        private static void SendToWindow(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                SendMessage(hWnd, msg, wParam, lParam);
+                return;
+            }
+            System.Windows.Forms.Control window = System.Windows.Forms.Control.FromHandle(hWnd);
+            if (window == null || window.IsDisposed) return;
+            System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(hWnd, msg, wParam, lParam);
+            System.Reflection.MethodInfo wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Action deliver = () => wndProc.Invoke(window, new object[] { m });
+            if (window.InvokeRequired) window.Invoke(deliver); else deliver();
+        }
+
+        /// <summary>
         /// Полный путь к корневому каталогу с файлами журнала.
         /// </summary>
         public string LogDir { get; private set; }
@@ -369,7 +389,7 @@ namespace ARM
         {
             if (WinPtr != IntPtr.Zero)
             {
-                SendMessage(WinPtr, WM_ecLOGGER_Progress, (IntPtr)progress, IntPtr.Zero);
+                SendToWindow(WinPtr, WM_ecLOGGER_Progress, (IntPtr)progress, IntPtr.Zero);
             }
         }
 
@@ -377,7 +397,7 @@ namespace ARM
         {
             if (WinPtr != IntPtr.Zero)
             {
-                SendMessage(WinPtr, WM_ecLOGGER_MaxProgress, (IntPtr)maxVal, IntPtr.Zero);
+                SendToWindow(WinPtr, WM_ecLOGGER_MaxProgress, (IntPtr)maxVal, IntPtr.Zero);
             }
         }
 
@@ -385,7 +405,7 @@ namespace ARM
         {
             if (WinPtr != IntPtr.Zero)
             {
-                SendMessage(WinPtr, WM_ecLOGGER_StepProgress, IntPtr.Zero, IntPtr.Zero);
+                SendToWindow(WinPtr, WM_ecLOGGER_StepProgress, IntPtr.Zero, IntPtr.Zero);
             }
         }
 
@@ -538,7 +558,7 @@ namespace ARM
                     string strPortId = GetPortStr();
 
                     if (WinPtr != IntPtr.Zero)
-                        SendMessage(WinPtr, WM_ecLOGGER, Marshal.StringToBSTR(strPortId + msg + "\r\n"), (IntPtr)Port);
+                        SendToWindow(WinPtr, WM_ecLOGGER, Marshal.StringToBSTR(strPortId + msg + "\r\n"), (IntPtr)Port);
 
                     if (LogsDeep != null)
                     CleanLogs(LogsDeep.Value);
@@ -565,7 +585,7 @@ namespace ARM
             if ((DateTime.Now - _lastTimeProgressShow).TotalSeconds >= 1)
             {
                 string s = ((char)_progressChars[(_lastProgressChar++) % _progressChars.Length]).ToString();
-                SendMessage(WinPtr, WM_ecLOGGER_Progress_char, Marshal.StringToBSTR(s), (IntPtr)Port);
+                SendToWindow(WinPtr, WM_ecLOGGER_Progress_char, Marshal.StringToBSTR(s), (IntPtr)Port);
                 _lastTimeProgressShow = DateTime.Now;
             }
 
