@@ -1,8 +1,8 @@
 -- PostgreSQL schema for the suite (database "EnergoCenter", schema version 5.0.0).
 -- Worked out from the SQL in the programs: tables and columns as the code reads and writes
 -- them, ids integer, times timestamp, measured values double precision (the code casts them
--- to numeric where it rounds). Loaded by db/load.sh after db/schema.sql is applied, seed.sql
--- fills the rows a first start needs.
+-- to numeric where it rounds). db/load.sh creates the database and loads this file, then
+-- db/seed.sql with the rows a first start needs.
 
 -- The code compares varchar columns with integers (t_sysparam.val > 0, p.idports = fp.val);
 -- MainVar.CriticalUpdate creates this cast at a login as postgres, it is made here up front.
@@ -890,8 +890,8 @@ CREATE TABLE t_portschedule (
     allweek integer DEFAULT 1,
     dayofweek integer DEFAULT 0,
     alltime integer DEFAULT 1,
-    daytimeb integer DEFAULT 0,
-    daytimee integer DEFAULT 0
+    daytimeb timestamp,
+    daytimee timestamp
 );
 CREATE TABLE t_systemuspd (
     iduspd integer PRIMARY KEY,
@@ -940,9 +940,9 @@ CREATE TABLE remotetasks (
 CREATE TABLE t_schetextparam (
     idschet integer,
     idport integer,
-    idtable integer,
-    active integer DEFAULT 1,
-    deep integer DEFAULT 1
+    idtable smallint,
+    active smallint DEFAULT 1,
+    deep smallint DEFAULT 1
 );
 
 CREATE TABLE d_spec_log (
@@ -1833,5 +1833,6 @@ CREATE TABLE dts_shedule (
 );
 CREATE TABLE dts_shed_time (
     idshedule integer,
-    tm varchar(8)
+    daytimeb timestamp,
+    daytimee timestamp
 );
