@@ -10,13 +10,11 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ARM.Conf;
-using ARM.Scheme;
 using Common;
 using ComponentFactory.Krypton.Navigator;
 using ComponentFactory.Krypton.Toolkit;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
-using ARM.WinForms;
 
 namespace ARM
 {
@@ -777,7 +775,7 @@ namespace ARM
         }
         private void mnScript_Click(object sender, EventArgs e)
         {
-            ShowSingleWindow(typeof(ScriptsVocab), false, dm);
+            ShowSingleWindow(typeof(ScriptVocab), false, MainVar.ConfReadOnly);
         }
 
         private void mnFill_Click(object sender, EventArgs e)
@@ -822,15 +820,19 @@ namespace ARM
 
         private void mnSPShina_Click(object sender, EventArgs e)
         {
+            ShowSingleWindow(typeof(VocTypeShina), true, MainVar.ConfReadOnly, false, 1);
         }
         private void mnSPFider_Click(object sender, EventArgs e)
         {
+            ShowSingleWindow(typeof(VocTypeFider), true, MainVar.ConfReadOnly, false);
         }
         private void mnSPSchet_Click(object sender, EventArgs e)
         {
+            ShowSingleWindow(typeof(VocTypeSchet), true, MainVar.ConfReadOnly, false, 1);
         }
         private void mnSPGraph_Click(object sender, EventArgs e)
         {
+            ShowSingleWindow(typeof(VocGrCom), true, MainVar.ConfReadOnly, false);
         }
         private void mnSPPort_Click(object sender, EventArgs e)
         {
@@ -981,14 +983,14 @@ namespace ARM
 
         private void mnLossFormulaTemplat_Click(object sender, EventArgs e)
         {
-            FormulaTemplate ca = new FormulaTemplate(FormulaTemplateType.Loss, false) { MdiParent = this };
+            FormulaTemplate ca = new FormulaTemplate(FormulaEditorMode.Loss, false) { MdiParent = this };
             ca.Show();
             this.Refresh();
         }
 
         private void mnFormulaTemplate_Click(object sender, EventArgs e)
         {
-            FormulaTemplate ca = new FormulaTemplate(FormulaTemplateType.CalculatedData, false) { MdiParent = this };
+            FormulaTemplate ca = new FormulaTemplate(FormulaEditorMode.CalculatedData, false) { MdiParent = this };
             ca.Show();
             this.Refresh();
         }
@@ -1530,7 +1532,7 @@ namespace ARM
 
         private void mnReqAnalysis_Click(object sender, EventArgs e)
         {
-            new ReqAnalysis(dm) { MdiParent = this }.Show();
+            new RequestAnalysis(dm) { MdiParent = this }.Show();
             this.Refresh();
         }
 

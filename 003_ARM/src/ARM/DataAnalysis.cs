@@ -1,13 +1,8 @@
 namespace ARM
 {
-    using ARM.Import.EnergoMera;
-    using ARM.Import.ErmBase;
-    using ARM.Mtc;
-    using ARM.Office;
-    using ARM.Others;
+    using Office;
     using ARM.ViewForms;
     using ComponentFactory.Krypton.Toolkit;
-    using Data;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;
@@ -24,50 +19,6 @@ namespace ARM
 
     public partial class DataAnalysis : Form
     {
-        private void ShowEventDetRows()
-        {
-            this.UpdateEventFilter();
-            var existDescr = new List<string>();
-            foreach (DataGridViewRow row in GrdDetail.Rows)
-            {
-                // The Trim lets the description match the filter text even with padding.
-                string descr = row.Cells["colDescr"].Value.ToString().Trim();
-
-                // Index 0 of cbFilter shows all descriptions; any other entry keeps only rows
-                // whose description equals the selected text.
-                row.Visible = this.cbFilter.SelectedIndex == 0 || this.cbFilter.Text == descr;
-
-                // Only the first visible row per description survives; later duplicates are
-                // hidden, so the filter must run before this step.
-                if (row.Visible && this.cbDelDuplicates.Checked)
-                    if (!existDescr.Contains(descr))
-                        existDescr.Add(descr);
-                    else
-                        row.Visible = false;
-
-                // An empty GOST code or one missing from CodeArr hides the row when the critical
-                // filter is on.
-                if (row.Visible && this.cbCritical.Checked &&
-                    (row.Cells["colGostCode"].Value.ToString() == "" ||
-                     Array.IndexOf(this.CodeArr, int.Parse(row.Cells["colGostCode"].Value.ToString())) < 0))
-                    row.Visible = false;
-
-                // int.Parse throws on an empty or non-numeric code; the catch hides such rows.
-                try
-                {
-                    // The script filter keeps only rows whose code is the first element of
-                    // CodeArr, index 0.
-                    if (row.Visible && this.cbScript.Checked &&
-                        Array.IndexOf(this.CodeArr, int.Parse(row.Cells["colGostCode"].Value.ToString())) != 0)
-                        row.Visible = false;
-                }
-                catch (Exception)
-                {
-                    row.Visible = false;
-                }
-            }
-        }
-
         private void ToExcel()
         {
             switch (GetTabIndex)
@@ -569,7 +520,8 @@ namespace ARM
             int idNode =
                 dm.GetNumber("select ParentRef from t_ReqTree where NameNode='PORT' and ObjRef={0}", idPorts);
             var idSchet = Int32.Parse(GrdGr30.CurrentRow.Cells["idschet"].Value.ToString());
-            Register frm = new Register(dm, idSchet, null, idNode, int.Parse(idPorts)) { Visible = false };
+            int idMeterNode = dm.GetNumberNE("select idnode from t_conftree where typedenom='METER' and objref={0}", idSchet);
+            addRegister frm = new addRegister(dm, idSchet, idMeterNode, 0, MainVar.ConfReadOnly) { Visible = false };
             if (frm.ShowDialog(this) == DialogResult.OK)
                 LoadTree();
         }
@@ -804,5 +756,109 @@ namespace ARM
         /// <param name="autosel">Автоматический выбор, если имеется в настройках</param>
         /// <param name="sector">Номер сектора для фильтрации настроек в выборе</param>
         private ecDBCommanModule getDBManager(bool autosel = true, int? sector = null) => useDBManager && dm != null ? SelectDbManagerF.SelectDBManager(dm, eCmdModuleType.Requester, autosel, sector) : null;
-    }
+    
+        private async void GetAndShowLogFile(ComponentFactory.Krypton.Toolkit.KryptonDataGridView grd)
+        {
+            DataGridViewCell c = grd.CurrentCell;
+            if ((c != null) && (c.Tag is object[]))
+                try
+                {
+                    object[] obj = c.Tag as object[];
+                    String idports = grd.CurrentRow.Cells["idports"].Value.ToString();
+                    // An idports value of "-1" means the row has no own port, so the polled port
+                    // is looked up through the master fider link. When the lookup fails, it stays
+                    // "-1".
+                    if (idports == "-1")
+                    {
+                        try
+                        {//если ид портов -1, то узнаем реальные порты опроса
+                            String idFider = grd.CurrentRow.Cells["idfiders"].Value.ToString();
+                            idports = dm.GetString("select coalesce(min(idports),-1) from t_portdescr d,t_fiderlink l where d.idfiders=l.idmaster and l.idslave={0}", new object[] { idFider });
+                            if (string.IsNullOrEmpty(idports))
+                                idports = "-1";
+                        }
+                        catch { }
+                    }
+
+
+                    DateTime d = (DateTime)obj[1];
+
+                    try
+                    {
+                        int? sector = null;
+                        // The sector is needed only when a real port is known. With a null sector,
+                        // the manager selection is not restricted by sector.
+                        if (idports != "-1")
+                            sector = dm.GetNumber("select idsector from t_ports where idports={0}", new object[] { idports });
+                        var dbManag = getDBManager(Config.Instance.AutoSelectDBManager, sector);
+                        if (dbManag != null)
+                        {
+                            // A byte range of -1..-1 is sent for the requested log.
+                            int fromByte = -1;
+                            int endByte = -1;
+
+                            string error;
+                            // This waits at most 10 for the server reply. A string result is shown
+                            // as the log, while a null result with an error text is reported
+                            // together with the manager.
+                            var ret = await DBCommandManager.ExecuteCommand(dm, dbManag.ModId, eCmdManager.GetRequesterLog,
+                                $"{ecServicesManager.ServicesFunc.cPORTID}={idports};{ecServicesManager.ServicesFunc.cDATE}={ d.ToString(MainVar.cDT)};{ecServicesManager.ServicesFunc.cFROMB}={fromByte};{ecServicesManager.ServicesFunc.cFROME}={endByte}",
+                                out error, 10);
+                            if ((ret != null) && (ret is string))
+                            {
+                                using (var f = new ShowLogF(null, ret.ToString()))
+                                {
+                                    f.Text = MainVar.ToLang(Config.Instance.activeLanguage, "Лог-файл з серверу ", "Log from server ",
+                                        "Лог-файл з сервера ") + dbManag.ModName;
+                                    await ecServicesManager.DialogExt.ShowDialogAsync(f);
+                                }
+                                return;
+                            }
+                            else if ((ret == null) && (!string.IsNullOrEmpty(error)))
+                            {
+                                error += dbManag.ToString() + "\r\n";
+                                MessageBox.Show(this, error, "DBManager error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                return;
+                            }
+                        }
+                        else
+                        {
+                            // No manager found: the message depends on whether auto-selection was
+                            // on. Both cases end in the message box below.
+                            if (Config.Instance.AutoSelectDBManager)
+                                throw new Exception($"БД менеджер на секторі={sector} не знайдено!");
+                            throw new Exception("Схоже опитувач не запущено!");
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show(this, e.Message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
+                }
+                catch { }
+        }
+
+        private void schemeSelect_CbbChangeIndexEvent(object sender, EventArgs e)
+        {
+            String a = MainVar.GetFilterSQL(schemeSelect.SelectedValue, dm);
+            // A "0" filter means no scheme restriction. The tree is reloaded only after the form
+            // has loaded and while the first tree tab is active.
+            TreeFiders.Param.sqlFiders = a == "0" ? "" : a;
+            if (loaded && TCTree.SelectedIndex == 0) LoadTree();
+        }
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+}
 }

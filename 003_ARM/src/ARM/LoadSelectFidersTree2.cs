@@ -215,7 +215,7 @@ namespace ARM
 				case TreeSortOrder.Alphabet:
 					sort = "nodename, objref";
 					break;
-				case TreeSortOrder.Default:
+				case TreeSortOrder.Number:
 					sort = "sortnum, objref, nodename";
 					break;
 			}
@@ -243,7 +243,7 @@ namespace ARM
 		/// <summary>Возвращает "," список всех дочерних узлов. По конфигурационному узлу - возвращяет список всех фидеров (фидер-линия) входяших в него</summary>
 		/// <param name="curNode">текущий узел</param>
 		/// <returns>список дочерних узлов разделённых ","</returns>
-		public static string GetNodeListDown(ecTreeNode curNode, ref string selNodes)
+		public static string GetNodeListDown(ConfTreeNode curNode, ref string selNodes)
 		{
 			string sLista = string.Empty;
 			if (curNode != null)
@@ -264,7 +264,7 @@ namespace ARM
 				// cached in selNodes. A right-click returns only the clicked node.
 				if (tw.SelectedChange)
 				{
-					if (tw.MouseRightButtonPressed)
+					if (Control.MouseButtons == MouseButtons.Right)
 						return curNode.Name;
 					var fiders = GetSelectedFiders(tw);
 					if (!string.IsNullOrEmpty(fiders))
@@ -279,7 +279,7 @@ namespace ARM
 					sLista += "," + selNodes;
 			}
 			else
-				foreach (ecTreeNode node in curNode == null ? tw.Nodes : curNode.Nodes)
+				foreach (ConfTreeNode node in curNode == null ? tw.Nodes : curNode.Nodes)
 				{
 					string tmp = GetNodeListDown((ConfTreeNode)node, ref selNodes);
 					if (tmp != string.Empty)

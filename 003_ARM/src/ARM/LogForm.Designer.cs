@@ -811,7 +811,7 @@ namespace ARM
 			this.sortButtonPorts.Margin = new System.Windows.Forms.Padding( 0 );
 			this.sortButtonPorts.Name = "sortButtonPorts";
 			this.sortButtonPorts.Size = new System.Drawing.Size( 26, 22 );
-			this.sortButtonPorts.SortOrder = TreeSortOrder.Number;
+			this.sortButtonPorts.SortOrder = ARM.Common.TreeSortOrder.Number;
 			this.sortButtonPorts.TabIndex = 30;
 			// 
 			// trfFiders
@@ -833,7 +833,7 @@ namespace ARM
 			this.sortBtnFiders.Margin = new System.Windows.Forms.Padding( 0 );
 			this.sortBtnFiders.Name = "sortBtnFiders";
 			this.sortBtnFiders.Size = new System.Drawing.Size( 26, 22 );
-			this.sortBtnFiders.SortOrder = TreeSortOrder.Number;
+			this.sortBtnFiders.SortOrder = ARM.Common.TreeSortOrder.Number;
 			this.sortBtnFiders.TabIndex = 30;
 			// 
 			// nodeTypeSelect

@@ -95,6 +95,7 @@ namespace ARM
     public enum AppAccess : int
     {
         NO_ACCESS = 0,
+        DISABLED = NO_ACCESS,
         READ_ONLY = 1,
         /// <summary>
         /// FULL_ACCESS is all sixteen low bits set; this value is the same mask with bit 12 (4096)

@@ -13,6 +13,8 @@ namespace ARM
         public static IntPtr GUIMainWnd;
         public static ConfMain form;
         public static bool Aborting = false;
+        public static bool IsPressedBt_StartAuto = false;
+        public static MailServer.Dispatcher.TaskDispatcher dispatcher;
 		public static ecLogger Logger;
 
         static void RealMain()

@@ -7,7 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ARM.Common;
-using ARM.Office;
+using Office;
 using ARM.Properties;
 using ComponentFactory.Krypton.Toolkit;
 

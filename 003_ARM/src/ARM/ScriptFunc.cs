@@ -205,7 +205,7 @@ namespace ARM {
                         lastDt = (DateTime)dr["dt"];
                         // Only results whose script ran with an empty error string are stored; i
                         // counts stored results, not rows read.
-                        if (ecCalc.ExecuteScript(script, fiderId, lastDt, dt, out rez, out ex, (int)sType, subtype, scriptVars))
+                        if (ecCalc.ExecuteScript(script, fiderId, lastDt, dt, out rez, out ex, (int)sType, subtype))
                             if (ex == String.Empty)
                             {
                                 sqlbuilder.AddRange(OnNewScriptResult(scriptId, fiderId, lastDt, rez, i, logger, scriptVars));

@@ -247,7 +247,7 @@ namespace ARM
         /// </summary>
         private void LoadTree()
         {
-            LoadMaketTree.LoadTree(tvMaketsTree, null, dm, MainVar.ilConfTree, cbMaketsTreeMode.SelectedIndex, string.Empty, sortBtn.SortOrder);
+            LoadMaketTree.LoadTree(tvMaketsTree, null, dm, MainVar.ilConfTree, cbMaketsTreeMode.SelectedIndex, string.Empty, TreeControl.ToTreeSort(sortBtn.SortOrder));
         }
 
         /// <summary>
@@ -1320,7 +1320,7 @@ ORDER BY dt", tasksIds, cbbDateType.SelectedIndex == 0 ? "dt" : "dtdata", MainVa
             this.sortBtn.Margin = new Padding(0);
             this.sortBtn.Name = "sortBtn";
             this.sortBtn.Size = new Size(26, 23);
-            this.sortBtn.SortOrder = TreeSortOrder.Number;
+            this.sortBtn.SortOrder = ARM.Common.TreeSortOrder.Number;
             this.sortBtn.TabIndex = 30;
             this.sortBtn.BtnSortClickEvent += new EventHandler(this.sortBtn_BtnSortClickEvent);
             // 

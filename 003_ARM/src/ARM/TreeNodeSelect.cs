@@ -1,5 +1,4 @@
 using ARM.Common;
-using ARM.Models;
 using ComponentFactory.Krypton.Toolkit;
 using System;
 using System.ComponentModel;
@@ -56,7 +55,7 @@ namespace ARM
             Tree.Param.ilTree = MainVar.ilConfTree;
             Tree.Param.showMeters = showFiders;
             Tree.Param.useCalcData = showCalc;
-            Tree.Param.sort = sortBtn.SortOrder;
+            Tree.Param.sort = TreeControl.ToTreeSort(sortBtn.SortOrder);
             Tree.Param.delEmpty = deleteEmpty;
             Tree.Param.selectedFiders = selectedNodes;
             Tree.Param.fidersToIgnore = nodesToIgnore;
@@ -384,7 +383,7 @@ namespace ARM
             this.sortBtn.Margin = new Padding(0);
             this.sortBtn.Name = "sortBtn";
             this.sortBtn.Size = new Size(26, 22);
-            this.sortBtn.SortOrder = TreeSortOrder.Number;
+            this.sortBtn.SortOrder = ARM.Common.TreeSortOrder.Number;
             this.sortBtn.TabIndex = 30;
             this.sortBtn.BtnSortClickEvent += new EventHandler(this.sortBtn_BtnSortClickEvent);
             // 

@@ -73,11 +73,11 @@ namespace ARM
         foreach (DataRow dr in ds.Tables[0].Rows)
           VocDS.Tables[0].ImportRow(dr);
         VocGrd.DataSource = VocDS.Tables[TblName];
-        lbText.Text = string.Format("{0}: {1}", ARM.Properties.CommonResource.lbAllElem, VocGrd.Rows.GetRowCount(DataGridViewElementStates.Visible));
+        tslFilter.Items[0].Text = string.Format("{0}: {1}", ARM.Properties.CommonResource.lbAllElem, VocGrd.Rows.GetRowCount(DataGridViewElementStates.Visible));
         tslFilter.CreateFilter(VocGrd, true, false, delegate()
         {
           tslFilter.Items[0].Text = string.Format("{0}: {1}", ARM.Properties.CommonResource.lbAllElem, VocGrd.Rows.GetRowCount(DataGridViewElementStates.Visible));
-        });
+        }, null);
         State = "VIEW";
       }
       finally

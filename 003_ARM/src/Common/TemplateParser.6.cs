@@ -822,7 +822,7 @@ namespace Common
             ToLogFile(inLogLevel, inTransport, true, message, args);
             // The database log is written whatever the LoggerLevel filter decides. Single quotes
             // are replaced only in the format string, not in args.
-            MainVar.ToDbLog(dbManager.dm, isError ? MainVar.DbLogMessageType.errorInLog : MainVar.DbLogMessageType.info, Program.form.GlobalRequestID, string.Format(message.Replace('\'', '\"'), args), inSession);
+            MainVar.ToDbLog(dbManager.dm, isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Message, Program.form.GlobalRequestID, string.Format(message.Replace('\'', '\"'), args), inSession, 0);
         }
 
         public static string GetLogFileName(int transportId)

@@ -1,9 +1,6 @@
 using ARM;
-using GET;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using FastColoredTextBoxNS;
-using ReportsMergerLib;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,11 +9,8 @@ using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using System.Runtime.Remoting.Contexts;
 using System.Diagnostics.Eventing.Reader;
-using ReportsTune.Code.ReportTemplate;
 using Oracle.DataAccess.Types;
 using Npgsql;
-using ReportsTune.Code.Arima;
-using Algorithms;
 
 namespace Common
 {

@@ -9,16 +9,10 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Web.Script.Serialization;
-using ARM.CustomClasses;
-using ARM.Microsoft.Cryptography;
-using ARM.Paths;
 using ESignLib;
 using ESignLib.Extensions;
 using MimeKit;
 using Newtonsoft.Json;
-using CTimeDateBase = ARM.CustomClasses.CTimeDateBase;
-using REP_REQUISITES = ARM.ExportImport.REP_REQUISITES;
-using SQL_REQUISITES = ARM.ExportImport.SQL_REQUISITES;
 
 namespace Common
 {

@@ -1,5 +1,4 @@
 using ARM;
-using ARM.Mailer;
 using ARM.Properties;
 using ComponentFactory.Krypton.Toolkit;
 using System;

@@ -143,7 +143,7 @@ namespace Mailer
                 // reaches LoadTree.
                 rejFideres = rejFideres == "-1" ? "" : rejFideres;
  
-                LoadSelectFidersTree.LoadTree(this.tvFiders, this.dm, ARM.MainVar.ilConfTree, 0, rejFideres, rejGroups, false, false, string.Empty, Config.Instance.ShowSerial, TreeSortOrder.Number, false, Config.Instance.ShowBillingNum);  
+                LoadSelectFidersTree.LoadTree(this.tvFiders, this.dm, ARM.MainVar.ilConfTree, 0, rejFideres, rejGroups, false, false, string.Empty, Config.Instance.ShowSerial, ARM.TreeSortOrder.Number, false, Config.Instance.ShowBillingNum);  
         }
 
         private void LoadGroupsTree()

@@ -55,7 +55,7 @@ namespace ARM.Common
                     btnSort.Image = imList.Images[sortBtn.SortOrder.ToString()];
                     switch (sortBtn.SortOrder)
                     {
-                        case TreeSortOrder.None:
+                        case (TreeSortOrder)(-1):
                             btnSort.ToolTipBody = CommonResource.btnSortToolTipNumber;
                             break;
                         case TreeSortOrder.Alphabet:
@@ -219,7 +219,7 @@ SELECT count(*) FROM information_schema.tables WHERE table_schema='public' AND t
         {
             switch (sortBtn.SortOrder)
             {
-                case TreeSortOrder.None:
+                case (TreeSortOrder)(-1):
                     sortBtn.SortOrder = TreeSortOrder.Alphabet;
                     btnSort.ToolTipBody = CommonResource.btnSortToolTipNumber;
                     btnSort.Image = imList.Images[sortBtn.SortOrder.ToString()];
@@ -232,7 +232,7 @@ SELECT count(*) FROM information_schema.tables WHERE table_schema='public' AND t
                     btnSort.Checked = ComponentFactory.Krypton.Toolkit.ButtonCheckState.Checked;
                     break;
                 default:
-                    sortBtn.SortOrder = TreeSortOrder.None;
+                    sortBtn.SortOrder = (TreeSortOrder)(-1);
                     btnSort.ToolTipBody = string.Empty;
                     btnSort.Checked = ComponentFactory.Krypton.Toolkit.ButtonCheckState.NotCheckButton;
                     break;
