@@ -1836,3 +1836,20 @@ CREATE TABLE dts_shed_time (
     daytimeb timestamp,
     daytimee timestamp
 );
+
+------------------------------------------------------------------------------------------
+-- group parameters, control dates, string constants
+------------------------------------------------------------------------------------------
+CREATE TABLE gr_groupparam (
+    idgr integer NOT NULL,
+    paramname varchar(50) NOT NULL,
+    val varchar(255)
+);
+CREATE TABLE t_fiderscontroldate (
+    idfiders integer NOT NULL,
+    dt timestamp NOT NULL
+);
+CREATE TABLE t_strconst (
+    constname varchar(50) PRIMARY KEY,
+    val varchar(1000)
+);
