@@ -24,10 +24,8 @@ namespace ComponentFactory.Krypton.Toolkit
         public GlobalStrings GlobalStrings { get { return _strings; } }
     }
 
-    public class KryptonContextMenuItems : Component
-    {
-        public System.Collections.Generic.List<object> Items { get; } = new System.Collections.Generic.List<object>();
-    }
+    /// <summary>Only constructed by the code; holds no items.</summary>
+    public class KryptonContextMenuItems : Component { }
 
     /// <summary>Base look of Krypton panels: VisualPanel.</summary>
     public class KryptonPanel : Panel, ISupportInitialize

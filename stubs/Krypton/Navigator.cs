@@ -65,23 +65,15 @@ namespace ComponentFactory.Krypton.Navigator
     {
         private readonly KryptonNavigator _owner;
         internal KryptonPageCollection(KryptonNavigator owner) { _owner = owner; }
-        public KryptonPageCollection() { }
-
-        public KryptonPage this[string name]
-        {
-            get { return this.FirstOrDefault(p => p.UniqueName == name) ?? this.FirstOrDefault(p => p.Name == name); }
-        }
 
         protected override void OnInserted(int index, KryptonPage item)
         {
-            if (_owner == null) return;
             item.Navigator = _owner;
             _owner.SyncTabs();
         }
 
         protected override void OnRemoved(int index, KryptonPage item)
         {
-            if (_owner == null) return;
             item.Navigator = null;
             _owner.SyncTabs();
         }
