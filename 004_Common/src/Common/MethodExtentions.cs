@@ -61,6 +61,9 @@ namespace Common
         /// </summary>
         public DateTime BeginDt;
 
+        public TemplateWorkingPart(WPTemplateType templateType, string groupingType, TemplateWorkingPart parent = null) : this(templateType, parent, groupingType)
+        {
+        }
         public TemplateWorkingPart(WPTemplateType templateType, TemplateWorkingPart parent, string groupingType = null, string template = null)
         {
             TemplateType = templateType;

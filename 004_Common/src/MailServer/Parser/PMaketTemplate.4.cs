@@ -41,7 +41,7 @@ namespace MailServer.Parser
                     tbl = ARM.Program.dbManager.ExecQryException(task.Template,
                         new object[] {
                             string.Join(", ", ARM.Program.dbManager.GetFidersGroupsByTask(task.TaskId, true)),
-                            GetSubOrders(),
+                            string.Join(", ", GetSubOrders()),
                             ARM.MainVar.DateToDateTimeFormat(date.Date),
                             ARM.MainVar.DateToDateTimeFormat(date.Date.AddDays(1))
                         });
@@ -1662,7 +1662,7 @@ namespace MailServer.Parser
                 // the file empty.
                 if (spRes.ReturnCode != eMaketReturnCode.DataError || !task.SendFullDataOnly)
                 {
-                    DoDeParsingCommon(fidersList, date, newFile, task.Without4950HH, task.TransportId, workingArrays, roundingType: task.RoundingType, roundingPlace: task.RoundingPlace,
+                    DoDeParsingCommon(fidersList, date, newFile, task.Without4950HH, task.TransportId, workingArrays, roundType: task.RoundingType, roundPlace: task.RoundingPlace,
                         suppressEmptySummerHour: suppressEmptySummerHour && MainVar.WinterToSummer(date.AddDays(jump)), suppressEmptyRows: suppressEmptyRows);
                     GC.Collect();
                 }

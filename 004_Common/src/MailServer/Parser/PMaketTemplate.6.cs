@@ -132,7 +132,7 @@ namespace MailServer.Parser
           int ifider;
           ifider = 0;
 
-          List<TagInfo> workTags = inWorkingArray.GetWorkingElem(WPTemplateType.Body).ArgList;
+          List<TagInfo> workTags = inWorkingArray.GetWorkingElem(WPTemplateType.Body, null).ArgList;
 
           #region получем размер массива записей
 
