@@ -505,7 +505,7 @@ select l.idSlave from t_FiderLink l where l.idMaster in (select p.idFiders from 
                 {
                     // The current sort button wins. The old one is used only when no current one
                     // is set.
-                    if ((TreeFiders.sortBtn ?? TreeFiders.OldSortBtn).SortOrder == TreeSortOrder.Alphabet)
+                    if ((TreeFiders.sortBtn ?? TreeFiders.OldSortBtn).SortOrder == Common.TreeSortOrder.Alphabet)
                     {
                         ord = "order by drds, namefider";
                     }

@@ -659,7 +659,7 @@ namespace ARM
             this.sortBtnFiders.Margin = new System.Windows.Forms.Padding(0);
             this.sortBtnFiders.Name = "sortBtnFiders";
             this.sortBtnFiders.Size = new System.Drawing.Size(26, 22);
-            this.sortBtnFiders.SortOrder = TreeSortOrder.Number;
+            this.sortBtnFiders.SortOrder = Common.TreeSortOrder.Number;
             this.sortBtnFiders.TabIndex = 30;
             this.sortBtnFiders.BtnSortClickEvent += new System.EventHandler(this.sortBtn_BtnSortClickEvent);
             // 
@@ -672,7 +672,7 @@ namespace ARM
             this.schemeSelect.Margin = new System.Windows.Forms.Padding(4);
             this.schemeSelect.Name = "schemeSelect";
             this.schemeSelect.SelectedIndex = -1;
-            this.schemeSelect.SelectedValue = ((uint)(0u));
+            this.schemeSelect.SelectedValue = 0;
             this.schemeSelect.Size = new System.Drawing.Size(309, 52);
             this.schemeSelect.TabIndex = 39;
             this.schemeSelect.CbbChangeIndexEvent += new System.EventHandler(this.schemeSelect_CbbChangeIndexEvent);
@@ -762,7 +762,7 @@ namespace ARM
             this.sortButtonPorts.Margin = new System.Windows.Forms.Padding(0);
             this.sortButtonPorts.Name = "sortButtonPorts";
             this.sortButtonPorts.Size = new System.Drawing.Size(26, 22);
-            this.sortButtonPorts.SortOrder = TreeSortOrder.Number;
+            this.sortButtonPorts.SortOrder = Common.TreeSortOrder.Number;
             this.sortButtonPorts.TabIndex = 30;
             this.sortButtonPorts.BtnSortClickEvent += new System.EventHandler(this.sortBtn_BtnSortClickEvent);
             // 

@@ -6,6 +6,7 @@ using System.Data.Common;
 using System.Linq;
 using System.Windows.Forms;
 using ARM.Common;
+using MWControls;
 using ComponentFactory.Krypton.Toolkit;
 
 namespace ARM {

@@ -352,7 +352,7 @@ namespace ARM
                 // Tag layout is [0] a feeder id convertible to Int32, [1] a DateTime and [2] the
                 // source list. The same date is passed as start and end, so one day is shown.
                 sid = tag[2].ToString();
-                ViewDailyGr_Lite frm = new ViewDailyGr_Lite(this.dm, Convert.ToInt32(tag[0]), (DateTime)tag[1], (DateTime)tag[1], sid, useDataSources: this.useDataSources);
+                ViewDailyGr_Lite frm = new ViewDailyGr_Lite(this.dm, Convert.ToInt32(tag[0]), (DateTime)tag[1], (DateTime)tag[1], sid, useDS: this.useDataSources);
                 frm.ShowDialog(this);
             }
         }
@@ -463,7 +463,7 @@ namespace ARM
                     sid = string.Join(",", listFiderDR[tag[0].ToString()].ToArray());
                 }
                 catch (Exception) { }
-                ViewDailyGr_Lite frm = new ViewDailyGr_Lite(this.dm, Convert.ToInt32(tag[0]), (DateTime)tag[1], (DateTime)tag[1], sid, useDataSources: this.useDataSources);
+                ViewDailyGr_Lite frm = new ViewDailyGr_Lite(this.dm, Convert.ToInt32(tag[0]), (DateTime)tag[1], (DateTime)tag[1], sid, useDS: this.useDataSources);
                 frm.ShowDialog(this);
             }
         }
@@ -525,7 +525,7 @@ namespace ARM
                             string.Format("{0}={1};{2}={3};{4}={5};{6}={7}", cPORTID, idPort, cDATE, dt.ToString(MainVar.cDT), cFROMB, from, cFROME, end), out err, 10);
                             if (b != null && b is string)
                             {
-                                using (ShowLogF dialog = new ShowLogF(logPath: null, text: b.ToString()) { Text = "Лог-файл з серверу " + dbManag.ModName })
+                                using (ShowLogF dialog = new ShowLogF(filePath: null, txt: b.ToString()) { Text = "Лог-файл з серверу " + dbManag.ModName })
                                 {
                                     await dialog.ShowDialogAsync();
                                 }

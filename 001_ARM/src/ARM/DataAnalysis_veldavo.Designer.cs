@@ -1264,7 +1264,7 @@ namespace ARM
             sortBtnFiders.Margin = new System.Windows.Forms.Padding(0);
             sortBtnFiders.Name = "sortBtnFiders";
             sortBtnFiders.Size = new System.Drawing.Size(26, 22);
-            sortBtnFiders.SortOrder = TreeSortOrder.Number;
+            sortBtnFiders.SortOrder = Common.TreeSortOrder.Number;
             sortBtnFiders.TabIndex = 30;
             sortBtnFiders.BtnSortClickEvent += sortBtn_BtnSortClickEvent;
             // 
@@ -1308,7 +1308,7 @@ namespace ARM
             sortButtonPorts.Margin = new System.Windows.Forms.Padding(0);
             sortButtonPorts.Name = "sortButtonPorts";
             sortButtonPorts.Size = new System.Drawing.Size(26, 22);
-            sortButtonPorts.SortOrder = TreeSortOrder.Number;
+            sortButtonPorts.SortOrder = Common.TreeSortOrder.Number;
             sortButtonPorts.TabIndex = 30;
             sortButtonPorts.BtnSortClickEvent += sortBtn_BtnSortClickEvent;
             // 

@@ -758,7 +758,7 @@ namespace ARM
 			// state applies to fully set-up controls.
 			LoadFormParam();
 			LoadFilters();
-			MainVar.LoadSourceTypes(true, cbListS, MainVar.SourceGroup.All, useAll: true);
+			MainVar.LoadSourceTypes(true, cbListS, MainVar.SourceGroup.All, true);
 			pbAutoread.Visible = (pbGr.Visible = (pbGr30.Visible = (pbEvent.Visible = false)));
 			textKol.Visible = (textKol2.Visible = (textKol3.Visible = false));
 			textKol4.Visible = (textKol5.Visible = (textKol6.Visible = false));
@@ -805,7 +805,7 @@ namespace ARM
 			if (((ViewTreeNode)e.Node).TypeDenom != "FIDER" && ((ViewTreeNode)e.Node).TypeDenom != "CALCDATA" && ((ViewTreeNode)e.Node).TypeDenom != "SHINA")
 			{
 				TreeFiders.ClearSelNodes();
-				TreeFiders.SelectNode(e.Node, folderSelect: false);
+				TreeFiders.SelectNode(e.Node, false);
 			}
 			else
 			{

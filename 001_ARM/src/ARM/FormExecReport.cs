@@ -59,7 +59,7 @@ namespace ARM
 
         void LoadReports()
         {
-            bool armOnly = Tag is Common.ExecReportWinType && (Common.ExecReportWinType)Tag == Common.ExecReportWinType.ARM;
+            bool armOnly = Tag is global::Common.ExecReportWinType && (global::Common.ExecReportWinType)Tag == global::Common.ExecReportWinType.ARM;
             lbReports.DataSource = dm.QueryParam("select r_id, r_name from rep_report where @p0 = 0 or r_arm = 1 order by r_name", armOnly ? 1 : 0);
         }
 

@@ -97,8 +97,11 @@ namespace ARM
         /// <summary>Denom of the tree root that holds the metering points.</summary>
         public const string cTreeRootDenomFider = "FIDER";
 
-        /// <summary>Тип суточного графика (fViewGr.SutType).</summary>
-        public const int cDay = 0, cDatePeriod = 1, cDatePeriodSelected = 2, cDateSelectedWithTime = 3, cDateInteraval = 4;
+        /// <summary>
+        /// Period modes of the daily graph (fViewGr.SutType, the items of cbTypeSutDt): day, month,
+        /// period, last value, set of dates, period with a shift time.
+        /// </summary>
+        public const int cDay = 0, cMonthPeriod = 1, cDatePeriod = 2, cDateInteraval = 3, cDatePeriodSelected = 4, cDateSelectedWithTime = 5;
 
         /// <summary>Коды присоединения линий R, S, T, N (fiderpath in the IDT graphs); codes above cIdtShift are connection codes.</summary>
         public const int cLineR = 1, cLineS = 2, cLineT = 3, cLineN = 4, cIdtShift = 1000;

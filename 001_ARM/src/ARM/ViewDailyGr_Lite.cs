@@ -251,7 +251,7 @@ ORDER BY tms
                         gridSutHeaders.Columns[cnm].Width = iDays == 2 ? 200 : (iDays == 1 ? 150 : 85 * iDays);
                         TheRealHeaderRow[++c] = string.Format("{0} ({1})", fider.name, serial);
                         TheRealHeaderRow2[c] = fider.eType == 1 ?
-                            string.Format("{0} ({1})", MainVar.DirectionToStr(dr, cutWordsCnt: 1, useDS: _useDS), dr == 1 || dr == 2 ? string.Format("{0}{1}{2}", MainVar.GetM_or_k(), Properties.CommonResource.cW, strEdIzm)
+                            string.Format("{0} ({1})", MainVar.DirectionToStr(dr, fider.eType, _useDS), dr == 1 || dr == 2 ? string.Format("{0}{1}{2}", MainVar.GetM_or_k(), Properties.CommonResource.cW, strEdIzm)
                                 : string.Format("{0}{1}{2}", MainVar.GetM_or_k(), Properties.CommonResource.cVar, strEdIzm)) : string.Format("{0} ({1})", dr, strEdIzm);
 
                         //  столбцы с датами на весь период

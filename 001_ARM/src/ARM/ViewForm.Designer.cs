@@ -430,7 +430,7 @@ namespace ARM
             this.sortBtn.Location = new System.Drawing.Point(204, 2);
             this.sortBtn.Margin = new System.Windows.Forms.Padding(4, 4, 4, 4);
             this.sortBtn.Name = "sortBtn";
-            this.sortBtn.SortOrder = ARM.TreeSortOrder.Number;
+            this.sortBtn.SortOrder = ARM.Common.TreeSortOrder.Number;
             this.sortBtn.Size = new System.Drawing.Size(28, 25);
             this.sortBtn.TabIndex = 4;
             this.sortBtn.BtnSortClickEvent += new System.EventHandler(this.sortBtn_BtnSortClickEvent);

@@ -169,7 +169,7 @@ namespace ARM
                 TarifName.LoadTarifName(dm);
                 ds = new DataSet();
                 BtRes.Checked = resSelect.Visible;
-                sortBtn.SortOrder = (TreeSortOrder)Config.Instance.ViewFormTreeSortOrder;
+                sortBtn.SortOrder = (Common.TreeSortOrder)Config.Instance.ViewFormTreeSortOrder;
 
                 // восстановление конфигурации
                 if (Config.Instance.saveWins)
@@ -245,7 +245,7 @@ namespace ARM
                     HGFilter.Visible = false;
                 }
 
-                tsOrder = Tree.ShowFilter ? Tree.sortBtn.SortOrder : sortBtn.SortOrder;
+                tsOrder = TreeControl.ToTreeSort(Tree.ShowFilter ? Tree.sortBtn.SortOrder : sortBtn.SortOrder);
                 var tip = new ToolTip();
                 tip.SetToolTip(BtRes, CommonResource.lblResTypes);
                 tip.SetToolTip(BtTree, CommonResource.mnSchemes);
@@ -900,8 +900,8 @@ namespace ARM
                 }
             }
             Tree.Param.eType = EType;
-            Tree.Param.sort = sortBtn.SortOrder;
-            tsOrder = Tree.ShowFilter ? Tree.sortBtn.SortOrder : sortBtn.SortOrder;
+            Tree.Param.sort = TreeControl.ToTreeSort(sortBtn.SortOrder);
+            tsOrder = TreeControl.ToTreeSort(Tree.ShowFilter ? Tree.sortBtn.SortOrder : sortBtn.SortOrder);
             Tree.Param.sqlFiders = filter;
             if (!Tree.Param.fullRefresh)
                 Tree.Param.fullRefresh = !string.IsNullOrEmpty(filter);
@@ -1178,7 +1178,7 @@ namespace ARM
             if (TC.SelectedPage != null && TC.SelectedPage.Tag != null)
                 (TC.SelectedPage.Tag as fBaseViewForm)?.TCTreeChanged();
             curSelNodes = "-1";
-            tsOrder = Tree.ShowFilter ? Tree.sortBtn.SortOrder : sortBtn.SortOrder;
+            tsOrder = TreeControl.ToTreeSort(Tree.ShowFilter ? Tree.sortBtn.SortOrder : sortBtn.SortOrder);
             TC_SelectedIndexChanged(null, null);
         }
 
@@ -2115,7 +2115,7 @@ WHERE idtree not in (SELECT idtree FROM t_treemembers WHERE idmember = {0}) AND 
             // The sort flag is set only for this reload and is reset so that later loads do not
             // sort again.
             Tree.Param.sortChanged = false;
-            tsOrder = sortBtn.SortOrder;
+            tsOrder = TreeControl.ToTreeSort(sortBtn.SortOrder);
         }
 
         #endregion

@@ -19,3 +19,36 @@ namespace ARM
         js_Jurnal = 13
     }
 }
+
+namespace ARM
+{
+    /// <summary>
+    /// Basic meter types (sp_usertypeschet.idbasictype / t_schet.idtypeschet) of the telemetry
+    /// resource (eType 10) that addRegister treats apart: a telemetry meter (channel -2), a
+    /// user-defined channel and an aggregate of the data collector. Their rows in sp_typeschet
+    /// carry these ids.
+    /// </summary>
+    public enum MeterType
+    {
+        TMX = 200, UserChannel = 201, AggregateUZS = 202
+    }
+
+    /// <summary>
+    /// Resource kinds (eType) whose values are active/reactive energy with the channels A+, A-,
+    /// R+, R-: electric energy and special metering.
+    /// </summary>
+    public static class PokazType
+    {
+        public const int Act = (int)MainVar.eTYPE.Electro;
+        public const int ActPQ = (int)MainVar.eTYPE.SpecAcc;
+    }
+}
+
+namespace Common
+{
+    /// <summary>Kinds of objects a point tree is loaded for (LoadTreeParams.eType): metering points of every resource.</summary>
+    public static class EntityTypes
+    {
+        public const int FIDER = 0;
+    }
+}

@@ -271,7 +271,7 @@ namespace ARM
             this.sortBtn.Margin = new System.Windows.Forms.Padding(0);
             this.sortBtn.Name = "sortBtn";
             this.sortBtn.Size = new System.Drawing.Size(26, 22);
-            this.sortBtn.SortOrder = TreeSortOrder.Number;
+            this.sortBtn.SortOrder = Common.TreeSortOrder.Number;
             this.sortBtn.TabIndex = 30;
             this.sortBtn.BtnSortClickEvent += new System.EventHandler(this.sortBtn_BtnSortClickEvent);
             // 

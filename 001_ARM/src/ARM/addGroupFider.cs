@@ -292,7 +292,7 @@ namespace ARM
                 ilTree = MainVar.ilConfTree,
                 eType = eType,
                 useSerial = Config.Instance.ShowSerial,
-                sort = sortBtn.SortOrder,
+                sort = TreeControl.ToTreeSort(sortBtn.SortOrder),
                 useLink = false,
                 useBillingNum = Config.Instance.ShowBillingNum,
                 schetMode = "",

@@ -149,6 +149,19 @@ namespace ARM
             // After a zoom the tariff-zone shading is redrawn for the new visible range.
             DrawZoneWork(sender, GetDtBeg(), GetDtEnd(), GetZoneType());
         }
+        /// <summary>
+        /// A double click on the graph returns it from any zoom to the full range and redraws the
+        /// tariff-zone shading for it; other clicks are left to ZedGraph.
+        /// </summary>
+        protected bool zedGr_MouseDownEvent(ZedGraphControl sender, MouseEventArgs e)
+        {
+            if (e.Clicks < 2 || e.Button != MouseButtons.Left)
+                return false;
+            sender.ZoomOutAll(sender.GraphPane);
+            DrawZoneWork(sender, GetDtBeg(), GetDtEnd(), GetZoneType());
+            sender.Invalidate();
+            return true;
+        }
         protected virtual int GetZoneType()
         {
             return -1;

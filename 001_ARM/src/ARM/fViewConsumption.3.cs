@@ -54,9 +54,9 @@ namespace ARM
         protected override string GetPrintTitle()
         {
             string repName;
-            // This depends on the order of the DataType enum: every type declared after Power
-            // counts as a utility resource rather than energy.
-            if (eType > DataType.Power)
+            // This depends on the order of the MainVar.eTYPE enum: every type declared after
+            // Electro counts as a utility resource rather than energy.
+            if (eType > (int)MainVar.eTYPE.Electro)
                 repName = ARM.Properties.CommonResource.lblReportEnergoresCons;
             else
                 repName = ARM.Properties.CommonResource.lblReportEnergyCons;

@@ -802,12 +802,12 @@ and idnode = (select idnode from t_conftree where objref = {0} and typedenom = '
             }
 
             //Формат области графика
-            zgc.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0f);
+            zgr.Chart.Fill = new Fill(Color.White, Color.LightGoldenrodYellow, 45.0f);
             zgr.Fill = new Fill(Color.White, Color.FromArgb(220, 220, 255), 45.0f);
 
             // The zero-baseline option is applied after the computed scale, so it can override the
             // min set above.
-            ScaleFromZero(zgc, btFromZero, false);
+            ScaleFromZero(zgc, btFromZero, false, false);
 
             // Обновим данные об осях.
             zgc.AxisChange();

@@ -177,7 +177,7 @@ namespace ARM
             string yLabel = "";
             switch (SutType)
             {
-                case MainVar.cMonth:
+                case MainVar.cMonthPeriod:
                     labelText = MainVar.GetMonthName(dtSutBeg.Value.Month) + " " + dtSutBeg.Value.Year.ToString() + Properties.CommonResource.cYear0;
                     yLabel = labelText;
                     break;

@@ -452,7 +452,7 @@ namespace ARM
             this.sortBtn.Location = new System.Drawing.Point(204, 2);
             this.sortBtn.Name = "sortBtn";
             this.sortBtn.Size = new System.Drawing.Size(28, 25);
-            this.sortBtn.SortOrder = ARM.TreeSortOrder.Number;
+            this.sortBtn.SortOrder = ARM.Common.TreeSortOrder.Number;
             this.sortBtn.TabIndex = 5;
             this.sortBtn.BtnSortClickEvent += new System.EventHandler(this.sortBtn_BtnSortClickEvent);
             // 

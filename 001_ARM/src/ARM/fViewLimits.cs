@@ -478,7 +478,7 @@ namespace ARM
 			btnTree.Checked = Config.Instance.fViewLimitsBtnTree;
 			btnFinder.Checked = Config.Instance.fViewLimitsBtnFinder;
 
-			sortBtn.SortOrder = (TreeSortOrder)Config.Instance.LimitsTreeSortOrder;
+			sortBtn.SortOrder = (Common.TreeSortOrder)Config.Instance.LimitsTreeSortOrder;
 			nudLimitPercent.Value = Config.Instance.fViewLimitsPercent;
 			nudLimitPercentPM2.Value = Config.Instance.fViewLimitsPercentPM2;
 		}
@@ -537,7 +537,7 @@ namespace ARM
 			// The selection is cleared before reloading so nodes of the old tree do not stay
 			// selected.
 			tvFidersTree.SelNodes.Clear();
-			LoadViewTree.LoadTree(tvFidersTree, dm, MainVar.ilConfTree, resSelect.SelectedValue, sFilter, Config.Instance.ShowSerial, Config.Instance.ShowEIC, sortBtn.SortOrder, MainVar.UserInfo.UzelList, true);
+			LoadViewTree.LoadTree(tvFidersTree, dm, MainVar.ilConfTree, resSelect.SelectedValue, sFilter, Config.Instance.ShowSerial, Config.Instance.ShowEIC, TreeControl.ToTreeSort(sortBtn.SortOrder), MainVar.UserInfo.UzelList, true);
 		}
 
 	}

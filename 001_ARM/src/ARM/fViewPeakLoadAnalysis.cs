@@ -130,7 +130,7 @@ namespace ARM
             {
                 this.spcMain.SplitterDistance = Config.Instance.plaSplitterDistance;
             }
-            this.sortBtn.SortOrder = (TreeSortOrder) Config.Instance.PeakLoadTreeSortOrder;
+            this.sortBtn.SortOrder = (Common.TreeSortOrder) Config.Instance.PeakLoadTreeSortOrder;
             // Schemes are loaded for the current resource before the saved resource and scheme
             // values are restored.
             this.schemeSelect.LoadSchemes(this.resSelect.SelectedValue);
@@ -340,7 +340,7 @@ namespace ARM
         {
             string filterSQL = MainVar.GetFilterSQL(this.schemeSelect.SelectedValue, this.dm);
             this.trvFiders.SelNodes.Clear();
-            LoadViewTree.LoadTree(this.trvFiders, this.dm, MainVar.ilConfTree, this.eType, filterSQL, false, false, this.sortBtn.SortOrder, MainVar.UserInfo.UzelList, true);
+            LoadViewTree.LoadTree(this.trvFiders, this.dm, MainVar.ilConfTree, this.eType, filterSQL, false, false, TreeControl.ToTreeSort(this.sortBtn.SortOrder), MainVar.UserInfo.UzelList, true);
             this.nodeFiders.Clear();
             this.delNodes.Clear();
             this.HideUselessNodes();
@@ -1057,7 +1057,7 @@ namespace ARM
             this.sortBtn.Location = new Point(214, 2);
             this.sortBtn.Name = "sortBtn";
             this.sortBtn.Size = new Size(28, 25);
-            this.sortBtn.SortOrder = TreeSortOrder.Number;
+            this.sortBtn.SortOrder = Common.TreeSortOrder.Number;
             this.sortBtn.TabIndex = 5;
             this.sortBtn.BtnSortClickEvent += new EventHandler(this.sortBtn_BtnSortClickEvent);
             // 

@@ -370,7 +370,7 @@ namespace Common
             sortButton.Margin = new Padding(0);
             sortButton.Name = "sortButton";
             sortButton.Size = new Size(26, 22);
-            sortButton.SortOrder = ARM.TreeSortOrder.Number;
+            sortButton.SortOrder = ARM.Common.TreeSortOrder.Number;
             sortButton.TabIndex = 30;
             sortButton.BtnSortClickEvent += sortButton_BtnSortClickEvent;
             // schemeSelect

@@ -32,7 +32,7 @@ namespace Common
 
         public static bool IsMissingTable { get { return false; } } 
 
-        public SpecLog(TaskType taskType, int taskId, string logFile, DM _dm = null)
+        public SpecLog(TaskType taskType, int taskId, string logFile = null, DM _dm = null)
         {
             lastDt = DateTime.MinValue;
             this.taskType = taskType;

@@ -33,7 +33,7 @@ namespace ARM
         /// autosel (or a single module) the first is taken; otherwise the user picks one. Null when
         /// there is none or the choice is cancelled.
         /// </summary>
-        public static ecDBCommanModule SelectDBManager(DM dm, eCmdModuleType type, bool autosel, int? sector)
+        public static ecDBCommanModule SelectDBManager(DM dm, eCmdModuleType type, bool autosel, int? sector = null)
         {
             bool useSector = sector.HasValue && MainVar.UseCmdModuleSector;
             DataTable tbl = dm.QueryParam("select idmodule, modname" + (MainVar.UseCmdModuleSector ? ", sector" : "") +

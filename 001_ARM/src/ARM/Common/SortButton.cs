@@ -14,8 +14,8 @@ namespace ARM.Common
         }
 
 
-        ARM.TreeSortOrder sortOrder;
-        public ARM.TreeSortOrder SortOrder
+        TreeSortOrder sortOrder;
+        public TreeSortOrder SortOrder
         {
             set
             {
@@ -27,12 +27,12 @@ namespace ARM.Common
                 // the current tooltip.
                 switch (value)
                 {
-                    case ARM.TreeSortOrder.Alphabet:
+                    case TreeSortOrder.Alphabet:
                         {
                             toolTip.SetToolTip(BtnSort, btnSortToolTipNumber);
                             break;
                         }
-                    case ARM.TreeSortOrder.Number:
+                    case TreeSortOrder.Number:
                         {
                             toolTip.SetToolTip(BtnSort, btnSortToolTipAlphabet);
                             break;
@@ -64,10 +64,10 @@ namespace ARM.Common
         {
             // Cleared on every click, so the check button never stays pressed.
             BtnSort.Checked = false;
-            if (SortOrder == ARM.TreeSortOrder.Alphabet)
-                SortOrder = ARM.TreeSortOrder.Number;
+            if (SortOrder == TreeSortOrder.Alphabet)
+                SortOrder = TreeSortOrder.Number;
             else
-                SortOrder = ARM.TreeSortOrder.Alphabet;
+                SortOrder = TreeSortOrder.Alphabet;
         }
 
     }
