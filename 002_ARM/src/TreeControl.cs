@@ -422,11 +422,21 @@ namespace ARM
         /// next Alphabet, and so on.
         /// </summary>
         /// <summary>
-        /// The sort button keeps its own enum; the tree takes the member of the same name.
+        /// A sort button keeps its own enum (ARM.Common.TreeSortOrder or ARM.TreeSortOrder, by
+        /// program); the tree takes the member of the same name.
         /// </summary>
-        internal static TreeSortOrder ToTreeSort(Common.TreeSortOrder s)
+        internal static TreeSortOrder ToTreeSort(Enum s)
         {
             return (TreeSortOrder)Enum.Parse(typeof(TreeSortOrder), s.ToString());
+        }
+
+        /// <summary>
+        /// The member called name of a sort button's enum; one the enum lacks (None) is -1, as in
+        /// ARM.TreeSortOrder.
+        /// </summary>
+        internal static T SortNamed<T>(T current, string name) where T : struct, Enum
+        {
+            return Enum.IsDefined(typeof(T), name) ? (T)Enum.Parse(typeof(T), name) : (T)Enum.ToObject(typeof(T), -1);
         }
 
         TreeSortOrder nextParamSort { get { _paramSort = _paramSort == TreeSortOrder.Number ? TreeSortOrder.Alphabet : TreeSortOrder.Number; return _paramSort; } }

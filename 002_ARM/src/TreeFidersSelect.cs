@@ -864,7 +864,7 @@ namespace ARM
 			this.sortBtn.Margin = new System.Windows.Forms.Padding(0);
 			this.sortBtn.Name = "sortBtn";
 			this.sortBtn.Size = new System.Drawing.Size(26, 22);
-			this.sortBtn.SortOrder = ARM.Common.TreeSortOrder.Number;
+			this.sortBtn.SortOrder = TreeControl.SortNamed(this.sortBtn.SortOrder, "Number");
 			this.sortBtn.TabIndex = 30;
 			this.sortBtn.BtnSortClickEvent += new System.EventHandler(this.sortBtn_BtnSortClickEvent);
 			this.schemeSelect.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;

@@ -96,19 +96,19 @@ namespace ARM.Common
 
         private void sortBtn_BtnSortClickEvent(object sender, EventArgs e)
         {
-            switch (sortBtn.SortOrder)
+            switch (sortBtn.SortOrder.ToString())
             {
-                case TreeSortOrder.None:
+                case "None": case "-1":
                     {
-                        sortBtn.SortOrder = TreeSortOrder.Alphabet;
+                        sortBtn.SortOrder = TreeControl.SortNamed(sortBtn.SortOrder, "Alphabet");
                         btnSort.ToolTipBody = CommonResource.btnSortToolTipNumber;
                         btnSort.Image = imList.Images[sortBtn.SortOrder.ToString()];
                         btnSort.Checked = ComponentFactory.Krypton.Toolkit.ButtonCheckState.Unchecked;
                         break;
                     }
-                case TreeSortOrder.Alphabet:
+                case "Alphabet":
                     {
-                        sortBtn.SortOrder = TreeSortOrder.Number;
+                        sortBtn.SortOrder = TreeControl.SortNamed(sortBtn.SortOrder, "Number");
                         btnSort.ToolTipBody = CommonResource.btnSortToolTipAlphabet;
                         btnSort.Image = imList.Images[sortBtn.SortOrder.ToString()];
                         btnSort.Checked = ComponentFactory.Krypton.Toolkit.ButtonCheckState.Unchecked;
@@ -116,7 +116,7 @@ namespace ARM.Common
                     }
                 default:
                     {
-                        sortBtn.SortOrder = TreeSortOrder.None;
+                        sortBtn.SortOrder = TreeControl.SortNamed(sortBtn.SortOrder, "None");
                         btnSort.ToolTipBody = "";
                         btnSort.Checked = ComponentFactory.Krypton.Toolkit.ButtonCheckState.NotCheckButton;
                         break;
@@ -137,10 +137,10 @@ namespace ARM.Common
                 if (value && (sortBtn != null))
                 {
                     btnSort.Image = imList.Images[sortBtn.SortOrder.ToString()];
-                    switch (sortBtn.SortOrder)
+                    switch (sortBtn.SortOrder.ToString())
                     {
-                        case TreeSortOrder.None: { btnSort.ToolTipBody = CommonResource.btnSortToolTipNumber; break; }
-                        case TreeSortOrder.Alphabet: { btnSort.ToolTipBody = CommonResource.btnSortToolTipAlphabet; break; }
+                        case "None": case "-1": { btnSort.ToolTipBody = CommonResource.btnSortToolTipNumber; break; }
+                        case "Alphabet": { btnSort.ToolTipBody = CommonResource.btnSortToolTipAlphabet; break; }
                         default: { btnSort.ToolTipBody = ""; break; }
                     }
                 }
