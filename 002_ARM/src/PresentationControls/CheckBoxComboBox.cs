@@ -168,8 +168,6 @@ namespace PresentationControls
             // Нажатие мыши открывает окно с флажками вместо списка
             if ((m.Msg == WM_LBUTTONDOWN || m.Msg == WM_LBUTTONDBLCLK) && !DesignMode)
             {
-                if (!Focused)
-                    Focus();
                 if (dropDown.Visible)
                     dropDown.Close();
                 // Нажатие, которое закрыло окно, не открывает его снова
@@ -242,7 +240,6 @@ namespace PresentationControls
 
         public CheckBoxComboBoxItem(CheckBoxComboBox owner, object comboBoxItem)
         {
-            DoubleBuffered = true;
             AutoSize = false;
             Height = 20;
             Padding = new Padding(3, 0, 0, 0);

@@ -23,7 +23,6 @@ namespace PresentationControls
         {
             this.content = content;
             AutoSize = false;
-            DoubleBuffered = true;
             ResizeRedraw = true;
             Padding = Padding.Empty;
             Margin = Padding.Empty;

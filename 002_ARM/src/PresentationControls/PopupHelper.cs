@@ -24,6 +24,12 @@ namespace ARM.Common
         /// </summary>
         public void Show(Control owner)
         {
+            if (popup.Tag == null)
+            {
+                // Окно живет, пока жив элемент, под которым оно открывается
+                popup.Tag = owner;
+                owner.Disposed += delegate { popup.Dispose(); };
+            }
             content.Visible = true;
             popup.Size = content.Size;
             popup.Show(owner, new Point(0, owner.Height));
