@@ -1262,7 +1262,7 @@ namespace ARM
                     return;
                 }
                 zf = new ZipFile(file);
-                zf.Password = Cryptor_RENSAVIA.Dec(tmpStr, false).Trim();
+                zf.Password = Cryptor_RENSAVIA.Dec(tmpStr).Trim();
                 bool minVersion = false;
                 // Leftovers from an earlier run are wiped, because every file under TempDir is
                 // uploaded later.

@@ -33,7 +33,8 @@ namespace ARM
     {
         None = -1,
         Number = 0,
-        Alphabet = 1
+        Alphabet = 1,
+        MeterNumber = 2
     }
 
     public enum AnalyisType

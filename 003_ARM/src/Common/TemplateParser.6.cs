@@ -669,6 +669,15 @@ namespace Common
     /// </summary>
     public sealed class WWErrors
     {
+        /// <summary>
+        /// Log levels of the technical data steps (dbmanagerTech).
+        /// </summary>
+        public static class LogType
+        {
+            public const int Error = 1;
+            public const int Warning = 2;
+        }
+
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage")]
         public static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
 
