@@ -106,6 +106,13 @@ namespace ARM
         /// <summary>Коды присоединения линий R, S, T, N (fiderpath in the IDT graphs); codes above cIdtShift are connection codes.</summary>
         public const int cLineR = 1, cLineS = 2, cLineT = 3, cLineN = 4, cIdtShift = 1000;
 
+        /// <summary>
+        /// Remote request command (ms_remoterequest.command) that the scripts sector answers:
+        /// calculate coordinates. It follows the mailer's commands 0..9, which
+        /// Cast2ConfigRemoteCmd maps, so the mailer never takes it as its own.
+        /// </summary>
+        public const int cCmdCalcCoords = 10;
+
         /// <summary>Direction A+ (d_gr30.dr).</summary>
         public const int dPlus = 1;
 
@@ -153,6 +160,10 @@ namespace ARM
         {
             public const int UpdateStartEndPerForMeter = 201;
             public const int RemoveStartEndPerForMeterCommon = 202;
+            /// <summary>Meter parameters (t_schetparam) and the start of a meter (t_schet.dt_start), used by addRegister.</summary>
+            public const int Add_t_schetparam = 203;
+            public const int Del_t_schetparam = 204;
+            public const int UPDATE_d_schet_dt_start = 205;
         }
 
         /// <summary>

@@ -943,7 +943,7 @@ namespace ARM
                     try
                     {
 
-                        if (dm.ExecProc(SQL.UPDATE_d_schet_dt_start, idFider.ToString(), idTypeSchet, cbGraphType.SelectedValue.ToString(), EdSer.Text, MainVar.StrToDateTimeFormat(EdDTStart.Value.ToString(MainVar.cDTime)), DTEnd, 0, id.ToString()) != "OK")
+                        if (dm.ExecProc(MainVar.Procedure.UPDATE_d_schet_dt_start, idFider.ToString(), idTypeSchet, cbGraphType.SelectedValue.ToString(), EdSer.Text, MainVar.StrToDateTimeFormat(EdDTStart.Value.ToString(MainVar.cDTime)), DTEnd, 0, id.ToString()) != "OK")
                             throw (new Exception());
 
                         if (!dm.ExecCommand("update t_Schet set idSubTypeSchet={0} where idSchet={1}", idSubTypeSchet, id))
@@ -1091,16 +1091,16 @@ namespace ARM
                 dm.ExecCommand("DELETE FROM t_schetparam WHERE idschet = {0} AND paramname IN ('VAL_DIF1','VAL_DIF2','VAL_DIF3','VAL_DIF4')", id);
                 string val = txtDifStartAp.Text.ReplaceDecSeparator();
                 double check;
-                dm.ExecProc(SQL.Add_t_schetparam, id, "VAL_DIF1", double.TryParse(val, out check) ? (check / correctKoef).ToString() : val, ARM.Properties.CommonResource.mnUndercount);
+                dm.ExecProc(MainVar.Procedure.Add_t_schetparam, id, "VAL_DIF1", double.TryParse(val, out check) ? (check / correctKoef).ToString() : val, ARM.Properties.CommonResource.mnUndercount);
                 
                 val = txtDifStartAm.Text.ReplaceDecSeparator();
-                dm.ExecProc(SQL.Add_t_schetparam, id, "VAL_DIF2", double.TryParse(val, out check) ? (check / correctKoef).ToString() : val, ARM.Properties.CommonResource.mnUndercount);
+                dm.ExecProc(MainVar.Procedure.Add_t_schetparam, id, "VAL_DIF2", double.TryParse(val, out check) ? (check / correctKoef).ToString() : val, ARM.Properties.CommonResource.mnUndercount);
                 
                 val = txtDifStartRp.Text.ReplaceDecSeparator();
-                dm.ExecProc(SQL.Add_t_schetparam, id, "VAL_DIF3", double.TryParse(val, out check) ? (check / correctKoef).ToString() : val, ARM.Properties.CommonResource.mnUndercount);
+                dm.ExecProc(MainVar.Procedure.Add_t_schetparam, id, "VAL_DIF3", double.TryParse(val, out check) ? (check / correctKoef).ToString() : val, ARM.Properties.CommonResource.mnUndercount);
                 
                 val = txtDifStartRm.Text.ReplaceDecSeparator();
-                dm.ExecProc(SQL.Add_t_schetparam, id, "VAL_DIF4", double.TryParse(val, out check) ? (check / correctKoef).ToString() : val, ARM.Properties.CommonResource.mnUndercount);
+                dm.ExecProc(MainVar.Procedure.Add_t_schetparam, id, "VAL_DIF4", double.TryParse(val, out check) ? (check / correctKoef).ToString() : val, ARM.Properties.CommonResource.mnUndercount);
             }
 
             foreach (DataRow d in dsParam.Tables["param"].Rows)
@@ -1112,8 +1112,8 @@ namespace ARM
                 }
                 else
                 {
-                    dm.ExecProc(SQL.Del_t_schetparam, id, d[0]);
-                    dm.ExecProc(SQL.Add_t_schetparam, id, d[0], d[2],"");
+                    dm.ExecProc(MainVar.Procedure.Del_t_schetparam, id, d[0]);
+                    dm.ExecProc(MainVar.Procedure.Add_t_schetparam, id, d[0], d[2],"");
                 }
             }
 

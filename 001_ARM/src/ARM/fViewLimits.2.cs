@@ -58,7 +58,7 @@ namespace ARM
                     return;
                 }
 
-                ado.Create(reportName,worksheets: 1);
+                ado.Create(reportName, page: 1);
 
                 // The number of visible columns sets the width of the data array. Hidden columns
                 // never take a slot in the sheet.

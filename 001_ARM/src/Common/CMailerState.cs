@@ -20,7 +20,7 @@ namespace Common
 			// The version comes from the running assembly, so it matches the build that sends the
 			// status.
 			this.MailerVersion		= System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
-			this.ApplicationType	= ARM.MainVar.isService ? EnumAppType.SERVICE : EnumAppType.ARM;
+			this.ApplicationType	= ARM.MainVar.isService ? EnumAppType.Service : EnumAppType.Exe;
 			this.LastMaketSendingDate = "";
 			this.LastMaketSendingResult = CommonResource.txtNotSend;
 		}

@@ -70,7 +70,7 @@ namespace Common
 		/// </summary>
 		/// <param name="arrSize">Количество элементов 13 | 25</param>
 		/// <param name="isFider">Фидер или потребитель</param>
-		public FiderGrUPPDInfo( int arrSize, bool isFider ) : this( arrSize, isFider ? RCodes.RCodeForFider : RCodes.RCodeForConsumer )
+		public FiderGrUPPDInfo( int arrSize, bool isFider ) : this( arrSize, isFider ? RCodes.WrongEmptyDataFider : RCodes.WrongEmptyDataGroup )
 		{
 		}
 		/// <summary>

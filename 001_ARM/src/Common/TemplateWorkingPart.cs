@@ -1,7 +1,17 @@
+using System;
 using System.Collections.Generic;
 
 namespace Common
 {
+    /// <summary>
+    /// How the elements of a template part are grouped into blocks.
+    /// </summary>
+    public enum GroupingOperatorType
+    {
+        None,
+        ByParamIdent
+    }
+
     /// <summary>
     /// Рабочая фигура, элемент списка в шаблоне
     /// </summary>
@@ -31,6 +41,14 @@ namespace Common
         /// Порядок сортировки
         /// </summary>
         public string Sort;
+        /// <summary>
+        /// How the elements of the part are grouped into blocks.
+        /// </summary>
+        public GroupingOperatorType GroupingOperator;
+        /// <summary>
+        /// Start of the reported period; journal events after it are counted.
+        /// </summary>
+        public DateTime BeginDt;
 
         /// <summary>
         /// Конструктор рабочей фигуры, элемента списка в шаблоне

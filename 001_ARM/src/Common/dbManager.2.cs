@@ -311,7 +311,7 @@ AND s.paramdenom = st.paramdenom AND p.paramdenom in ({4}) AND p.idnode in ({1})
                 , string.Join(", ", valueDenoms.Select(d => d.Qt()))
                 );
             var dt = dm.ExecQryNE(qry);
-            addParams.AddRange(dt.Rows.Cast<DataRow>().Select(dr => new AddParam(Convert.ToString(dr["typedenom"]), Convert.ToString(dr["paramdenom"]), dr["dateval"], dr["paramval"], Convert.ToString(dr["paramtype"]))));
+            addParams.AddRange(dt.Rows.Cast<DataRow>().Select(dr => new AddParam(Convert.ToString(dr["typedenom"]), Convert.ToString(dr["paramdenom"]), dr["paramval"], dr["dateval"] == DBNull.Value ? date : Convert.ToDateTime(dr["dateval"]))));
             // Organisation parameters are added only when their grouping is requested and a
             // positive id is given. The default of 0 skips them.
             if (groupings.Contains("POSTACH") && postachId > 0)

@@ -291,7 +291,7 @@ ORDER BY dr, ind",
                     }
                 }
 
-                int[] arrGr = GetFidersGroupsByTask(idTask);
+                int[] arrGr = GetFidersGroupsByTask(idTask, false);
                 // Inverted rounding builds group entries in its own calculation and returns early,
                 // so the regular group loop below never runs for it.
                 if (task.RoundingType == ERoundType.INVERTED_TMT)

@@ -387,7 +387,7 @@ where
                         H25AtNaturalPosition = GetCBValue(combine_bitmap, 4096),
                         FinalColon = GetCBValue(combine_bitmap, 2),
                         FinalCR = GetCBValue(combine_bitmap, 4),
-                        EnergyUnit = GetInt(r["energyunit"]) == 0 ? EnergyUnits.MWt : EnergyUnits.kWt,
+                        EnergyUnit = GetInt(r["energyunit"]) == 0 ? EnergyUnits.MWt : EnergyUnits.KWt,
                         UseLoss = GetCBValue(combine_bitmap, 32),
                         LossOnly = GetCBValue(combine_bitmap, 256),
                         ConvertToPDF = IsNewFields ? GetBool(r["convert_to_pdf"]) : false,
@@ -428,8 +428,8 @@ where
                     var transportDirection = r["transport_direction"]?.ToString();
                     // An empty transport direction, "O", or any unknown value gives Out. Only "I"
                     // gives In.
-                    task.Direct = string.IsNullOrEmpty(transportDirection) || transportDirection.ToUpper() == "O" ? TransferDirections.Out :
-                                            transportDirection.ToUpper() == "I" ? TransferDirections.In : TransferDirections.Out;
+                    task.Direct = string.IsNullOrEmpty(transportDirection) || transportDirection.ToUpper() == "O" ? TransferDirections.SENDING :
+                                            transportDirection.ToUpper() == "I" ? TransferDirections.RECEIVING : TransferDirections.SENDING;
                     // The signature columns are read only when the database version is above
                     // 3.4.3. Otherwise they keep their defaults.
                     if (MainVar.CompareVersion(MainVar.DB_VERS, "3.4.3") > 0)
@@ -550,7 +550,7 @@ WHERE idtask = {taskId};";
             int idTask = dm.GetMaxInt("idtask", "ms_tasks");
             var query1 = $@"
 INSERT INTO ms_tasks (idtask, date_mask, number_mask, decimal_separator, zero_value, combine_bitmap)
-VALUES ({idTask}, '{EscapeSqlLiteral(Config.Instance.CommonMaket_dm)}', '{EscapeSqlLiteral(Config.Instance.CommonMaket_nm)}', '{EscapeSqlLiteral(Config.Instance.CommonMaket_ds)}', '{EscapeSqlLiteral(Config.Instance.CommonMaket_0)}', {combine_bitmap})";
+VALUES ({idTask}, '{EscapeSqlLiteral(Config.Instance.CommonMaket_dm)}', '{EscapeSqlLiteral(Config.Instance.CommonMaket_nm)}', '{EscapeSqlLiteral(Config.Instance.CommonMaket_ds.ToString())}', '{EscapeSqlLiteral(Config.Instance.CommonMaket_0)}', {combine_bitmap})";
             // The tree node is created only when the task row was inserted. A failed insert
             // returns 0 as the task id. The result of the tree insert is not checked.
             if (dm.ExecCommand(query1))
@@ -596,7 +596,7 @@ DELETE FROM ms_tasks WHERE idtask = {0};";
             Err.ShowError(ResourceMessages.cError, ResourceMessages.logErrDelTask + "!");
             return false;
         }
-        public List<FiderInfo> GetAcceptedFiders(int taskId)
+        public List<global::Common.FiderInfo> GetAcceptedFiders(int taskId)
         {
             var query = $@"
 SELECT obj.nodename as nameobjects, f.idfiders, mf.codeinmaket, f.namefider, mf.direction, f.idtypefider, {MainVar.FuncPrefix}fgetfiderpath(f.idfiders, 0) as pathfider, sch.serial, mf.sortnum, f.eiccode, sch.callnum, ss.nametype
@@ -613,7 +613,7 @@ ORDER BY mf.sortnum";
             // A failed query returns null, not an empty list.
             if (tbl == null) return null;
 
-            return tbl.Rows.Cast<DataRow>().Select(r => new FiderInfo
+            return tbl.Rows.Cast<DataRow>().Select(r => new global::Common.FiderInfo
             {
                 FiderObject = r["nameobjects"].ToString(),
                 FiderCode = GetInt(r["idfiders"]),

@@ -247,7 +247,7 @@ DELETE FROM ms_archivedata WHERE idarc_ref in ({0});", sessListId);
 				{
 					// In sector 1 every command passes except CalcCoords, which passes only when
 					// the scripts sector is also 1.
-					qry = string.Format(qryBase, string.Format(sector == 1 ? " AND (command <> {0} OR {1} = {2})" : " AND command = {0} AND {1} = {2}", (int)ConfigRemoteCmd.CalcCoords, sector, scriptsSector));
+					qry = string.Format(qryBase, string.Format(sector == 1 ? " AND (command <> {0} OR {1} = {2})" : " AND command = {0} AND {1} = {2}", MainVar.cCmdCalcCoords, sector, scriptsSector));
 				}
 				else
 				{
@@ -267,7 +267,7 @@ ORDER BY r.isdone, r.idrequest",
 					(MainVar.cDB_TYPE == "PG" ? "split_part(r.addinfo, '|', 1)" :
 					"SUBSTR(r.addinfo, 1, INSTR(r.addinfo, '|', 1) -1)")), // TaskReqByIDTide, UPPDManual...
 					String.Join(", ", new[] { ConfigRemoteCmd.TaskReqByIDTask, ConfigRemoteCmd.UPPDManualDataAsking, ConfigRemoteCmd.UPPDManualDataSending, ConfigRemoteCmd.ReadyMaketDataAsking, ConfigRemoteCmd.ReadyMaketDataSending }.Cast<int>().Select(c => c.ToString())),
-					(int)ConfigRemoteCmd.CalcCoords, scriptsSector, sector);
+					MainVar.cCmdCalcCoords, scriptsSector, sector);
 				}
 			}
 			else

@@ -177,6 +177,10 @@ ORDER BY d_pay", MainVar.SqlNow(), MainVar.FieldNameToDateFormat("paramval"), Ma
             public double Koef;
             public ushort drMeter;
             public int sortNum;
+            /// <summary>Period of the task day whose events are summed, and the argument of calceventsduration.</summary>
+            public DateTime TmBeginSum;
+            public DateTime TmEndSum;
+            public string CalcEventsDuration;
 
             public Dictionary<string, int> Grouping
             {

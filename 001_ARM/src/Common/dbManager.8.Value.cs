@@ -24,3 +24,23 @@ namespace Common
         }
     }
 }
+
+namespace Common
+{
+    partial class dbManager
+    {
+        /// <summary>
+        /// The state that bi's helpers read: the task, the extra-hour handling, the number of
+        /// values a day, the dbManager they belong to, the interval and the value factor.
+        /// </summary>
+        private sealed partial class bi
+        {
+            public MailTaskRecord task;
+            public bool h25;
+            public int maxInd;
+            public dbManager ada;
+            public int integration;
+            public double dataKoef;
+        }
+    }
+}

@@ -29,4 +29,14 @@ namespace Common
     {
         ZN1 = 1, ZN2 = 2, ZN3 = 3, ZN4 = 4
     }
+
+    /// <summary>
+    /// Point types (t_fiders.idtypefider, sp_typefiders) that the UPPD maket code treats apart:
+    /// points received without a graph (left out of group counts) and sludge storage points
+    /// (taken in every direction). sp_typefiders holds them under these ids.
+    /// </summary>
+    public enum eFiderType
+    {
+        UncommercialResivNGraf = 5, SludgeStorage = 6
+    }
 }

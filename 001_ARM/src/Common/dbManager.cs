@@ -513,6 +513,8 @@ WHERE ts.idschet = {0}fgetidschet(tf.idfiders, {1}) AND {{13}}";
                     UseSufix = GetBool(row["usesufix"]),                    
                     Koef = Convert.ToDouble(row["koef"]),
                     drMeter = Convert.ToUInt16(row["drmeter"]),
+                    TmBeginSum = date.Date,
+                    TmEndSum = date.Date.AddDays(1),
                 };
                 if (typeFormListFider == 0)
                 {

@@ -271,13 +271,14 @@ namespace Common
 								fiders_AUTOREAD_info.DataIntegrity.ReturnCode = eMaketReturnCode.DataAbsent;
 							}
 							DateTime dateTime = Convert.ToDateTime(dataRow["dt"]);
-							fiders_AUTOREAD_info.AddParams = dbManager.GetAddFiderParams(di.Grouping.Keys, addParams, (from g in di.Grouping
+							fiders_AUTOREAD_info.AddParams = this.GetAddFiderParams(di.Grouping.Keys, addParams, (from g in di.Grouping
 							where !this.NotGetGroupings.Contains(g.Key)
 							select g.Value), dateTime, (di.Grouping.TryGetValue("POSTACH", out num2) ? num2 : 0), 0, 0);
 							// A midnight timestamp belongs to the previous day's reading, so the
 							// day is moved back by one. A timestamp with any time part is kept as
 							// it is.
-							fiders_AUTOREAD_info.AddParams.Set("Dt", dateTime.AddDays(((dateTime.Hour + dateTime.Minute + dateTime.Second > 0) ? 0 : -1).ToDouble()));
+							DateTime dtParam = dateTime.AddDays((dateTime.Hour + dateTime.Minute + dateTime.Second > 0) ? 0 : -1);
+							fiders_AUTOREAD_info.AddParams.Set("Dt", dtParam, dtParam);
 						}
 						fiders_AUTOREAD_info.Grouping = new Dictionary<string, int>(di.Grouping)
 						{
@@ -568,7 +569,7 @@ namespace Common
 				});
 				// The extra data request runs only after the archive row is inserted. If it fails,
 				// that is logged, but the method still returns true.
-				if (flag && !string.IsNullOrEmpty(maketResult.DataArchiveRequest) && dbManager.IsUseMsArchiveData() && !dbManager.dm.ExecCommand(maketResult.DataArchiveRequest, new object[0]))
+				if (flag && !string.IsNullOrEmpty(maketResult.DataArchiveRequest) && this.IsUseMsArchiveData() && !dbManager.dm.ExecCommand(maketResult.DataArchiveRequest, new object[0]))
 				{
 					WWErrors.ToConsole(1, transportByTaskId, CommonResource.errArcRecSave + " " + maketResult.DataArchiveRequest, new object[0]);
 				}
@@ -670,14 +671,14 @@ namespace Common
 			sMaketProcessingResult.DataPercentage /= (double)dataPercentage.Length;
 			// Any DataError makes the whole result a template error. Otherwise the average
 			// percentage decides: 0 means absent, 100 means OK, and anything else means not full.
-			sMaketProcessingResult.ReturnCode = (dataPercentage.Any((SMaketProcessingResult p) => p.ReturnCode == eMaketReturnCode.DataError) ? eMaketReturnCode.DataErrTemplate : ((sMaketProcessingResult.DataPercentage == 0.0) ? eMaketReturnCode.DataAbsent : ((sMaketProcessingResult.DataPercentage == 100.0) ? eMaketReturnCode.DataOk : eMaketReturnCode.DataNoFull)));
+			sMaketProcessingResult.ReturnCode = (dataPercentage.Any((SMaketProcessingResult p) => p.ReturnCode == eMaketReturnCode.DataError) ? eMaketReturnCode.DataError : ((sMaketProcessingResult.DataPercentage == 0.0) ? eMaketReturnCode.DataAbsent : ((sMaketProcessingResult.DataPercentage == 100.0) ? eMaketReturnCode.DataOk : eMaketReturnCode.DataNotFull)));
 			return sMaketProcessingResult;
 		}
 		public void SaveCurrentStatus()
 		{
 			// The sector is fixed at 1, so the state key has no suffix.
 			int num = 1;
-			dbManager.dmStatusExecQry(dbManager.dbSet, "LastArchiveRow", "SELECT dt, result FROM ms_archive\r\nWHERE idarc = (SELECT max(idarc) FROM ms_archive WHERE isdel = 0 AND idtask in (SELECT idtask FROM ms_tasks WHERE idtransport in (SELECT idtransport FROM ms_transport WHERE idsector = {0})))", new object[]
+			this.dmStatusExecQry(dbManager.dbSet, "LastArchiveRow", "SELECT dt, result FROM ms_archive\r\nWHERE idarc = (SELECT max(idarc) FROM ms_archive WHERE isdel = 0 AND idtask in (SELECT idtask FROM ms_tasks WHERE idtransport in (SELECT idtransport FROM ms_transport WHERE idsector = {0})))", new object[]
 			{
 				num
 			});
@@ -693,7 +694,7 @@ namespace Common
 		public bool DeleteOldArchiveDataYearly(bool cancel)
 		{
 			// Removes archive data older than January 1 of the current year, unless cancel is set.
-			return !cancel && dbManager.DeleteOldArchiveData(dbManager.dm, new DateTime(DateTime.Now.Year, 1, 1), true);
+			return !cancel && this.DeleteOldArchiveData(dbManager.dm, new DateTime(DateTime.Now.Year, 1, 1), true);
 		}
 	}
 }

@@ -48,6 +48,15 @@ namespace Common
 			Int32 maxLines = (60 / integration) * 25;
 			Int32 maxInd = (60 / integration) * 24;
 
+			// Puts one archive value into its slot, scaled by dataKoef, and marks the slot present.
+			void AddToLog(FiderGrInfo fgi, int index, double value, int rCode)
+			{
+				fgi.Val[index].Val = value * dataKoef;
+				fgi.Val[index].RealVal = value;
+				fgi.Val[index].RCode = rCode;
+				fgi.Val[index].DataPresent = true;
+			}
+
 			#region Query to get src data
 
 			// The MWt unit divides by 1000 before rounding. Databases other than MS get an extra
@@ -196,15 +205,15 @@ namespace Common
 						if (ARM.UI.DayLightSavingTime.GetDayLightSavingTime(date, Config.Instance.IsUseDaylightSavingTime) == ARM.UI.EDayLightSavingType.WinterToSummer)
 						{
 							// On the winter-to-summer switch the day has 23 hours, so one slot in
-							// each group of GraphIntegration is disabled. For example, with
-							// GraphIntegration 2 and integration 30, the loop yields indexes 1, 3,
+							// each group of 60 / integration slots is disabled. For example, with
+							// integration 30 (groups of 2), the loop yields indexes 1, 3,
 							// ... up to 60/30 = 2 entries, which gives 1 and 3. The length check
 							// keeps out-of-range indexes from throwing.
-							Enumerable.Range(0, 60 / integration).Select(i => (task.GraphIntegration - 1) + i * task.GraphIntegration).ToList().ForEach(i =>
+							Enumerable.Range(0, 60 / integration).Select(i => ((60 / integration) - 1) + i * (60 / integration)).ToList().ForEach(i =>
 							{
-								if (fgi.Val.Length > i && fgi.Val[i] != null)
+								if (fgi.Val.Length > i)
 								{
-									fgi.Val[i].Disabled = true;
+									fgi.Val[i] = new SVal();
 								}
 							});
 						}

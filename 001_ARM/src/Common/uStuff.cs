@@ -44,6 +44,10 @@ namespace Common
         /// Value
         /// </summary>
         public object Value { get; set; }
+        /// <summary>
+        /// Denomination of the parameters whose values come from the parameter type's query.
+        /// </summary>
+        public const string cIdParamSql = "IdParamSql";
 
         /// <summary>
         /// NodeId defaults to 0; Set on the list always stores 0 here.
@@ -81,6 +85,15 @@ namespace Common
         public bool UseSufix;
         public long SortNum;
         public List<AddParam> AddParams;
+        /// <summary>
+        /// Place of the element in the template's node order: depth, node, second node, identity,
+        /// array index.
+        /// </summary>
+        public int ND;
+        public int NodeRef;
+        public int NodeRef2;
+        public string Ident;
+        public int ArIndex;
 
         public DataElem(ElemType type)
         {
@@ -370,6 +383,14 @@ namespace Common
         /// <summary>
         /// Возвращает дополнительный параметар по названию
         /// </summary>
+        public static bool Get<T>(this List<AddParam> pars, string valueDenom, out T val)
+        {
+            return pars.Get(null, valueDenom, out val);
+        }
+        public static T GetOr<T>(this List<AddParam> pars, string valueDenom, T defaultVal)
+        {
+            return pars.Get(null, valueDenom, defaultVal);
+        }
         public static T Get<T>(this List<AddParam> pars, string grouping, string valueDenom, T defaultVal)
         {
             T val;
@@ -413,6 +434,15 @@ namespace Common
 
     public sealed class WWErrors
     {
+        /// <summary>
+        /// Priority of a message written with ToConsole.
+        /// </summary>
+        public enum ELogPriority
+        {
+            ERROR = 1,
+            WARNING = 2
+        }
+
         [DllImport("user32.dll")]
         public static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam,
           IntPtr lParam);
@@ -510,7 +540,7 @@ namespace Common
             ToLogFile(inLogLevel, inTransport, true, message, args);
                 MainVar.ToDbLog(
                     dbManager.dm,
-                    isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Warning,
+                    isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Message,
                     Program.form.GlobalRequestID,
                     string.Format(message.Replace('\'', '\"'), args),
                     inSession,
