@@ -19,7 +19,7 @@ namespace ComponentFactory.Krypton.Toolkit
         internal HeaderBar(bool primary)
         {
             Dock = primary ? DockStyle.Top : DockStyle.Bottom;
-            Height = primary ? 23 : 20;
+            Height = primary ? 21 : 20;
             BackColor = primary ? Color.FromArgb(191, 219, 255) : Color.FromArgb(221, 234, 252);
             Caption.Dock = DockStyle.Fill;
             Caption.TextAlign = ContentAlignment.MiddleLeft;
@@ -58,7 +58,6 @@ namespace ComponentFactory.Krypton.Toolkit
 
         public KryptonHeaderGroup()
         {
-            Padding = new Padding(1);
             BorderStyle = BorderStyle.FixedSingle;
             Controls.Add(_panel);
             Controls.Add(_primary);
