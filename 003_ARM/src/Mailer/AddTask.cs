@@ -177,7 +177,7 @@ from sp_typenodeparamset as s left join sp_typenodeparam as p on s.paramdenom = 
                     .Checked, // H25 располагается в соответствии с естественным порядком
                 FinalColon = chbFinalColon.Checked, // Завершить каждую строку точкой с запятой
                 FinalCR = chbFinalCR.Checked, // Завершить каждую строку символами Carriage Return и Line Feed
-                EnergyUnit = rbtKWt.Checked ? EnergyUnits.KWatts : EnergyUnits.KWattHours, // Единицы измерение энергии
+                EnergyUnit = rbtKWt.Checked ? EnergyUnits.KWt : EnergyUnits.MWt, // Единицы измерение энергии
                 UseLoss = cbbLossesUseType.SelectedIndex == 1, // Использовать выбранную потерю
                 LossOnly = cbbLossesUseType.SelectedIndex >= 2, // Только потери
                 DateMask = txtDateMask.Text, // Маска дат
@@ -209,7 +209,7 @@ from sp_typenodeparamset as s left join sp_typenodeparam as p on s.paramdenom = 
                 EmailSubject = txtEmailSubject.Text, // Заголовок сообщения
                 EmailBodyText = textEmailInbody.Text, // Текст письма
                 EmailAddressList = EmailListToString(), // Адреса получателей
-                UseESign = cbUseESign.Checked ? (chbKeepOriginalFile.Checked ? UseESingType.KeepFileProcessing : UseESingType.NoKeepFileProcessing) : UseESingType.NotUsed, // Использовать ЭП/Не использовать оригинальный файл
+                UseESign = cbUseESign.Checked ? (chbKeepOriginalFile.Checked ? UseESingType.UseNewFile : UseESingType.UseSameFile) : UseESingType.NotUse, // Использовать ЭП/Не использовать оригинальный файл
                 ESignId = Convert.ToInt32(edESign.Tag?.ToString()), // Отделённая подпись
                 IsComplicated = chbComplicatedMaketLeader.Checked,
                 SlavesListValue = string.Join("|", grdSlaveList.Rows.Cast<DataGridViewRow>()

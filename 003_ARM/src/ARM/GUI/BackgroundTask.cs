@@ -246,7 +246,7 @@ namespace ARM.GUI
 									pMailTask.NumberMask = "0.000";
 									pMailTask.MaketId = 24;
 									pMailTask.Template = Program.dbManager.GetMaketTemplate(pMailTask.MaketId);
-									pMailTask.UseESign = ft.AddFileUseESign ? UseESingType.Undetached : UseESingType.None;
+									pMailTask.UseESign = ft.AddFileUseESign ? UseESingType.yes : UseESingType.no;
 									pMailTask.ESignId = ft.AddFileUseESign ? ft.AddFileESignId : 0;
 									var deParsingTask = new DeParsingTask(MaketTypes.Maket_AddFileFidersFromRP, pMailTask, fTransportInfo) { saveMaketToArchive = this.saveMaketToArchive };
 									deParsingTask.TaskRealization(IsManual, false);
