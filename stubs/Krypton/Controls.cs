@@ -33,14 +33,10 @@ namespace ComponentFactory.Krypton.Toolkit
         private PaletteBackStyle _backStyle = PaletteBackStyle.PanelClient;
         public KryptonPanel()
         {
-            StateCommon = new PaletteBack(this);
             StateNormal = new PaletteBack(this);
-            StateDisabled = new PaletteBack(this);
         }
         public PaletteBackStyle PanelBackStyle { get { return _backStyle; } set { _backStyle = value; } }
-        public PaletteBack StateCommon { get; private set; }
         public PaletteBack StateNormal { get; private set; }
-        public PaletteBack StateDisabled { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         public void BeginInit() { SuspendLayout(); }
         public void EndInit() { ResumeLayout(); }
@@ -62,7 +58,6 @@ namespace ComponentFactory.Krypton.Toolkit
         {
             StateCommon = new PaletteContent(this);
             StateNormal = new PaletteContent(this);
-            StateDisabled = new PaletteContent(null);
             Values = new LabelValues(() => Text, v => Text = v, () => Image, v => { Image = v; if (v != null) ImageAlign = ContentAlignment.MiddleLeft; });
             Values.Changed = () => { if (AutoSize) Size = GetPreferredSize(Size.Empty); Invalidate(); };
             AutoSize = true;
@@ -70,11 +65,8 @@ namespace ComponentFactory.Krypton.Toolkit
         public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
         public PaletteContent StateCommon { get; private set; }
         public PaletteContent StateNormal { get; private set; }
-        public PaletteContent StateDisabled { get; private set; }
         public LabelValues Values { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public VisualOrientation Orientation { get; set; } = VisualOrientation.Top;
-        public Control Target { get; set; }
 
         private bool HasExtra { get { return Values != null && !string.IsNullOrWhiteSpace(Values.ExtraText); } }
 
@@ -105,11 +97,9 @@ namespace ComponentFactory.Krypton.Toolkit
         {
             AutoSize = true;
             StateCommon = new PaletteWrapLabel(this);
-            StateNormal = new PaletteWrapLabel(this);
         }
         public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
         public PaletteWrapLabel StateCommon { get; private set; }
-        public PaletteWrapLabel StateNormal { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
 
         public override Size GetPreferredSize(Size proposedSize)
@@ -128,7 +118,6 @@ namespace ComponentFactory.Krypton.Toolkit
         {
             StateCommon = new PaletteTripleRedirect(this);
             StateNormal = new PaletteTriple(this);
-            StateDisabled = new PaletteTriple(null);
             Values = new ButtonValues(() => Text, v => Text = v, () => ValuesImage, v => { ValuesImage = v; ShowImage(); });
             Values.Changed = () => _tip.SetToolTip(this, Values.ExtraText ?? string.Empty);
             Values.ImageStates.Changed = ShowImage;
@@ -138,7 +127,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public VisualOrientation Orientation { get; set; } = VisualOrientation.Top;
         public PaletteTripleRedirect StateCommon { get; private set; }
         public PaletteTriple StateNormal { get; private set; }
-        public PaletteTriple StateDisabled { get; private set; }
         public ButtonValues Values { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
 
@@ -210,16 +198,13 @@ namespace ComponentFactory.Krypton.Toolkit
             AutoSize = true;
             StateCommon = new PaletteContent(this);
             StateNormal = new PaletteContent(this);
-            StateDisabled = new PaletteContent(null);
             Values = new LabelValues(() => Text, v => Text = v, () => Image, v => Image = v);
         }
         public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
         public PaletteContent StateCommon { get; private set; }
         public PaletteContent StateNormal { get; private set; }
-        public PaletteContent StateDisabled { get; private set; }
         public LabelValues Values { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public VisualOrientation Orientation { get; set; } = VisualOrientation.Top;
         public VisualOrientation CheckPosition
         {
             get { return _checkPosition; }
@@ -238,18 +223,10 @@ namespace ComponentFactory.Krypton.Toolkit
         public KryptonRadioButton()
         {
             AutoSize = true;
-            StateCommon = new PaletteContent(this);
-            StateNormal = new PaletteContent(this);
-            StateDisabled = new PaletteContent(null);
             Values = new LabelValues(() => Text, v => Text = v, () => Image, v => Image = v);
         }
         public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
-        public PaletteContent StateCommon { get; private set; }
-        public PaletteContent StateNormal { get; private set; }
-        public PaletteContent StateDisabled { get; private set; }
         public LabelValues Values { get; private set; }
-        public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public VisualOrientation Orientation { get; set; } = VisualOrientation.Top;
         public VisualOrientation CheckPosition
         {
             get { return CheckAlign == ContentAlignment.MiddleRight ? VisualOrientation.Right : VisualOrientation.Left; }
@@ -259,32 +236,17 @@ namespace ComponentFactory.Krypton.Toolkit
 
     public class KryptonTextBox : TextBox
     {
-        public KryptonTextBox()
-        {
-            StateCommon = new PaletteInputControlTripleRedirect(this);
-            ButtonSpecs = new TextBoxButtonSpecCollection();
-            ButtonSpecHost.Attach(ButtonSpecs, this, this);
-        }
+        public KryptonTextBox() { StateCommon = new PaletteInputControlTripleRedirect(this); }
         public InputControlStyle InputControlStyle { get; set; }
         public PaletteInputControlTripleRedirect StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public bool AlwaysActive { get; set; } = true;
-        public bool AllowButtonSpecToolTips { get; set; }
-        public TextBoxButtonSpecCollection ButtonSpecs { get; private set; }
-        public TextBox TextBox { get { return this; } }
-        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); KryptonComboBox.PlaceSpecs(this, 0); }
-        protected override void OnResize(EventArgs e) { base.OnResize(e); KryptonComboBox.PlaceSpecs(this, 0); }
-        public class TextBoxButtonSpecCollection : ButtonSpecCollection<ButtonSpecAny> { }
     }
 
     public class KryptonMaskedTextBox : MaskedTextBox
     {
-        public KryptonMaskedTextBox() { StateCommon = new PaletteInputControlTripleRedirect(this); }
         public InputControlStyle InputControlStyle { get; set; }
-        public PaletteInputControlTripleRedirect StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         public Control ContainedControl { get { return this; } }
-        public MaskedTextBox MaskedTextBox { get { return this; } }
     }
 
     public class KryptonRichTextBox : RichTextBox
@@ -293,25 +255,20 @@ namespace ComponentFactory.Krypton.Toolkit
         public InputControlStyle InputControlStyle { get; set; }
         public PaletteInputControlTripleRedirect StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public RichTextBox RichTextBox { get { return this; } }
     }
 
     public class KryptonNumericUpDown : NumericUpDown
     {
-        public KryptonNumericUpDown() { StateCommon = new PaletteInputControlTripleRedirect(this); }
         public InputControlStyle InputControlStyle { get; set; }
         public bool AllowButtonSpecToolTips { get; set; }
         public ButtonStyle UpDownButtonStyle { get; set; } = ButtonStyle.InputControl;
-        public PaletteInputControlTripleRedirect StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public NumericUpDown NumericUpDown { get { return this; } }
     }
 
     public class KryptonComboBox : ComboBox, ISupportInitialize
     {
         public KryptonComboBox()
         {
-            StateCommon = new PaletteInputControlTripleRedirect(this);
             ButtonSpecs = new ComboBoxButtonSpecCollection();
             ButtonSpecHost.Attach(ButtonSpecs, this, this);
         }
@@ -322,7 +279,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public ButtonStyle DropButtonStyle { get; set; } = ButtonStyle.InputControl;
         public ButtonStyle ItemStyle { get; set; } = ButtonStyle.ListItem;
         public InputControlStyle InputControlStyle { get; set; }
-        public PaletteInputControlTripleRedirect StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         public void BeginInit() { BeginUpdate(); }
         public void EndInit() { EndUpdate(); }
@@ -362,13 +318,11 @@ namespace ComponentFactory.Krypton.Toolkit
 
         public KryptonDateTimePicker()
         {
-            StateCommon = new PaletteInputControlTripleRedirect(this);
             ButtonSpecs = new DateTimePickerButtonSpecCollection();
             ButtonSpecHost.Attach(ButtonSpecs, this, this);
         }
 
         public DateTimePickerButtonSpecCollection ButtonSpecs { get; private set; }
-        public bool AllowButtonSpecToolTips { get; set; }
         public DateTime CalendarTodayDate { get; set; } = DateTime.Now.Date;
         public string CalendarTodayText { get; set; } = string.Empty;
         public string CalendarTodayFormat { get; set; } = "d";
@@ -379,7 +333,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public ButtonStyle DropButtonStyle { get; set; } = ButtonStyle.InputControl;
         public ButtonStyle UpDownButtonStyle { get; set; } = ButtonStyle.InputControl;
         public InputControlStyle InputControlStyle { get; set; }
-        public PaletteInputControlTripleRedirect StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
 
         /// <summary>Text shown while the value is null.</summary>
@@ -501,43 +454,22 @@ namespace ComponentFactory.Krypton.Toolkit
         }
         public MonthCalendarButtonSpecCollection ButtonSpecs { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public HeaderStyle HeaderStyle { get; set; } = HeaderStyle.Calendar;
     }
 
     public class MonthCalendarButtonSpecCollection : ButtonSpecCollection<ButtonSpecAny> { }
 
     public class KryptonListBox : ListBox
     {
-        public KryptonListBox() { StateCommon = new PaletteTripleRedirect(this); }
         public PaletteBackStyle BackStyle { get; set; } = PaletteBackStyle.InputControlStandalone;
         /// <summary>Krypton's border style is a palette style; the WinForms border stays as it is.</summary>
         public new PaletteBorderStyle BorderStyle { get; set; } = PaletteBorderStyle.InputControlStandalone;
         public ButtonStyle ItemStyle { get; set; } = ButtonStyle.ListItem;
-        public PaletteTripleRedirect StateCommon { get; private set; }
-        public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public ListBox ListBox { get { return this; } }
-    }
-
-    public class KryptonCheckedListBox : CheckedListBox
-    {
-        public KryptonCheckedListBox() { StateCommon = new PaletteTripleRedirect(this); }
-        public PaletteBackStyle BackStyle { get; set; } = PaletteBackStyle.InputControlStandalone;
-        public new PaletteBorderStyle BorderStyle { get; set; } = PaletteBorderStyle.InputControlStandalone;
-        public ButtonStyle ItemStyle { get; set; } = ButtonStyle.ListItem;
-        public PaletteTripleRedirect StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
     }
 
-    public class KryptonTreeView : TreeView
-    {
-        public KryptonTreeView() { StateCommon = new PaletteTripleRedirect(this); }
-        public PaletteBackStyle BackStyle { get; set; } = PaletteBackStyle.InputControlStandalone;
-        public new PaletteBorderStyle BorderStyle { get; set; } = PaletteBorderStyle.InputControlStandalone;
-        public ButtonStyle ItemStyle { get; set; } = ButtonStyle.ListItem;
-        public PaletteTripleRedirect StateCommon { get; private set; }
-        public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public TreeView TreeView { get { return this; } }
-    }
+    public class KryptonCheckedListBox : CheckedListBox { }
+
+    public class KryptonTreeView : TreeView { }
 
     /// <summary>A one-pixel separating line.</summary>
     public class KryptonBorderEdge : Control
@@ -546,7 +478,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public KryptonBorderEdge()
         {
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
-            StateCommon = new PaletteBorder(null);
             Size = new Size(50, 1);
         }
         public Orientation Orientation
@@ -554,14 +485,10 @@ namespace ComponentFactory.Krypton.Toolkit
             get { return _orientation; }
             set { _orientation = value; Invalidate(); }
         }
-        public PaletteBorderStyle BorderStyle { get; set; } = PaletteBorderStyle.ControlClient;
-        public PaletteBorder StateCommon { get; private set; }
-        public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            Color c = StateCommon.Color1.IsEmpty ? SystemColors.ControlDark : StateCommon.Color1;
-            using (var p = new Pen(c))
+            using (var p = new Pen(SystemColors.ControlDark))
             {
                 if (_orientation == Orientation.Horizontal) e.Graphics.DrawLine(p, 0, Height / 2, Width, Height / 2);
                 else e.Graphics.DrawLine(p, Width / 2, 0, Width / 2, Height);
@@ -582,7 +509,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public new KryptonSplitterPanel Panel2 { get { return _panel2; } }
         public SeparatorStyle SeparatorStyle { get; set; } = SeparatorStyle.LowProfile;
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public PaletteBack StateCommon { get; } = new PaletteBack();
         public void BeginInit() { SuspendLayout(); }
         public void EndInit() { ResumeLayout(); }
     }
@@ -594,14 +520,11 @@ namespace ComponentFactory.Krypton.Toolkit
         {
             Controls.Add(_panel);
             Values = new CaptionValues(() => Text, v => Text = v, null, null);
-            StateCommon = new PaletteTriple(this);
         }
         public KryptonGroupPanel Panel { get { return _panel; } }
         public CaptionValues Values { get; private set; }
         public VisualOrientation CaptionEdge { get; set; } = VisualOrientation.Top;
         public PaletteBackStyle GroupBackStyle { get; set; } = PaletteBackStyle.ControlGroupBox;
-        public PaletteBorderStyle GroupBorderStyle { get; set; } = PaletteBorderStyle.ControlGroupBox;
-        public PaletteTriple StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         public void BeginInit() { SuspendLayout(); }
         public void EndInit() { ResumeLayout(); }

@@ -15,7 +15,6 @@ namespace ComponentFactory.Krypton.Toolkit
             GridStyles = new DataGridViewStyles();
             StateCommon = new PaletteDataGridViewRedirect(this);
             StateNormal = new PaletteDataGridViewAll(this);
-            StateDisabled = new PaletteDataGridViewAll(null);
             StateSelected = new PaletteDataGridViewCells(this, true);
             BackgroundColor = SystemColors.Window;
         }
@@ -24,7 +23,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
         public PaletteDataGridViewRedirect StateCommon { get; private set; }
         public PaletteDataGridViewAll StateNormal { get; private set; }
-        public PaletteDataGridViewAll StateDisabled { get; private set; }
         public PaletteDataGridViewCells StateSelected { get; private set; }
         public void BeginInit() { ((ISupportInitialize)this).BeginInit(); }
         public void EndInit() { ((ISupportInitialize)this).EndInit(); }
@@ -32,10 +30,7 @@ namespace ComponentFactory.Krypton.Toolkit
 
     public class KryptonDataGridViewTextBoxColumn : DataGridViewTextBoxColumn { }
 
-    public class KryptonDataGridViewButtonColumn : DataGridViewButtonColumn
-    {
-        public ButtonStyle ButtonStyle { get; set; } = ButtonStyle.Standalone;
-    }
+    public class KryptonDataGridViewButtonColumn : DataGridViewButtonColumn { }
 
     /// <summary>A grid cell edited with a KryptonDateTimePicker, shown as text in the cell's date format.</summary>
     public class KryptonDataGridViewDateTimePickerCell : DataGridViewTextBoxCell

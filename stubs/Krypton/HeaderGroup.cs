@@ -79,7 +79,6 @@ namespace ComponentFactory.Krypton.Toolkit
                 _primary.Buttons.Controls.Add(new ButtonSpecView(s) { Height = _primary.Height - 2 });
             };
             ButtonSpecs.Removed = s => { if (s.View != null) { s.View.Parent?.Controls.Remove(s.View); s.View.Dispose(); s.View = null; } };
-            StateCommon = new PaletteHeaderGroup(_panel, _primary.Caption);
             StateNormal = new PaletteHeaderGroup(_panel, _primary.Caption);
             StateDisabled = new PaletteHeaderGroup(null, null);
         }
@@ -88,7 +87,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public HeaderGroupButtonSpecCollection ButtonSpecs { get; private set; }
         public HeaderGroupValuesPrimary ValuesPrimary { get; private set; }
         public HeaderGroupValuesSecondary ValuesSecondary { get; private set; }
-        public PaletteHeaderGroup StateCommon { get; private set; }
         public PaletteHeaderGroup StateNormal { get; private set; }
         public PaletteHeaderGroup StateDisabled { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
