@@ -125,19 +125,12 @@ namespace MWControls
         }
 
         /// <summary>
-        /// Снимает выделение с узла
+        /// Снимает выделение с узла (без событий, как ClearSelNodes)
         /// </summary>
         public void DeselectNode(TreeNode node)
         {
-            if (node == null || !RemoveNode(node))
-                return;
-            if (selNode == node)
-            {
+            if (node != null && RemoveNode(node) && selNode == node)
                 selNode = FirstSelected();
-                OnAfterSelNodeChanged(EventArgs.Empty);
-            }
-            else
-                OnAfterSelNodesChanged(EventArgs.Empty);
         }
 
         /// <summary>

@@ -18,6 +18,7 @@ namespace PresentationControls
 
         private readonly Control content;
         private readonly ToolStripControlHost host;
+        private readonly EventHandler applicationExit;
 
         public Popup(Control content)
         {
@@ -32,6 +33,17 @@ namespace PresentationControls
             host.Padding = Padding.Empty;
             Items.Add(host);
             Size = content.Size;
+            // Окно, которое никто не освободил (под Mono ToolStripControlHost не освобождает свой элемент),
+            // освобождается при выходе: иначе Mono падает, финализируя его буфер после закрытия дисплея
+            applicationExit = delegate { Dispose(); };
+            Application.ApplicationExit += applicationExit;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Application.ApplicationExit -= applicationExit;
+            base.Dispose(disposing);
         }
 
         /// <summary>
