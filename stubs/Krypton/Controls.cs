@@ -496,7 +496,8 @@ namespace ComponentFactory.Krypton.Toolkit
         }
     }
 
-    public class KryptonSplitContainer : SplitContainer, ISupportInitialize
+    /// <summary>SplitContainer already implements ISupportInitialize (it holds back SplitterDistance checks while initializing).</summary>
+    public class KryptonSplitContainer : SplitContainer
     {
         private readonly KryptonSplitterPanel _panel1 = new KryptonSplitterPanel();
         private readonly KryptonSplitterPanel _panel2 = new KryptonSplitterPanel();
@@ -509,8 +510,6 @@ namespace ComponentFactory.Krypton.Toolkit
         public new KryptonSplitterPanel Panel2 { get { return _panel2; } }
         public SeparatorStyle SeparatorStyle { get; set; } = SeparatorStyle.LowProfile;
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
-        public void BeginInit() { SuspendLayout(); }
-        public void EndInit() { ResumeLayout(); }
     }
 
     public class KryptonGroupBox : GroupBox, ISupportInitialize
