@@ -103,6 +103,15 @@ namespace Common
             AddParams = new List<AddParam>();
         }
 
+        /// <summary>
+        /// An element without meter factor, firm and EIC (for example an unbalance value of a
+        /// node): factor 1, no sort number, firm or EIC, no suffix.
+        /// </summary>
+        public DataElem(ElemType type, string codeInMaket, int idFider, int dr, DateTime dt,
+            string fiderName, int fiderType, int ind, string serial, string serialBil, string meterType)
+            : this(type, codeInMaket, idFider, dr, dt, fiderName, fiderType, ind, serial, serialBil, meterType, 1, 0, string.Empty, string.Empty, false)
+        {
+        }
         public DataElem(ElemType type, string codeInMaket, int idFider, int dr, DateTime dt,
             string fiderName, int fiderType, int ind, string serial, string serialBil, string meterType, double koef, long sortNum, string firmaName, string eicCode, bool useSufix)
         {
