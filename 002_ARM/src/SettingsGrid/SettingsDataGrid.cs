@@ -117,11 +117,12 @@ namespace SettingsGrid
                 cloneRow.Cells[columnNoteIndex].Value = description;
                 // The template's value cell is replaced by a check box cell. The Tag "bool"
                 // matches none of the typed branches in CellEndEdit, so the value goes straight to
-                // the config write.
-                cloneRow.Cells[columnValueIndex] = Cellcheck;
-                cloneRow.Cells[columnValueIndex].Tag = confType;
+                // the config write. The cell is replaced once the row is in the grid: Mono's
+                // Rows.Add fails on a row whose replaced cell has no column yet.
                 cloneRow.Tag = "bool";
-                Rows.Add(cloneRow);
+                int index = Rows.Add(cloneRow);
+                Rows[index].Cells[columnValueIndex] = Cellcheck;
+                Rows[index].Cells[columnValueIndex].Tag = confType;
                 return true;
             }
             catch (Exception sqlE)
