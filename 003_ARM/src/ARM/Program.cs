@@ -14,7 +14,6 @@ namespace ARM
         public static ConfMain form;
         public static bool Aborting = false;
         public static bool IsPressedBt_StartAuto = false;
-        public static MailServer.Dispatcher.TaskDispatcher dispatcher;
 		public static ecLogger Logger;
 
         static void RealMain()
