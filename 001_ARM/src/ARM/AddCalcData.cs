@@ -917,6 +917,32 @@ WHERE idfiders = {0} AND rcode_tech is null; ", id);
 
         private void btnChooseChannel_Click(object sender, EventArgs e)
         {
+            // The channel editor starts from the channel shown ("paramref|integration|unitref" in
+            // the button tag, its name in the text box tag), or blank when there is none.
+            try
+            {
+                if (btnChooseChannel.Tag != null && txtChannel1.Tag != null)
+                {
+                    var channelParams = btnChooseChannel.Tag.ToString().Split('|');
+                    chEdit = new ChannelEdit(dm, txtChannel1.Tag.ToString(), Convert.ToInt32(channelParams[0]),
+                        Convert.ToInt32(channelParams[1]), Convert.ToInt32(channelParams[2]));
+                }
+                else
+                    chEdit = new ChannelEdit(dm);
+            }
+            catch
+            {
+                return;
+            }
+
+            if (chEdit.ShowDialog(this) == DialogResult.OK)
+            {
+                txtChannel1.Text = string.Format("{0} | {1} | {2} | {3}", chEdit.Cname, chEdit.CparamName,
+                    MainVar.Integration2String((MainVar.Integration)chEdit.Cintegration), chEdit.CunitName);
+                txtChannel1.Tag = chEdit.Cname;
+                btnChooseChannel.Tag = string.Format("{0}|{1}|{2}", chEdit.Cparam, chEdit.Cintegration, chEdit.Cunit);
+                channelChanged = true;
+            }
         }
 
         private void rb_CheckedChanged(object sender, EventArgs e)
