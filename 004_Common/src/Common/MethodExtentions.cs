@@ -35,6 +35,17 @@ namespace Common
             Options = null;
             Grouping = grouping;
         }
+
+        /// <summary>
+        /// Parameter value as the tag writes it: a value listed in the tag's In option becomes the
+        /// Out item at the same place.
+        /// </summary>
+        public string PrepPar(string value)
+        {
+            if (Options != null && Options.Get("In", out string strIn) && Options.Get("Out", out string strOut) && strIn.Split(',').Contains(value))
+                return strOut.Split(',')[Array.IndexOf(strIn.Split(','), value)];
+            return value;
+        }
     };
 
     /// <summary>
@@ -147,6 +158,11 @@ namespace Common
             CodeInMaket = string.Empty;
             Object = string.Empty;
             AddParams = new List<AddParam> { };
+        }
+        public DataElem(ElemType type, string codeInMaket, int idFider, int dr, DateTime dt, string fiderName, int fiderType,
+                        int ind, string serial, string serialBil, string meterType)
+            : this(type, codeInMaket, idFider, dr, dt, fiderName, fiderType, ind, serial, serialBil, meterType, 1, 0, string.Empty, string.Empty, false)
+        {
         }
         public DataElem(ElemType type, string codeInMaket, int idFider, int dr, DateTime dt, string fiderName, int fiderType,
                         int ind, string serial, string serialBil, string meterType, double koef, long sortNum, string firmaName, string eicCode, bool useSufix)
@@ -363,6 +379,10 @@ namespace Common
                 return true;
             }
             return false;
+        }
+        public static bool IsIn(this string value, params string[] list)
+        {
+            return list.Contains(value);
         }
         public static bool Get<T>(this List<AddParam> pars, string valueDenom, out T val)
         {

@@ -14,6 +14,7 @@ namespace Common
         /// </summary>
         public double RealVal; 
         public double DurationVal;
+        public System.DateTime Dt;
         /// <summary>
         /// Codes 0 to 4 are the only values listed below; code 3 marks a gap that has to be
         /// skipped.
