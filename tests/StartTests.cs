@@ -1,0 +1,30 @@
+extern alias manual;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Each program started as a user starts it: its exe under Mono, the config beside it. It must log
+    /// in from the config (the login row in d_log) and show its main window.
+    /// </summary>
+    [Collection("programs")]
+    public class StartTests
+    {
+        static void Starts(string exe, string cfg, int appId, string mainTitle)
+        {
+            using (var run = new ProgramRun(exe, cfg))
+            {
+                Assert.True(ProgramRun.WaitFor(() => run.LoggedIn(appId), 90), exe + " did not log in");
+                Assert.True(ProgramRun.WaitFor(() => ProgramRun.Windows().Contains("\"" + mainTitle), 60),
+                    exe + " shows no main window \"" + mainTitle + "\":\n" + ProgramRun.Windows());
+                Assert.False(run.HasExited);
+            }
+        }
+
+        [Fact]
+        public void EcManualStartsWithItsMainWindow()
+        {
+            Starts("ecManual.exe", "ecManual.cfg", (int)manual::ARM.AppList.MANUAL, manual::ARM.Properties.CommonResource.cMainManual);
+        }
+    }
+}
