@@ -24,6 +24,10 @@ namespace ARM
             MainVar.CurrentAppName = AppList.MAILSERV;
             form = new MainF(args);
             GUIMainWnd = form.Handle;
+            // The file-task dispatcher runs the tasks saved in the scheduler folder.
+            dispatcher = TaskDispatcher.NewInstance();
+            taskLoader.taskLoad();
+            dispatcher.Begin();
             Application.Run(form);
         }
     }
