@@ -87,7 +87,7 @@ namespace ARM
             }
             if (chbEvents.Checked)
             {
-                DataTable t = dm.QueryParam("select j.dt, 'E' as kind, cast(j.idsob as varchar(20)) as name, f.namefider, null as res, j.idfiders " +
+                DataTable t = dm.QueryParam("select j.dt, 'E' as kind, cast(j.idsob as varchar(255)) as name, f.namefider, cast(null as integer) as res, j.idfiders " +
                     "from d_jurnal j join t_fiders f on f.idfiders = j.idfiders where j.dt >= @p0 order by j.dt desc limit @p1", from, Config.Instance.ScriptAnalysisMaxEventRows);
                 if (t != null)
                     tbl.Merge(t);
