@@ -68,8 +68,7 @@ namespace ARM
             lbGroups.SelectedIndexChanged += (s, e) => LoadMembers();
             Load += (s, e) =>
             {
-                if (Config.Instance.CalculatedDataSpliterDist > 0)
-                    split.SplitterDistance = Config.Instance.CalculatedDataSpliterDist;
+                split.SplitterDistance = Config.Instance.CalculatedDataSpliterDist > 0 ? Config.Instance.CalculatedDataSpliterDist : 250;
                 LoadGroups();
             };
             FormClosed += (s, e) => Config.Instance.CalculatedDataSpliterDist = split.SplitterDistance;

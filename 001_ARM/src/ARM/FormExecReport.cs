@@ -48,13 +48,17 @@ namespace ARM
             grid.Dock = DockStyle.Fill;
             grid.AllowUserToAddRows = grid.AllowUserToDeleteRows = false;
             grid.ReadOnly = true;
-            var split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 250 };
+            var split = new SplitContainer { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(lbReports);
             split.Panel2.Controls.Add(grid);
             Controls.Add(split);
             Controls.Add(top);
             lbReports.DoubleClick += (s, e) => Execute();
-            Load += (s, e) => LoadReports();
+            Load += (s, e) =>
+            {
+                split.SplitterDistance = 250;
+                LoadReports();
+            };
         }
 
         void LoadReports()

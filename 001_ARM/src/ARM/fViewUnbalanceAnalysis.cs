@@ -85,12 +85,13 @@ namespace ARM
             AddColumn("colUser", L("Користувач", "User", "Пользователь"), true);
             grid.CellDoubleClick += grid_CellDoubleClick;
 
-            var split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 260 };
+            var split = new SplitContainer { Dock = DockStyle.Fill };
             split.Panel1.Controls.Add(tree);
             split.Panel2.Controls.Add(grid);
             Controls.Add(split);
             Controls.Add(top);
 
+            Load += (s, e) => split.SplitterDistance = 260;
             tree.BeforeExpand += (s, e) => LoadChildren(e.Node);
             LoadChildren(null);
         }
