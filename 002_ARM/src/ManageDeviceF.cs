@@ -56,7 +56,7 @@ namespace ARM
             btReadMeterTime.Text = Properties.CommonResource.btDoRead;
             btSyncMeterTime.Text = Properties.CommonResource.btDoSyncTime;
             grMeters.Columns["fPath"].HeaderText = Properties.CommonResource.cPath;
-            grMeters.Columns["NameFiders"].HeaderText = Properties.CommonResource.cPoint;
+            grMeters.Columns["nameFiders"].HeaderText = Properties.CommonResource.cPoint;
             hgrResource.ValuesPrimary.Heading = Properties.CommonResource.lblRes;
             hgrFinder.ValuesPrimary.Heading = Properties.CommonResource.lblFind;
             btnFind.Text = Properties.CommonResource.btSearch;
