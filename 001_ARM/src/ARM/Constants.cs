@@ -236,7 +236,9 @@ namespace Common
         AutoreadCurrZn4 = 10, AutoreadDiff = 11, Read30 = 12, Read60 = 13, DataFN30 = 14,
         DataFN60 = 15, FidersList = 16, DataUB = 17, QualityParam = 18, Journal = 19, GrForecast = 20,
         MaxVal = 21, MinVal = 22, AvgVal = 23, SumVal = 24, SumVal0 = 25, SumVal1 = 26, GrLoss = 27, GrLoss0 = 28,
-        GrLoss1 = 29, Saldo = 30, ScriptResult = 31
+        GrLoss1 = 29, Saldo = 30, ScriptResult = 31,
+        Fullness30 = DataFN30, Fullness60 = DataFN60, GrF30 = GrForecast, FiderHalfHour = GrForecast, JQualityEvent = Journal,
+        GRAutoreadDay = ScriptResult + 1, GRAutoreadCurDay, CalcedDaily, GrAll, DataGrVal, Undefined
     }
     public enum MaketTypes
     {
