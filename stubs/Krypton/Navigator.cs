@@ -203,11 +203,18 @@ namespace ComponentFactory.Krypton.Navigator
 
         public KryptonPage SelectedPage
         {
-            get { return SelectedTab as KryptonPage; }
+            get
+            {
+                // Mono's TabControl keeps its index when the selected tab is removed.
+                int i = base.SelectedIndex;
+                return i >= 0 && i < TabPages.Count ? TabPages[i] as KryptonPage : null;
+            }
             set
             {
                 if (value == null || !Pages.Contains(value) || !value.Visible) return;
                 SelectedTab = value;
+                // Mono raises no change event for a selection made before the handle exists.
+                CheckSelection();
             }
         }
 
@@ -240,6 +247,7 @@ namespace ComponentFactory.Krypton.Navigator
                         TabPages.Insert(i, want[i]);
                     }
                     if (selected != null && want.Contains(selected)) SelectedTab = selected;
+                    else if (base.SelectedIndex >= TabPages.Count) base.SelectedIndex = TabPages.Count - 1;
                 }
                 finally { _syncing = false; }
             }
