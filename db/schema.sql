@@ -1853,3 +1853,7 @@ CREATE TABLE t_strconst (
     constname varchar(50) PRIMARY KEY,
     val varchar(1000)
 );
+
+-- Recalc.RecalcFider: the point's recalculation with the mode (RecalcFormulaMode) it was asked for
+CREATE FUNCTION recalc(p_idfiders integer, p_dt1 timestamptz, p_dt2 timestamptz, p_mode integer) RETURNS integer
+LANGUAGE sql AS $$ SELECT recalc(p_idfiders, p_dt1, p_dt2) $$;
