@@ -1,0 +1,81 @@
+extern alias manual;
+using System;
+using System.Windows.Forms;
+using Xunit;
+using manual::ARM;
+
+namespace Tests
+{
+    /// <summary>ecManual's jobs, through its own forms and handlers, checked in the database.</summary>
+    [Collection("programs")]
+    public class ManualJobTests
+    {
+        // M11: fixing a day marks the point's profile ManualFixed, unfixing gives back Manual.
+        [Fact]
+        public void FixAndUnfixADay()
+        {
+            var dm = Jobs.ManualDb();
+            var day = new DateTime(2030, 3, 1);
+            Jobs.ClearDay(3, day, 2);
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, rcode, h25) values (3, @p0, 1, 1, 5, 100, 0), (3, @p0 + interval '23 hours 30 minutes', 48, 1, 5, 100, 0), (3, @p1, 1, 1, 5, 100, 0)", day, day.AddDays(1));
+            try
+            {
+                using (var f = new FixDataF(dm))
+                {
+                    Jobs.Call(f, "ManageDeviceF_Load", f, EventArgs.Empty);
+                    Jobs.Set(f, "edDt", "Value", day);
+                    Jobs.Call(f, "FixData", "3");
+                    Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 108", day, day.AddDays(2)));
+                    Jobs.Call(f, "UnFixData", "3");
+                    Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 107", day, day.AddDays(2)));
+                    Assert.Equal(1L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 100", day, day.AddDays(2)));
+                }
+            }
+            finally
+            {
+                Jobs.ClearDay(3, day, 2);
+            }
+        }
+    
+        /// <summary>MainW as Program creates it, with the DB the login opened, and one reading row of point 3 (A+)
+        /// in the readings grid the way RefreshGridData lays it out, its value typed in (tag 1).</summary>
+        static MainW ReadingsGrid(DateTime day, object value)
+        {
+            var dm = Jobs.ManualDb();
+            // MainW_Load's own first step: a dot as the decimal separator.
+            var ci = (System.Globalization.CultureInfo)System.Threading.Thread.CurrentThread.CurrentCulture.Clone();
+            ci.NumberFormat.NumberDecimalSeparator = ".";
+            System.Threading.Thread.CurrentThread.CurrentCulture = ci;
+            var w = new MainW();
+            MainVar.mainForm = w;
+            typeof(MainW).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(w, dm);
+            Jobs.Set(w, "dtAuto", "Value", day);
+            var grid = Jobs.Field<DataGridView>(w, "gridAuto");
+            grid.Rows.Add("Consumer 3", "A+", value, null, null, null, 3, 1, 107);
+            grid[2, 0].Tag = 1;
+            return w;
+        }
+
+        // M3: a reading below the previous day's fixed one is refused without asking, and nothing is written.
+        [Fact]
+        public void ReadingBelowAFixedPreviousDayIsRefused()
+        {
+            var day = new DateTime(2030, 5, 10);
+            Jobs.ClearDay(3, day.AddDays(-1), 3);
+            Jobs.Sql("insert into d_autoread (idfiders, dt, dr, zn1, rcode) values (3, @p0, 1, 2000, 108)", day.AddDays(-1));
+            try
+            {
+                using (var w = ReadingsGrid(day, 1500))
+                {
+                    Jobs.Call(w, "btPostAutoread_Click", w, EventArgs.Empty);
+                    Assert.Equal(2, Jobs.Field<DataGridView>(w, "gridAuto")[2, 0].Tag);
+                }
+                Assert.Equal(0L, Jobs.Sql("select count(*) from d_autoread where idfiders = 3 and dt = @p0", day));
+            }
+            finally
+            {
+                Jobs.ClearDay(3, day.AddDays(-1), 3);
+            }
+        }
+    }
+}
