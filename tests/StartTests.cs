@@ -1,4 +1,6 @@
+extern alias viewer;
 extern alias manual;
+extern alias conf;
 using Xunit;
 
 namespace Tests
@@ -19,6 +21,18 @@ namespace Tests
                     exe + " shows no main window \"" + mainTitle + "\":\n" + ProgramRun.Windows());
                 Assert.False(run.HasExited);
             }
+        }
+
+        [Fact]
+        public void ViewerStartsWithItsMainWindow()
+        {
+            Starts("ARM.exe", "Arm.cfg", (int)viewer::ARM.AppList.ARM, viewer::ARM.Properties.CommonResource.cMainARM);
+        }
+
+        [Fact]
+        public void ConfStartsWithItsMainWindow()
+        {
+            Starts("Conf.exe", "Conf.cfg", (int)conf::ARM.AppList.CONF, conf::ARM.Properties.CommonResource.cConfForm);
         }
 
         [Fact]
