@@ -27,6 +27,28 @@ namespace ComponentFactory.Krypton.Toolkit
     /// <summary>Only constructed by the code; holds no items.</summary>
     public class KryptonContextMenuItems : Component { }
 
+    internal static class LabelFonts
+    {
+        internal static Font For(LabelStyle style, Font current)
+        {
+            switch (style)
+            {
+                case LabelStyle.BoldControl:
+                case LabelStyle.BoldPanel:
+                case LabelStyle.GroupBoxCaption:
+                    return new Font(current, FontStyle.Bold);
+                case LabelStyle.TitleControl:
+                case LabelStyle.TitlePanel:
+                    return new Font(current.FontFamily, 12F, FontStyle.Bold);
+                case LabelStyle.ItalicControl:
+                case LabelStyle.ItalicPanel:
+                    return new Font(current, FontStyle.Italic);
+                default:
+                    return current;
+            }
+        }
+    }
+
     /// <summary>Base look of Krypton panels: VisualPanel.</summary>
     public class KryptonPanel : Panel, ISupportInitialize
     {
@@ -62,7 +84,13 @@ namespace ComponentFactory.Krypton.Toolkit
             Values.Changed = () => { if (AutoSize) Size = GetPreferredSize(Size.Empty); Invalidate(); };
             AutoSize = true;
         }
-        public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
+        private LabelStyle _labelStyle = LabelStyle.NormalControl;
+        /// <summary>Bold and title styles show a bold font unless a font was set through the palette.</summary>
+        public LabelStyle LabelStyle
+        {
+            get { return _labelStyle; }
+            set { _labelStyle = value; if (StateCommon.ShortText.Font == null && StateNormal.ShortText.Font == null) Font = LabelFonts.For(value, Font); }
+        }
         public PaletteContent StateCommon { get; private set; }
         public PaletteContent StateNormal { get; private set; }
         public LabelValues Values { get; private set; }
@@ -98,6 +126,7 @@ namespace ComponentFactory.Krypton.Toolkit
             AutoSize = true;
             StateCommon = new PaletteWrapLabel(this);
         }
+        /// <summary>The designer code sets the wrap label's Font itself.</summary>
         public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
         public PaletteWrapLabel StateCommon { get; private set; }
         public PaletteMode PaletteMode { get; set; } = PaletteMode.Global;
@@ -200,7 +229,13 @@ namespace ComponentFactory.Krypton.Toolkit
             StateNormal = new PaletteContent(this);
             Values = new LabelValues(() => Text, v => Text = v, () => Image, v => Image = v);
         }
-        public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
+        private LabelStyle _labelStyle = LabelStyle.NormalControl;
+        /// <summary>Bold and title styles show a bold font unless a font was set through the palette.</summary>
+        public LabelStyle LabelStyle
+        {
+            get { return _labelStyle; }
+            set { _labelStyle = value; if (StateCommon.ShortText.Font == null && StateNormal.ShortText.Font == null) Font = LabelFonts.For(value, Font); }
+        }
         public PaletteContent StateCommon { get; private set; }
         public PaletteContent StateNormal { get; private set; }
         public LabelValues Values { get; private set; }
@@ -225,7 +260,13 @@ namespace ComponentFactory.Krypton.Toolkit
             AutoSize = true;
             Values = new LabelValues(() => Text, v => Text = v, () => Image, v => Image = v);
         }
-        public LabelStyle LabelStyle { get; set; } = LabelStyle.NormalControl;
+        private LabelStyle _labelStyle = LabelStyle.NormalControl;
+        /// <summary>Bold and title styles show a bold font unless a font was set through the palette.</summary>
+        public LabelStyle LabelStyle
+        {
+            get { return _labelStyle; }
+            set { _labelStyle = value; Font = LabelFonts.For(value, Font); }
+        }
         public LabelValues Values { get; private set; }
         public VisualOrientation CheckPosition
         {
