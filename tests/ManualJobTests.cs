@@ -37,18 +37,25 @@ namespace Tests
             }
         }
     
-        /// <summary>MainW as Program creates it, with the DB the login opened, and one reading row of point 3 (A+)
-        /// in the readings grid the way RefreshGridData lays it out, its value typed in (tag 1).</summary>
-        static MainW ReadingsGrid(DateTime day, object value)
+        /// <summary>MainW as Program creates it, before its Load: the DB the login opened.</summary>
+        static MainW Main()
         {
             var dm = Jobs.ManualDb();
+            var w = new MainW();
             // MainW_Load's own first step: a dot as the decimal separator.
             var ci = (System.Globalization.CultureInfo)System.Threading.Thread.CurrentThread.CurrentCulture.Clone();
             ci.NumberFormat.NumberDecimalSeparator = ".";
             System.Threading.Thread.CurrentThread.CurrentCulture = ci;
-            var w = new MainW();
             MainVar.mainForm = w;
             typeof(MainW).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(w, dm);
+            return w;
+        }
+
+        /// <summary>MainW with one reading row of point 3 (A+) in the readings grid the way RefreshGridData lays
+        /// it out, its value typed in (tag 1).</summary>
+        static MainW ReadingsGrid(DateTime day, object value)
+        {
+            var w = Main();
             Jobs.Set(w, "dtAuto", "Value", day);
             var grid = Jobs.Field<DataGridView>(w, "gridAuto");
             grid.Rows.Add("Consumer 3", "A+", value, null, null, null, 3, 1, 107);
@@ -75,6 +82,69 @@ namespace Tests
             finally
             {
                 Jobs.ClearDay(3, day.AddDays(-1), 3);
+            }
+        }
+    
+        // M8: a half-hour value typed for 01:00-01:30 is saved into the profile as a manual value of that interval.
+        [Fact]
+        public void HalfHourValueIsSaved()
+        {
+            var day = new DateTime(2030, 6, 10);
+            Jobs.ClearDay(3, day, 1);
+            try
+            {
+                using (var w = Main())
+                {
+                    var channels = Jobs.Field<ChannelListControl>(w, "clcDr30");
+                    channels.LoadChannels(MainVar.localDM, 1, false);
+                    channels.SetChannelsStr = "1";
+                    Jobs.Set(w, "dtGr30", "Value", day);
+                    var grid = Jobs.Field<DataGridView>(w, "gridGr30");
+                    int r = grid.Rows.Add();
+                    grid[0, r].Value = "Consumer 3";
+                    grid["idFid", r].Value = 3;
+                    grid["koef30", r].Value = 1;
+                    grid[4, r].Value = "6.5";
+                    grid[4, r].Tag = 1;
+                    Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
+                }
+                Assert.Equal(6.5, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
+                Assert.Equal(107, Jobs.Sql("select rcode from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
+            }
+            finally
+            {
+                Jobs.ClearDay(3, day, 1);
+            }
+        }
+
+        // M10: unmetered consumption for a period is spread evenly over its intervals as manual values.
+        [Fact]
+        public void UnmeteredConsumptionIsSpread()
+        {
+            var day = new DateTime(2030, 7, 10);
+            Jobs.ClearDay(3, day, 2);
+            try
+            {
+                using (var w = Main())
+                {
+                    var grid = Jobs.Field<DataGridView>(w, "grTn");
+                    int r = grid.Rows.Add();
+                    grid["idFider", r].Value = 3;
+                    grid["dr", r].Value = 1;
+                    grid["dt1", r].Value = day.AddHours(10);
+                    grid["dt2", r].Value = day.AddHours(12);
+                    grid["itv", r].Value = 30;
+                    grid["potr", r].Value = "10";
+                    grid[3, r].Tag = 1;
+                    Jobs.Call(w, "btTnPost_Click", w, EventArgs.Empty);
+                }
+                Assert.Equal(4L, Jobs.Sql("select count(*) from d_gr where idfiders = 3 and dr = 1 and dt >= @p0 and dt < @p1 and val = 2.5 and rcode = 107", day.AddHours(10), day.AddHours(12)));
+                Assert.Equal(4L, Jobs.Sql("select count(*) from d_gr where idfiders = 3 and dt >= @p0 and dt < @p1", day, day.AddDays(2)));
+                Assert.Equal(21, Jobs.Sql("select ind from d_gr where idfiders = 3 and dt = @p0", day.AddHours(10)));
+            }
+            finally
+            {
+                Jobs.ClearDay(3, day, 2);
             }
         }
     }
