@@ -37,6 +37,8 @@ namespace Common
 		public List<FiderQualityParam> QualityParamsList;
 
 		public int SortNum;
+		public bool FilterGroup, FilterGroup2, FilterGroup3, FilterFider;
+		public int GroupNum, GroupNum2, GroupNum3, GroupNum4;
 		public bool UseSufix;
 		public double Koef;
 		/// <summary>
