@@ -33,7 +33,7 @@ namespace Tests
             return "<?xml version=\"1.0\"?><Config><Server>127.0.0.1</Server><DataBase>EnergoCenter</DataBase><DB_TYPE>PG</DB_TYPE>"
                 + "<ecUser>postgres</ecUser><ecPassword>" + enc("postgres") + "</ecPassword>"
                 + "<UserName>" + user + "</UserName><isStorePwd>true</isStorePwd><Password>" + enc(password) + "</Password>"
-                + "<autoLogin>true</autoLogin></Config>";
+                + "<autoLogin>true</autoLogin><wSize><Width>1000</Width><Height>700</Height></wSize></Config>";
         }
 
         public bool HasExited => process.HasExited;

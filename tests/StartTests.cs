@@ -1,6 +1,7 @@
 extern alias viewer;
 extern alias manual;
 extern alias conf;
+extern alias mail;
 using Xunit;
 
 namespace Tests
@@ -39,6 +40,12 @@ namespace Tests
         public void EcManualStartsWithItsMainWindow()
         {
             Starts("ecManual.exe", "ecManual.cfg", (int)manual::ARM.AppList.MANUAL, manual::ARM.Properties.CommonResource.cMainManual);
+        }
+
+        [Fact]
+        public void MailServerStartsWithItsMainWindow()
+        {
+            Starts("MailServer.exe", "MailServer.cfg", (int)mail::ARM.AppList.MAILSERV, mail::ARM.Properties.CommonResource.cMaketServer);
         }
     }
 }
