@@ -327,18 +327,18 @@ namespace ARM
         public Setup(DM dm) : base(dm, CommonResource.mnSetupSysParam, "1 = 1") { }
     }
 
-    /// <summary>Channels (t_channels).</summary>
+    /// <summary>Channels (t_channels: node, parameter, name).</summary>
     public class ChannelsConf : ConfVocab
     {
         public ChannelsConf(DM dm)
             : base(MainVar.ConfReadOnly, false, CommonResource.lblCanals, "t_channels", "k",
-                "select 0 as k, dr, cname, paramref, noderef, etype from t_channels order by noderef, dr",
-                CommonResource.cChannel, CommonResource.cName, CommonResource.cParam, CommonResource.cNode, CommonResource.cTypeResurs)
+                "select 0 as k, noderef, paramref, cname from t_channels order by noderef, paramref",
+                CommonResource.cNode, CommonResource.cParam, CommonResource.cName)
         {
             AutoKey = false;
-            InsStr = "insert into t_channels (dr, cname, paramref, noderef, etype) values (@p1, @p2, @p3, @p4, @p5)";
-            UpdStr = "update t_channels set dr = @p1, cname = @p2, paramref = @p3, noderef = @p4, etype = @p5 where dr = @o1 and noderef = @o4";
-            DelStr = "delete from t_channels where dr = @o1 and noderef = @o4";
+            InsStr = "insert into t_channels (noderef, paramref, cname) values (@p1, @p2, @p3)";
+            UpdStr = "update t_channels set noderef = @p1, paramref = @p2, cname = @p3 where noderef = @o1 and paramref = @o2";
+            DelStr = "delete from t_channels where noderef = @o1 and paramref = @o2";
         }
     }
 

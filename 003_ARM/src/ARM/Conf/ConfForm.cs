@@ -456,39 +456,35 @@ namespace ARM
         #endregion
 
         /// <summary>
-        /// Writes the tree that is on screen to the table editor: one row per node with its level,
-        /// name, type, and the meter serial / node id.
+        /// Saves the tree that is on screen to an .xlsx: one row per node with its name (indented
+        /// by level), type and node id.
         /// </summary>
         public void ToExcel()
         {
             List<string[]> rows = new List<string[]>();
             AddRows(CurTree.Nodes, 0, rows);
-            Office.ATableDocument doc = Office.ATableDocument.GetInstance();
-            if (doc == null)
+            using (SaveFileDialog d = new SaveFileDialog { Filter = "Excel (*.xlsx)|*.xlsx", FileName = Text + ".xlsx" })
             {
-                Err.ShowError(CommonResource.cError + "!", CommonResource.mTableEditorErr);
-                return;
-            }
-            try
-            {
-                doc.Create();
-                string[] head = { CommonResource.lblName, CommonResource.lblType, "ID" };
-                for (int c = 0; c < head.Length; c++)
-                    doc.SetCellValue(1, c + 1, head[c]);
-                if (rows.Count > 0)
+                if (d.ShowDialog(this) != DialogResult.OK)
+                    return;
+                try
                 {
-                    string[,] data = new string[rows.Count, head.Length];
-                    for (int i = 0; i < rows.Count; i++)
+                    using (OfficeOpenXml.ExcelPackage p = new OfficeOpenXml.ExcelPackage())
+                    {
+                        OfficeOpenXml.ExcelWorksheet ws = p.Workbook.Worksheets.Add(tcTrees.SelectedTab.Text);
+                        string[] head = { CommonResource.lblName, CommonResource.lblType, "ID" };
                         for (int c = 0; c < head.Length; c++)
-                            data[i, c] = rows[i][c];
-                    doc.SetRangeValue(2, 1, rows.Count + 1, head.Length, data);
+                            ws.Cells[1, c + 1].Value = head[c];
+                        for (int r = 0; r < rows.Count; r++)
+                            for (int c = 0; c < head.Length; c++)
+                                ws.Cells[r + 2, c + 1].Value = rows[r][c];
+                        p.SaveAs(new System.IO.FileInfo(d.FileName));
+                    }
                 }
-                doc.Show();
-                doc.Release();
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(string.Format("{0}: {1}", CommonResource.cError, ex.Message), CommonResource.cError);
+                catch (Exception ex)
+                {
+                    MessageBox.Show(string.Format("{0}: {1}", CommonResource.cError, ex.Message), CommonResource.cError);
+                }
             }
         }
 
