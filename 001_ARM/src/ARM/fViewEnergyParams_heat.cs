@@ -1286,12 +1286,12 @@ where f.idfiders in ({0})";
             }
 
             // всё что отсюда и ниже для того, чтобы результирующие колонки числа в начале всегда выравнивал по центру.
-            this.grdDataView.Columns["ColT1"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            this.grdDataView.Columns["ColT2"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            this.grdDataView.Columns["ColdT"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            this.grdDataView.Columns["ColV1"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            this.grdDataView.Columns["ColV2"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            this.grdDataView.Columns["ColdV"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            this.grdDataView.Columns["colT1"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            this.grdDataView.Columns["colT2"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            this.grdDataView.Columns["coldT"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            this.grdDataView.Columns["colV1"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            this.grdDataView.Columns["colV2"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            this.grdDataView.Columns["coldV"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 
             if (dt != null)
             {

@@ -1072,9 +1072,10 @@ ORDER BY {16}{14}", MainVar.FuncPrefix, isSerialExist ? "1 <> 1" : "1 = 1", Main
                         }
                     }
 
-                    // Rows.Add(ItemArray) maps query fields to columns by position. Field order in
+                    // Rows.Add(ItemArray) maps query fields to columns by position (fields past the last column are
+                    // dropped, as .NET does; Mono throws on them). Field order in
                     // each query must match the order in which columns are added above.
-                    int rIndex = gridPokaz.Rows.Add(dr.ItemArray);
+                    int rIndex = gridPokaz.Rows.Add(dr.ItemArray.Take(gridPokaz.ColumnCount).ToArray());
                     if (cbPokaz.SelectedIndex == 1 || cbPokaz.SelectedIndex == 2)
                     {
                         int rCode;
@@ -1246,7 +1247,7 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
                     double[] tfB = new double[4];
                     foreach (DataRow dr in ds.Tables[dataName].Rows)
                     {
-                        int rIndex = gridPokaz.Rows.Add(dr.ItemArray);
+                        int rIndex = gridPokaz.Rows.Add(dr.ItemArray.Take(gridPokaz.ColumnCount).ToArray());
                         if (isTarif && gridPokaz.Rows[rIndex].Cells["bval"].Value.ToString() != "" && gridPokaz.Rows[rIndex].Cells["eval"].Value.ToString() != "")
                         {
                             // Group multipliers are parsed as int, so a fractional multiplier
