@@ -25,6 +25,13 @@ namespace ARM
             Manual = 1
         }
 
+        /// <summary>Режим расчёта, столбец calcmode таблицы t_calc: 0 - стандартный расчёт, 1 - расчёт сценариев</summary>
+        public static class RecalcCalcModes
+        {
+            public const int NORMAL = 0;
+            public const int SCRIPT = 1;
+        }
+
         /// <summary>
         /// Values match the typefill column of t_fill. FillMeterData and FillMeterCommPrognosisDr
         /// each map only some of them; an unmapped number leaves Evenly.
