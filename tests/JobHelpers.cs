@@ -29,6 +29,7 @@ namespace Tests
                 var dm = new DM();
                 if (!dm.Connect()) throw new Exception("connect");
                 MainVar.localDM = dm;
+                MainVar.DB_VERS = MainVar.GetParamStr("DB_VERSION");
             }
             return MainVar.localDM;
         }

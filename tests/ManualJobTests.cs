@@ -147,5 +147,53 @@ namespace Tests
                 Jobs.ClearDay(3, day, 2);
             }
         }
+    
+        // M15: reading the relay state queues the command for the point's meter on its port in remotetasks;
+        // the state the requester writes back is shown (and can be toggled), an error answer leaves it unknown.
+        [Theory]
+        [InlineData("1", 1)]
+        [InlineData("error5", -1)]
+        public void RelayStateIsAskedThroughTheRequester(string answer, int shownState)
+        {
+            var dm = Jobs.ManualDb();
+            Jobs.Sql("delete from remotetasks where idport = 9001; delete from t_portdescr where idports = 9001; delete from t_ports where idports = 9001");
+            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport) values (9001, 'Test port', 1); insert into t_portdescr (idports, idfiders) values (9001, 3)");
+            bool stop = false;
+            var requester = new System.Threading.Thread(() =>
+            {
+                while (!stop)
+                {
+                    Jobs.Sql("update remotetasks set isdone = 1, result = @p0 where idport = 9001 and coalesce(isdone, 0) = 0", answer);
+                    System.Threading.Thread.Sleep(200);
+                }
+            });
+            requester.Start();
+            try
+            {
+                using (var f = new ManageDeviceF(dm))
+                {
+                    f.Show();
+                    Application.DoEvents();
+                    // The meter list as RefreshGridData fills it for a point picked in the tree.
+                    var ds = Jobs.Field<System.Data.DataSet>(f, "ds");
+                    dm.ExecQry(ds, "mList", "select idFiders, NameFider from t_Fiders where idFiders = 3");
+                    var meters = Jobs.Field<DataGridView>(f, "grMeters");
+                    meters.DataSource = ds;
+                    meters.DataMember = "mList";
+                    Application.DoEvents();
+                    meters.CurrentCell = meters[0, 0];
+                    Jobs.Call(f, "grMeters_CellClick", null, null);
+                    Jobs.Call(f, "btReadMeterRelayState_Click", f, EventArgs.Empty);
+                    Assert.Equal(shownState, Convert.ToInt32(Jobs.Field<Control>(f, "btSetMeterRelayState").Tag));
+                }
+                Assert.Equal("3 #20", Jobs.Sql("select devlist from remotetasks where idport = 9001"));
+            }
+            finally
+            {
+                stop = true;
+                requester.Join();
+                Jobs.Sql("delete from remotetasks where idport = 9001; delete from t_portdescr where idports = 9001; delete from t_ports where idports = 9001");
+            }
+        }
     }
 }
