@@ -1126,5 +1126,61 @@ where noderef= {0} and dt>={1}  and dt <={2} and substring(month_index from (pos
                 ? id.ToString(System.Globalization.CultureInfo.InvariantCulture)
                 : "null";
         }
+
+        /// <summary>
+        /// Writes the fact volumes of dtBeg's month for each node: the half-hour data of the points
+        /// under the node over the month, summed by voltage class (VOLTAGE_CLASS, 2 when not set)
+        /// and meter group (METER_GROUP 1 = A, 2 = B, 1 when not set) into IBS_VOLUME_F1A .. F2B,
+        /// dated the first of the month. The points and their class and group are those that
+        /// TransferFiderToPlatform moves to ibs_platform.
+        /// </summary>
+        public static void loadVolume(DM dm, List<string> nodeRefs, DateTime dtBeg)
+        {
+            DateTime monthBeg = new DateTime(dtBeg.Year, dtBeg.Month, 1);
+            string monthBegFormat = MainVar.DateToDateFormat(monthBeg);
+            foreach (string nodeRef in nodeRefs)
+            {
+                int nodeId = Convert.ToInt32(nodeRef);
+                double[,] volumes = new double[2, 2];
+                DataTable fiders = dm.ExecQryNE(@"select t.objref, coalesce(p3.paramval, '2') as idClass, coalesce(p4.paramval, '1') as idGroup
+from t_conftree t
+left join t_nodeparam p3 on p3.idnode = t.idnode and p3.paramdenom = 'VOLTAGE_CLASS' and p3.dateval=(select max(dateval) from t_nodeparam pp where pp.idnode = p3.idnode and pp.paramdenom = p3.paramdenom)
+left join t_nodeparam p4 on p4.idnode = t.idnode and p4.paramdenom = 'METER_GROUP' and p4.dateval=(select max(dateval) from t_nodeparam pp where pp.idnode = p4.idnode and pp.paramdenom = p4.paramdenom)
+where t.parentref = {0} and (t.typedenom = 'FIDER' OR t.typedenom = 'LINK')", nodeId);
+                foreach (DataRow row in fiders.Rows)
+                {
+                    int numClass, numGroup;
+                    if (!int.TryParse(row["idClass"].ToString(), out numClass) || !int.TryParse(row["idGroup"].ToString(), out numGroup)
+                        || numClass < 1 || numClass > 2 || numGroup < 1 || numGroup > 2)
+                        continue;
+                    volumes[numClass - 1, numGroup - 1] += FiderMonthVolume(dm, nodeId, row["objref"].ToString(), monthBeg);
+                }
+                for (int i = 1; i < 3; i++)
+                {
+                    for (int j = 1; j < 3; j++)
+                    {
+                        string denom = "IBS_VOLUME_F" + i.ToString() + (j == 1 ? "A" : "B");
+                        dm.ExecCommandNE("delete from t_nodeparam where idnode = {0} and paramdenom = '{1}' and dateval = {2}", nodeId, denom, monthBegFormat);
+                        dm.ExecCommandNE("insert into t_nodeparam (idnode, paramdenom, paramval, dateval, iduser) values ({0}, '{1}', '{2}', {3}, {4})",
+                            nodeId, denom, volumes[i - 1, j - 1].ToString(System.Globalization.CultureInfo.InvariantCulture), monthBegFormat, MainVar.UserInfo.userId);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Metered volume of one point over the month that starts at monthBeg, as getTarifP takes
+        /// a platform point's volume: its half-hour data summed by GetHourGraphForNode.
+        /// </summary>
+        private static double FiderMonthVolume(DM dm, int nodeId, string idFider, DateTime monthBeg)
+        {
+            DataTable hours = GetHourGraphForNode(dm, nodeId, monthBeg, monthBeg.AddMonths(1).AddSeconds(-1), idFider);
+            double volume = 0;
+            if (hours != null)
+                foreach (DataRow row in hours.Rows)
+                    if (row["val"] != DBNull.Value)
+                        volume += Convert.ToDouble(row["val"]);
+            return volume;
+        }
     }
 }

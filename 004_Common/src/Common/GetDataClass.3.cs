@@ -740,7 +740,7 @@ namespace Common
             periodEnd = dtEndB;
           // Element 1 of the alternative balance is taken as the carried amount. Only a positive
           // value counts.
-          double debetByInvoice = getBalansAlternativeItog(dm, Convert.ToInt32(nodeId), contractBegin, periodEnd, billId)[1];
+          double debetByInvoice = ((List<double>) getBalansAlternativeItog(dm, Convert.ToInt32(nodeId), contractBegin, periodEnd, billId))[1];
           if (debetByInvoice > 0.0)
             overpayment = debetByInvoice;
           string monthIndex = dtBegB.Month < 10 ? "0" + dtBegB.Month.ToString() : dtBegB.Month.ToString();
@@ -881,7 +881,7 @@ namespace Common
             periodEnd = dtEndB;
           // Element 0 of the alternative balance is taken as the carried amount here, unlike
           // "1РП", which uses element 1.
-          double creditByInvo = getBalansAlternativeItog(dm, Convert.ToInt32(nodeId), contractBegin, periodEnd, billId)[0];
+          double creditByInvo = ((List<double>) getBalansAlternativeItog(dm, Convert.ToInt32(nodeId), contractBegin, periodEnd, billId))[0];
           if (creditByInvo > 0.0)
             overpayment = creditByInvo;
           string monthIndex = dtBegB.Month < 10 ? "0" + dtBegB.Month.ToString() : dtBegB.Month.ToString();
@@ -947,6 +947,31 @@ namespace Common
       // A type not matched by the switch still returns the new id, leaving a bill that holds only
       // the operator name row.
       return billId;
+    }
+
+    /// <summary>
+    /// Writes ibs_volumes.vol_fact of dtBeg's month for each node's points in ibs_platform that
+    /// are open at the month start: the point's metered volume over the month. A missing row is
+    /// added as the tariff code adds it, an existing one gets the new volume.
+    /// </summary>
+    public static void loadVolumeP(DM dm, List<string> nodeRefs, DateTime dtBeg)
+    {
+      DateTime monthBeg = new DateTime(dtBeg.Year, dtBeg.Month, 1);
+      string monthBegFormat = MainVar.DateToDateFormat(monthBeg);
+      string nowFormat = MainVar.DateToDateTimeFormat(DateTime.Now);
+      foreach (string nodeRef in nodeRefs)
+      {
+        int nodeId = Convert.ToInt32(nodeRef);
+        foreach (DataRow row in dm.ExecQryNE(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", (object) nodeId, (object) monthBegFormat).Rows)
+        {
+          int fiderId = Convert.ToInt32(row["idfiders"]);
+          string volume = FiderMonthVolume(dm, nodeId, fiderId.ToString(), monthBeg).ToString(CultureInfo.InvariantCulture);
+          if (dm.GetNumberNE("select count (*) from ibs_volumes  where noderef={0} and idfiders = {1} AND dt_period = {2} ", (object) nodeId, (object) fiderId, (object) monthBegFormat) < 1)
+            dm.ExecCommandNE("insert into ibs_volumes (noderef, idfiders, dt_period, vol_decl, vol_corr_prev, vol_corr_cur, vol_fact, edit_user, dateedit, id_zn) values({0},{1},{2},0,0,0,{3},{4},{5}, 1001) ", (object) nodeId, (object) fiderId, (object) monthBegFormat, (object) volume, (object) MainVar.UserInfo.userId, (object) nowFormat);
+          else
+            dm.ExecCommandNE("update ibs_volumes set vol_fact = {3}, edit_user = {4}, dateedit = {5} where noderef = {0} and idfiders = {1} and dt_period = {2} ", (object) nodeId, (object) fiderId, (object) monthBegFormat, (object) volume, (object) MainVar.UserInfo.userId, (object) nowFormat);
+        }
+      }
     }
   }
 }
