@@ -205,10 +205,11 @@ INSERT INTO t_mailertree (idnode, namenode, objref, parentref, sortnum) VALUES
 
 ------------------------------------------------------------------------------------------
 -- sample data: 30-minute profile (d_gr30), meter interval values (d_gr) and midnight readings
--- (d_autoread) for A+ and A- of the three points, from 31 days ago up to today
+-- (d_autoread) for A+ and A- of the three points, from 31 days ago up to today; no losses, so
+-- the value without losses (real_val2) equals the value with them (real_val)
 ------------------------------------------------------------------------------------------
 INSERT INTO d_gr30 (val, real_val, real_val2, val_pokaz, rcode, idfiders, dt, ind, dr, h25, integrity, pr_val)
-SELECT v, v, null, null, 100, f, dt,
+SELECT v, v, v, null, 100, f, dt,
        (extract(hour FROM dt) * 2 + extract(minute FROM dt) / 30)::integer + 1, d, 0, 100, null
   FROM generate_series(1, 3) f, generate_series(1, 2) d,
        generate_series(current_date - 31, current_date + interval '23 hours 30 minutes', interval '30 minutes') dt,
