@@ -454,6 +454,25 @@ namespace Common
 
         #endregion
 
+        /// <summary>
+        /// SendMessage on Windows. Elsewhere user32 is not there, so the message is handed to the
+        /// window procedure of the control on its own thread, as ecLogger does.
+        /// </summary>
+        private static void SendToWindow(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                SendMessage(hWnd, msg, wParam, lParam);
+                return;
+            }
+            System.Windows.Forms.Control window = System.Windows.Forms.Control.FromHandle(hWnd);
+            if (window == null || window.IsDisposed) return;
+            System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(hWnd, msg, wParam, lParam);
+            System.Reflection.MethodInfo wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            Action deliver = () => wndProc.Invoke(window, new object[] { m });
+            if (window.InvokeRequired) window.Invoke(deliver); else deliver();
+        }
+
         #region Exception Handling
 
         /// <summary>
@@ -644,7 +663,7 @@ namespace Common
 
                         if (useSendMessage && Program.GUIMainWnd != IntPtr.Zero)
                         {
-                            SendMessage(Program.GUIMainWnd, WM_USER, System.Runtime.InteropServices.Marshal.StringToBSTR(timestampToWrite), IntPtr.Zero);
+                            SendToWindow(Program.GUIMainWnd, WM_USER, System.Runtime.InteropServices.Marshal.StringToBSTR(timestampToWrite), IntPtr.Zero);
                         }
                         if (useSendMessage && Program.form != null)
                         {
@@ -660,9 +679,9 @@ namespace Common
                         {
                             if (Program.form.SelectedTransportLogDate.Date == DateTime.Now.Date)
                             {
-                                // SendMessage blocks until the main window procedure returns, so
+                                // SendToWindow blocks until the main window procedure returns, so
                                 // the log lock is held during that time.
-                                SendMessage(Program.GUIMainWnd, WM_USER, System.Runtime.InteropServices.Marshal.StringToBSTR(strToWrite), IntPtr.Zero);
+                                SendToWindow(Program.GUIMainWnd, WM_USER, System.Runtime.InteropServices.Marshal.StringToBSTR(strToWrite), IntPtr.Zero);
                             }
                         }
 

@@ -46,7 +46,7 @@ namespace MailServer.Parser
         f => grouping == "Gr30" && rowNum < 50 ? "0" + f.Val[rowNum].Dt.ToString("HH:mm") :
           grouping == "Gr60" && rowNum < 24 ? "0" + f.Val[rowNum].Dt.ToString("HH:mm") :
           grouping == "Gr15" && rowNum < 96 ? "0" + f.Val[rowNum].Dt.ToString("HH:mm") :
-          ((int)typeof(FiderGrInfo).GetProperty(sort ?? "SortNum").GetValue(f, null)).ToString()
+          ((int)typeof(FiderGrInfo).GetField(sort ?? "SortNum").GetValue(f)).ToString()
         )
         .ThenBy(f =>
           (grouping == "Grp" ? f.GroupNum : 0) == 0 ? f.GroupNum :
