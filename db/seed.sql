@@ -186,8 +186,9 @@ INSERT INTO t_tree (idtree, nametree, etype) VALUES (1, 'Main scheme', 1);
 SELECT setval('t_tree_idtree_seq', 1);
 INSERT INTO t_treemembers (idtree, idmember) VALUES (1, 1), (1, 2), (1, 3);
 
+-- parentref -1: a point that stands in the group itself (not through a subgroup)
 INSERT INTO gr_descr (idgr, namegr, parentref, sortnum, islevel) VALUES (1, 'Substation 1 total', 0, 1, 0);
-INSERT INTO gr_sostav (idgr, idfiders, dr, znak) VALUES (1, 1, 1, 1), (1, 2, 1, 1);
+INSERT INTO gr_sostav (idgr, idfiders, dr, znak, parentref) VALUES (1, 1, 1, 1, -1), (1, 2, 1, 1, -1);
 
 -- mail server: one e-mail transport (sector 1, empty time window, so the scheduler never
 -- runs it on its own) with one inactive task sending the profile of the two feeders
