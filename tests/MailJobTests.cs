@@ -1,0 +1,174 @@
+extern alias mail;
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+using M = mail::ARM;
+
+namespace Tests
+{
+    /// <summary>
+    /// MailServer's send job (a task run by hand, as ms_remoterequest or the task list starts it):
+    /// BackgroundTask builds the task's maket from the DB and sends it by the transport's SMTP server,
+    /// here a small one the test runs on 127.0.0.1.
+    /// </summary>
+    [Collection("programs")]
+    public class MailJobTests
+    {
+        static readonly DateTime Day = new DateTime(2030, 8, 10);
+        static readonly string Outbox = Path.Combine(Path.GetTempPath(), "mailjob-outbox");
+
+        /// <summary>What MainF_Load leaves for the send job: the DB login and Program.dbManager.</summary>
+        static void MailDb()
+        {
+            M.MainVar.CurrentAppName = M.AppList.MAILSERV;
+            M.MainVar.isService = true; // no message boxes
+            M.Config.Instance.DB_TYPE = "PG";
+            M.MainVar.cDB_TYPE = "PG";
+            if (M.MainVar.localDM == null)
+            {
+                M.MainVar.ConStr = ProgramRun.ConStr;
+                var dm = new M.DM();
+                if (!dm.Connect()) throw new Exception("connect");
+                M.MainVar.localDM = dm;
+                M.MainVar.DB_VERS = M.MainVar.GetParamStr("DB_VERSION");
+            }
+            var asm = typeof(M.MainVar).Assembly;
+            asm.GetType("ARM.Program").GetField("dbManager").SetValue(null, asm.GetType("Common.dbManager").GetMethod("newInstance").Invoke(null, null));
+        }
+
+        /// <summary>An e-mail transport to 127.0.0.1:port and an XML-maket task sending the readings of points 1 and 2.</summary>
+        static void Task(int port)
+        {
+            Clean();
+            Jobs.Sql("insert into ms_maket (idmaket, maketname, idclass, is_sql) select 6, 'XML', '6', 0 where not exists (select 1 from ms_maket where idmaket = 6)");
+            Jobs.Sql("insert into ms_transport (idtransport, transportname, direction, idsector, periodity, week_schedule, retry_number, connection_start, connection_finish, combine_bitmap, email_sender, email_smtp_addres, email_smtp_port, outbox)"
+                + " values (901, 'Test e-mail', 'O', 1, 0, 0, 0, '00:00', '00:00', 1, 'arm@localhost', '127.0.0.1', @p0, @p1)", port, Outbox);
+            Jobs.Sql("insert into ms_tasks (idtask, taskname, idmaket, idtransport, combine_bitmap, filemask, email_addres_list, email_subject, draplus, draminus)"
+                + " values (901, 'Test readings', 6, 901, 0, 'readings', 'operator@localhost', 'Readings', 1, 0)");
+            Jobs.Sql("insert into ms_mailfiders (idtask, subelement_id, subelement_type, codeinmaket, draplus, sortnum) values (901, 1, 'F', '62Z0000000000011', 1, 1), (901, 2, 'F', '62Z0000000000022', 1, 2)");
+            // the day's readings: the maket of a day takes the readings at its end
+            Jobs.Sql("insert into d_autoread (idfiders, dt, dr, zn1, zn2, zn3, zn4, rcode) values (1, @p0, 1, 1500, 900, 600, 0, 100), (2, @p0, 1, 2500, 1500, 1000, 0, 100)", Day.AddDays(1));
+        }
+
+        static void Clean()
+        {
+            Jobs.Sql("delete from ms_archive where idtask = 901; delete from ms_mailfiders where idtask = 901; delete from ms_tasks where idtask = 901; delete from ms_transport where idtransport = 901");
+            Jobs.ClearDay(1, Day, 2);
+            Jobs.ClearDay(2, Day, 2);
+            if (Directory.Exists(Outbox)) Directory.Delete(Outbox, true);
+        }
+
+        /// <summary>A one-connection SMTP server; refuseSender answers MAIL FROM with 554. Returns what it was sent.</summary>
+        sealed class Smtp : IDisposable
+        {
+            readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            readonly Thread thread;
+            public readonly StringBuilder Received = new StringBuilder();
+            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+
+            public Smtp(bool refuseSender)
+            {
+                listener.Start();
+                thread = new Thread(() =>
+                {
+                    try
+                    {
+                        using (var client = listener.AcceptTcpClient())
+                        using (var stream = client.GetStream())
+                        using (var reader = new StreamReader(stream, Encoding.ASCII))
+                        using (var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
+                        {
+                            stream.ReadTimeout = 30000;
+                            writer.WriteLine("220 localhost test");
+                            for (string line; (line = reader.ReadLine()) != null;)
+                            {
+                                string cmd = line.ToUpperInvariant();
+                                if (cmd.StartsWith("EHLO")) { writer.WriteLine("250-localhost"); writer.WriteLine("250 8BITMIME"); }
+                                else if (cmd.StartsWith("MAIL") && refuseSender) writer.WriteLine("554 refused");
+                                else if (cmd.StartsWith("DATA"))
+                                {
+                                    writer.WriteLine("354 go on");
+                                    for (string d; (d = reader.ReadLine()) != null && d != ".";) Received.AppendLine(d);
+                                    writer.WriteLine("250 queued");
+                                }
+                                else if (cmd.StartsWith("QUIT")) { writer.WriteLine("221 bye"); break; }
+                                else { if (cmd.StartsWith("RCPT")) Received.AppendLine(line); writer.WriteLine("250 OK"); }
+                            }
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true };
+                thread.Start();
+            }
+
+            public void Dispose()
+            {
+                listener.Stop();
+                thread.Join(5000);
+            }
+        }
+
+        static mail::Common.ETaskResult Run()
+        {
+            MailDb();
+            using (var t = new M.GUI.BackgroundTask(M.GUI.BgTaskType.ByTaskId, 901, Day, true, mail::Common.UPPDManualStep.NONE))
+                return t.TasksProcessing();
+        }
+
+        // S3: a task run by hand builds the XML maket of its points' readings and e-mails it to the task's address.
+        [Fact]
+        public void TaskMaketIsMailed()
+        {
+            try
+            {
+                string mailText;
+                using (var smtp = new Smtp(false))
+                {
+                    Task(smtp.Port);
+                    Assert.Equal(mail::Common.ETaskResult.AllOk, Run());
+                    smtp.Dispose();
+                    mailText = smtp.Received.ToString();
+                }
+                Assert.Contains("RCPT TO:<operator@localhost>", mailText);
+                var message = MimeKit.MimeMessage.Load(new MemoryStream(Encoding.ASCII.GetBytes(mailText.Substring(mailText.IndexOf('\n') + 1))));
+                Assert.Equal("Readings", message.Subject);
+                var part = message.Attachments.OfType<MimeKit.MimePart>().Single(a => a.FileName == "readings.xml");
+                var xml = new MemoryStream();
+                part.Content.DecodeTo(xml);
+                var package = System.Xml.Linq.XElement.Parse(Encoding.UTF8.GetString(xml.ToArray()).TrimStart('\uFEFF'));
+                Assert.Equal("2030-08-10", (string)package.Attribute("Date"));
+                var counter = package.Elements("Counter").Single(c => (string)c.Attribute("Number") == "100002");
+                Assert.Equal("2500", (string)counter.Elements("Scale").Single(s => s.Attribute("ZoneType") == null).Attribute("Value"));
+                Assert.Equal("1500", (string)counter.Elements("Scale").Single(s => (string)s.Attribute("ZoneType") == "1").Attribute("Value"));
+                Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archive where idtask = 901 and dtdata = @p0", Day));
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        // S3: a server that refuses the mail makes the run a transport error.
+        [Fact]
+        public void RefusedMailIsATransportError()
+        {
+            try
+            {
+                using (var smtp = new Smtp(true))
+                {
+                    Task(smtp.Port);
+                    Assert.Equal(mail::Common.ETaskResult.TransportError, Run());
+                }
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+    }
+}
