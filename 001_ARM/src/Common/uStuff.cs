@@ -457,6 +457,25 @@ namespace Common
           IntPtr lParam);
         public static int WM_USER = 2001;
 
+        /// <summary>
+        /// SendMessage on Windows. Under Mono user32's SendMessage does nothing, so the message is
+        /// handed straight to the window's WndProc on its own thread, as ecLogger does.
+        /// </summary>
+        static void SendToWindow(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                SendMessage(hWnd, msg, wParam, lParam);
+                return;
+            }
+            System.Windows.Forms.Control window = System.Windows.Forms.Control.FromHandle(hWnd);
+            if (window == null || window.IsDisposed) return;
+            System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(hWnd, msg, wParam, lParam);
+            MethodInfo wndProc = typeof(System.Windows.Forms.Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            Action deliver = () => wndProc.Invoke(window, new object[] { m });
+            if (window.InvokeRequired) window.Invoke(deliver); else deliver();
+        }
+
         static object _lockObject = new object();
 
         #region Обработка исключений
@@ -618,13 +637,13 @@ namespace Common
                         {
                             // The BSTR is allocated here and not freed in this method; the
                             // receiving window is expected to free it.
-                            SendMessage(Program.GUIMainWnd, WM_USER, Marshal.StringToBSTR(header), IntPtr.Zero);
+                            SendToWindow(Program.GUIMainWnd, WM_USER, Marshal.StringToBSTR(header), IntPtr.Zero);
                         }
                     }
 
                     // This message is sent regardless of useSendMessage and even when the window
                     // handle is zero.
-                    SendMessage(Program.GUIMainWnd, WM_USER, Marshal.StringToBSTR(messageText), IntPtr.Zero);
+                    SendToWindow(Program.GUIMainWnd, WM_USER, Marshal.StringToBSTR(messageText), IntPtr.Zero);
 
                     FileStream fs = null;
 
