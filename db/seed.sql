@@ -273,6 +273,14 @@ INSERT INTO sqlqry (sql_id, sql_type, sql_str, descr) VALUES
  (500, 'PG', 'update t_schet set idtypeschet = $2 where idschet = $1', 't_schet type (detail insert)'),
  (501, 'PG', 'update t_schet set serial = $1 where idschet = $2', 't_schet serial (detail update)'),
  (502, 'PG', 'update t_schet set idtypeschet = null where idschet = $1', 't_schet type (detail delete)'),
+ (201, 'PG', 'delete from t_schetparam where idschet = $1 and paramname = $2; insert into t_schetparam (idschet, paramname, val) values ($1, $2, $3)',
+  'UpdateStartEndPerForMeter: meter, VAL_POKAZ_START*/END* name, reading, label'),
+ (202, 'PG', 'delete from t_schetparam where idschet = $1 and paramname like $2', 'RemoveStartEndPerForMeterCommon: meter, name pattern'),
+ (203, 'PG', 'insert into t_schetparam (idschet, paramname, val) values ($1, $2, $3)', 'Add_t_schetparam: meter, name, value, label'),
+ (204, 'PG', 'delete from t_schetparam where idschet = $1 and paramname = $2', 'Del_t_schetparam: meter, name'),
+ -- the dates come as the to_timestamp(''text'',''format'') expression the forms build
+ (205, 'PG', 'update t_schet set idfiders = $1, idtypeschet = $2, idgrcom = $3, serial = $4, dt_start = to_timestamp(split_part($5, '''''''', 2), split_part($5, '''''''', 4)), dt_end = to_timestamp(split_part($6, '''''''', 2), split_part($6, '''''''', 4)), dt_modify = now() where idschet = $8',
+  'UPDATE_d_schet_dt_start: point, meter type, graph type, serial, start, end (or null), 0, meter'),
  (20001, 'PG', 'insert into sh_groups (gr_id, gr_name) values ($1, $2)', 'sh_groups_Insert'),
  (20002, 'PG', 'update sh_groups set gr_name = $1 where gr_id = $2', 'sh_groups_Update'),
  (20003, 'PG', 'delete from sh_groups where gr_id = $1', 'sh_groups_Delete');
