@@ -151,10 +151,12 @@ INSERT INTO t_channels (noderef, paramref, cname, integration, unitref) VALUES
 ------------------------------------------------------------------------------------------
 -- sample configuration
 ------------------------------------------------------------------------------------------
-INSERT INTO t_fiders (idfiders, idtypefider, namefider, data_set, modify_date, etype, ismanual, eiccode) VALUES
- (1, 1, 'Feeder 1', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000011'),
- (2, 1, 'Feeder 2', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000022'),
- (3, 0, 'Consumer 3', '2024-01-01', '2024-01-01', 1, 1, '62Z0000000000033');
+-- calculation type of a point (the point editor lists the types above 0; 0 = not counted)
+INSERT INTO sp_typecalc (idtypecalc, nametypecalc) VALUES (1, 'Commercial');
+INSERT INTO t_fiders (idfiders, idtypefider, namefider, data_set, modify_date, etype, ismanual, eiccode, idtypecalc) VALUES
+ (1, 1, 'Feeder 1', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000011', 1),
+ (2, 1, 'Feeder 2', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000022', 1),
+ (3, 0, 'Consumer 3', '2024-01-01', '2024-01-01', 1, 1, '62Z0000000000033', 1);
 
 -- drmeter: channels the meter records, bits 1, 2, 4, 8 = A+, A-, R+, R-
 INSERT INTO t_schet (idschet, idfiders, idtypeschet, idgrcom, serial, dt_start, isactive, idsubtypeschet, drmeter) VALUES
