@@ -19,7 +19,7 @@ namespace ARM
         readonly DM dm;
 
         ToolStrip tsMain;
-        ToolStripButton btRefresh, btEdit, btDelete, btExcel;
+        ToolStripButton btRefresh, btEdit, btDelete, btExcel, btMakets;
         ToolStripDropDownButton btAdd;
         SplitContainer split;
         TabControl tcTrees;
@@ -31,6 +31,8 @@ namespace ARM
         AddNodeParams nodeParams;
         Panel panButtons;
         Button btSaveParams;
+
+        static readonly Type MaketsType = typeof(ConfForm).Assembly.GetType("Mailer.Makets");
 
         public ConfForm(DM dm)
         {
@@ -47,6 +49,7 @@ namespace ARM
             btEdit = new ToolStripButton();
             btDelete = new ToolStripButton();
             btExcel = new ToolStripButton();
+            btMakets = new ToolStripButton();
             split = new SplitContainer();
             tcTrees = new TabControl();
             tpConf = new TabPage();
@@ -66,12 +69,16 @@ namespace ARM
             split.SuspendLayout();
             SuspendLayout();
 
-            tsMain.Items.AddRange(new ToolStripItem[] { btRefresh, btAdd, btEdit, btDelete, btExcel });
+            tsMain.Items.AddRange(new ToolStripItem[] { btRefresh, btAdd, btEdit, btDelete, btExcel, btMakets });
             btRefresh.Click += (s, e) => RefreshTree(null);
             btAdd.DropDownOpening += (s, e) => FillAddItems(btAdd.DropDownItems);
             btEdit.Click += (s, e) => EditNode();
             btDelete.Click += (s, e) => DeleteNode();
             btExcel.Click += (s, e) => ToExcel();
+            // The mail tasks window (Mailer.Makets, with AddTask, ChooseObjects, EditMailFider) is
+            // opened by name: the button shows only in a build that holds it.
+            btMakets.Visible = MaketsType != null;
+            btMakets.Click += (s, e) => { Form f = (Form)Activator.CreateInstance(MaketsType, dm); f.MdiParent = MdiParent; f.Show(); };
 
             pmNode.Items.AddRange(new ToolStripItem[] { pmAdd, pmEdit, pmDelete, new ToolStripSeparator(), pmRefresh });
             pmNode.Opening += (s, e) => { FillAddItems(pmAdd.DropDownItems); SetButtons(); };
@@ -148,6 +155,7 @@ namespace ARM
             btEdit.Text = pmEdit.Text = CommonResource.btEdit;
             btDelete.Text = pmDelete.Text = CommonResource.btDelete;
             btExcel.Text = CommonResource.mnExcelExport;
+            btMakets.Text = CommonResource.cMakets;
             btSaveParams.Text = CommonResource.btSave;
             nodeParams.SetLang();
         }
