@@ -195,5 +195,65 @@ namespace Tests
                 Jobs.Sql("delete from remotetasks where idport = 9001; delete from t_portdescr where idports = 9001; delete from t_ports where idports = 9001");
             }
         }
+    
+        /// <summary>Runs TaskF's OK for a new "set relay on" mass task for the two EIC codes.</summary>
+        static void CreateMassTask(string name, bool ignoreWarnings)
+        {
+            var dm = Jobs.ManualDb();
+            using (var f = new TaskF(dm, 0, null))
+            {
+                Jobs.Call(f, "TaskF_Load", f, EventArgs.Empty);
+                Jobs.Set(f, "cbType", "SelectedIndex", (int)eTaskType.SetRelay);
+                Jobs.Set(f, "rbOn", "Checked", true);
+                Jobs.Set(f, "cbIgnoreErr", "Checked", ignoreWarnings);
+                Jobs.Field<TextBox>(f, "edName").Text = name;
+                Jobs.Field<TextBox>(f, "edEicList").Text = "62Z0000000000033\r\n62Z0000000000099";
+                Jobs.Call(f, "btnOK_Click", f, EventArgs.Empty);
+            }
+        }
+
+        static void DropMassTask(string name)
+        {
+            Jobs.Sql("delete from t_massfiders where idtask in (select idtask from t_masstasks where name = @p0); delete from t_masstasks where name = @p0", name);
+        }
+
+        // M16: a new mass task is stored with its type, relay setting and EIC list, and each code becomes a task
+        // point: a known one with its point id, an unknown one with the error.
+        [Fact]
+        public void MassTaskIsCreatedWithItsPoints()
+        {
+            const string name = "Test mass task 1";
+            DropMassTask(name);
+            try
+            {
+                CreateMassTask(name, true);
+                Assert.Equal(2, Jobs.Sql("select type from t_masstasks where name = @p0", name));
+                Assert.Equal("ostate=connected", Jobs.Sql("select data from t_masstasks where name = @p0", name));
+                Assert.Equal("62Z0000000000033, 62Z0000000000099", Jobs.Sql("select listeic from t_masstasks where name = @p0", name));
+                Assert.Equal(3, Jobs.Sql("select f.idf from t_massfiders f join t_masstasks t on t.idtask = f.idtask where t.name = @p0 and f.eiccode = '62Z0000000000033'", name));
+                Assert.Equal(1L, Jobs.Sql("select count(*) from t_massfiders f join t_masstasks t on t.idtask = f.idtask where t.name = @p0 and f.eiccode = '62Z0000000000099' and f.idf is null and f.error like '%62Z0000000000099%'", name));
+            }
+            finally
+            {
+                DropMassTask(name);
+            }
+        }
+
+        // M16: codes with warnings (unknown code, no DCU) keep the task from being stored unless they are ignored.
+        [Fact]
+        public void MassTaskWithWarningsIsNotStored()
+        {
+            const string name = "Test mass task 2";
+            DropMassTask(name);
+            try
+            {
+                CreateMassTask(name, false);
+                Assert.Equal(0L, Jobs.Sql("select count(*) from t_masstasks where name = @p0", name));
+            }
+            finally
+            {
+                DropMassTask(name);
+            }
+        }
     }
 }
