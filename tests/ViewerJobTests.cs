@@ -1,0 +1,107 @@
+extern alias viewer;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using ComponentFactory.Krypton.Navigator;
+using Xunit;
+using viewer::ARM;
+
+namespace Tests
+{
+    /// <summary>
+    /// The viewer's scheme window (ViewForm) and its tabs, opened the way the menu «Учет» opens
+    /// them (MainW.ShowNewForm), with the login's state made in process; checked against the DB.
+    /// </summary>
+    [Collection("programs")]
+    public class ViewerJobTests
+    {
+        /// <summary>MainW.ShowNewForm's scheme window, loaded as its Load handler loads it (the MDI parent stays hidden).</summary>
+        static ViewForm OpenScheme(MainW w)
+        {
+            MainVar.mainForm = w;
+            Config.Instance.cbTreeValue = 0; // no scheme stored by an earlier window: all points
+            Ui.Call(w, "ShowNewForm", w, EventArgs.Empty);
+            var vf = w.MdiChildren.OfType<ViewForm>().Single();
+            Ui.Call(vf, "ViewF_Load", vf, EventArgs.Empty);
+            return vf;
+        }
+
+        static IEnumerable<ViewTreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (ViewTreeNode n in nodes)
+            {
+                yield return n;
+                foreach (var c in Nodes(n.Nodes)) yield return c;
+            }
+        }
+
+        static int[] Points(ViewForm vf)
+        {
+            return Nodes(Ui.Field<TreeControl>(vf, "Tree").SchemeTree.Nodes).Where(n => n.TypeDenom == "FIDER").Select(n => n.IdReal).OrderBy(i => i).ToArray();
+        }
+
+        // A1: the scheme window's tree holds the configured points; choosing a scheme leaves only its members.
+        [Fact]
+        public void SchemeTreeShowsThePointsOfTheChosenScheme()
+        {
+            Ui.ViewerLogin();
+            int scheme = Convert.ToInt32(Jobs.Sql("insert into t_tree (idtree, nametree, etype) values ((select max(idtree) + 1 from t_tree), 'Test scheme A1', 1) returning idtree"));
+            Jobs.Sql("insert into t_treemembers (idtree, idmember) values (@p0, 2)", scheme);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var vf = OpenScheme(w);
+                        Assert.Equal(new[] { 1, 2, 3 }, Points(vf));
+                        Ui.Call(vf, "RefreshSchemesList", false);
+                        Ui.Field<viewer::ARM.Common.SchemeSelect>(vf, "schemeSelect").SelectedValue = scheme;
+                        Ui.Call(vf, "RefreshFiderTree");
+                        Assert.Equal(new[] { 2 }, Points(vf));
+                    }
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from t_treemembers where idtree = @p0; delete from t_tree where idtree = @p0", scheme);
+            }
+        }
+
+        // A3: the consumption tab sums the point's half-hour values of the chosen day.
+        [Fact]
+        public void ConsumptionOfADayIsTheSumOfItsHalfHours()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 2, 3);
+            Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+            // 48 half-hours of A+ worth 0.5, 1.0, ... 24.0 (sum 588); real_val2 is the value without losses
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select 1, @p0 + (i - 1) * interval '30 minutes', i, 1, i * 0.5, i * 0.5, i * 0.5, 100, 0 from generate_series(1, 48) i", day);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var vf = OpenScheme(w);
+                        var tree = Ui.Field<TreeControl>(vf, "Tree");
+                        tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == 1), true);
+                        var f = (fViewConsumption)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+                        Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 0;
+                        Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
+                        Ui.Call(f, "timRefresh_Tick", f, EventArgs.Empty);
+                        // one row: the point's A+ (drs2 holds the channel number)
+                        var row = Ui.Field<DataGridView>(f, "gridPotr").Rows.Cast<DataGridViewRow>().Single();
+                        Assert.Equal("1", Convert.ToString(row.Cells["drs2"].Value));
+                        Assert.Equal(588.0, double.Parse(Convert.ToString(row.Cells["real_val"].Value), System.Globalization.CultureInfo.InvariantCulture), 6);
+                    }
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+            }
+        }
+    }
+}
