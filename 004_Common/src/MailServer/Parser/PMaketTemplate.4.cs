@@ -362,9 +362,10 @@ namespace MailServer.Parser
                             case "body":
                                 // If body opens inside another block, that block gets a
                                 // placeholder and an argument that points at the body block. The
-                                // body records it as its parent so it can be nested.
+                                // body records it as its parent so it can be nested. At the top
+                                // level the lookup gives the body itself, which is not its own parent.
                                 var rootBodyElemInd = MethodExtensions.GetWorkingElem(workingArrays, templateType, currentGroup);
-                                if (rootBodyElemInd != null)
+                                if (rootBodyElemInd != null && !string.IsNullOrEmpty(currentGroup))
                                 {
                                     rootBodyElemInd.Template += ("{" + MethodExtensions.GetCount(argsCounts, currentGroup, 1).ToString() + "}");
                                     MethodExtensions.GetWorkingElem(workingArrays, templateType, currentGroup).ArgList.Add(new TagInfo { Grouping = MethodExtensions.GetWorkingElem(workingArrays, Common.WPTemplateType.Body, null) });

@@ -28,9 +28,9 @@ namespace MailServer.Parser
     private string DoDeParsingTemplate(IEnumerable<FiderGrInfo> fidersList, List<TemplateWorkingPart> workingArray, string grouping, DateTime date, bool wo4950HalfHour, ERoundType roundType,
       int roundPlace, bool suppressEmptySummerHour, bool suppressEmptyRows)
     {
-      // Rows come from the body template or from the group border template whose name matches the
+      // Rows come from the body template or from the C_GROUP part whose type matches the
       // grouping.
-      TemplateWorkingPart workArr = workingArray.GetWorkingElem(grouping == "body" ? WPTemplateType.Body : WPTemplateType.GroupBorder, grouping);
+      TemplateWorkingPart workArr = workingArray.GetWorkingElem(grouping == "body" ? WPTemplateType.Body : WPTemplateType.C_Group, grouping);
       // A leading "-" in Sort reverses order: "-GroupNum" gives sortDesc -1 and sort "GroupNum".
       int sortDesc = workArr.Sort?.StartsWith("-") ?? false ? -1 : 1;
       string sort = workArr.Sort?.TrimStart('-');
