@@ -117,6 +117,39 @@ namespace Tests
             }
         }
 
+        // M6: an hourly value typed for 14:00-15:00 is split over the meter's two half-hours of the profile.
+        [Fact]
+        public void HourValueIsSplitIntoHalfHours()
+        {
+            var day = new DateTime(2030, 6, 20);
+            Jobs.ClearDay(3, day, 1);
+            try
+            {
+                using (var w = Main())
+                {
+                    var channels = Jobs.Field<ChannelListControl>(w, "clcDr");
+                    channels.LoadChannels(MainVar.localDM, 1, false);
+                    channels.SetChannelsStr = "1";
+                    Jobs.Set(w, "dtGr", "Value", day);
+                    var grid = Jobs.Field<DataGridView>(w, "gridGr");
+                    int r = grid.Rows.Add();
+                    grid[0, r].Value = "Consumer 3";
+                    grid["edFid_gr", r].Value = 3;
+                    grid["koef60", r].Value = 1;
+                    grid[16, r].Value = "10";
+                    grid[16, r].Tag = 1;
+                    Jobs.Call(w, "btPostGr_Click", w, EventArgs.Empty);
+                }
+                Assert.Equal(5.0, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(14)));
+                Assert.Equal(5.0, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(14.5)));
+                Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
+            }
+            finally
+            {
+                Jobs.ClearDay(3, day, 1);
+            }
+        }
+
         // M10: unmetered consumption for a period is spread evenly over its intervals as manual values.
         [Fact]
         public void UnmeteredConsumptionIsSpread()
