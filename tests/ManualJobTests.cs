@@ -1,5 +1,6 @@
 extern alias manual;
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using manual::ARM;
@@ -229,6 +230,56 @@ namespace Tests
             }
         }
     
+        static TreeNode Find(TreeNodeCollection nodes, string text)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                if (n.Text.Contains(text)) return n;
+                var f = Find(n.Nodes, text);
+                if (f != null) return f;
+            }
+            return null;
+        }
+
+        // M13: the manual-only choice (Работа › Конфигурация › Только ручной ввод) opens the point tree with the
+        // manual points checked; what is checked on OK becomes the set of manual points.
+        [Fact]
+        public void ManualPointsAreChosenInTheTree()
+        {
+            string shown = null;
+            try
+            {
+                using (var w = Main())
+                {
+                    var timer = new Timer { Interval = 300 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var dlg = Application.OpenForms.OfType<TreeFidersSelect>().FirstOrDefault();
+                        if (dlg == null) return;
+                        timer.Stop();
+                        var tree = Jobs.Field<TreeControl>(dlg, "Tree").SchemeTree;
+                        shown = LoadSelectFidersTree.GetCheckedFiders(tree);
+                        var consumer = Find(tree.Nodes, "Consumer 3");
+                        var feeder = Find(tree.Nodes, "Feeder 2");
+                        if (consumer != null) consumer.Checked = false;
+                        if (feeder != null) feeder.Checked = true;
+                        Jobs.Call(dlg, "btOK_Click", dlg, EventArgs.Empty);
+                    };
+                    timer.Start();
+                    var ended = new System.Threading.Timer(_ => { foreach (Form f in Application.OpenForms.OfType<TreeFidersSelect>().ToList()) f.BeginInvoke((Action)f.Close); }, null, 60000, System.Threading.Timeout.Infinite);
+                    Jobs.Call(w, "mnTreeConfig_Click", w, EventArgs.Empty);
+                    ended.Dispose();
+                    timer.Dispose();
+                }
+                Assert.Equal("3", shown);
+                Assert.Equal("2", Jobs.Sql("select string_agg(idfiders::text, ',') from t_fiders where ismanual = 1"));
+            }
+            finally
+            {
+                Jobs.Sql("update t_fiders set ismanual = case when idfiders = 3 then 1 else 0 end");
+            }
+        }
+
         /// <summary>Runs TaskF's OK for a new "set relay on" mass task for the two EIC codes.</summary>
         static void CreateMassTask(string name, bool ignoreWarnings)
         {
