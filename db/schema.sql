@@ -1458,6 +1458,13 @@ LANGUAGE sql STABLE AS $$ SELECT coalesce((fgetfiderkoefrow(p_idfiders, p_dt)).k
 CREATE FUNCTION fgetfiderkoeful(p_idfiders integer, p_dt timestamptz) RETURNS double precision
 LANGUAGE sql STABLE AS $$ SELECT coalesce((fgetfiderkoefrow(p_idfiders, p_dt)).ku_l, 1) $$;
 
+-- consumption of a point in one direction over [p_dtbeg, p_dtend) that the unbalance analysis
+-- compares: the sum of its 30-minute values with the transformer ratios (null without data)
+CREATE FUNCTION consumptionforunbalance(p_idfiders integer, p_dr integer, p_dtbeg timestamp, p_dtend timestamp)
+RETURNS double precision
+LANGUAGE sql STABLE AS $$
+    SELECT sum(real_val) FROM d_gr30 WHERE idfiders = p_idfiders AND dr = p_dr AND dt >= p_dtbeg AND dt < p_dtend $$;
+
 -- value of a node parameter valid at a moment (latest dateval not after p_dt)
 CREATE FUNCTION nodeparam(p_idnode integer, p_paramdenom varchar, p_dt timestamptz) RETURNS varchar
 LANGUAGE sql STABLE AS $$

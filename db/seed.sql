@@ -151,12 +151,18 @@ INSERT INTO t_channels (noderef, paramref, cname, integration, unitref) VALUES
 ------------------------------------------------------------------------------------------
 -- sample configuration
 ------------------------------------------------------------------------------------------
--- calculation type of a point (the point editor lists the types above 0; 0 = not counted)
-INSERT INTO sp_typecalc (idtypecalc, nametypecalc) VALUES (1, 'Commercial');
+-- calculation type of a point in a node's balance: 10 incoming, 20 outgoing, 40 both (the
+-- unbalance analysis); the point editor lists the types above 0
+INSERT INTO sp_typecalc (idtypecalc, nametypecalc) VALUES (10, 'Incoming'), (20, 'Outgoing'), (40, 'Incoming and outgoing');
 INSERT INTO t_fiders (idfiders, idtypefider, namefider, data_set, modify_date, etype, ismanual, eiccode, idtypecalc) VALUES
- (1, 1, 'Feeder 1', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000011', 1),
- (2, 1, 'Feeder 2', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000022', 1),
- (3, 0, 'Consumer 3', '2024-01-01', '2024-01-01', 1, 1, '62Z0000000000033', 1);
+ (1, 1, 'Feeder 1', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000011', 10),
+ (2, 1, 'Feeder 2', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000022', 20),
+ (3, 0, 'Consumer 3', '2024-01-01', '2024-01-01', 1, 1, '62Z0000000000033', 20);
+-- the channel a point's incoming / outgoing energy is read from (1 A+, 2 A-, 0 none), as the
+-- point editor stores it for its calculation type
+INSERT INTO t_fidersparam (idfiders, paramname, val) VALUES
+ (1, 'CALC_DR_IN', '1'), (1, 'CALC_DR_OUT', '0'), (2, 'CALC_DR_IN', '0'), (2, 'CALC_DR_OUT', '1'),
+ (3, 'CALC_DR_IN', '0'), (3, 'CALC_DR_OUT', '1');
 
 -- drmeter: channels the meter records, bits 1, 2, 4, 8 = A+, A-, R+, R-
 INSERT INTO t_schet (idschet, idfiders, idtypeschet, idgrcom, serial, dt_start, isactive, idsubtypeschet, drmeter) VALUES
