@@ -45,6 +45,14 @@ namespace MailServer.Dispatcher
             }
             if (!string.IsNullOrEmpty(specialFileName) && specialFileName != FileName)
             {
+                // A template maket with an Excel mask is written as an HTML table; its .xlsx is
+                // made from that table.
+                if (!File.Exists(specialFileName) && ARM.MaskEditF.IsExcel(task.FileMask))
+                {
+                    var excel = new HtmlTableToExcel();
+                    if (excel.Load(File.ReadAllText(FileName, Encoding.GetEncoding(1251))))
+                        excel.Save(specialFileName);
+                }
                 File.Delete(FileName);
                 FileName = specialFileName;
             }
