@@ -153,9 +153,10 @@ namespace Tests
             }
         }
 
-        // S3: a server that refuses the mail makes the run a transport error.
+        // S3, S5: a server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
+        // lists the day's log of the transport under its name, showing the refusal.
         [Fact]
-        public void RefusedMailIsATransportError()
+        public void RefusedMailIsATransportErrorInTheTransportLog()
         {
             try
             {
@@ -163,6 +164,17 @@ namespace Tests
                 {
                     Task(smtp.Port);
                     Assert.Equal(mail::Common.ETaskResult.TransportError, Run());
+                }
+                using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                {
+                    Jobs.Set(f, "dtJur", "Value", DateTime.Today);
+                    f.RedrawLogsList(false);
+                    var list = Jobs.Field<System.Windows.Forms.ListBox>(f, "klbLogFilesList");
+                    var item = list.Items.Cast<object>().Single(i => i.GetType().GetProperty("TransportId")?.GetValue(i) as int? == 901);
+                    Assert.Contains("Test e-mail", (string)item.GetType().GetProperty("Name").GetValue(item));
+                    list.SelectedItem = item;
+                    Jobs.Call(f, "klbLogFilesList_SelectedIndexChanged", null, null);
+                    Assert.Contains("refused", Jobs.Field<System.Windows.Forms.Control>(f, "edLog").Text);
                 }
             }
             finally
