@@ -1396,6 +1396,12 @@ CREATE FUNCTION fgetparentnode(p_idnode integer, p_typedenom varchar) RETURNS va
 LANGUAGE sql STABLE AS $$
     SELECT nodename FROM t_conftree WHERE idnode = fgetparentnodeid(p_idnode, p_typedenom)
 $$;
+-- the same from a metering point: name of the nearest node of type p_typedenom above it
+CREATE FUNCTION fgetnamenodetype_veldavo(p_idfiders integer, p_typedenom varchar) RETURNS varchar
+LANGUAGE sql STABLE AS $$
+    SELECT fgetparentnode(c.idnode, p_typedenom) FROM t_conftree c
+     WHERE c.objref = p_idfiders AND c.typedenom IN ('FIDER', 'CALCDATA') LIMIT 1
+$$;
 
 -- request tree ids: p_mode 0 node, ancestors and subtree; 1 node and subtree; 2 node and ancestors
 CREATE FUNCTION reqtree(p_idnode integer, p_mode integer) RETURNS TABLE(id integer)
