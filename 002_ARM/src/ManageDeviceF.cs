@@ -138,8 +138,8 @@ WHERE paramname = 'ETYPE' AND cast(val as int) > 0 AND cast(val as int) IN (SELE
                 string.Format(@"select idFiders,NameFider,{0}fgetfiderpath(idFiders, 0) as path from t_Fiders where idFiders in ({1}) order by 1", MainVar.FuncPrefix, sFiders);
             if (dm.ExecQry(ds, "mList", sql))
             {                
-                grMeters.DataSource = ds;
-                grMeters.DataMember = "mList";
+                // Bound to the table itself: Mono rebinds a grid bound to the whole DataSet when another table of it is reloaded, and loses its values.
+                grMeters.DataSource = ds.Tables["mList"];
             }
         }
 

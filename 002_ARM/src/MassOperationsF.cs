@@ -187,8 +187,8 @@ order by 1", (MainVar.cDB_TYPE=="MS" ? "sa" : "postgres"),
            MainVar.DateToDateFormat(dtBeg.Value), MainVar.DateToDateFormat(dtEnd.Value.AddDays(1)),
            "'completed'");
       if (dm.ExecQry(ds, "Tasks", sql, false, true)) {
-        grTasks.DataSource = ds;
-        grTasks.DataMember = "Tasks";
+        // Bound to the table itself: Mono rebinds a grid bound to the whole DataSet when another table of it is reloaded, and loses its values.
+        grTasks.DataSource = ds.Tables["Tasks"];
         // After rebinding, the row with this id is reselected and scrolled into view. Any failure
         // while doing so is ignored.
         if (id != null) {
@@ -338,8 +338,8 @@ LEFT JOIN t_schetparam p ON p.idschet=s.idschet and p.paramname='SW_VERSION'
 WHERE idTask={1} order by 1,2", 
                                          MainVar.FuncPrefix, 
                                          idTask, MainVar.DbPlus), false)) {
-        grMeters.DataSource = ds;
-        grMeters.DataMember = "Meters";
+        // Bound to the table itself: Mono rebinds a grid bound to the whole DataSet when another table of it is reloaded, and loses its values.
+        grMeters.DataSource = ds.Tables["Meters"];
       }
       refreshButtons();
     }
