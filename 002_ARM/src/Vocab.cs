@@ -139,7 +139,7 @@ namespace ARM
 
         if (VocGrd.Rows.Count > 0)
         {
-          VocGrd.CurrentCell = VocGrd[VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly).Index, 0]; 
+          VocGrd.CurrentCell = VocGrd[(VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly) ?? VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible)).Index, 0]; 
         }
       }
       finally
@@ -363,7 +363,7 @@ namespace ARM
         // Columns exist only after binding, so this must follow RefreshQry.
         SetFields();
         if (VocGrd.Rows.Count > 0)
-          VocGrd.CurrentCell = VocGrd[VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly).Index, 0]; 
+          VocGrd.CurrentCell = VocGrd[(VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly) ?? VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible)).Index, 0]; 
       }
     }
     //----------------------------------------------------------------------------

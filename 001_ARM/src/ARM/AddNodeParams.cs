@@ -335,7 +335,7 @@ FROM sp_typenodeparam tp LEFT JOIN " + tabName + @" np ON tp.paramdenom=np.param
                 }
                 else
                 {
-                    int k = grdParam.Rows.Add(row.ItemArray);
+                    int k = grdParam.Rows.Add(row.ItemArray.Take(grdParam.ColumnCount).ToArray());
                     grdParam.Rows[k].Tag = row["paramtype"].ToString();
 
                     grdParam.Rows[k].Cells[8].Value = currGroup;

@@ -23,6 +23,7 @@ namespace Common
 		public int				IdSession;
 		
 		public int				TaskId;
+		public int				DeepDaysForHistory;
 		public string			TaskName;
 		public int				MaketId;
 		public int				TransportId;

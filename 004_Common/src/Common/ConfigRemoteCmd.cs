@@ -31,6 +31,8 @@ namespace Common
 
         SendAlarmMail =9,
 
+        ExecuteScriptInSetupDB = 10,
+
         /// <summary>
         /// None is 99, well above the real commands, so new commands can take 10 and up.
         /// </summary>
