@@ -301,3 +301,8 @@ INSERT INTO sqlqry (sql_id, sql_type, sql_str, descr) VALUES
   'polling periods of a port, minutes'),
  (63, 'PG', 'select d.day, count(l.dt) filter (where l.idtypemes = 4) as runs, count(l.dt) filter (where l.idtypemes = 4 and coalesce(l.val, 0) = 0) as successful, count(l.dt) filter (where l.idtypemes = 13) as errors, coalesce(sum(l.val) filter (where l.idtypemes = 5), 0)::integer as minutes from generate_series({1}::timestamp, {2}::timestamp, interval ''1 day'') d(day) left join d_log l on l.idports = {0} and l.dt >= d.day and l.dt < d.day + interval ''1 day'' group by d.day order by d.day',
   'request analysis: per day of a port runs/successful/errors/minutes; {0} port, {1} {2} from/to as to_date');
+
+-- the mail task's maket 1 (Paradox by its number) is built from a template: a line per point with
+-- its code and the day's 30-minute values
+INSERT INTO ms_template (idmaket, templatemaket) VALUES
+ (1, '<header>Profile<CRLF/></header><body><C_GROUP type="FIDER"><EIC/>;<GR1_50 devider=";"/><CRLF/></C_GROUP></body>');
