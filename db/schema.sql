@@ -1870,3 +1870,6 @@ CREATE TABLE t_strconst (
 -- Recalc.RecalcFider: the point's recalculation with the mode (RecalcFormulaMode) it was asked for
 CREATE FUNCTION recalc(p_idfiders integer, p_dt1 timestamptz, p_dt2 timestamptz, p_mode integer) RETURNS integer
 LANGUAGE sql AS $$ SELECT recalc(p_idfiders, p_dt1, p_dt2) $$;
+
+-- Conf's company and tariff books (VocCompany, Tariff) and TemplateParser's IBS_OPERATOR read a company's description
+ALTER TABLE ibs_company ADD COLUMN descr varchar(1000);
