@@ -53,5 +53,51 @@ namespace Tests
                 }
             });
         }
+
+        // C42: the graph-type reference book (menu mnSPGraph, VocGrCom) inserts, renames and deletes its rows
+        // through the ExecProc dispatcher (sqlqry 110-112).
+        [Fact]
+        public void GraphTypeIsAddedRenamedAndDeletedThroughTheReferenceBook()
+        {
+            var dm = Ui.ConfLogin();
+            Func<string, object> id = name => Jobs.Sql("select idgrcom from sp_grcom where nametype = @p0", name);
+            Action clean = () => Jobs.Sql("delete from sp_grcom where nametype like 'Test C42%'");
+            clean();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = new ConfMain())
+                    {
+                        MainVar.mainForm = m;
+                        typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
+                        Ui.ShowWithoutLoad(m, "ConfMain_Load");
+                        Ui.Call(m, "mnSPGraph_Click", m, EventArgs.Empty);
+                        var v = m.MdiChildren.OfType<VocGrCom>().Single();
+                        var table = v.VocDS.Tables[v.TblName];
+
+                        v.NewRow();
+                        System.Data.DataRow row = table.Rows[table.Rows.Count - 1];
+                        row["nametype"] = "Test C42 15 min";
+                        row["value"] = 15;
+                        v.PostEdit();
+                        Assert.Equal(15, Convert.ToInt32(Jobs.Sql("select value from sp_grcom where nametype = 'Test C42 15 min'")));
+
+                        row["nametype"] = "Test C42 quarter";
+                        Assert.True(v.PostData());
+                        Assert.Null(id("Test C42 15 min"));
+                        Assert.Equal(row["idgrcom"].ToString(), Convert.ToString(id("Test C42 quarter")));
+
+                        v.VocGrd.CurrentCell = v.VocGrd[1, table.Rows.IndexOf(row)];
+                        v.DeletelRow();
+                        Assert.Null(id("Test C42 quarter"));
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
     }
 }
