@@ -34,6 +34,18 @@ namespace Tests
             return MainVar.localDM;
         }
 
+        /// <summary>
+        /// Holds a PostgreSQL advisory lock for one test: the suite may run in several checkouts at once against
+        /// the one database, and the tests write fixed rows.
+        /// </summary>
+        public static IDisposable Lock()
+        {
+            var con = new NpgsqlConnection(ProgramRun.ConStr);
+            con.Open();
+            using (var cmd = new NpgsqlCommand("select pg_advisory_lock(20020004)", con)) cmd.ExecuteNonQuery();
+            return con;
+        }
+
         public static object Sql(string sql, params object[] args)
         {
             using (var con = new NpgsqlConnection(ProgramRun.ConStr))

@@ -124,32 +124,35 @@ namespace Tests
         [Fact]
         public void TaskMaketIsMailed()
         {
-            try
+            using (Jobs.Lock())
             {
-                string mailText;
-                using (var smtp = new Smtp(false))
+                try
                 {
-                    Task(smtp.Port);
-                    Assert.Equal(mail::Common.ETaskResult.AllOk, Run());
-                    smtp.Dispose();
-                    mailText = smtp.Received.ToString();
+                    string mailText;
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Assert.Equal(mail::Common.ETaskResult.AllOk, Run());
+                        smtp.Dispose();
+                        mailText = smtp.Received.ToString();
+                    }
+                    Assert.Contains("RCPT TO:<operator@localhost>", mailText);
+                    var message = MimeKit.MimeMessage.Load(new MemoryStream(Encoding.ASCII.GetBytes(mailText.Substring(mailText.IndexOf('\n') + 1))));
+                    Assert.Equal("Readings", message.Subject);
+                    var part = message.Attachments.OfType<MimeKit.MimePart>().Single(a => a.FileName == "readings.xml");
+                    var xml = new MemoryStream();
+                    part.Content.DecodeTo(xml);
+                    var package = System.Xml.Linq.XElement.Parse(Encoding.UTF8.GetString(xml.ToArray()).TrimStart('\uFEFF'));
+                    Assert.Equal("2030-08-10", (string)package.Attribute("Date"));
+                    var counter = package.Elements("Counter").Single(c => (string)c.Attribute("Number") == "100002");
+                    Assert.Equal("2500", (string)counter.Elements("Scale").Single(s => s.Attribute("ZoneType") == null).Attribute("Value"));
+                    Assert.Equal("1500", (string)counter.Elements("Scale").Single(s => (string)s.Attribute("ZoneType") == "1").Attribute("Value"));
+                    Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archive where idtask = 901 and dtdata = @p0", Day));
                 }
-                Assert.Contains("RCPT TO:<operator@localhost>", mailText);
-                var message = MimeKit.MimeMessage.Load(new MemoryStream(Encoding.ASCII.GetBytes(mailText.Substring(mailText.IndexOf('\n') + 1))));
-                Assert.Equal("Readings", message.Subject);
-                var part = message.Attachments.OfType<MimeKit.MimePart>().Single(a => a.FileName == "readings.xml");
-                var xml = new MemoryStream();
-                part.Content.DecodeTo(xml);
-                var package = System.Xml.Linq.XElement.Parse(Encoding.UTF8.GetString(xml.ToArray()).TrimStart('\uFEFF'));
-                Assert.Equal("2030-08-10", (string)package.Attribute("Date"));
-                var counter = package.Elements("Counter").Single(c => (string)c.Attribute("Number") == "100002");
-                Assert.Equal("2500", (string)counter.Elements("Scale").Single(s => s.Attribute("ZoneType") == null).Attribute("Value"));
-                Assert.Equal("1500", (string)counter.Elements("Scale").Single(s => (string)s.Attribute("ZoneType") == "1").Attribute("Value"));
-                Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archive where idtask = 901 and dtdata = @p0", Day));
-            }
-            finally
-            {
-                Clean();
+                finally
+                {
+                    Clean();
+                }
             }
         }
 
@@ -158,28 +161,31 @@ namespace Tests
         [Fact]
         public void RefusedMailIsATransportErrorInTheTransportLog()
         {
-            try
+            using (Jobs.Lock())
             {
-                using (var smtp = new Smtp(true))
+                try
                 {
-                    Task(smtp.Port);
-                    Assert.Equal(mail::Common.ETaskResult.TransportError, Run());
+                    using (var smtp = new Smtp(true))
+                    {
+                        Task(smtp.Port);
+                        Assert.Equal(mail::Common.ETaskResult.TransportError, Run());
+                    }
+                    using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                    {
+                        Jobs.Set(f, "dtJur", "Value", DateTime.Today);
+                        f.RedrawLogsList(false);
+                        var list = Jobs.Field<System.Windows.Forms.ListBox>(f, "klbLogFilesList");
+                        var item = list.Items.Cast<object>().Single(i => i.GetType().GetProperty("TransportId")?.GetValue(i) as int? == 901);
+                        Assert.Contains("Test e-mail", (string)item.GetType().GetProperty("Name").GetValue(item));
+                        list.SelectedItem = item;
+                        Jobs.Call(f, "klbLogFilesList_SelectedIndexChanged", null, null);
+                        Assert.Contains("refused", Jobs.Field<System.Windows.Forms.Control>(f, "edLog").Text);
+                    }
                 }
-                using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                finally
                 {
-                    Jobs.Set(f, "dtJur", "Value", DateTime.Today);
-                    f.RedrawLogsList(false);
-                    var list = Jobs.Field<System.Windows.Forms.ListBox>(f, "klbLogFilesList");
-                    var item = list.Items.Cast<object>().Single(i => i.GetType().GetProperty("TransportId")?.GetValue(i) as int? == 901);
-                    Assert.Contains("Test e-mail", (string)item.GetType().GetProperty("Name").GetValue(item));
-                    list.SelectedItem = item;
-                    Jobs.Call(f, "klbLogFilesList_SelectedIndexChanged", null, null);
-                    Assert.Contains("refused", Jobs.Field<System.Windows.Forms.Control>(f, "edLog").Text);
+                    Clean();
                 }
-            }
-            finally
-            {
-                Clean();
             }
         }
     }

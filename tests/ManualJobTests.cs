@@ -15,26 +15,29 @@ namespace Tests
         [Fact]
         public void FixAndUnfixADay()
         {
-            var dm = Jobs.ManualDb();
-            var day = new DateTime(2030, 3, 1);
-            Jobs.ClearDay(3, day, 2);
-            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, rcode, h25) values (3, @p0, 1, 1, 5, 100, 0), (3, @p0 + interval '23 hours 30 minutes', 48, 1, 5, 100, 0), (3, @p1, 1, 1, 5, 100, 0)", day, day.AddDays(1));
-            try
+            using (Jobs.Lock())
             {
-                using (var f = new FixDataF(dm))
-                {
-                    Jobs.Call(f, "ManageDeviceF_Load", f, EventArgs.Empty);
-                    Jobs.Set(f, "edDt", "Value", day);
-                    Jobs.Call(f, "FixData", "3");
-                    Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 108", day, day.AddDays(2)));
-                    Jobs.Call(f, "UnFixData", "3");
-                    Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 107", day, day.AddDays(2)));
-                    Assert.Equal(1L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 100", day, day.AddDays(2)));
-                }
-            }
-            finally
-            {
+                var dm = Jobs.ManualDb();
+                var day = new DateTime(2030, 3, 1);
                 Jobs.ClearDay(3, day, 2);
+                Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, rcode, h25) values (3, @p0, 1, 1, 5, 100, 0), (3, @p0 + interval '23 hours 30 minutes', 48, 1, 5, 100, 0), (3, @p1, 1, 1, 5, 100, 0)", day, day.AddDays(1));
+                try
+                {
+                    using (var f = new FixDataF(dm))
+                    {
+                        Jobs.Call(f, "ManageDeviceF_Load", f, EventArgs.Empty);
+                        Jobs.Set(f, "edDt", "Value", day);
+                        Jobs.Call(f, "FixData", "3");
+                        Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 108", day, day.AddDays(2)));
+                        Jobs.Call(f, "UnFixData", "3");
+                        Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 107", day, day.AddDays(2)));
+                        Assert.Equal(1L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1 and rcode = 100", day, day.AddDays(2)));
+                    }
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 2);
+                }
             }
         }
     
@@ -68,21 +71,24 @@ namespace Tests
         [Fact]
         public void ReadingBelowAFixedPreviousDayIsRefused()
         {
-            var day = new DateTime(2030, 5, 10);
-            Jobs.ClearDay(3, day.AddDays(-1), 3);
-            Jobs.Sql("insert into d_autoread (idfiders, dt, dr, zn1, rcode) values (3, @p0, 1, 2000, 108)", day.AddDays(-1));
-            try
+            using (Jobs.Lock())
             {
-                using (var w = ReadingsGrid(day, 1500))
-                {
-                    Jobs.Call(w, "btPostAutoread_Click", w, EventArgs.Empty);
-                    Assert.Equal(2, Jobs.Field<DataGridView>(w, "gridAuto")[2, 0].Tag);
-                }
-                Assert.Equal(0L, Jobs.Sql("select count(*) from d_autoread where idfiders = 3 and dt = @p0", day));
-            }
-            finally
-            {
+                var day = new DateTime(2030, 5, 10);
                 Jobs.ClearDay(3, day.AddDays(-1), 3);
+                Jobs.Sql("insert into d_autoread (idfiders, dt, dr, zn1, rcode) values (3, @p0, 1, 2000, 108)", day.AddDays(-1));
+                try
+                {
+                    using (var w = ReadingsGrid(day, 1500))
+                    {
+                        Jobs.Call(w, "btPostAutoread_Click", w, EventArgs.Empty);
+                        Assert.Equal(2, Jobs.Field<DataGridView>(w, "gridAuto")[2, 0].Tag);
+                    }
+                    Assert.Equal(0L, Jobs.Sql("select count(*) from d_autoread where idfiders = 3 and dt = @p0", day));
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day.AddDays(-1), 3);
+                }
             }
         }
     
@@ -90,31 +96,34 @@ namespace Tests
         [Fact]
         public void HalfHourValueIsSaved()
         {
-            var day = new DateTime(2030, 6, 10);
-            Jobs.ClearDay(3, day, 1);
-            try
+            using (Jobs.Lock())
             {
-                using (var w = Main())
-                {
-                    var channels = Jobs.Field<ChannelListControl>(w, "clcDr30");
-                    channels.LoadChannels(MainVar.localDM, 1, false);
-                    channels.SetChannelsStr = "1";
-                    Jobs.Set(w, "dtGr30", "Value", day);
-                    var grid = Jobs.Field<DataGridView>(w, "gridGr30");
-                    int r = grid.Rows.Add();
-                    grid[0, r].Value = "Consumer 3";
-                    grid["idFid", r].Value = 3;
-                    grid["koef30", r].Value = 1;
-                    grid[4, r].Value = "6.5";
-                    grid[4, r].Tag = 1;
-                    Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
-                }
-                Assert.Equal(6.5, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
-                Assert.Equal(107, Jobs.Sql("select rcode from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
-            }
-            finally
-            {
+                var day = new DateTime(2030, 6, 10);
                 Jobs.ClearDay(3, day, 1);
+                try
+                {
+                    using (var w = Main())
+                    {
+                        var channels = Jobs.Field<ChannelListControl>(w, "clcDr30");
+                        channels.LoadChannels(MainVar.localDM, 1, false);
+                        channels.SetChannelsStr = "1";
+                        Jobs.Set(w, "dtGr30", "Value", day);
+                        var grid = Jobs.Field<DataGridView>(w, "gridGr30");
+                        int r = grid.Rows.Add();
+                        grid[0, r].Value = "Consumer 3";
+                        grid["idFid", r].Value = 3;
+                        grid["koef30", r].Value = 1;
+                        grid[4, r].Value = "6.5";
+                        grid[4, r].Tag = 1;
+                        Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
+                    }
+                    Assert.Equal(6.5, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
+                    Assert.Equal(107, Jobs.Sql("select rcode from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 1);
+                }
             }
         }
 
@@ -122,32 +131,35 @@ namespace Tests
         [Fact]
         public void HourValueIsSplitIntoHalfHours()
         {
-            var day = new DateTime(2030, 6, 20);
-            Jobs.ClearDay(3, day, 1);
-            try
+            using (Jobs.Lock())
             {
-                using (var w = Main())
-                {
-                    var channels = Jobs.Field<ChannelListControl>(w, "clcDr");
-                    channels.LoadChannels(MainVar.localDM, 1, false);
-                    channels.SetChannelsStr = "1";
-                    Jobs.Set(w, "dtGr", "Value", day);
-                    var grid = Jobs.Field<DataGridView>(w, "gridGr");
-                    int r = grid.Rows.Add();
-                    grid[0, r].Value = "Consumer 3";
-                    grid["edFid_gr", r].Value = 3;
-                    grid["koef60", r].Value = 1;
-                    grid[16, r].Value = "10";
-                    grid[16, r].Tag = 1;
-                    Jobs.Call(w, "btPostGr_Click", w, EventArgs.Empty);
-                }
-                Assert.Equal(5.0, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(14)));
-                Assert.Equal(5.0, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(14.5)));
-                Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
-            }
-            finally
-            {
+                var day = new DateTime(2030, 6, 20);
                 Jobs.ClearDay(3, day, 1);
+                try
+                {
+                    using (var w = Main())
+                    {
+                        var channels = Jobs.Field<ChannelListControl>(w, "clcDr");
+                        channels.LoadChannels(MainVar.localDM, 1, false);
+                        channels.SetChannelsStr = "1";
+                        Jobs.Set(w, "dtGr", "Value", day);
+                        var grid = Jobs.Field<DataGridView>(w, "gridGr");
+                        int r = grid.Rows.Add();
+                        grid[0, r].Value = "Consumer 3";
+                        grid["edFid_gr", r].Value = 3;
+                        grid["koef60", r].Value = 1;
+                        grid[16, r].Value = "10";
+                        grid[16, r].Tag = 1;
+                        Jobs.Call(w, "btPostGr_Click", w, EventArgs.Empty);
+                    }
+                    Assert.Equal(5.0, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(14)));
+                    Assert.Equal(5.0, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(14.5)));
+                    Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 1);
+                }
             }
         }
 
@@ -155,30 +167,33 @@ namespace Tests
         [Fact]
         public void UnmeteredConsumptionIsSpread()
         {
-            var day = new DateTime(2030, 7, 10);
-            Jobs.ClearDay(3, day, 2);
-            try
+            using (Jobs.Lock())
             {
-                using (var w = Main())
-                {
-                    var grid = Jobs.Field<DataGridView>(w, "grTn");
-                    int r = grid.Rows.Add();
-                    grid["idFider", r].Value = 3;
-                    grid["dr", r].Value = 1;
-                    grid["dt1", r].Value = day.AddHours(10);
-                    grid["dt2", r].Value = day.AddHours(12);
-                    grid["itv", r].Value = 30;
-                    grid["potr", r].Value = "10";
-                    grid[3, r].Tag = 1;
-                    Jobs.Call(w, "btTnPost_Click", w, EventArgs.Empty);
-                }
-                Assert.Equal(4L, Jobs.Sql("select count(*) from d_gr where idfiders = 3 and dr = 1 and dt >= @p0 and dt < @p1 and val = 2.5 and rcode = 107", day.AddHours(10), day.AddHours(12)));
-                Assert.Equal(4L, Jobs.Sql("select count(*) from d_gr where idfiders = 3 and dt >= @p0 and dt < @p1", day, day.AddDays(2)));
-                Assert.Equal(21, Jobs.Sql("select ind from d_gr where idfiders = 3 and dt = @p0", day.AddHours(10)));
-            }
-            finally
-            {
+                var day = new DateTime(2030, 7, 10);
                 Jobs.ClearDay(3, day, 2);
+                try
+                {
+                    using (var w = Main())
+                    {
+                        var grid = Jobs.Field<DataGridView>(w, "grTn");
+                        int r = grid.Rows.Add();
+                        grid["idFider", r].Value = 3;
+                        grid["dr", r].Value = 1;
+                        grid["dt1", r].Value = day.AddHours(10);
+                        grid["dt2", r].Value = day.AddHours(12);
+                        grid["itv", r].Value = 30;
+                        grid["potr", r].Value = "10";
+                        grid[3, r].Tag = 1;
+                        Jobs.Call(w, "btTnPost_Click", w, EventArgs.Empty);
+                    }
+                    Assert.Equal(4L, Jobs.Sql("select count(*) from d_gr where idfiders = 3 and dr = 1 and dt >= @p0 and dt < @p1 and val = 2.5 and rcode = 107", day.AddHours(10), day.AddHours(12)));
+                    Assert.Equal(4L, Jobs.Sql("select count(*) from d_gr where idfiders = 3 and dt >= @p0 and dt < @p1", day, day.AddDays(2)));
+                    Assert.Equal(21, Jobs.Sql("select ind from d_gr where idfiders = 3 and dt = @p0", day.AddHours(10)));
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 2);
+                }
             }
         }
     
@@ -189,44 +204,47 @@ namespace Tests
         [InlineData("error5", -1)]
         public void RelayStateIsAskedThroughTheRequester(string answer, int shownState)
         {
-            var dm = Jobs.ManualDb();
-            Jobs.Sql("delete from remotetasks where idport = 9001; delete from t_portdescr where idports = 9001; delete from t_ports where idports = 9001");
-            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport) values (9001, 'Test port', 1); insert into t_portdescr (idports, idfiders) values (9001, 3)");
-            bool stop = false;
-            var requester = new System.Threading.Thread(() =>
+            using (Jobs.Lock())
             {
-                while (!stop)
-                {
-                    Jobs.Sql("update remotetasks set isdone = 1, result = @p0 where idport = 9001 and coalesce(isdone, 0) = 0", answer);
-                    System.Threading.Thread.Sleep(200);
-                }
-            });
-            requester.Start();
-            try
-            {
-                using (var f = new ManageDeviceF(dm))
-                {
-                    f.Show();
-                    Application.DoEvents();
-                    // The meter list as RefreshGridData fills it for a point picked in the tree.
-                    var ds = Jobs.Field<System.Data.DataSet>(f, "ds");
-                    dm.ExecQry(ds, "mList", "select idFiders, NameFider from t_Fiders where idFiders = 3");
-                    var meters = Jobs.Field<DataGridView>(f, "grMeters");
-                    meters.DataSource = ds;
-                    meters.DataMember = "mList";
-                    Application.DoEvents();
-                    meters.CurrentCell = meters[0, 0];
-                    Jobs.Call(f, "grMeters_CellClick", null, null);
-                    Jobs.Call(f, "btReadMeterRelayState_Click", f, EventArgs.Empty);
-                    Assert.Equal(shownState, Convert.ToInt32(Jobs.Field<Control>(f, "btSetMeterRelayState").Tag));
-                }
-                Assert.Equal("3 #20", Jobs.Sql("select devlist from remotetasks where idport = 9001"));
-            }
-            finally
-            {
-                stop = true;
-                requester.Join();
+                var dm = Jobs.ManualDb();
                 Jobs.Sql("delete from remotetasks where idport = 9001; delete from t_portdescr where idports = 9001; delete from t_ports where idports = 9001");
+                Jobs.Sql("insert into t_ports (idports, nameports, idtypeport) values (9001, 'Test port', 1); insert into t_portdescr (idports, idfiders) values (9001, 3)");
+                bool stop = false;
+                var requester = new System.Threading.Thread(() =>
+                {
+                    while (!stop)
+                    {
+                        Jobs.Sql("update remotetasks set isdone = 1, result = @p0 where idport = 9001 and coalesce(isdone, 0) = 0", answer);
+                        System.Threading.Thread.Sleep(200);
+                    }
+                });
+                requester.Start();
+                try
+                {
+                    using (var f = new ManageDeviceF(dm))
+                    {
+                        f.Show();
+                        Application.DoEvents();
+                        // The meter list as RefreshGridData fills it for a point picked in the tree.
+                        var ds = Jobs.Field<System.Data.DataSet>(f, "ds");
+                        dm.ExecQry(ds, "mList", "select idFiders, NameFider from t_Fiders where idFiders = 3");
+                        var meters = Jobs.Field<DataGridView>(f, "grMeters");
+                        meters.DataSource = ds;
+                        meters.DataMember = "mList";
+                        Application.DoEvents();
+                        meters.CurrentCell = meters[0, 0];
+                        Jobs.Call(f, "grMeters_CellClick", null, null);
+                        Jobs.Call(f, "btReadMeterRelayState_Click", f, EventArgs.Empty);
+                        Assert.Equal(shownState, Convert.ToInt32(Jobs.Field<Control>(f, "btSetMeterRelayState").Tag));
+                    }
+                    Assert.Equal("3 #20", Jobs.Sql("select devlist from remotetasks where idport = 9001"));
+                }
+                finally
+                {
+                    stop = true;
+                    requester.Join();
+                    Jobs.Sql("delete from remotetasks where idport = 9001; delete from t_portdescr where idports = 9001; delete from t_ports where idports = 9001");
+                }
             }
         }
     
@@ -246,37 +264,40 @@ namespace Tests
         [Fact]
         public void ManualPointsAreChosenInTheTree()
         {
-            string shown = null;
-            try
+            using (Jobs.Lock())
             {
-                using (var w = Main())
+                string shown = null;
+                try
                 {
-                    var timer = new Timer { Interval = 300 };
-                    timer.Tick += (s, e) =>
+                    using (var w = Main())
                     {
-                        var dlg = Application.OpenForms.OfType<TreeFidersSelect>().FirstOrDefault();
-                        if (dlg == null) return;
-                        timer.Stop();
-                        var tree = Jobs.Field<TreeControl>(dlg, "Tree").SchemeTree;
-                        shown = LoadSelectFidersTree.GetCheckedFiders(tree);
-                        var consumer = Find(tree.Nodes, "Consumer 3");
-                        var feeder = Find(tree.Nodes, "Feeder 2");
-                        if (consumer != null) consumer.Checked = false;
-                        if (feeder != null) feeder.Checked = true;
-                        Jobs.Call(dlg, "btOK_Click", dlg, EventArgs.Empty);
-                    };
-                    timer.Start();
-                    var ended = new System.Threading.Timer(_ => { foreach (Form f in Application.OpenForms.OfType<TreeFidersSelect>().ToList()) f.BeginInvoke((Action)f.Close); }, null, 60000, System.Threading.Timeout.Infinite);
-                    Jobs.Call(w, "mnTreeConfig_Click", w, EventArgs.Empty);
-                    ended.Dispose();
-                    timer.Dispose();
+                        var timer = new Timer { Interval = 300 };
+                        timer.Tick += (s, e) =>
+                        {
+                            var dlg = Application.OpenForms.OfType<TreeFidersSelect>().FirstOrDefault();
+                            if (dlg == null) return;
+                            timer.Stop();
+                            var tree = Jobs.Field<TreeControl>(dlg, "Tree").SchemeTree;
+                            shown = LoadSelectFidersTree.GetCheckedFiders(tree);
+                            var consumer = Find(tree.Nodes, "Consumer 3");
+                            var feeder = Find(tree.Nodes, "Feeder 2");
+                            if (consumer != null) consumer.Checked = false;
+                            if (feeder != null) feeder.Checked = true;
+                            Jobs.Call(dlg, "btOK_Click", dlg, EventArgs.Empty);
+                        };
+                        timer.Start();
+                        var ended = new System.Threading.Timer(_ => { foreach (Form f in Application.OpenForms.OfType<TreeFidersSelect>().ToList()) f.BeginInvoke((Action)f.Close); }, null, 60000, System.Threading.Timeout.Infinite);
+                        Jobs.Call(w, "mnTreeConfig_Click", w, EventArgs.Empty);
+                        ended.Dispose();
+                        timer.Dispose();
+                    }
+                    Assert.Equal("3", shown);
+                    Assert.Equal("2", Jobs.Sql("select string_agg(idfiders::text, ',') from t_fiders where ismanual = 1"));
                 }
-                Assert.Equal("3", shown);
-                Assert.Equal("2", Jobs.Sql("select string_agg(idfiders::text, ',') from t_fiders where ismanual = 1"));
-            }
-            finally
-            {
-                Jobs.Sql("update t_fiders set ismanual = case when idfiders = 3 then 1 else 0 end");
+                finally
+                {
+                    Jobs.Sql("update t_fiders set ismanual = case when idfiders = 3 then 1 else 0 end");
+                }
             }
         }
 
@@ -306,20 +327,23 @@ namespace Tests
         [Fact]
         public void MassTaskIsCreatedWithItsPoints()
         {
-            const string name = "Test mass task 1";
-            DropMassTask(name);
-            try
+            using (Jobs.Lock())
             {
-                CreateMassTask(name, true);
-                Assert.Equal(2, Jobs.Sql("select type from t_masstasks where name = @p0", name));
-                Assert.Equal("ostate=connected", Jobs.Sql("select data from t_masstasks where name = @p0", name));
-                Assert.Equal("62Z0000000000033, 62Z0000000000099", Jobs.Sql("select listeic from t_masstasks where name = @p0", name));
-                Assert.Equal(3, Jobs.Sql("select f.idf from t_massfiders f join t_masstasks t on t.idtask = f.idtask where t.name = @p0 and f.eiccode = '62Z0000000000033'", name));
-                Assert.Equal(1L, Jobs.Sql("select count(*) from t_massfiders f join t_masstasks t on t.idtask = f.idtask where t.name = @p0 and f.eiccode = '62Z0000000000099' and f.idf is null and f.error like '%62Z0000000000099%'", name));
-            }
-            finally
-            {
+                const string name = "Test mass task 1";
                 DropMassTask(name);
+                try
+                {
+                    CreateMassTask(name, true);
+                    Assert.Equal(2, Jobs.Sql("select type from t_masstasks where name = @p0", name));
+                    Assert.Equal("ostate=connected", Jobs.Sql("select data from t_masstasks where name = @p0", name));
+                    Assert.Equal("62Z0000000000033, 62Z0000000000099", Jobs.Sql("select listeic from t_masstasks where name = @p0", name));
+                    Assert.Equal(3, Jobs.Sql("select f.idf from t_massfiders f join t_masstasks t on t.idtask = f.idtask where t.name = @p0 and f.eiccode = '62Z0000000000033'", name));
+                    Assert.Equal(1L, Jobs.Sql("select count(*) from t_massfiders f join t_masstasks t on t.idtask = f.idtask where t.name = @p0 and f.eiccode = '62Z0000000000099' and f.idf is null and f.error like '%62Z0000000000099%'", name));
+                }
+                finally
+                {
+                    DropMassTask(name);
+                }
             }
         }
 
@@ -327,16 +351,19 @@ namespace Tests
         [Fact]
         public void MassTaskWithWarningsIsNotStored()
         {
-            const string name = "Test mass task 2";
-            DropMassTask(name);
-            try
+            using (Jobs.Lock())
             {
-                CreateMassTask(name, false);
-                Assert.Equal(0L, Jobs.Sql("select count(*) from t_masstasks where name = @p0", name));
-            }
-            finally
-            {
+                const string name = "Test mass task 2";
                 DropMassTask(name);
+                try
+                {
+                    CreateMassTask(name, false);
+                    Assert.Equal(0L, Jobs.Sql("select count(*) from t_masstasks where name = @p0", name));
+                }
+                finally
+                {
+                    DropMassTask(name);
+                }
             }
         }
     }
