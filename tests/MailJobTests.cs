@@ -188,5 +188,36 @@ namespace Tests
                 }
             }
         }
+    
+
+        // S4: the automatic purge removes the archive records (and their data) older than the storage days plus the
+        // maket log depth (MAKETS_LOG_DEPTH, 90 in the seed), and keeps the younger ones.
+        [Fact]
+        public void OldArchiveIsPurged()
+        {
+            using (Jobs.Lock())
+            {
+                MailDb();
+                Jobs.Sql("delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where idtask = 901); delete from ms_archive where idtask = 901");
+                Jobs.Sql("insert into ms_archive (dt, idtask, dtdata, result) values (@p0, 901, @p0, 'old'), (@p1, 901, @p1, 'kept')", DateTime.Today.AddDays(-200), DateTime.Today.AddDays(-100));
+                Jobs.Sql("insert into ms_archivedata (idarc_ref, fidersid, dr, data_val) select idarc, 1, 1, 5 from ms_archive where idtask = 901");
+                object oldId = Jobs.Sql("select idarc from ms_archive where idtask = 901 and result = 'old'");
+                int days = M.Config.Instance.DataStorageDays;
+                try
+                {
+                    M.Config.Instance.DataStorageDays = 30;
+                    using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                        Jobs.Call(f, "bgwDeleteOldData_DoWork", f, new System.ComponentModel.DoWorkEventArgs(null));
+                    Assert.Equal("kept", Jobs.Sql("select string_agg(result, ',') from ms_archive where idtask = 901"));
+                    Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archivedata d join ms_archive a on a.idarc = d.idarc_ref where a.idtask = 901"));
+                    Assert.Equal(0L, Jobs.Sql("select count(*) from ms_archivedata where idarc_ref = @p0", oldId));
+                }
+                finally
+                {
+                    M.Config.Instance.DataStorageDays = days;
+                    Jobs.Sql("delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where idtask = 901); delete from ms_archive where idtask = 901");
+                }
+            }
+        }
     }
 }
