@@ -219,5 +219,44 @@ namespace Tests
                 }
             }
         }
+    
+
+        // S2: a scheduler pass runs the active task of a transport of this mailer's sector whose time window holds
+        // the current moment, and records the success; a second pass in the same window sends nothing more.
+        [Fact]
+        public void SchedulerSendsOncePerWindow()
+        {
+            using (Jobs.Lock())
+            {
+                int sector = M.Config.Instance.MailerSector;
+                try
+                {
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Jobs.Sql("update ms_transport set idsector = 91, retry_number = 1, connection_start = @p0, connection_finish = @p1 where idtransport = 901",
+                            DateTime.Now.AddHours(-1).ToString("HH:mm"), DateTime.Now.AddHours(1).ToString("HH:mm"));
+                        Jobs.Sql("update ms_tasks set combine_bitmap = 1 where idtask = 901");
+                        MailDb();
+                        M.Config.Instance.MailerSector = 91;
+                        using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                        {
+                            f.CheckTransportsActuality();
+                            smtp.Dispose();
+                            Assert.Contains("RCPT TO:<operator@localhost>", smtp.Received.ToString());
+                            Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archive where idtask = 901"));
+                            Assert.NotNull(Jobs.Sql("select lastsuccesstransfer from ms_transport where idtransport = 901") as DateTime?);
+                            f.CheckTransportsActuality();
+                            Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archive where idtask = 901"));
+                        }
+                    }
+                }
+                finally
+                {
+                    M.Config.Instance.MailerSector = sector;
+                    Clean();
+                }
+            }
+        }
     }
 }
