@@ -590,6 +590,8 @@ namespace ARM
         private void fViewDailyGr_Load(object sender, EventArgs e)
         {                               
             toolGr.Visible = true;            
+            // The empty filler panel lies under the others; Mono stacks it over them, so it is hidden.
+            panForm.Visible = false;
 
             this.clcDr.ChannelsSelect -= clcDr_SelectChanged;
             this.cbListS.DataSourcesListSelect -= clcDr_SelectChanged;
