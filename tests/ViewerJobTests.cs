@@ -139,5 +139,43 @@ namespace Tests
                 Jobs.Sql("delete from d_autoread where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(3));
             }
         }
+
+        // A4: the daily graph (text view) lists the point's half-hour values of the day, slot by slot.
+        [Fact]
+        public void DailyGraphListsTheHalfHoursOfTheDay()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 2, 4);
+            Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select 1, @p0 + (i - 1) * interval '30 minutes', i, 1, i * 0.5, i * 0.5, i * 0.5, 100, 0 from generate_series(1, 48) i", day);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var vf = OpenScheme(w);
+                        var tree = Ui.Field<TreeControl>(vf, "Tree");
+                        tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == 1), true);
+                        var tc = Ui.Field<KryptonNavigator>(vf, "TC");
+                        tc.SelectedPage = Ui.Field<KryptonPage>(vf, "tabDailyGr");
+                        var f = (fViewGr)tc.SelectedPage.Tag;
+                        Ui.Field<KryptonNavigator>(f, "TCSut").SelectedPage = Ui.Field<KryptonPage>(f, "tabSutTxt");
+                        Ui.Field<DateTimePicker>(f, "dtSutBeg").Value = day;
+                        Ui.Field<DateTimePicker>(f, "dtSutEnd").Value = day;
+                        Ui.Call(f, "timRefresh_Tick", f, EventArgs.Empty);
+                        var rows = Ui.Field<DataGridView>(f, "gridSut").Rows.Cast<DataGridViewRow>().Take(48).ToList();
+                        Assert.Equal(48, rows.Count);
+                        Assert.Equal("23:30-24:00", Convert.ToString(rows[47].Cells[0].Value));
+                        for (int i = 0; i < 48; i++)
+                            Assert.Equal((i + 1) * 0.5, double.Parse(Convert.ToString(rows[i].Cells[1].Value), System.Globalization.CultureInfo.InvariantCulture), 6);
+                    }
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+            }
+        }
     }
 }
