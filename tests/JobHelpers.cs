@@ -29,7 +29,13 @@ namespace Tests
                 var dm = new DM();
                 if (!dm.Connect()) throw new Exception("connect");
                 MainVar.localDM = dm;
-                MainVar.DB_VERS = MainVar.GetParamStr("DB_VERSION");
+            }
+            if (MainVar.DB_VERS == "0") MainVar.DB_VERS = MainVar.GetParamStr("DB_VERSION");
+            if (MainVar.ilConfTree == null)
+            {
+                // MainW_Load's tree images, which the point trees of the forms draw with
+                MainVar.ilConfTree = new imListControl().ilConfTree;
+                MainVar.localDM.LoadTreeImg(MainVar.ilConfTree);
             }
             return MainVar.localDM;
         }

@@ -197,6 +197,17 @@ namespace Tests
             }
         }
     
+        static TreeNode Find(TreeNodeCollection nodes, string text)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                if (n.Text.Contains(text)) return n;
+                var f = Find(n.Nodes, text);
+                if (f != null) return f;
+            }
+            return null;
+        }
+
         // M15: reading the relay state queues the command for the point's meter on its port in remotetasks;
         // the state the requester writes back is shown (and can be toggled), an error answer leaves it unknown.
         [Theory]
@@ -225,15 +236,11 @@ namespace Tests
                     {
                         f.Show();
                         Application.DoEvents();
-                        // The meter list as RefreshGridData fills it for a point picked in the tree.
-                        var ds = Jobs.Field<System.Data.DataSet>(f, "ds");
-                        dm.ExecQry(ds, "mList", "select idFiders, NameFider from t_Fiders where idFiders = 3");
-                        var meters = Jobs.Field<DataGridView>(f, "grMeters");
-                        meters.DataSource = ds;
-                        meters.DataMember = "mList";
+                        // the point picked in the device tree
+                        var tree = Jobs.Field<TreeControl>(f, "Tree");
+                        tree.SchemeTree.SelectedNode = Find(tree.SchemeTree.Nodes, "Consumer 3");
+                        Jobs.Call(f, "Tree_AfterSelect", f, EventArgs.Empty);
                         Application.DoEvents();
-                        meters.CurrentCell = meters[0, 0];
-                        Jobs.Call(f, "grMeters_CellClick", null, null);
                         Jobs.Call(f, "btReadMeterRelayState_Click", f, EventArgs.Empty);
                         Assert.Equal(shownState, Convert.ToInt32(Jobs.Field<Control>(f, "btSetMeterRelayState").Tag));
                     }
@@ -248,17 +255,6 @@ namespace Tests
             }
         }
     
-        static TreeNode Find(TreeNodeCollection nodes, string text)
-        {
-            foreach (TreeNode n in nodes)
-            {
-                if (n.Text.Contains(text)) return n;
-                var f = Find(n.Nodes, text);
-                if (f != null) return f;
-            }
-            return null;
-        }
-
         // M13: the manual-only choice (Работа › Конфигурация › Только ручной ввод) opens the point tree with the
         // manual points checked; what is checked on OK becomes the set of manual points.
         [Fact]
