@@ -306,3 +306,7 @@ INSERT INTO sqlqry (sql_id, sql_type, sql_str, descr) VALUES
 -- its code and the day's 30-minute values
 INSERT INTO ms_template (idmaket, templatemaket) VALUES
  (1, '<header>Profile<CRLF/></header><body><C_GROUP type="FIDER"><EIC/>;<GR1_50 devider=";"/><CRLF/></C_GROUP></body>');
+
+-- the class of the makets the maket type book adds (DetailVocTypeMaket writes idclass '4'), which
+-- the mail task editor (AddTask) lists its maket types by
+INSERT INTO t_sysparam (idparam, paramtype, paramname, val, paramdescr) VALUES (91, 2, 'MAKET_CLASS', '4', 'Maket type book');

@@ -116,6 +116,14 @@ namespace Mailer
                 LoadTask();
             else
             {
+                // a new task starts with the maket defaults AddNewTask writes into its row
+                txtDateMask.Text = ARM.Config.Instance.CommonMaket_dm;
+                txtNumberMask.Text = ARM.Config.Instance.CommonMaket_nm;
+                txtDecimalSeparator.Text = ARM.Config.Instance.CommonMaket_ds.ToString();
+                txtZeroValue.Text = ARM.Config.Instance.CommonMaket_0;
+                chbFinalColon.Checked = ARM.Config.Instance.CommonMaket_CR;
+                chbFinalCR.Checked = ARM.Config.Instance.CommonMaket_ld;
+                chbFullDataSending.Checked = true;
                 cbbTransportType_SelectionChangeCommitted(cbbTransportType, EventArgs.Empty);
                 RefreshMaketTypes();
             }

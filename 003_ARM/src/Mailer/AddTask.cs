@@ -160,7 +160,7 @@ from sp_typenodeparamset as s left join sp_typenodeparam as p on s.paramdenom = 
             // "12:1|15:2". History days are 0 unless the option is checked.
             MailTaskRecord result = new MailTaskRecord
             {
-                ReportTime = (Owner as Makets).immediatelyReportTime,
+                ReportTime = (Owner as Makets ?? Owner?.ActiveMdiChild as Makets).immediatelyReportTime, // Mono makes the MDI parent the owner of a dialog shown by an MDI child
                 TaskName = txtTaskName.Text, //  Имя задачи
                 MaketId = CurrMaket, //  Id макета
                 TransportId = Convert.ToInt32(cbbTransportType.SelectedValue), // Id типа файлового обмена
