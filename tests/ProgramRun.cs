@@ -17,23 +17,23 @@ namespace Tests
         public readonly DateTime Started = DateTime.Now.AddSeconds(-1);
         readonly Process process;
 
-        public ProgramRun(string exe, string cfgFile, string user = "admin", string password = "admin")
+        public ProgramRun(string exe, string cfgFile, string user = "admin", string password = "admin", string moreSettings = "")
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            File.WriteAllText(Path.Combine(dir, cfgFile), ConfigXml(user, password));
+            File.WriteAllText(Path.Combine(dir, cfgFile), ConfigXml(user, password, moreSettings));
             var psi = new ProcessStartInfo("mono", exe) { WorkingDirectory = dir, UseShellExecute = false };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
             process = Process.Start(psi);
         }
 
         /// <summary>The settings PasswF reads: the DB login for web_users and the stored application user.</summary>
-        public static string ConfigXml(string user, string password)
+        public static string ConfigXml(string user, string password, string moreSettings = "")
         {
             string enc(string s) => manual::ARM.Cryptor_RENSAVIA.Enc(s);
             return "<?xml version=\"1.0\"?><Config><Server>127.0.0.1</Server><DataBase>EnergoCenter</DataBase><DB_TYPE>PG</DB_TYPE>"
                 + "<ecUser>postgres</ecUser><ecPassword>" + enc("postgres") + "</ecPassword>"
                 + "<UserName>" + user + "</UserName><isStorePwd>true</isStorePwd><Password>" + enc(password) + "</Password>"
-                + "<autoLogin>true</autoLogin><wSize><Width>1000</Width><Height>700</Height></wSize></Config>";
+                + "<autoLogin>true</autoLogin><wSize><Width>1000</Width><Height>700</Height></wSize>" + moreSettings + "</Config>";
         }
 
         public bool HasExited => process.HasExited;
@@ -58,10 +58,10 @@ namespace Tests
             }
         }
 
-        /// <summary>Names of the top-level windows on the X display.</summary>
+        /// <summary>Names of the windows on the X display.</summary>
         public static string Windows()
         {
-            var psi = new ProcessStartInfo("xwininfo", "-root -children") { UseShellExecute = false, RedirectStandardOutput = true };
+            var psi = new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true };
             using (var p = Process.Start(psi))
             {
                 string s = p.StandardOutput.ReadToEnd();

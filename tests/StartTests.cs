@@ -13,13 +13,16 @@ namespace Tests
     [Collection("programs")]
     public class StartTests
     {
-        static void Starts(string exe, string cfg, int appId, string mainTitle)
+        static void Starts(string exe, string cfg, int appId, string mainTitle, string moreSettings = "", string childTitle = null)
         {
-            using (var run = new ProgramRun(exe, cfg))
+            using (var run = new ProgramRun(exe, cfg, moreSettings: moreSettings))
             {
                 Assert.True(ProgramRun.WaitFor(() => run.LoggedIn(appId), 90), exe + " did not log in");
                 Assert.True(ProgramRun.WaitFor(() => ProgramRun.Windows().Contains("\"" + mainTitle), 60),
                     exe + " shows no main window \"" + mainTitle + "\":\n" + ProgramRun.Windows());
+                if (childTitle != null)
+                    Assert.True(ProgramRun.WaitFor(() => ProgramRun.Windows().Contains("\"" + childTitle + "\""), 30),
+                        exe + " shows no window \"" + childTitle + "\":\n" + ProgramRun.Windows());
                 Assert.False(run.HasExited);
             }
         }
@@ -27,7 +30,9 @@ namespace Tests
         [Fact]
         public void ViewerStartsWithItsMainWindow()
         {
-            Starts("ARM.exe", "Arm.cfg", (int)viewer::ARM.AppList.ARM, viewer::ARM.Properties.CommonResource.cMainARM);
+            // The scheme window stored in the config is opened again at start, as MainW_Shown does.
+            Starts("ARM.exe", "Arm.cfg", (int)viewer::ARM.AppList.ARM, viewer::ARM.Properties.CommonResource.cMainARM,
+                "<Wins><WinParams><Name>Scheme</Name><formType>View</formType><active>true</active></WinParams></Wins>", "Scheme");
         }
 
         [Fact]

@@ -410,6 +410,8 @@ namespace ComponentFactory.Krypton.Toolkit
                 else
                 {
                     DateTime d = Convert.ToDateTime(value, CultureInfo.CurrentCulture);
+                    // A date outside the allowed range shows the nearest allowed one.
+                    if (d < MinDate) d = MinDate; else if (d > MaxDate) d = MaxDate;
                     bool same = d == Value;
                     _isNull = false;
                     if (ShowCheckBox) Checked = true;
