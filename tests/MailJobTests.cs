@@ -258,5 +258,43 @@ namespace Tests
                 }
             }
         }
+    
+
+        // S3: a send request another program queues in ms_remoterequest (task id, clear errors) is run by the
+        // server's 1-second timer and marked done with the maket's session.
+        [Fact]
+        public void QueuedRequestIsRun()
+        {
+            using (Jobs.Lock())
+            {
+                int days = M.Config.Instance.DataStorageDays;
+                try
+                {
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Jobs.Sql("delete from ms_remoterequest where idrequest = 90101");
+                        Jobs.Sql("insert into ms_remoterequest (idrequest, dtrequest, command, addinfo, dtdata, isdone) values (90101, now(), 0, '901|1|', @p0, 0)", Day);
+                        MailDb();
+                        M.Config.Instance.DataStorageDays = 0; // no purge on this tick
+                        var program = typeof(M.MainVar).Assembly.GetType("ARM.Program");
+                        program.GetField("ConfigTaskTimerStamp").SetValue(null, DateTime.MinValue);
+                        program.GetField("ConfigTaskTimerLock1").SetValue(null, false);
+                        using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                            Jobs.Call(f, "timerStateWriter_Tick", f, EventArgs.Empty);
+                        smtp.Dispose();
+                        Assert.Contains("RCPT TO:<operator@localhost>", smtp.Received.ToString());
+                    }
+                    Assert.Equal(1, Jobs.Sql("select isdone from ms_remoterequest where idrequest = 90101"));
+                    Assert.Equal(Jobs.Sql("select idarc::text from ms_archive where idtask = 901"), Jobs.Sql("select addinfo from ms_remoterequest where idrequest = 90101"));
+                }
+                finally
+                {
+                    M.Config.Instance.DataStorageDays = days;
+                    Jobs.Sql("delete from ms_remoterequest where idrequest = 90101");
+                    Clean();
+                }
+            }
+        }
     }
 }
