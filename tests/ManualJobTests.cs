@@ -163,6 +163,41 @@ namespace Tests
             }
         }
 
+        // M9: a consumption typed for a day is spread evenly ("Равномерно") over the day's half-hours as manual values.
+        [Fact]
+        public void ConsumptionIsSpreadEvenly()
+        {
+            using (Jobs.Lock())
+            {
+                var day = new DateTime(2030, 9, 10);
+                Jobs.ClearDay(3, day, 1);
+                try
+                {
+                    using (var w = Main())
+                    {
+                        var channels = Jobs.Field<ChannelListControl>(w, "clcDrPotr");
+                        channels.LoadChannels(MainVar.localDM, 1, false);
+                        channels.SetChannelsStr = "1";
+                        Jobs.Set(w, "dtPotrB", "Value", day);
+                        Jobs.Set(w, "dtPotrE", "Value", day);
+                        Jobs.Set(w, "cbPotrFillType", "SelectedIndex", 0);
+                        var grid = Jobs.Field<DataGridView>(w, "gridPotr");
+                        int r = grid.Rows.Add();
+                        grid[0, r].Value = "Consumer 3";
+                        grid[2, r].Value = "96";
+                        grid[2, r].Tag = 1;
+                        grid[3, r].Value = 3;
+                        Jobs.Call(w, "btPostPotr_Click", w, EventArgs.Empty);
+                    }
+                    Assert.Equal(48L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dr = 1 and dt >= @p0 and dt < @p1 and val = 2 and rcode = 107", day, day.AddDays(1)));
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 1);
+                }
+            }
+        }
+
         // M10: unmetered consumption for a period is spread evenly over its intervals as manual values.
         [Fact]
         public void UnmeteredConsumptionIsSpread()
