@@ -69,6 +69,35 @@ namespace Tests
             }
         }
 
+        // A13: the node menu offers a point the schemes of its resource that lack it; choosing one adds it there.
+        [Fact]
+        public void PointIsAddedToAnotherScheme()
+        {
+            Ui.ViewerLogin();
+            int scheme = Convert.ToInt32(Jobs.Sql("insert into t_tree (idtree, nametree, etype) values ((select max(idtree) + 1 from t_tree), 'Test scheme A13', 1) returning idtree"));
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var vf = OpenScheme(w);
+                        var tree = Ui.Field<TreeControl>(vf, "Tree");
+                        tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == 3), true);
+                        Ui.Call(vf, "mnNode_Opening", vf, new System.ComponentModel.CancelEventArgs());
+                        var items = Ui.Field<ToolStripMenuItem>(vf, "tsmiAddToScheme").DropDownItems.Cast<ToolStripItem>().ToList();
+                        Assert.Equal(new[] { "Test scheme A13" }, items.Select(i => i.Text).ToArray());
+                        items[0].PerformClick();
+                    }
+                }, 60, f => f.DialogResult = DialogResult.Yes);
+                Assert.Equal(1L, Jobs.Sql("select count(*) from t_treemembers where idtree = @p0 and idmember = 3", scheme));
+            }
+            finally
+            {
+                Jobs.Sql("delete from t_treemembers where idtree = @p0; delete from t_tree where idtree = @p0", scheme);
+            }
+        }
+
         // A3: the consumption tab sums the point's half-hour values of the chosen day.
         [Fact]
         public void ConsumptionOfADayIsTheSumOfItsHalfHours()
