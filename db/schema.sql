@@ -1604,6 +1604,21 @@ CREATE FUNCTION addtodata(p_idfiders integer, p_dt timestamp, p_val double preci
                           p_rcode integer, p_ind integer) RETURNS integer
 LANGUAGE plpgsql AS $$
 BEGIN
+    -- kind 8: a day-start meter reading; p_h25 is the zone (0 the total in zn1, 1-3 in zn2-zn4)
+    IF p_kind = 8 THEN
+        UPDATE d_autoread SET zn1 = CASE WHEN p_h25 = 0 THEN p_val ELSE zn1 END,
+                              zn2 = CASE WHEN p_h25 = 1 THEN p_val ELSE zn2 END,
+                              zn3 = CASE WHEN p_h25 = 2 THEN p_val ELSE zn3 END,
+                              zn4 = CASE WHEN p_h25 = 3 THEN p_val ELSE zn4 END,
+                              rcode = p_rcode
+         WHERE idfiders = p_idfiders AND dt = p_dt AND dr = p_dr;
+        IF NOT FOUND THEN
+            INSERT INTO d_autoread (idfiders, dt, dr, zn1, zn2, zn3, zn4, rcode)
+            VALUES (p_idfiders, p_dt, p_dr, CASE WHEN p_h25 = 0 THEN p_val END, CASE WHEN p_h25 = 1 THEN p_val END,
+                    CASE WHEN p_h25 = 2 THEN p_val END, CASE WHEN p_h25 = 3 THEN p_val END, p_rcode);
+        END IF;
+        RETURN 1;
+    END IF;
     DELETE FROM d_gr WHERE idfiders = p_idfiders AND dt = p_dt AND dr = p_dr AND h25 = p_h25;
     INSERT INTO d_gr (idfiders, dt, ind, val, rcode, val_pokaz, dr, h25, rounded)
     VALUES (p_idfiders, p_dt, p_ind, p_val * coalesce(p_k1, 1) * coalesce(p_k2, 1), p_rcode, null, p_dr, p_h25, null);
@@ -1906,3 +1921,13 @@ BEGIN
     PERFORM fupdate_gr30(p_idfiders, p_dt, p_dt);
     RETURN 1;
 END $$;
+
+-- the report's layout fields that ReportDataModule.GetReportParams reads, and the query of a
+-- report parameter that DbParam.InitFields reads (sql_txt: {0} = point ids, {2}/{3} = period)
+ALTER TABLE rep_report ADD COLUMN r_template varchar(255), ADD COLUMN r_info varchar(255),
+    ADD COLUMN r_pagenum integer DEFAULT 1, ADD COLUMN r_docmode integer DEFAULT 0,
+    ADD COLUMN r_choosefid integer DEFAULT 0, ADD COLUMN r_isvedom integer DEFAULT 0,
+    ADD COLUMN r_copyrow integer DEFAULT 0, ADD COLUMN r_coordrow varchar(50),
+    ADD COLUMN r_cnttyperow integer DEFAULT 0, ADD COLUMN r_copycol integer DEFAULT 0,
+    ADD COLUMN r_coordcol varchar(50), ADD COLUMN r_cnttypecol integer DEFAULT 0;
+ALTER TABLE rep_param ADD COLUMN sql_txt text, ADD COLUMN sql_mode varchar(10);

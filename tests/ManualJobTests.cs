@@ -397,5 +397,24 @@ namespace Tests
                 }
             }
         }
+
+        // M3: a typed reading is saved through AddToData as the point's day-start reading.
+        [Fact]
+        public void ReadingIsSaved()
+        {
+            var day = new DateTime(2030, 4, 10);
+            Jobs.ClearDay(3, day.AddDays(-1), 3);
+            try
+            {
+                using (var w = ReadingsGrid(day, 1234.5))
+                    Jobs.Call(w, "btPostAutoread_Click", w, EventArgs.Empty);
+                Assert.Equal(1234.5, Jobs.Sql("select zn1 from d_autoread where idfiders = 3 and dt = @p0 and dr = 1", day));
+                Assert.Equal(107, Jobs.Sql("select rcode from d_autoread where idfiders = 3 and dt = @p0 and dr = 1", day));
+            }
+            finally
+            {
+                Jobs.ClearDay(3, day.AddDays(-1), 3);
+            }
+        }
     }
 }
