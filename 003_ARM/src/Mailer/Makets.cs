@@ -130,7 +130,13 @@ where m.idtask = @p0 and m.subelement_type = 'F' order by f.namefider", Selected
             if (id == 0)
                 return;
             using (ChooseObjects f = new ChooseObjects(dm, id, IsReceiving()))
-                f.ShowDialog(this);
+                if (f.ShowDialog(this) == DialogResult.OK)
+                {
+                    foreach (string fider in ClassExtentions.SplitRemoveEmpty(f.SelectedFiders ?? string.Empty, ","))
+                        Program.dbManager.FiderAccept(id, fider);
+                    foreach (string group in ClassExtentions.SplitRemoveEmpty(f.SelectedGroups ?? string.Empty, ","))
+                        Program.dbManager.GroupAccept(id, group);
+                }
             LoadPoints();
         }
 
