@@ -310,3 +310,16 @@ INSERT INTO ms_template (idmaket, templatemaket) VALUES
 -- the class of the makets the maket type book adds (DetailVocTypeMaket writes idclass '4'), which
 -- the mail task editor (AddTask) lists its maket types by
 INSERT INTO t_sysparam (idparam, paramtype, paramname, val, paramdescr) VALUES (91, 2, 'MAKET_CLASS', '4', 'Maket type book');
+
+-- a report for «Выполнить отчет» (FormExecReport): A+ consumption of each point per day of the
+-- period, one row per point and day from cell A2 down (rep_elementlist: field, column, row, show 2 = in data, sort)
+INSERT INTO rep_report (r_id, r_gid, r_name, r_arm, r_xls, r_template, r_info) VALUES (1, 0, 'Daily consumption of points', 1, 0, '', '');
+SELECT setval(pg_get_serial_sequence('rep_report', 'r_id'), 1);
+INSERT INTO rep_param (p_id, p_gid, p_name, sql_txt, sql_mode) VALUES (1, 1, 'A+ per day',
+  'select f.namefider, cast(g.dt as date) as day, round(sum(g.val)::numeric, 3) as val from d_gr30 g join t_fiders f on f.idfiders = g.idfiders'
+  || ' where g.idfiders in ({0}) and g.dr = 1 and g.dt >= ''{2}'' and g.dt < ''{3}'' group by f.namefider, cast(g.dt as date)', '0');
+INSERT INTO rep_paramlist (paramlistid, reportref, paramref, paramcoord, datacoord, datadirect, objdirect, groupfieldname, useinsert)
+VALUES (1, 1, 1, 'A2:C2', 'A2', 0, 0, 'nogroup', 0);
+INSERT INTO rep_object (o_id, o_plid) VALUES (1, 1), (2, 1), (3, 1);
+INSERT INTO rep_elementlist (paramlistref, fieldname, colnum, rownum, isshow, sortind) VALUES
+  (1, 'namefider', 1, 2, 2, 1), (1, 'day', 2, 2, 2, 2), (1, 'val', 3, 2, 2, 0);

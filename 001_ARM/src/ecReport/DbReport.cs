@@ -91,6 +91,7 @@ namespace ecReport
         ok &= p.Execute();
       }
       ExecuteState = ExecState.Finished;
+      CurrentDoc.Save( null ); // a grid document shows its table on Save
       return ok;
     }
   }
