@@ -99,5 +99,47 @@ namespace Tests
                 clean();
             }
         }
+
+        // C19: the poll-quality analysis (menu mnRequestAnalysis, RequestAnalysis) shows per poll point and day
+        // the runs, successful runs, errors and minutes of its poll log (d_log through sqlqry 63).
+        [Fact]
+        public void PollAnalysisCountsThePollLogOfADay()
+        {
+            var dm = Ui.ConfLogin();
+            var day = new DateTime(2031, 7, 1);
+            Action clean = () => Jobs.Sql("delete from d_log where idports = 901; delete from t_reqtree where idnode = 901; delete from t_ports where idports = 901");
+            clean();
+            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport, active) values (901, 'Test port C19', 1, 1)");
+            Jobs.Sql("insert into t_reqtree (idnode, namenode, typenode, objref, parentref, sortnum) values (901, 'Test port C19', 'PORT', 901, 0, 1)");
+            // two runs (one successful), one request error, 7 minutes on line
+            Jobs.Sql("insert into d_log (idsession, dt, idports, idtypemes, mes, val, iduser, idapp) values (0, @p0, 901, 4, 'run', 0, 0, 0), (0, @p1, 901, 4, 'run', 1, 0, 0), (0, @p1, 901, 13, 'error', 0, 0, 0), (0, @p1, 901, 5, 'time', 7, 0, 0)", day.AddHours(1), day.AddHours(2));
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = new ConfMain())
+                    {
+                        MainVar.mainForm = m;
+                        typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
+                        Ui.ShowWithoutLoad(m, "ConfMain_Load");
+                        Ui.Call(m, "mnRequestAnalysis_Click", m, EventArgs.Empty);
+                        var ra = m.MdiChildren.OfType<RequestAnalysis>().Single();
+                        var tree = Ui.Field<TreeView>(ra, "SchemeTree");
+                        Func<TreeNodeCollection, IEnumerable<TreeNode>> all = null;
+                        all = ns => ns.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(all(n.Nodes)));
+                        tree.SelectedNode = all(tree.Nodes).Single(n => n.Text.Contains("Test port C19"));
+                        Ui.Field<DateTimePicker>(ra, "EdDtStart").Value = day;
+                        Ui.Field<DateTimePicker>(ra, "EdDtEnd").Value = day;
+                        Ui.Call(ra, "BtRefresh_Click", ra, EventArgs.Empty);
+                        var row = Ui.Field<DataGridView>(ra, "MainGrid").Rows.Cast<DataGridViewRow>().Single();
+                        Assert.Equal("2/1/1/7", Convert.ToString(row.Cells["date0"].Value));
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
     }
 }
