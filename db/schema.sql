@@ -1889,39 +1889,6 @@ LANGUAGE sql AS $$ SELECT recalc(p_idfiders, p_dt1, p_dt2) $$;
 -- Conf's company and tariff books (VocCompany, Tariff) and TemplateParser's IBS_OPERATOR read a company's description
 ALTER TABLE ibs_company ADD COLUMN descr varchar(1000);
 
--- addtodata with kind 8 writes a day reading, as ecManual's readings save, import and transfer and
--- the viewer's start/end values call it: p_h25 is then the zone (0 = total into zn1, 1..3 = zn2..zn4)
--- and p_rcode the reading's code; the other kinds keep the interval-value path above.
-CREATE OR REPLACE FUNCTION addtodata(p_idfiders integer, p_dt timestamp, p_val double precision, p_k1 double precision,
-                          p_k2 double precision, p_dr integer, p_kind integer, p_h25 integer, p_mask integer,
-                          p_rcode integer, p_ind integer) RETURNS integer
-LANGUAGE plpgsql AS $$
-DECLARE v_col text := 'zn' || (p_h25 + 1); v_n integer;
-BEGIN
-    IF p_kind = 8 THEN
-        IF p_h25 NOT BETWEEN 0 AND 3 THEN
-            RETURN 0;
-        END IF;
-        EXECUTE format('UPDATE d_autoread SET %I = $1, rcode = $2 WHERE idfiders = $3 AND dt = $4 AND dr = $5', v_col)
-            USING p_val * coalesce(p_k1, 1) * coalesce(p_k2, 1), p_rcode, p_idfiders, p_dt, p_dr;
-        GET DIAGNOSTICS v_n = ROW_COUNT;
-        IF v_n = 0 THEN
-            EXECUTE format('INSERT INTO d_autoread (idfiders, dt, dr, %I, rcode) VALUES ($3, $4, $5, $1, $2)', v_col)
-                USING p_val * coalesce(p_k1, 1) * coalesce(p_k2, 1), p_rcode, p_idfiders, p_dt, p_dr;
-        END IF;
-        RETURN 1;
-    END IF;
-    DELETE FROM d_gr WHERE idfiders = p_idfiders AND dt = p_dt AND dr = p_dr AND h25 = p_h25;
-    INSERT INTO d_gr (idfiders, dt, ind, val, rcode, val_pokaz, dr, h25, rounded)
-    VALUES (p_idfiders, p_dt, p_ind, p_val * coalesce(p_k1, 1) * coalesce(p_k2, 1), p_rcode, null, p_dr, p_h25, null);
-    DELETE FROM d_gr30 WHERE idfiders = p_idfiders AND dr = p_dr AND h25 = p_h25
-       AND dt >= p_dt AND dt < p_dt + interval '1 minute' * greatest(coalesce(
-           (SELECT g.value FROM t_schet s JOIN sp_grcom g ON g.idgrcom = s.idgrcom
-             WHERE s.idschet = fgetidschet(p_idfiders, p_dt)), 30), 30);
-    PERFORM fupdate_gr30(p_idfiders, p_dt, p_dt);
-    RETURN 1;
-END $$;
-
 -- the report's layout fields that ReportDataModule.GetReportParams reads, and the query of a
 -- report parameter that DbParam.InitFields reads (sql_txt: {0} = point ids, {2}/{3} = period)
 ALTER TABLE rep_report ADD COLUMN r_template varchar(255), ADD COLUMN r_info varchar(255),
