@@ -1898,3 +1898,18 @@ ALTER TABLE rep_report ADD COLUMN r_template varchar(255), ADD COLUMN r_info var
     ADD COLUMN r_cnttyperow integer DEFAULT 0, ADD COLUMN r_copycol integer DEFAULT 0,
     ADD COLUMN r_coordcol varchar(50), ADD COLUMN r_cnttypecol integer DEFAULT 0;
 ALTER TABLE rep_param ADD COLUMN sql_txt text, ADD COLUMN sql_mode varchar(10);
+
+-- a node's limit for the zone that a moment falls in under a zone kind (sp_seasonw.idstree): every
+-- caller (fViewLimits, fViewGr, Func) passes the zone kind, and the zone follows from the moment's
+-- season and half-hour slot (t_zoneswork); a limit with no zone holds for all zones of the kind
+DROP FUNCTION fgetlimit(integer, integer, integer, timestamptz);
+CREATE FUNCTION fgetlimit(p_idnode integer, p_idzonekind integer, p_limittype integer, p_dt timestamptz) RETURNS double precision
+LANGUAGE sql STABLE AS $$
+    SELECT l.val FROM t_limits l
+     WHERE l.idnode = p_idnode AND l.idzonekind = p_idzonekind AND l.limittype = p_limittype AND (p_dt IS NULL OR l.startdt <= p_dt)
+       AND (coalesce(l.idzone, -1) = -1 OR p_dt IS NULL OR l.idzone IN (
+            SELECT w.idzone FROM t_seasons s JOIN t_seasonsmonth m ON m.idseason = s.idseason JOIN t_zoneswork w ON w.idseason = s.idseason
+             WHERE s.idstree = p_idzonekind AND m.idmonth = extract(month FROM p_dt) AND s.startdt <= p_dt AND (s.enddt IS NULL OR s.enddt >= p_dt)
+               AND extract(hour FROM p_dt) * 2 + floor(extract(minute FROM p_dt) / 30) + 1 BETWEEN w.startw AND w.endw))
+     ORDER BY l.startdt DESC LIMIT 1
+$$;

@@ -323,3 +323,14 @@ VALUES (1, 1, 1, 'A2:C2', 'A2', 0, 0, 'nogroup', 0);
 INSERT INTO rep_object (o_id, o_plid) VALUES (1, 1), (2, 1), (3, 1);
 INSERT INTO rep_elementlist (paramlistref, fieldname, colnum, rownum, isshow, sortind) VALUES
   (1, 'namefider', 1, 2, 2, 1), (1, 'day', 2, 2, 2, 2), (1, 'val', 3, 2, 2, 0);
+
+-- limits of point 1 under zone kind 1 (t_limits, as Conf's limits book writes them): power 30 in the
+-- peak zone (limit type 1, «Превышения»), consumption 400 a day in any zone (type 2)
+INSERT INTO t_limits (idnode, idzonekind, idzone, limittype, startdt, val)
+SELECT idnode, 1, z, t, '2000-01-01', v FROM t_conftree, (VALUES (1, 1, 30.0), (-1, 2, 400.0)) AS l(z, t, v)
+ WHERE typedenom = 'FIDER' AND objref = 1;
+
+-- data sources (sp_list TYPESOURCE): the main one and a backup, which the transfers between sources offer
+INSERT INTO sp_list (denom, val, name_param) VALUES ('TYPESOURCE', '0', 'Main'), ('TYPESOURCE', '100', 'Backup');
+-- the day-zone seasons run to a set end (fViewLimits finds a half-hour's zone by startdt <= dt <= enddt)
+UPDATE t_seasons SET enddt = '2100-01-01' WHERE enddt IS NULL;
