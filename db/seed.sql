@@ -325,7 +325,7 @@ INSERT INTO rep_elementlist (paramlistref, fieldname, colnum, rownum, isshow, so
   (1, 'namefider', 1, 2, 2, 1), (1, 'day', 2, 2, 2, 2), (1, 'val', 3, 2, 2, 0);
 
 -- limits of point 1 under zone kind 1 (t_limits, as Conf's limits book writes them): power 30 in the
--- peak zone (limit type 1, «Превышения»), consumption 400 a day in any zone (type 2)
+-- peak zone (limit type 1, half-hours over it), consumption 400 a month in each zone (type 2, months over it)
 INSERT INTO t_limits (idnode, idzonekind, idzone, limittype, startdt, val)
 SELECT idnode, 1, z, t, '2000-01-01', v FROM t_conftree, (VALUES (1, 1, 30.0), (-1, 2, 400.0)) AS l(z, t, v)
  WHERE typedenom = 'FIDER' AND objref = 1;
