@@ -322,7 +322,7 @@ ORDER BY f.idfiders, gr.dt",
             ProgressStart();
 
             grdLimitPM2.AllowUserToResizeRows = false;
-            grdLimitPM2.Columns["colPM2Percent"].Visible = LimitPercent != 1 ? true : false;
+            grdLimitPM2.Columns["colPM2percent"].Visible = LimitPercent != 1 ? true : false;
             grdLimitPM2.Columns["colPM2Diff"].Visible = IsFidersSelected;
             grdLimitPM2.Columns["colPM2Name"].HeaderText = IsFidersSelected ? Properties.CommonResource.cPoint : Properties.CommonResource.cGroup;
 
@@ -399,7 +399,7 @@ ORDER BY id, namezone
             _hiddenObjList.Clear();
 
             grdLimitPM2.AllowUserToResizeRows = false;
-            grdLimitPM2.Columns["colPM2Percent"].Visible = LimitPercent != 1 ? true : false;
+            grdLimitPM2.Columns["colPM2percent"].Visible = LimitPercent != 1 ? true : false;
             grdLimitPM2.Columns["colPM2Name"].HeaderText = IsFidersSelected ? Properties.CommonResource.cPoint : Properties.CommonResource.cGroup;
 
             var begin = MainVar.DateToDateFormat(dtMonthPM2.Value.Date);
