@@ -141,5 +141,48 @@ namespace Tests
                 clean();
             }
         }
+
+        // C11: the node-parameter reference book (menu mnConfNodeParam, VocTypeNodeParam) writes through its own
+        // SQL texts: a name with a quote is stored as typed, and the row is deleted again.
+        [Fact]
+        public void NodeParameterTypeIsAddedWithAQuoteAndDeleted()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("delete from sp_typenodeparam where paramdenom = 'TEST_C11'");
+            clean();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = new ConfMain())
+                    {
+                        MainVar.mainForm = m;
+                        typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
+                        Ui.ShowWithoutLoad(m, "ConfMain_Load");
+                        Ui.Call(m, "mnConfNodeParam_Click", m, EventArgs.Empty);
+                        var v = m.MdiChildren.OfType<VocTypeNodeParam>().Single();
+                        var table = v.VocDS.Tables[v.TblName];
+
+                        v.NewRow();
+                        System.Data.DataRow row = table.Rows[table.Rows.Count - 1];
+                        row["paramdenom"] = "TEST_C11";
+                        row["paramtype"] = "STR";
+                        row["nameparam"] = "Operator's note";
+                        row["defval"] = "";
+                        row["withhistory"] = false;
+                        v.PostEdit();
+                        Assert.Equal("Operator's note", Jobs.Sql("select nameparam from sp_typenodeparam where paramdenom = 'TEST_C11'"));
+
+                        v.VocGrd.CurrentCell = v.VocGrd[1, table.Rows.IndexOf(row)];
+                        v.DeletelRow();
+                        Assert.Equal(0L, Jobs.Sql("select count(*) from sp_typenodeparam where paramdenom = 'TEST_C11'"));
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
     }
 }
