@@ -297,7 +297,7 @@ namespace ARM
                         // ItemArray fills cells by position first. Each named cell is then
                         // overwritten by name, because the query column order does not match the
                         // grid order.
-                        int index = this.gridJur.Rows.Add(row.ItemArray);
+                        int index = this.gridJur.Rows.Add(row.ItemArray.Take(this.gridJur.ColumnCount).ToArray());
                         this.gridJur.Rows[index].Cells["FiderPath"].Value = fiderPath;
                         this.gridJur.Rows[index].Cells["NameFider"].Value = row["NameFider"].ToString();
                         if (showSerial)
