@@ -334,3 +334,6 @@ SELECT idnode, 1, z, t, '2000-01-01', v FROM t_conftree, (VALUES (1, 1, 30.0), (
 INSERT INTO sp_list (denom, val, name_param) VALUES ('TYPESOURCE', '0', 'Main'), ('TYPESOURCE', '100', 'Backup');
 -- the day-zone seasons run to a set end (fViewLimits finds a half-hour's zone by startdt <= dt <= enddt)
 UPDATE t_seasons SET enddt = '2100-01-01' WHERE enddt IS NULL;
+
+-- connection types of a poll point (PortForm: 1 network address and port, 2 serial port, 3 modem on a serial port)
+INSERT INTO sp_typeport (idtypeport, nametypeport) VALUES (1, 'TCP/IP'), (2, 'RS-232/485'), (3, 'Modem');
