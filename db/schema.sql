@@ -1913,3 +1913,17 @@ LANGUAGE sql STABLE AS $$
                AND extract(hour FROM p_dt) * 2 + floor(extract(minute FROM p_dt) / 30) + 1 BETWEEN w.startw AND w.endw))
      ORDER BY l.startdt DESC LIMIT 1
 $$;
+
+-- the poll point editor (PortForm) inserts a poll schedule by position: point, all day, from, to,
+-- all week, day of week, all month, day of month
+DROP TABLE t_portschedule;
+CREATE TABLE t_portschedule (
+    idports integer PRIMARY KEY,
+    alltime integer DEFAULT 1,
+    daytimeb timestamp,
+    daytimee timestamp,
+    allweek integer DEFAULT 1,
+    dayofweek integer DEFAULT 0,
+    allmonth integer DEFAULT 1,
+    dayofmonth integer DEFAULT 0
+);

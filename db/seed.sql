@@ -337,3 +337,9 @@ UPDATE t_seasons SET enddt = '2100-01-01' WHERE enddt IS NULL;
 
 -- connection types of a poll point (PortForm: 1 network address and port, 2 serial port, 3 modem on a serial port)
 INSERT INTO sp_typeport (idtypeport, nametypeport) VALUES (1, 'TCP/IP'), (2, 'RS-232/485'), (3, 'Modem');
+
+-- the poll point editor (PortForm) stores a poll point through stored statements 219 (new) and 220 (change);
+-- the last connection comes as MainVar.cDTime (dd.MM.yyyy HH:mm:ss)
+INSERT INTO sqlqry (sql_id, sql_type, sql_str, descr) VALUES
+ (219, 'PG', 'insert into t_ports (idports, nameports, rsport, rsspeed, ipadres, ipport, ismodem, modemstr, period, lastconn, active, timeoffset, repeatcnt, idtypeport, iduspd, readtm, writetm, writedelay, handhtm, etype, portmode, reserveport) values ($1, $2, $3, $4, $5, $6, $7, $8, $9, to_timestamp($10, ''DD.MM.YYYY HH24:MI:SS''), $11, $12, $13, $14, $15, $16, $17, $18, $19, $20, $21, $22)', 't_Ports_Insert'),
+ (220, 'PG', 'update t_ports set nameports = $1, rsport = $2, rsspeed = $3, ipadres = $4, ipport = $5, ismodem = $6, modemstr = $7, period = $8, lastconn = to_timestamp($9, ''DD.MM.YYYY HH24:MI:SS''), active = $10, timeoffset = $11, repeatcnt = $12, idtypeport = $13, iduspd = $14, readtm = $15, writetm = $16, writedelay = $17, handhtm = $18, etype = $19, portmode = $20, reserveport = $21 where idports = $22', 't_Ports_Update');
