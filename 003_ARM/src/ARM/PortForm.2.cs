@@ -278,11 +278,11 @@ namespace ARM
                 EdModemStr.Text = dataRow["ModemStr"].ToString();
                 if (dataRow["Period"].ToString() != "")
                 {
-                    CbPeriod.SelectedValue = dataRow["Period"].ToString();
+                    CbPeriod.SelectedValue = dataRow["Period"];
                 }
                 if (dataRow["idTypePort"].ToString() != "")
                 {
-                    cbTypePort.SelectedValue = dataRow["idTypePort"].ToString();
+                    cbTypePort.SelectedValue = dataRow["idTypePort"];
                 }
                 if (dataRow["LastConn"].ToString() != "")
                 {
