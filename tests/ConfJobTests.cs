@@ -184,5 +184,20 @@ namespace Tests
                 clean();
             }
         }
+
+        // C: system parameters (Setup), a reference book shown as a dialog, lists t_sysparam.
+        [Fact]
+        public void SystemParametersDialogListsTheParameters()
+        {
+            var dm = Ui.ConfLogin();
+            int rows = -1;
+            Ui.Run(() =>
+            {
+                var s = new Setup(dm);
+                s.Shown += (o, e) => { rows = Ui.Field<System.Windows.Forms.DataGridView>(s, "VocGrd").Rows.Count; s.Close(); };
+                s.ShowDialog();
+            });
+            Assert.Equal(Convert.ToInt32(Jobs.Sql("select count(*) from t_sysparam")), rows);
+        }
     }
 }

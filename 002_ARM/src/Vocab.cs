@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -139,7 +140,7 @@ namespace ARM
 
         if (VocGrd.Rows.Count > 0)
         {
-          VocGrd.CurrentCell = VocGrd[(VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly) ?? VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible)).Index, 0]; 
+          VocGrd.CurrentCell = VocGrd[(VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly) ?? VocGrd.Columns.Cast<DataGridViewColumn>().First(c => c.Visible)).Index, 0]; 
         }
       }
       finally
@@ -363,7 +364,7 @@ namespace ARM
         // Columns exist only after binding, so this must follow RefreshQry.
         SetFields();
         if (VocGrd.Rows.Count > 0)
-          VocGrd.CurrentCell = VocGrd[(VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly) ?? VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible)).Index, 0]; 
+          VocGrd.CurrentCell = VocGrd[(VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly) ?? VocGrd.Columns.Cast<DataGridViewColumn>().First(c => c.Visible)).Index, 0]; 
       }
     }
     //----------------------------------------------------------------------------
