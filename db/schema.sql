@@ -508,8 +508,8 @@ CREATE TABLE d_quality (
     idfiders integer NOT NULL,
     dt timestamp NOT NULL,
     idparam integer,
-    dr integer,
-    val double precision
+    val double precision,
+    dr integer
 );
 CREATE INDEX ix_d_quality ON d_quality(idfiders, dt);
 
