@@ -198,15 +198,17 @@ INSERT INTO t_treemembers (idtree, idmember) VALUES (1, 1), (1, 2), (1, 3);
 INSERT INTO gr_descr (idgr, namegr, parentref, sortnum, islevel) VALUES (1, 'Substation 1 total', 0, 1, 0);
 INSERT INTO gr_sostav (idgr, idfiders, dr, znak, parentref) VALUES (1, 1, 1, 1, -1), (1, 2, 1, 1, -1);
 
--- mail server: one e-mail transport (sector 1, empty time window, so the scheduler never
--- runs it on its own) with one inactive task sending the profile of the two feeders
+-- mail server: one e-mail transport (combine_bitmap 1; sector 1, empty time window, so the scheduler
+-- never runs it on its own; makets written to the folder "outbox" beside the exe and attached) with
+-- one active task (combine_bitmap 1) sending the profile of the two feeders (values as 0.000) as
+-- profile_<yyyyMMdd>.txt
 INSERT INTO ms_maket (idmaket, maketname, idclass, is_sql) VALUES (1, 'Profile 30 min', '4', 0);
 INSERT INTO ms_transport (idtransport, transportname, direction, idsector, periodity, week_schedule, retry_number,
-                          connection_start, connection_finish, combine_bitmap, email_sender, email_smtp_addres, email_smtp_port)
-VALUES (1, 'Demo e-mail', 'O', 1, 0, 0, 0, '00:00', '00:00', 0, 'arm@localhost', '127.0.0.1', 25);
+                          connection_start, connection_finish, combine_bitmap, email_sender, email_smtp_addres, email_smtp_port, outbox)
+VALUES (1, 'Demo e-mail', 'O', 1, 0, 0, 0, '00:00', '00:00', 1, 'arm@localhost', '127.0.0.1', 25, 'outbox');
 INSERT INTO ms_tasks (idtask, taskname, idmaket, idtransport, combine_bitmap, filemask, email_addres_list, email_subject,
-                      draplus, draminus)
-VALUES (1, 'Daily profile', 1, 1, 0, 'profile_%d.xml', 'operator@localhost', 'Daily profile', 1, 0);
+                      draplus, draminus, number_mask, decimal_separator)
+VALUES (1, 'Daily profile', 1, 1, 1, 'profile_<yyyyMMdd>.txt', 'operator@localhost', 'Daily profile', 1, 0, '0.000', '.');
 INSERT INTO ms_mailfiders (idtask, subelement_id, subelement_type, codeinmaket, draplus, sortnum) VALUES
  (1, 1, 'F', '62Z0000000000011', 1, 1), (1, 2, 'F', '62Z0000000000022', 1, 2);
 INSERT INTO t_mailertree (idnode, namenode, objref, parentref, sortnum) VALUES

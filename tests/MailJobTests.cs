@@ -260,6 +260,53 @@ namespace Tests
         }
     
 
+        // Issue 14, 1: the seeded e-mail transport, given a window around now and this test's SMTP server, mails its
+        // task's maket from the outbox on a scheduler pass: yesterday's profile with both points' codes and values.
+        // A second pass in the same window sends nothing.
+        [Fact]
+        public void SeededTaskIsMailedOncePerWindow()
+        {
+            using (Jobs.Lock())
+            {
+                DateTime day = DateTime.Today.AddDays(-1);
+                string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "outbox", "profile_" + day.ToString("yyyyMMdd") + ".txt");
+                try
+                {
+                    using (var smtp = new Smtp(false))
+                    {
+                        Jobs.Sql("update ms_transport set email_smtp_port = @p0, connection_start = @p1, connection_finish = @p2 where idtransport = 1",
+                            smtp.Port, DateTime.Now.AddHours(-1).ToString("HH:mm"), DateTime.Now.AddHours(1).ToString("HH:mm"));
+                        MailDb();
+                        M.Config.Instance.MailerSector = 1;
+                        using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                        {
+                            f.CheckTransportsActuality();
+                            smtp.Dispose();
+                            string mailText = smtp.Received.ToString();
+                            var message = MimeKit.MimeMessage.Load(new MemoryStream(Encoding.ASCII.GetBytes(mailText.Substring(mailText.IndexOf('\n') + 1))));
+                            var part = message.Attachments.OfType<MimeKit.MimePart>().Single(a => a.FileName == Path.GetFileName(file));
+                            var data = new MemoryStream();
+                            part.Content.DecodeTo(data);
+                            string maket = Encoding.UTF8.GetString(data.ToArray());
+                            foreach (var point in new[] { Tuple.Create(1, "62Z0000000000011"), Tuple.Create(2, "62Z0000000000022") })
+                            {
+                                string line = maket.Split('\n').Single(l => l.StartsWith(point.Item2));
+                                Assert.Contains(Jobs.Sql("select string_agg(round(val::numeric, 3)::text, ';' order by dt) from d_gr30 where idfiders = @p0 and dr = 1 and dt >= @p1 and dt < @p2", point.Item1, day, day.AddDays(1)).ToString(), line);
+                            }
+                            f.CheckTransportsActuality();
+                            Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archive where idtask = 1"));
+                        }
+                    }
+                }
+                finally
+                {
+                    Jobs.Sql("update ms_transport set email_smtp_port = 25, connection_start = '00:00', connection_finish = '00:00', lastsuccesstransfer = null, lastwrongtransfer = null where idtransport = 1");
+                    Jobs.Sql("update ms_tasks set lastsuccesstransfer = null where idtask = 1; delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where idtask = 1); delete from ms_archive where idtask = 1");
+                    File.Delete(file);
+                }
+            }
+        }
+
         // S3: a send request another program queues in ms_remoterequest (task id, clear errors) is run by the
         // server's 1-second timer and marked done with the maket's session.
         [Fact]
