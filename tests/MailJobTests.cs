@@ -307,6 +307,45 @@ namespace Tests
             }
         }
 
+        // Issue 14, 2: a queued request whose addinfo has no '|' is marked done with an error and frees the queue:
+        // the next tick runs the request queued after it and sends its mail.
+        [Fact]
+        public void MalformedRequestDoesNotStopTheQueue()
+        {
+            using (Jobs.Lock())
+            {
+                int days = M.Config.Instance.DataStorageDays;
+                try
+                {
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Jobs.Sql("delete from ms_remoterequest where idrequest in (90101, 90102)");
+                        Jobs.Sql("insert into ms_remoterequest (idrequest, dtrequest, command, addinfo, dtdata, isdone) values (90101, now(), 0, '901', @p0, 0), (90102, now(), 0, '901|1|', @p0, 0)", Day);
+                        MailDb();
+                        M.Config.Instance.DataStorageDays = 0;
+                        var program = typeof(M.MainVar).Assembly.GetType("ARM.Program");
+                        program.GetField("ConfigTaskTimerLock1").SetValue(null, false);
+                        using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                            for (int tick = 0; tick < 2; tick++)
+                            {
+                                program.GetField("ConfigTaskTimerStamp").SetValue(null, DateTime.MinValue);
+                                Jobs.Call(f, "timerStateWriter_Tick", f, EventArgs.Empty);
+                            }
+                        smtp.Dispose();
+                        Assert.Contains("RCPT TO:<operator@localhost>", smtp.Received.ToString());
+                    }
+                    Assert.Equal("1,1", Jobs.Sql("select string_agg(isdone::text, ',' order by idrequest) from ms_remoterequest where idrequest in (90101, 90102)"));
+                }
+                finally
+                {
+                    M.Config.Instance.DataStorageDays = days;
+                    Jobs.Sql("delete from ms_remoterequest where idrequest in (90101, 90102)");
+                    Clean();
+                }
+            }
+        }
+
         // S3: a send request another program queues in ms_remoterequest (task id, clear errors) is run by the
         // server's 1-second timer and marked done with the maket's session.
         [Fact]

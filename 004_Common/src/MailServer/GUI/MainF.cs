@@ -1129,12 +1129,13 @@ namespace MailServer.GUI
                                 // AddInfo is split on '|': [0] is the task id, or the transport id
                                 // for TaskReqByIDTransport; [1] is "1" to clear errors; [3], when
                                 // present, is "1" to save the template to the archive. With fewer
-                                // than two fields the request stays unmarked and the flag stays
-                                // raised.
+                                // than two fields the request is marked done with ERROR.
                                 var param = request.AddInfo.Split(new[] {'|'});
                                 if (param.Length < 2)
                                 {
                                     WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER, Properties.CommonResource.cErrReadField);
+                                    Program.ConfigTaskTimerLock1 = false;
+                                    Program.dbManager.SetDoneFlag(request.IdRequest, (int)ErrorStatus.ERROR);
                                     return;
                                 }
 
