@@ -311,5 +311,269 @@ namespace Tests
                 Jobs.Sql("update t_fiders set namefider = 'Feeder 1' where idfiders = 1; update t_conftree set nodename = 'Feeder 1' where idnode = 3; update t_conftree set nodename = 'Substation 1' where idnode = 2");
             }
         }
+
+        static T Tab<T>(ViewForm vf, string page)
+        {
+            vf.TC.SelectedPage = Ui.Field<KryptonPage>(vf, page);
+            return (T)vf.TC.SelectedPage.Tag;
+        }
+
+        // A8, A9: the event journal lists the point's events of the period; the up-time tab counts its
+        // non-zero half-hours (48 + 12 of two days: 30 h up, 18 h down).
+        [Fact]
+        public void EventJournalAndUpTimeOfAPoint()
+        {
+            var day = new DateTime(2031, 3, 1);
+            Jobs.ClearDay(1, day, 2);
+            Jobs.Sql("insert into d_jurnal (idfiders, dt, idsob, info) values (1, @p0, 7, 'Test event A8')", day.AddHours(10));
+            Jobs.Sql("insert into d_gr (idfiders, dt, ind, val, rcode, dr, h25) select 1, @p0 + (i - 1) * interval '30 minutes', (i - 1) % 48 + 1, case when i <= 60 then 1 else 0 end, 100, 1, 0 from generate_series(1, 96) i", day);
+            bool showUpTime = Config.Instance.ShowUpTime;
+            Config.Instance.ShowUpTime = true;
+            try
+            {
+                Viewer(w =>
+                {
+                    var vf = OpenScheme(w);
+                    SelectPoint(vf, 1);
+                    var j = Tab<fViewEventJournal>(vf, "tabEventJournal");
+                    Ui.Field<ComboBox>(j, "cbType").SelectedIndex = 0;
+                    Ui.Field<DateTimePicker>(j, "dtJourBeg").Value = day;
+                    Ui.Field<DateTimePicker>(j, "dtJourEnd").Value = day.AddDays(1);
+                    Ui.Call(j, "timRefresh_Tick", j, EventArgs.Empty);
+                    var row = Ui.Field<DataGridView>(j, "gridJur").Rows.Cast<DataGridViewRow>().Single();
+                    Assert.Equal("Feeder 1 7 Test event A8", row.Cells["NameFider"].Value + " " + row.Cells["idsob"].Value + " " + row.Cells["descr"].Value);
+
+                    var u = Tab<fViewUpTime>(vf, "tabUpTime");
+                    Ui.Field<DateTimePicker>(u, "dtUTEnd").Value = day.AddDays(2);
+                    Ui.Field<DateTimePicker>(u, "dtUTBeg").Value = day;
+                    Ui.Call(u, "timRefresh_Tick", u, EventArgs.Empty);
+                    var text = typeof(fBaseViewForm).GetMethod("TimeSpanToStr", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                    Assert.Equal(text.Invoke(null, new object[] { TimeSpan.FromHours(30) }), Ui.Field<Control>(u, "lUpTime").Text);
+                    Assert.Equal(text.Invoke(null, new object[] { TimeSpan.FromHours(18) }), Ui.Field<Control>(u, "lTimeDelay").Text);
+                });
+            }
+            finally
+            {
+                Config.Instance.ShowUpTime = showUpTime;
+                Jobs.ClearDay(1, day, 2);
+                Jobs.Sql("delete from d_jurnal where idfiders = 1 and dt = @p0", day.AddHours(10));
+            }
+        }
+
+        // A10: the reports tab (water, gas and heat points) lists a point's stored reports of the period and shows the chosen one.
+        [Fact]
+        public void StoredReportOfAPointIsShown()
+        {
+            var day = new DateTime(2031, 3, 5);
+            Jobs.Sql("insert into t_fiders (idfiders, idtypefider, namefider, etype) values (90, 0, 'Water 90', 3); insert into t_conftree (idnode, typedenom, nodename, objref, parentref, sortnum, etype) values (90, 'FIDER', 'Water 90', 90, 2, 9, 3)");
+            Jobs.Sql("insert into d_report (idfiders, dt, reptype, repdata) values (90, @p0, 0, 'Report text A10'), (90, @p1, 0, 'Later report')", day.AddHours(8), day.AddDays(5));
+            try
+            {
+                Viewer(w =>
+                {
+                    var vf = OpenScheme(w);
+                    Ui.Field<viewer::ARM.Common.ResSelect>(vf, "resSelect").SelectedValue = 3;
+                    Ui.Call(vf, "resSelect_CbbChangeIndexMethod");
+                    SelectPoint(vf, 90);
+                    var r = Tab<fViewReport>(vf, "tabReports");
+                    Ui.Field<ComboBox>(r, "cbTypeDt").SelectedIndex = 2;
+                    Ui.Field<ComboBox>(r, "cbReportType").SelectedIndex = 0;
+                    Ui.Field<DateTimePicker>(r, "dtBeg").Value = day;
+                    Ui.Field<DateTimePicker>(r, "dtEnd").Value = day.AddDays(1);
+                    Ui.Call(r, "timRefresh_Tick", r, EventArgs.Empty);
+                    Assert.Equal(1, Ui.Field<ListBox>(r, "lbReports").Items.Count);
+                    Assert.Equal("Report text A10", Ui.Field<Control>(r, "tbReportContent").Text);
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from d_report where idfiders = 90; delete from t_conftree where idnode = 90; delete from t_fiders where idfiders = 90");
+            }
+        }
+
+        /// <summary>The MDI window a MainW handler opened, loaded as its Load event loads it (the MDI parent stays hidden).</summary>
+        static T Window<T>(MainW w, string handler) where T : Form
+        {
+            Ui.Call(w, handler, w, EventArgs.Empty);
+            var f = w.MdiChildren.OfType<T>().Last();
+            Ui.Call(f, "OnLoad", EventArgs.Empty);
+            return f;
+        }
+
+        static void SelectIn(viewer::MWControls.MWTreeView tree, Func<ViewTreeNode, bool> match)
+        {
+            tree.ExpandAll();
+            tree.SelectNode(Nodes(tree.Nodes).OfType<ViewTreeNode>().First(match), true);
+        }
+
+        static string Cells(DataGridViewRow r, params string[] cols) => string.Join(" ", cols.Select(c => Convert.ToString(r.Cells[c].Value, CultureInfo.InvariantCulture)));
+
+        // B2: «Превышения» lists the half-hours whose power (twice the half-hour value) is over the point's peak-zone limit.
+        [Fact]
+        public void LimitExceedancesOfAPoint()
+        {
+            var day = new DateTime(2031, 2, 6);
+            Jobs.ClearDay(1, day, 1);
+            // 07:00-08:00 is the peak zone (limit 30): 20 -> 40 kW is over it, 10 -> 20 kW is not
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) values (1, @p0, 15, 1, 20, 20, 20, 100, 0), (1, @p1, 16, 1, 10, 10, 10, 100, 0)", day.AddHours(7), day.AddHours(7.5));
+            try
+            {
+                Viewer(w =>
+                {
+                    var f = Window<fViewLimits>(w, "mnLimits_Click");
+                    Ui.Call(f, "fViewLimits_Activated", f, EventArgs.Empty);
+                    SelectIn(Ui.Field<viewer::MWControls.MWTreeView>(f, "tvFidersTree"), n => n.TypeDenom == "FIDER" && n.IdReal == 1);
+                    Ui.Field<DateTimePicker>(f, "dtBeginEx").Value = day;
+                    Ui.Field<DateTimePicker>(f, "dtEndEx").Value = day;
+                    Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
+                    var rows = Ui.Field<DataGridView>(f, "grdLimitsEx").Rows.Cast<DataGridViewRow>().ToList();
+                    Assert.Equal(new[] { "Feeder 1 40 30 10" }, rows.Select(r => r.Cells["colNameEx"].Value + " " + Num(r.Cells["colRealValEx"].Value) + " " + Num(r.Cells["colLimitEx"].Value) + " " + Num(r.Cells["colDiffEx"].Value)).ToArray());
+                });
+            }
+            finally
+            {
+                Jobs.ClearDay(1, day, 1);
+            }
+        }
+
+        // B5: «Анализ пиковых нагрузок» shows a point's daily peak power per day zone and the day's total.
+        [Fact]
+        public void PeakLoadPerZoneOfAPoint()
+        {
+            var day = new DateTime(2031, 2, 7);
+            Jobs.ClearDay(1, day, 1);
+            // night 00:00 5 -> 10 kW, peak 07:00 20 -> 40 kW, 07:30 10 -> 20 kW
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) values (1, @p0, 1, 1, 5, 5, 5, 100, 0), (1, @p1, 15, 1, 20, 20, 20, 100, 0), (1, @p2, 16, 1, 10, 10, 10, 100, 0)", day, day.AddHours(7), day.AddHours(7.5));
+            try
+            {
+                Viewer(w =>
+                {
+                    var f = Window<fViewPeakLoadAnalysis>(w, "mnPeakLoadAnalysis_Click");
+                    Ui.Call(f, "fViewPeakLoadAnalysis_Activated", f, EventArgs.Empty);
+                    Ui.Field<viewer::ARM.Common.NodeTypeSelect>(f, "nodeType").SelectedValue = "FIDER";
+                    Ui.Call(f, "nodeType_CbbChangeIndexEvent", f, EventArgs.Empty);
+                    SelectIn(Ui.Field<viewer::MWControls.MWTreeView>(f, "trvFiders"), n => n.TypeDenom == "FIDER" && n.IdReal == 1);
+                    Ui.Field<DateTimePicker>(f, "dtpStart").Value = day;
+                    Ui.Field<DateTimePicker>(f, "dtpEnd").Value = day;
+                    Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
+                    var rows = Ui.Field<DataGridView>(f, "grdPeakLoad").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[4].Value + " " + r.Cells["col07022031"].Value).ToArray();
+                    Assert.Equal(new[] { "Peak 40", "Half-peak ", "Night 10", " 35" }, rows);
+                });
+            }
+            finally
+            {
+                Jobs.ClearDay(1, day, 1);
+            }
+        }
+
+        // B3: «Выполнить отчет» runs the stored report for the period: A+ of each point per day.
+        [Fact]
+        public void ExecutedReportListsThePointsDays()
+        {
+            var day = new DateTime(2031, 2, 9);
+            Jobs.ClearDay(1, day, 1);
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select 1, @p0 + (i - 1) * interval '30 minutes', i, 1, 1.5, 1.5, 1.5, 100, 0 from generate_series(1, 48) i", day);
+            try
+            {
+                Viewer(w =>
+                {
+                    var f = Window<FormExecReport>(w, "mnExecReport_Click");
+                    Ui.Field<ListBox>(f, "lbReports").SelectedIndex = 0;
+                    Ui.Field<DateTimePicker>(f, "dtFrom").Value = day;
+                    Ui.Field<DateTimePicker>(f, "dtTo").Value = day;
+                    Ui.Call(f, "Execute");
+                    var rows = Ui.Field<DataGridView>(f, "grid").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
+                        .Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)))).ToArray();
+                    Assert.Contains(rows, r => r.StartsWith("Feeder 1 ") && r.EndsWith(" 72.000"));
+                });
+            }
+            finally
+            {
+                Jobs.ClearDay(1, day, 1);
+            }
+        }
+
+        // B4: «Анализ небаланса» of a node: what its incoming points brought in against what its outgoing points gave out.
+        [Fact]
+        public void UnbalanceOfANode()
+        {
+            var day = new DateTime(2031, 2, 10);
+            Jobs.ClearDay(1, day, 1);
+            Jobs.ClearDay(2, day, 1);
+            // point 1 brings in 48 x 2 = 96, point 2 gives out 48 x 1.5 = 72 (both on A+, their CALC_DR_IN / CALC_DR_OUT)
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select f, @p0 + (i - 1) * interval '30 minutes', i, 1, 2.5 - f * 0.5, 2.5 - f * 0.5, 2.5 - f * 0.5, 100, 0 from generate_series(1, 48) i, generate_series(1, 2) f", day);
+            try
+            {
+                Viewer(w =>
+                {
+                    var f = Window<fViewUnbalanceAnalysis>(w, "mnUnbalanceAnalysis_Click");
+                    var tree = Ui.Field<TreeView>(f, "tree");
+                    tree.ExpandAll();
+                    Nodes(tree.Nodes).Single(n => n.Name == "2").Checked = true;
+                    Ui.Field<DateTimePicker>(f, "dtStart").Value = day;
+                    Ui.Field<DateTimePicker>(f, "dtEnd").Value = day;
+                    f.RefreshData();
+                    var rows = Ui.Field<DataGridView>(f, "grid").Rows.Cast<DataGridViewRow>().Select(r => Cells(r, "colParent", "colName", "colIn", "colOut", "colVal", "colUnbalance")).ToArray();
+                    Assert.Equal(new[] { "Demo company  96 72 24 25%", "Demo company Substation 1 96 72 24 25%" }, rows);
+                });
+            }
+            finally
+            {
+                Jobs.ClearDay(1, day, 1);
+                Jobs.ClearDay(2, day, 1);
+            }
+        }
+
+        // B6: «Анализ скриптов» lists the script results and the meter events of the recent days, newest first.
+        [Fact]
+        public void ScriptResultsAndEventsAreListed()
+        {
+            DateTime now = DateTime.Now.AddMinutes(-5);
+            Jobs.Sql("insert into t_script (s_id, s_name) values (900, 'Test script B6'); insert into t_script_result (s_ref, fider_ref, dt, res) values (900, 2, @p0, 1)", now);
+            try
+            {
+                Viewer(w =>
+                {
+                    var f = Window<ScriptResultsAnalysis>(w, "mnScriptsAnalysis_Click");
+                    Ui.Field<CheckBox>(f, "chbScripts").Checked = true;
+                    Ui.Field<CheckBox>(f, "chbEvents").Checked = true;
+                    var rows = Ui.Field<DataGridView>(f, "grid").Rows.Cast<DataGridViewRow>().Select(r => Cells(r, "namefider", "name")).ToArray();
+                    Assert.Equal(new[] { "Feeder 2 Test script B6", "Feeder 2 2", "Feeder 1 1" }, rows);
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from t_script_result where s_ref = 900; delete from t_script where s_id = 900");
+            }
+        }
+
+        // B12: «Расчетные группы» shows a group's points; a group is added by name and deleted.
+        [Fact]
+        public void CalculatedGroupIsAddedAndDeleted()
+        {
+            try
+            {
+                Viewer(w =>
+                {
+                    var f = Window<CalculatedDataForm>(w, "mnCalcGroups_Click");
+                    var members = Ui.Field<DataGridView>(f, "grid").Rows.Cast<DataGridViewRow>().Select(r => Cells(r, "name", "dr", "znak")).ToArray();
+                    Assert.Equal(new[] { "Feeder 1 1 1", "Feeder 2 1 1" }, members);
+                    Ui.Call(f, "EditGroup", new object[] { null });
+                    Assert.Equal(1L, Jobs.Sql("select count(*) from gr_descr where namegr = 'Test group B12'"));
+                    Assert.Equal("Test group B12", Ui.Field<ListBox>(f, "lbGroups").Text);
+                    Ui.Call(f, "DeleteGroup");
+                    Assert.Equal(0L, Jobs.Sql("select count(*) from gr_descr where namegr = 'Test group B12'"));
+                }, d =>
+                {
+                    var name = Controls(d).OfType<TextBox>().FirstOrDefault();
+                    if (name != null) name.Text = "Test group B12";
+                    d.DialogResult = name != null ? DialogResult.OK : DialogResult.Yes;
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from gr_descr where namegr = 'Test group B12'");
+            }
+        }
     }
 }
