@@ -22,8 +22,10 @@ namespace Common
             // FidersList elements never reach a group. Because of this sort, gr.First() is the
             // element with the lowest ND, NodeRef, NodeRef2, IdFider and Dt, and ToLookup keeps
             // that order inside each group. With ByParamIdent, all elements sharing an Ident form
-            // one group; otherwise each element is keyed by itself and yields its own block.
-            foreach (var gr in data.Where(d => d.Type != ElemType.FidersList).OrderBy(e => e.ND).ThenBy(e => e.NodeRef).ThenBy(e => e.NodeRef2).ThenBy(e => e.IdFider).ThenBy(d => d.Dt).ToList().ToLookup(e => workPart.GroupingOperator == GroupingOperatorType.ByParamIdent ? e.Ident : (object)e))
+            // one group; otherwise the elements sharing their value of the part's grouping (the
+            // C_GROUP type: FIDER, Dt, Gr30, ... as SetAddParams stores it) form one block, and a
+            // part without such a value (header, body, footer) takes them all in one block.
+            foreach (var gr in data.Where(d => d.Type != ElemType.FidersList).OrderBy(e => e.ND).ThenBy(e => e.NodeRef).ThenBy(e => e.NodeRef2).ThenBy(e => e.IdFider).ThenBy(d => d.Dt).ToList().ToLookup(e => workPart.GroupingOperator == GroupingOperatorType.ByParamIdent ? e.Ident : e.AddParams.GetAddParam(workPart.GroupingType, null)?.Value))
             {
                 var args = new List<object>();
                 foreach (var tag in workPart.ArgList)
@@ -400,13 +402,13 @@ namespace Common
                             }
                         case "GR1_50":
                             {
-                                // Always emits 48 half-hour arguments for ArIndex 1 to 48. Unless
+                                // Always emits 48 half-hour arguments for Ind 1 to 48. Unless
                                 // hideH25 is set, two more follow: the Gr60 element flagged H25
                                 // (lowest Ind first), then the element with Ind 25. The template
                                 // therefore sees 48 or 50 arguments.
                                 for (i = 1; i <= 48; i++)
                                 {
-                                    fst = gr.FirstOrDefault(e => e.Type == ElemType.Gr30 && e.ArIndex == i);
+                                    fst = gr.FirstOrDefault(e => e.Type == ElemType.Gr30 && e.Ind == i);
                                     if (fst != null && fst.Val.DataPresent)
                                         args.Add(ClassExtentions.ReplaceDecSeparator(fst.Val.Val.ToStringOur(fst.Val.Val == 0 ? zeroMask : numberMask), decSeparator));
                                     else

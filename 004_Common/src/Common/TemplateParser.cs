@@ -161,7 +161,9 @@ namespace Common
                             #endregion
                             #region Тег переноса строки
                             case "CRLF":
-                                validArgumentsBuilder.Append(Environment.NewLine);
+                                // CR LF as on .NET also under Mono, whose Environment.NewLine is LF
+                                // alone, which GetFinalBody's Trim('\n') would drop.
+                                validArgumentsBuilder.Append("\r\n");
                                 break;
                             #endregion
                             #region Тег группировки
