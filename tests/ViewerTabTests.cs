@@ -32,18 +32,18 @@ namespace Tests
         static void SelectPoints(ViewForm vf, params int[] ids)
         {
             var tree = Ui.Field<TreeControl>(vf, "Tree");
-            var nodes = Flat(tree.SchemeTree.Nodes).Where(n => n.TypeDenom == "FIDER").ToList();
+            var nodes = Flat<ViewTreeNode>(tree.SchemeTree.Nodes).Where(n => n.TypeDenom == "FIDER").ToList();
             tree.MWSchemeTree.ClearSelNodes();
             foreach (int id in ids)
                 tree.MWSchemeTree.SelectNode(nodes.Single(n => n.IdReal == id), id == ids.Last());
         }
 
-        static System.Collections.Generic.IEnumerable<ViewTreeNode> Flat(TreeNodeCollection nodes)
+        static System.Collections.Generic.IEnumerable<T> Flat<T>(TreeNodeCollection nodes) where T : TreeNode
         {
-            foreach (ViewTreeNode n in nodes)
+            foreach (T n in nodes)
             {
                 yield return n;
-                foreach (var c in Flat(n.Nodes)) yield return c;
+                foreach (var c in Flat<T>(n.Nodes)) yield return c;
             }
         }
 
@@ -140,6 +140,65 @@ namespace Tests
             finally
             {
                 Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+            }
+        }
+    
+        // RP balance (Работа › Анализ РП): with refreshes only on a press, the tab's own Refresh shows
+        // the members of a calculated point "point 1 A+ minus point 2 A+" with their sums over two days.
+        [Fact]
+        public void RpBalanceOwnRefreshShowsTheMembersSums()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 3, 4);
+            int formula = Convert.ToInt32(Jobs.Sql("insert into t_formula (idformula, nameformula) select coalesce(max(idformula), 0) + 1, 'Test RP' from t_formula returning idformula"));
+            int rp = Convert.ToInt32(Jobs.Sql("insert into t_fiders (namefider, idformula) values ('Test RP', @p0) returning idfiders", formula));
+            Jobs.Sql("insert into t_formula_member (idformula, idfiders, dr, sign) values (@p0, 1, 1, '+'), (@p0, 2, 1, '-')", formula);
+            int node = Convert.ToInt32(Jobs.Sql("insert into t_conftree (typedenom, nodename, objref) values ('CALCDATA', 'Test RP', @p0) returning idnode", rp));
+            Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(2));
+            // point 1: 1.0 a half-hour (96 over two days), point 2: 0.25 (24)
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select p, @p0 + (i - 1) * interval '30 minutes', (i - 1) % 48 + 1, 1, 1.0 / (p * p), 1.0 / (p * p), 1.0 / (p * p), 100, 0 from generate_series(1, 96) i, generate_series(1, 2) p", day);
+            bool refreshOnly = Config.Instance.btRefreshOnly;
+            Config.Instance.btRefreshOnly = true;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        MainVar.mainForm = w;
+                        Ui.ShowWithoutLoad(w, "MainW_Load");
+                        Ui.Call(w, "mnBalRP_Click", w, EventArgs.Empty);
+                        Application.DoEvents();
+                        var vf = w.MdiChildren.OfType<ViewFormRP>().Single();
+                        var tree = vf.trvCalcData;
+                        tree.ClearSelNodes();
+                        tree.SelectNode(Flat<TreeNode>(tree.Nodes).Single(n => n.Name == node.ToString()), true);
+                        var f = (fViewBalanceRP)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+                        Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 2;
+                        Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
+                        Ui.Field<DateTimePicker>(f, "dtPotrEnd").Value = day.AddDays(1);
+                        var grid = Ui.Field<DataGridView>(f, "grdBalance");
+                        Func<string[]> rows = () => grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value, CultureInfo.InvariantCulture)))).ToArray();
+                        for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                        var before = rows();
+                        Ui.Call(f, "btnRefresh_Click_1", f, EventArgs.Empty);
+                        for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                        Assert.Empty(before);
+                        var own = rows();
+                        Assert.Equal(new[] { "Test RP||(+) cOut|", "|Feeder 1|(+) A+|96", "|Feeder 2|(-) A+|24" }, own);
+                        grid.Rows.Clear();
+                        w.MDIActiveForm = vf;
+                        Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
+                        for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                        Assert.Equal(own, rows());
+                    }
+                });
+            }
+            finally
+            {
+                Config.Instance.btRefreshOnly = refreshOnly;
+                Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(2));
+                Jobs.Sql("delete from t_conftree where idnode = @p0; delete from t_formula_member where idformula = @p1; delete from t_fiders where idfiders = @p2; delete from t_formula where idformula = @p1", node, formula, rp);
             }
         }
     }

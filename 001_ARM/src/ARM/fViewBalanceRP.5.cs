@@ -768,7 +768,9 @@ ORDER BY tf.idfiders, dr", MainVar.FuncPrefix, MainVar.cDB_TYPE == "MS" ? string
 
         private void btnRefresh_Click_1(object sender, EventArgs e)
         {
-
+            // As the main toolbar's refresh: a press counts even when only pressed refreshes are on.
+            viewFRP.btRefrClick = true;
+            RefreshDataRP();
         }
 
         private void btFCopy_Click(object sender, EventArgs e)
