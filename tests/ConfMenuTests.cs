@@ -148,8 +148,7 @@ namespace Tests
             "delete from t_bypassjournal where state = 'Test C26'", "state", "Test C26", "bypass", "Feeder 2")]
         [InlineData("mnConsumptionAnalysis_Click", "insert into d_gr30 (idfiders, dr, dt, real_val, rcode) select 3, 9927, current_date + interval '30 minutes' * g, 1.5, case when g = 1 then 1 else 0 end from generate_series(1, 4) g",
             "delete from d_gr30 where dr = 9927", "dr", "9927", "total", "6|4|1")]
-        [InlineData("mnConsumptionWork_Click", "update t_fiders set eiccode = 'TEST-C28' where idfiders = 3",
-            "update t_fiders set eiccode = null where idfiders = 3", "eiccode", "TEST-C28", "serial", "100003")]
+        [InlineData("mnConsumptionWork_Click", "select 1", "select 1", "eiccode", "62Z0000000000033", "serial", "100003")]
         public void JournalListsItsRows(string menu, string setup, string clean, string keyCol, string key, string col, string expected)
         {
             Jobs.Sql(clean);
@@ -293,5 +292,130 @@ namespace Tests
             Assert.Contains("Feeder 1", cells);
             Assert.Contains("Consumer 3", cells);
         }
+
+        // C18: data completeness counts a point's half-hours per day of the period.
+        [Fact]
+        public void DataCompletenessCountsTheHalfHoursOfADay()
+        {
+            var day = new DateTime(2031, 7, 1);
+            Action clean = () => Jobs.ClearDay(1, day, 1);
+            clean();
+            Jobs.Sql("insert into d_gr30 (idfiders, dr, dt, val, real_val, rcode) select 1, 1, @p0 + interval '30 minutes' * g, 1, 1, 0 from generate_series(1, 5) g", day);
+            try
+            {
+                Main(m =>
+                {
+                    Ui.Call(m, "mnDataAnalysis_Click", m, EventArgs.Empty);
+                    var da = Child<DataAnalysis>(m);
+                    var tree = Ui.Field<TreeControl>(da, "TreeFiders").SchemeTree;
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(Flat).First(n => n.Text.StartsWith("Feeder 1"));
+                    Ui.Field<ComponentFactory.Krypton.Navigator.KryptonNavigator>(da, "TC").SelectedPage = Ui.Field<ComponentFactory.Krypton.Navigator.KryptonPage>(da, "tabGr30");
+                    Ui.Field<DateTimePicker>(da, "EdDtStart").Value = day;
+                    Ui.Field<DateTimePicker>(da, "EdDtEnd").Value = day;
+                    Config.Instance.DataAnalysisCbGridChecked = true; // its options: show the values
+                    Ui.Call(da, "BtRefresh_Click", da, EventArgs.Empty);
+                    var g = Ui.Field<DataGridView>(da, "GrdGr30");
+                    Assert.Equal("5", Cell(g, "nameobject", "Feeder 1", "01.07.2031"));
+                });
+            }
+            finally
+            {
+                Config.Instance.DataAnalysisCbGridChecked = false;
+                clean();
+            }
+        }
+
+        // C13: close day (generation, compensation, fixation) fixes the day chosen for each point marked IS_FIXED.
+        [Fact]
+        public void CloseDayFixesTheChosenDayOfFixedPoints()
+        {
+            Action clean = () => Jobs.Sql("delete from t_fidersparam where idfiders = 3 and paramname in ('IS_FIXED', 'FIXED_DAY')");
+            clean();
+            Jobs.Sql("insert into t_fidersparam (idfiders, paramname, val) values (3, 'IS_FIXED', '1')");
+            var program = typeof(ConfMain).Assembly.GetType("ARM.Program").GetField("Logger");
+            if (program.GetValue(null) == null) program.SetValue(null, new ecLogger()); // Program.Main's log
+            string said = null;
+            try
+            {
+                Main(m => Ui.Call(m, "mnTheEnd_Click", m, EventArgs.Empty), f =>
+                {
+                    if (!(f is CloseDay)) { said = f.Controls.Cast<Control>().Select(c => c.Text).FirstOrDefault(x => x.Length > 0) ?? f.Text; f.DialogResult = DialogResult.OK; return; }
+                    Ui.Field<DateTimePicker>(f, "dtFix").Value = new DateTime(2031, 7, 1);
+                    Later(f, () => { Ui.Field<Button>(f, "btRun").PerformClick(); f.DialogResult = DialogResult.Cancel; });
+                });
+                Assert.Equal("01.07.2031 00:00:00", Jobs.Sql("select val from t_fidersparam where idfiders = 3 and paramname = 'FIXED_DAY'"));
+                Assert.Null(Jobs.Sql("select val from t_fidersparam where idfiders = 1 and paramname = 'FIXED_DAY'"));
+            }
+            finally
+            {
+                clean();
+            }
+        }
+        // C31: a script written in the script wizard is stored with its type; deleting it (answered OK) removes it.
+        [Fact]
+        public void ScriptIsAddedThroughTheWizardAndDeleted()
+        {
+            Action clean = () => Jobs.Sql("delete from t_script where s_name = 'Test C31'");
+            clean();
+            try
+            {
+                Main(m =>
+                {
+                    Ui.Call(m, "mnScript_Click", m, EventArgs.Empty);
+                    var v = Child<ScriptVocab>(m);
+                    v.NewRow();
+                    Assert.Equal("CHK_C31|1|return 1;", Jobs.Sql("select s_denom || '|' || s_type || '|' || s_text from t_script where s_name = 'Test C31'"));
+                    v.VocGrd.CurrentCell = v.VocGrd.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells[1].Value) == "Test C31").Cells[1];
+                    v.DeletelRow();
+                }, f =>
+                {
+                    if (!(f is ScriptWizardForm)) { f.DialogResult = DialogResult.OK; return; }
+                    var c = Ui.Field<ComboBox>(f, "cbType");
+                    Ui.Field<TextBox>(f, "edName").Text = "Test C31";
+                    Ui.Field<TextBox>(f, "edDenom").Text = "CHK_C31";
+                    Ui.Field<TextBox>(f, "edText").Text = "return 1;";
+                    c.SelectedIndex = c.FindStringExact("Calculation");
+                    f.Controls.Cast<Control>().SelectMany(x => x.Controls.Cast<Control>()).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+                });
+                Assert.Equal(0L, Jobs.Sql("select count(*) from t_script where s_name = 'Test C31'"));
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
+        // C60: a plug-in DLL registered for Conf in t_userdll and put in UserDll gets a menu item that opens its form.
+        [Fact]
+        public void PlugInReportOpensFromItsMenuItem()
+        {
+            string dir = Path.Combine(Application.StartupPath, "UserDll"), dll = Path.Combine(dir, "test_c60.dll");
+            Action clean = () => { Jobs.Sql("delete from t_userdll where fname = 'test_c60.dll'"); if (Directory.Exists(dir)) Directory.Delete(dir, true); };
+            clean();
+            Directory.CreateDirectory(dir);
+            File.Copy(typeof(ecEntryPoint).Assembly.Location, dll);
+            Jobs.Sql("insert into t_userdll (fname, menutext, module, minversion, isactive) values ('test_c60.dll', 'Test C60', '102', '1.0', 1)");
+            try
+            {
+                Main(m =>
+                {
+                    m.WalkDirectoryTree(new DirectoryInfo(dir));
+                    var menu = Ui.Field<ToolStripMenuItem>(m, "mnUserDllMain");
+                    menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Test C60").PerformClick();
+                    Assert.Equal("Test C60 report", m.MdiChildren.Single().Text);
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
     }
+}
+
+/// <summary>The entry point a plug-in report DLL offers Conf (found by its name, called by reflection).</summary>
+public static class ecEntryPoint
+{
+    public static object GetDescription() => "Test C60";
+    public static Form GetForm(object connection) => new Form { Text = "Test C60 report" };
 }
