@@ -281,7 +281,7 @@ namespace Tests
                     var tree = Ui.Field<TreeControl>(vf, "Tree");
                     foreach (string node in new[] { "3", "2", "2" })
                     {
-                        tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.Name == node), true);
+                        tree.MWSchemeTree.SelNode = Nodes(tree.SchemeTree.Nodes).Single(n => n.Name == node);
                         name = node == "3" ? "Feeder 1 renamed" : name == "" ? "Substation 1 renamed" : "";
                         Ui.Call(vf, "toolStripMenuItem1_Click", vf, EventArgs.Empty);
                         if (name == "") Assert.Equal("Substation 1", Jobs.Sql("select nodename from t_conftree where idnode = 2"));
@@ -493,7 +493,7 @@ namespace Tests
             }
         }
 
-        // B4: «Анализ небаланса» of a node: what its incoming points brought in against what its outgoing points gave out.
+        // B4: «Анализ небаланса» of a node, refreshed from the toolbar: what its incoming points brought in against what its outgoing points gave out.
         [Fact]
         public void UnbalanceOfANode()
         {
@@ -512,7 +512,8 @@ namespace Tests
                     Nodes(tree.Nodes).Single(n => n.Name == "2").Checked = true;
                     Ui.Field<DateTimePicker>(f, "dtStart").Value = day;
                     Ui.Field<DateTimePicker>(f, "dtEnd").Value = day;
-                    f.RefreshData();
+                    Ui.Call(f, "OnActivated", EventArgs.Empty);
+                    Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
                     var rows = Ui.Field<DataGridView>(f, "grid").Rows.Cast<DataGridViewRow>().Select(r => Cells(r, "colParent", "colName", "colIn", "colOut", "colVal", "colUnbalance")).ToArray();
                     Assert.Equal(new[] { "Demo company  96 72 24 25%", "Demo company Substation 1 96 72 24 25%" }, rows);
                 });
@@ -573,6 +574,70 @@ namespace Tests
             finally
             {
                 Jobs.Sql("delete from gr_descr where namegr = 'Test group B12'");
+            }
+        }
+
+        // B18: a DLL in the UserDll folder registered in t_userdll (module 101) is offered under «Отчеты пользователей»
+        // by its menu text; choosing it opens the form the DLL's ecEntryPoint makes on the program's connection.
+        [Fact]
+        public void UserPluginReportIsOfferedAndOpened()
+        {
+            string dir = Path.Combine(Application.StartupPath, "UserDll");
+            bool made = !Directory.Exists(dir);
+            Directory.CreateDirectory(dir);
+            string dll = Path.Combine(dir, "plugin_h001b.dll");
+            var result = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(
+                new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", "System.Data.dll", "System.Windows.Forms.dll" }, dll),
+                "[assembly: System.Reflection.AssemblyFileVersion(\"1.2.0.0\")] public class ecEntryPoint { public static string GetDescription() { return \"own text\"; }"
+                + " public static System.Windows.Forms.Form GetForm(System.Data.IDbConnection c) { return new System.Windows.Forms.Form { Text = \"Plug-in on \" + c.Database }; } }");
+            Assert.False(result.Errors.HasErrors);
+            Jobs.Sql("insert into t_userdll (fname, isactive, module, minversion, menutext) values ('plugin_h001b.dll', 1, '101', '1.0', 'Test plug-in B18')");
+            try
+            {
+                Viewer(w =>
+                {
+                    w.WalkDirectoryTree(new DirectoryInfo(dir));
+                    var item = Ui.Field<ToolStripMenuItem>(w, "mnUserDll").DropDownItems.Cast<ToolStripItem>().Single();
+                    Assert.Equal("Test plug-in B18", item.Text);
+                    item.PerformClick();
+                    Assert.Equal("Plug-in on EnergoCenter", w.MdiChildren.Single().Text);
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from t_userdll where fname = 'plugin_h001b.dll'");
+                if (made) Directory.Delete(dir, true);
+            }
+        }
+
+        // B21: the windows open when the viewer closes are written to Arm.cfg and opened again when it is shown next time.
+        [Fact]
+        public void OpenWindowsAreStoredAndRestored()
+        {
+            bool save = Config.Instance.saveWins;
+            Config.Instance.saveWins = true;
+            try
+            {
+                Viewer(w =>
+                {
+                    OpenScheme(w).Text = "Scheme B21";
+                    Window<fViewLimits>(w, "mnLimits_Click");
+                    Ui.Call(w, "MainW_FormClosing", w, new FormClosingEventArgs(CloseReason.UserClosing, false));
+                });
+                string cfg = File.ReadAllText(MainVar.GetConfPath());
+                Assert.Contains("<Name>Scheme B21</Name>", cfg);
+                Assert.Contains("<formType>Limits</formType>", cfg);
+                Viewer(w =>
+                {
+                    Ui.Call(w, "MainW_Shown", w, EventArgs.Empty);
+                    Assert.Equal(new[] { "ViewForm Scheme B21", "fViewLimits " + Config.Instance.Wins[1].Name }, w.MdiChildren.Select(f => f.GetType().Name + " " + f.Text).ToArray());
+                });
+            }
+            finally
+            {
+                Config.Instance.saveWins = save;
+                Config.Instance.Wins.Clear();
+                Config.Instance.Save();
             }
         }
     }

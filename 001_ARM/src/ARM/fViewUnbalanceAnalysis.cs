@@ -92,6 +92,9 @@ namespace ARM
             Controls.Add(top);
 
             Load += (s, e) => split.SplitterDistance = 260;
+            // The main window's refresh, Excel and print act on the window it holds as active.
+            Activated += (s, e) => ((MainW)MdiParent).MDIActiveForm = this;
+            FormClosed += (s, e) => { var w = MdiParent as MainW; if (w != null && w.MDIActiveForm == this) w.MDIActiveForm = null; };
             tree.BeforeExpand += (s, e) => LoadChildren(e.Node);
             LoadChildren(null);
         }
