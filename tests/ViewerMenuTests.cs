@@ -640,5 +640,37 @@ namespace Tests
                 Config.Instance.Save();
             }
         }
+
+        // B8: «Анализ полноты данных» colours each day of a point by how many of its half-hours are there.
+        [Fact]
+        public void DataCompletenessOfAPointPerDay()
+        {
+            var day = new DateTime(2031, 2, 11);
+            Jobs.ClearDay(1, day, 2);
+            // the point is polled through an active port; 48 half-hours on the first day, 12 on the second
+            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport) values (90, 'Port B8', 1); insert into t_portdescr (idports, idfiders) values (90, 1)");
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select 1, @p0 + (i - 1) * interval '30 minutes', (i - 1) % 48 + 1, 1, 1, 1, 1, 100, 0 from generate_series(1, 60) i", day);
+            try
+            {
+                Viewer(w =>
+                {
+                    var f = Window<DataAnalysis_veldavo>(w, "mnDataAnalysis_Click");
+                    var tree = Ui.Field<TreeControl>(f, "TreeFiders");
+                    tree.MWSchemeTree.SelNode = Nodes(tree.SchemeTree.Nodes).OfType<ViewTreeNode>().Single(n => n.TypeDenom == "FIDER" && n.IdReal == 1);
+                    Ui.Field<KryptonNavigator>(f, "TC").SelectedPage = Ui.Field<KryptonPage>(f, "tabGr30");
+                    Ui.Field<DateTimePicker>(f, "EdDtStart").Value = day;
+                    Ui.Field<DateTimePicker>(f, "EdDtEnd").Value = day.AddDays(1);
+                    Ui.Call(f, "BtRefresh_Click", f, EventArgs.Empty);
+                    var g = Ui.Field<DataGridView>(f, "GrdGr30");
+                    var row = g.Rows.Cast<DataGridViewRow>().Single();
+                    Assert.Equal("Feeder 1 Port B8 LightGreen Gold", Cells(row, "nameobject", "nameports") + " " + row.Cells["11.02.2031"].Style.BackColor.Name + " " + row.Cells["12.02.2031"].Style.BackColor.Name);
+                });
+            }
+            finally
+            {
+                Jobs.ClearDay(1, day, 2);
+                Jobs.Sql("delete from t_portdescr where idports = 90; delete from t_ports where idports = 90");
+            }
+        }
     }
 }
