@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using M = mail::ARM;
 
@@ -20,7 +21,7 @@ namespace Tests
     public class MailJobTests
     {
         static readonly DateTime Day = new DateTime(2030, 8, 10);
-        static readonly string Outbox = Path.Combine(Path.GetTempPath(), "mailjob-outbox");
+        static readonly string Outbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailjob-outbox"); // this checkout's own
 
         /// <summary>What MainF_Load leaves for the send job: the DB login and Program.dbManager.</summary>
         static void MailDb()
@@ -110,6 +111,73 @@ namespace Tests
             {
                 listener.Stop();
                 thread.Join(5000);
+            }
+        }
+
+        /// <summary>A one-connection POP3 server holding one message; Deleted tells whether the client deleted it.</summary>
+        sealed class Pop3 : IDisposable
+        {
+            readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            readonly Thread thread;
+            public bool Deleted;
+            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+
+            public Pop3(string message)
+            {
+                listener.Start();
+                thread = new Thread(() =>
+                {
+                    try
+                    {
+                        using (var client = listener.AcceptTcpClient())
+                        using (var stream = client.GetStream())
+                        using (var reader = new StreamReader(stream, Encoding.ASCII))
+                        using (var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
+                        {
+                            stream.ReadTimeout = 30000;
+                            writer.WriteLine("+OK test");
+                            for (string line; (line = reader.ReadLine()) != null;)
+                            {
+                                string cmd = line.ToUpperInvariant();
+                                if (cmd.StartsWith("STAT")) writer.WriteLine("+OK 1 " + message.Length);
+                                else if (cmd.StartsWith("CAPA") || cmd.StartsWith("LIST")) writer.Write("+OK\r\n" + (cmd.StartsWith("LIST") ? "1 " + message.Length + "\r\n" : "USER\r\n") + ".\r\n");
+                                else if (cmd.StartsWith("RETR")) writer.Write("+OK\r\n" + message.Replace("\r\n.", "\r\n..") + "\r\n.\r\n");
+                                else if (cmd.StartsWith("QUIT")) { writer.WriteLine("+OK bye"); break; }
+                                else if (cmd.StartsWith("UIDL")) writer.WriteLine("-ERR no UIDL");
+                                else { Deleted |= cmd.StartsWith("DELE"); writer.WriteLine("+OK"); }
+                            }
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true };
+                thread.Start();
+            }
+
+            public void Dispose()
+            {
+                listener.Stop();
+                thread.Join(5000);
+            }
+        }
+
+        /// <summary>Keeps MailServer.cfg beside the exe (and its backup) as it was; the settings handlers rewrite it.</summary>
+        sealed class ConfigFile : IDisposable
+        {
+            public readonly string Path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MailServer.cfg");
+            readonly string backup = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MailServer_backup.cfg");
+            readonly byte[] old;
+            readonly bool hadBackup;
+
+            public ConfigFile()
+            {
+                old = File.ReadAllBytes(Path);
+                hadBackup = File.Exists(backup);
+            }
+
+            public void Dispose()
+            {
+                File.WriteAllBytes(Path, old);
+                if (!hadBackup) File.Delete(backup);
             }
         }
 
@@ -344,6 +412,192 @@ namespace Tests
                     Clean();
                 }
             }
+        }
+
+        // A scheduler pass over a receiving e-mail transport in its window reads the mailbox by POP3, saves the maket
+        // attached to the letter into the inbox (CLetterProcessor), loads its hourly values of point 1 into the
+        // profile (d_gr30) and deletes the letter.
+        [Fact]
+        public void MaketReceivedByPop3IsLoaded()
+        {
+            using (Jobs.Lock())
+            {
+                DateTime day = new DateTime(2025, 8, 10);
+                string inbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailjob-inbox");
+                int sector = M.Config.Instance.MailerSector;
+                var letter = new MimeKit.BodyBuilder { TextBody = "maket" };
+                letter.Attachments.Add("maket.txt", Encoding.ASCII.GetBytes("((//30817:10.08.2025:4427:++\r\n(0011):300:"
+                    + string.Join(":", Enumerable.Range(1, 24)) + "\r\n==))\r\n"));
+                var message = new MimeKit.MimeMessage(new[] { new MimeKit.MailboxAddress("", "rdd@localhost") }, new[] { new MimeKit.MailboxAddress("", "arm@localhost") }, "30817", letter.ToMessageBody());
+                try
+                {
+                    using (var pop3 = new Pop3(message.ToString()))
+                    {
+                        Jobs.Sql("insert into ms_transport (idtransport, transportname, direction, idsector, periodity, week_schedule, retry_number, connection_start, connection_finish, combine_bitmap, email_pop3_addres, email_pop3_port, email_pop3_login, email_pop3_passwd, inbox)"
+                            + " values (902, 'Test POP3', 'I', 91, 0, 0, 1, @p0, @p1, 8193, '127.0.0.1', @p2, 'arm', 'secret', @p3)", DateTime.Now.AddHours(-1).ToString("HH:mm"), DateTime.Now.AddHours(1).ToString("HH:mm"), pop3.Port, inbox);
+                        Jobs.Sql("insert into ms_tasks (idtask, taskname, idmaket, idtransport, combine_bitmap, objectid, date_mask, number_mask, decimal_separator, draplus, draminus) values (902, 'Test 30817', 30817, 902, 1, '4427', 'dd.MM.yyyy', '0.000', '.', 1, 0)");
+                        Jobs.Sql("insert into ms_mailfiders (idtask, subelement_id, subelement_type, codeinmaket, draplus, sortnum) values (902, 1, 'F', '001', 1, 1)");
+                        MailDb();
+                        M.Config.Instance.MailerSector = 91;
+                        using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                            f.CheckTransportsActuality();
+                        pop3.Dispose();
+                        Assert.True(pop3.Deleted);
+                    }
+                    Assert.Equal("48 300", Jobs.Sql("select count(*) || ' ' || sum(val) from d_gr30 where idfiders = 1 and dr = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
+                }
+                finally
+                {
+                    M.Config.Instance.MailerSector = sector;
+                    Jobs.Sql("delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where idtask = 902); delete from ms_archive where idtask = 902");
+                    Jobs.Sql("delete from ms_mailfiders where idtask = 902; delete from ms_tasks where idtask = 902; delete from ms_transport where idtransport = 902");
+                    Jobs.ClearDay(1, day, 1);
+                    if (Directory.Exists(inbox)) Directory.Delete(inbox, true);
+                }
+            }
+        }
+
+        // File › purge of old data: after the user confirms, the archive records older than the maket log depth
+        // (MAKETS_LOG_DEPTH, 90 days) before 1 January of this year are removed and the younger ones kept.
+        [Fact]
+        public void PurgeFromTheFileMenuRemovesOldArchive()
+        {
+            using (Jobs.Lock())
+            {
+                DateTime year = new DateTime(DateTime.Today.Year, 1, 1);
+                MailDb();
+                Jobs.Sql("insert into ms_archive (dt, idtask, dtdata, result) values (@p0, 901, @p0, 'old'), (@p1, 901, @p1, 'kept')", year.AddDays(-100), year.AddDays(-80));
+                try
+                {
+                    int asked = 0;
+                    Ui.Run(() =>
+                    {
+                        using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                            Jobs.Call(f, "PurgeToolStripMenuItem_Click", f, EventArgs.Empty);
+                    }, 60, d => { asked++; d.DialogResult = DialogResult.OK; });
+                    Assert.True(asked > 0);
+                    Assert.Equal("kept", Jobs.Sql("select string_agg(result, ',') from ms_archive where idtask = 901"));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from ms_archive where idtask = 901");
+                }
+            }
+        }
+
+        // Settings tab: a setting the user changes is written into MailServer.cfg beside the exe at once.
+        [Fact]
+        public void SettingsAreWrittenToTheConfigFile()
+        {
+            MailDb();
+            var config = M.Config.Instance;
+            bool close2Tray = config.close2Tray;
+            int days = config.DataStorageDays;
+            using (var file = new ConfigFile())
+            {
+                try
+                {
+                    using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                    {
+                        Jobs.Set(f, "cbClose2tray", "Checked", true);
+                        Jobs.Set(f, "edDataStorageDays", "Value", 45m);
+                    }
+                    var saved = System.Xml.Linq.XElement.Load(file.Path);
+                    Assert.Equal("true", (string)saved.Element("close2Tray"));
+                    Assert.Equal("45", (string)saved.Element("DataStorageDays"));
+                }
+                finally
+                {
+                    config.close2Tray = close2Tray;
+                    config.DataStorageDays = days;
+                }
+            }
+        }
+
+        // Tray menu: collapse hides the window, show brings it back, exit (confirmed) saves the settings into
+        // MailServer.cfg and closes the window.
+        [Fact]
+        public void TrayMenuCollapsesShowsAndExits()
+        {
+            MailDb();
+            using (var file = new ConfigFile())
+            {
+                try
+                {
+                    Ui.Run(() =>
+                    {
+                        var f = new mail::MailServer.GUI.MainF(new string[0]);
+                        Ui.ShowWithoutLoad(f, "MainF_Load");
+                        var menu = Jobs.Field<ContextMenuStrip>(f, "trayMenu");
+                        menu.Items["unCollapse"].PerformClick();
+                        Assert.False(f.Visible);
+                        menu.Items["unShow"].PerformClick();
+                        Assert.True(f.Visible);
+                        File.Delete(file.Path);
+                        M.MainVar.isService = false; // exit as the user does it: asks to confirm
+                        menu.Items["unExit"].PerformClick();
+                        Assert.True(f.IsDisposed);
+                    }, 60, d => d.DialogResult = DialogResult.OK);
+                    Assert.True(File.Exists(file.Path));
+                }
+                finally
+                {
+                    M.MainVar.isService = true;
+                }
+            }
+        }
+
+        // The 1-second timer writes the server's status row (t_sysparam MAILERSTATE) once a minute; after the start
+        // button it tells that the automatic mode is on.
+        [Fact]
+        public void StatusRowTellsTheAutomaticMode()
+        {
+            using (Jobs.Lock())
+            {
+                MailDb();
+                int days = M.Config.Instance.DataStorageDays;
+                var program = typeof(M.MainVar).Assembly.GetType("ARM.Program");
+                try
+                {
+                    Jobs.Sql("delete from t_sysparam where paramtype = 15 and paramname = 'MAILERSTATE'");
+                    M.Config.Instance.DataStorageDays = 0; // no purge on this tick
+                    program.GetField("ConfigTaskTimerLock1").SetValue(null, true); // nor queued requests
+                    program.GetField("StatusTimerStamp").SetValue(null, DateTime.MinValue);
+                    using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                    {
+                        Jobs.Call(f, "btStartAuto_Click", f, EventArgs.Empty);
+                        Jobs.Call(f, "timerStateWriter_Tick", f, EventArgs.Empty);
+                    }
+                    string[] state = ((string)Jobs.Sql("select val from t_sysparam where paramtype = 15 and paramname = 'MAILERSTATE'")).Split('|');
+                    Assert.Equal("1", state[2]);
+                }
+                finally
+                {
+                    M.Config.Instance.DataStorageDays = days;
+                    program.GetField("ConfigTaskTimerLock1").SetValue(null, false);
+                    program.GetField("IsPressedBt_StartAuto").SetValue(null, false);
+                    Jobs.Sql("delete from t_sysparam where paramtype = 15 and paramname = 'MAILERSTATE'");
+                }
+            }
+        }
+
+        // About: the dialog names the server and the version of the database it is connected to.
+        [Fact]
+        public void AboutShowsTheServerAndTheDatabase()
+        {
+            MailDb();
+            string text = null;
+            Ui.Run(() =>
+            {
+                using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                    Jobs.Call(f, "mnAbout_Click", f, EventArgs.Empty);
+            }, 60, d =>
+            {
+                text = string.Join("|", d.Controls[0].Controls.Cast<Control>().Select(c => c.Text));
+                d.DialogResult = DialogResult.OK;
+            });
+            Assert.Contains(mail::ARM.Properties.CommonResource.cMaketServer, text);
+            Assert.Contains((string)Jobs.Sql("select val from t_sysparam where paramname = 'DB_VERSION'"), text);
         }
 
         // S3: a send request another program queues in ms_remoterequest (task id, clear errors) is run by the
