@@ -582,16 +582,16 @@ namespace Tests
         [Fact]
         public void UserPluginReportIsOfferedAndOpened()
         {
-            string dir = Path.Combine(Application.StartupPath, "UserDll");
-            bool made = !Directory.Exists(dir);
+            // beside the running exe (here the test host's folder, which other checkouts share: a name of this process)
+            string dir = Path.Combine(Application.StartupPath, "UserDll"), name = "plugin_" + System.Diagnostics.Process.GetCurrentProcess().Id + ".dll";
             Directory.CreateDirectory(dir);
-            string dll = Path.Combine(dir, "plugin_h001b.dll");
+            string dll = Path.Combine(dir, name);
             var result = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(
                 new System.CodeDom.Compiler.CompilerParameters(new[] { "System.dll", "System.Data.dll", "System.Windows.Forms.dll" }, dll),
                 "[assembly: System.Reflection.AssemblyFileVersion(\"1.2.0.0\")] public class ecEntryPoint { public static string GetDescription() { return \"own text\"; }"
                 + " public static System.Windows.Forms.Form GetForm(System.Data.IDbConnection c) { return new System.Windows.Forms.Form { Text = \"Plug-in on \" + c.Database }; } }");
             Assert.False(result.Errors.HasErrors);
-            Jobs.Sql("insert into t_userdll (fname, isactive, module, minversion, menutext) values ('plugin_h001b.dll', 1, '101', '1.0', 'Test plug-in B18')");
+            Jobs.Sql("insert into t_userdll (fname, isactive, module, minversion, menutext) values (@p0, 1, '101', '1.0', 'Test plug-in B18')", name);
             try
             {
                 Viewer(w =>
@@ -605,8 +605,9 @@ namespace Tests
             }
             finally
             {
-                Jobs.Sql("delete from t_userdll where fname = 'plugin_h001b.dll'");
-                if (made) Directory.Delete(dir, true);
+                Jobs.Sql("delete from t_userdll where fname = @p0", name);
+                File.Delete(dll);
+                if (!Directory.EnumerateFileSystemEntries(dir).Any()) Directory.Delete(dir);
             }
         }
 
