@@ -1299,8 +1299,8 @@ namespace MailServer.GUI
                         }
                     }
 
-                    // The flag is lowered and the automatic system resumed only on paths that
-                    // reach here. The early returns above leave both as they were.
+                    // The flag is lowered and the automatic system resumed here. The early returns
+                    // above lower the flag themselves before the system is paused.
                     Program.ConfigTaskTimerLock1 = false;
                     if (ans)
                     {
