@@ -104,7 +104,7 @@ namespace Tests
                 Jobs.Sql("delete from d_quality where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(1));
             }
         }
-    
+
         // A database report tab on a template of points' codes and half-hour values (seeded tab 1 on
         // maket 1's template) writes one line per chosen point with the day's 48 values.
         [Fact]
@@ -142,7 +142,7 @@ namespace Tests
                 Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(1));
             }
         }
-    
+
         // RP balance (Работа › Анализ РП): with refreshes only on a press, the tab's own Refresh shows
         // the members of a calculated point "point 1 A+ minus point 2 A+" with their sums over two days.
         [Fact]
@@ -199,6 +199,53 @@ namespace Tests
                 Config.Instance.btRefreshOnly = refreshOnly;
                 Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(2));
                 Jobs.Sql("delete from t_conftree where idnode = @p0; delete from t_formula_member where idformula = @p1; delete from t_fiders where idfiders = @p2; delete from t_formula where idformula = @p1", node, formula, rp);
+            }
+        }
+
+        // Print on the limits window (two exceedances listed) goes to the default printer, here the
+        // cups-pdf queue that .ci/run sets up, which writes the pages as a PDF into ~/PDF.
+        [Fact]
+        public void PrintOfTheLimitsWindowWritesAPdf()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 3, 6);
+            string outDir = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            var before = System.IO.Directory.Exists(outDir) ? System.IO.Directory.GetFiles(outDir) : new string[0];
+            Jobs.ClearDay(1, day, 1);
+            // 07:00 and 07:30 are in the peak zone (limit 30): 40 and 50 kW are over it
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) values (1, @p0, 15, 1, 20, 20, 20, 100, 0), (1, @p1, 16, 1, 25, 25, 25, 100, 0)", day.AddHours(7), day.AddHours(7.5));
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        MainVar.mainForm = w;
+                        Ui.ShowWithoutLoad(w, "MainW_Load");
+                        Ui.Call(w, "mnLimits_Click", w, EventArgs.Empty);
+                        Application.DoEvents();
+                        var f = w.MdiChildren.OfType<fViewLimits>().Single();
+                        Ui.Call(f, "fViewLimits_Activated", f, EventArgs.Empty);
+                        var tree = Ui.Field<viewer::MWControls.MWTreeView>(f, "tvFidersTree");
+                        tree.ExpandAll();
+                        tree.SelectNode(Flat<ViewTreeNode>(tree.Nodes).First(n => n.TypeDenom == "FIDER" && n.IdReal == 1), true);
+                        Ui.Field<DateTimePicker>(f, "dtBeginEx").Value = day;
+                        Ui.Field<DateTimePicker>(f, "dtEndEx").Value = day;
+                        Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
+                        Assert.Equal(2, Ui.Field<DataGridView>(f, "grdLimitsEx").Rows.Count);
+                        Ui.Call(w, "mnPrint_Click", w, EventArgs.Empty);
+                    }
+                }, 60, d => d.DialogResult = DialogResult.OK);
+                string pdf = null;
+                for (int i = 0; i < 100 && pdf == null; i++, Thread.Sleep(300))
+                    pdf = System.IO.Directory.Exists(outDir) ? System.IO.Directory.GetFiles(outDir).Except(before).FirstOrDefault() : null;
+                Assert.NotNull(pdf);
+                Assert.StartsWith("%PDF", System.IO.File.ReadAllText(pdf));
+                System.IO.File.Delete(pdf);
+            }
+            finally
+            {
+                Jobs.ClearDay(1, day, 1);
             }
         }
     }

@@ -28,6 +28,9 @@ namespace ARM
             List<DataGridViewRow> rows = dgv.Rows.Cast<DataGridViewRow>().Where(r => r.Visible && !r.IsNewRow).ToList();
             int next = 0;
             bool first = true;
+            // Whole lines inside the cell, not clipped to it: Mono's printing measures the cell in
+            // device pixels and draws no text into a cell clipped that way.
+            var cell = new StringFormat(StringFormatFlags.NoClip | StringFormatFlags.LineLimit);
             doc.BeginPrint += (s, e) => { next = 0; first = true; };
             doc.PrintPage += (s, e) =>
             {
@@ -50,7 +53,7 @@ namespace ARM
                     var r = new RectangleF(x, y, c.Width * scale, rowH * 2);
                     e.Graphics.FillRectangle(Brushes.LightGray, r);
                     e.Graphics.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
-                    e.Graphics.DrawString(c.HeaderText, bold, Brushes.Black, r);
+                    e.Graphics.DrawString(c.HeaderText, bold, Brushes.Black, r, cell);
                     x += r.Width;
                 }
                 y += rowH * 2;
@@ -62,7 +65,7 @@ namespace ARM
                         var r = new RectangleF(x, y, c.Width * scale, rowH);
                         e.Graphics.DrawRectangle(Pens.Black, r.X, r.Y, r.Width, r.Height);
                         object v = rows[next].Cells[c.Index].FormattedValue;
-                        e.Graphics.DrawString(v == null ? string.Empty : v.ToString(), font, Brushes.Black, r);
+                        e.Graphics.DrawString(v == null ? string.Empty : v.ToString(), font, Brushes.Black, r, cell);
                         x += r.Width;
                     }
                     y += rowH;
