@@ -416,5 +416,147 @@ namespace Tests
                 Jobs.ClearDay(3, day.AddDays(-1), 3);
             }
         }
+
+        /// <summary>
+        /// Starts MainW as Program does (logger, config, then its Load, whose login dialog logs in with the
+        /// stored user) on a UI thread, runs the job on it and closes it; the dialogs that open meanwhile
+        /// go to <paramref name="answer"/> (by default answered Yes).
+        /// </summary>
+        static void Started(Action<MainW> job, Action<Form> answer = null)
+        {
+            MainVar.cConfFileName = "\\ecManual.cfg";
+            Config.Reload();
+            Jobs.ManualDb();
+            Config.Instance.UserName = "admin";
+            Config.Instance.Password = "admin";
+            Config.Instance.isStorePwd = Config.Instance.autoLogin = true;
+            Config.Instance.UseLogForm = false;
+            typeof(MainW).Assembly.GetType("ARM.Program").GetField("Logger").SetValue(null, new ecLogger(AppDomain.CurrentDomain.BaseDirectory, "ecManual.log", MsgType.MSG, IntPtr.Zero, null));
+            // The updater's log window belongs to the UI thread of the first start; each start here has its own.
+            ((ecLogger)typeof(Updater).GetField("logger", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).WinPtr = IntPtr.Zero;
+            Ui.Run(() =>
+            {
+                var w = new MainW();
+                MainVar.mainForm = w;
+                try
+                {
+                    w.Show();
+                    Application.DoEvents();
+                    job(w);
+                }
+                finally
+                {
+                    w.Close();
+                    w.Dispose();
+                    MainVar.localDM = null;
+                }
+            }, 120, f => { if (!(f is PasswF)) (answer ?? (x => x.DialogResult = DialogResult.Yes))(f); });
+        }
+
+        /// <summary>Picks point 3 in MainW's tree and opens the data page.</summary>
+        static void PickPoint3(MainW w, string page)
+        {
+            var tree = Jobs.Field<TreeControl>(w, "Tree");
+            tree.SchemeTree.SelectedNode = Find(tree.SchemeTree.Nodes, "Consumer 3");
+            Application.DoEvents();
+            Jobs.Set(w, "TCData", "SelectedPage", Jobs.Field<object>(w, page));
+            Application.DoEvents();
+        }
+
+        /// <summary>Types a value into a grid cell as a user does: the cell's editor opens, takes the text, closes.</summary>
+        static void Type(DataGridView grid, int col, int row, string text)
+        {
+            grid.CurrentCell = grid[col, row];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
+        // The point tree's search selects the first point whose name holds the text; a text no node
+        // holds selects nothing and says there are no results.
+        [Fact]
+        public void TreeSearchFindsAPointOrSaysNoResults()
+        {
+            using (Jobs.Lock())
+            {
+                string caption = null;
+                Started(w =>
+                {
+                    var tree = Jobs.Field<TreeControl>(w, "Tree");
+                    var finder = Jobs.Field<Control>(w, "txtFinder");
+                    finder.Text = "consumer";
+                    Jobs.Call(w, "btnFind_Click", w, EventArgs.Empty);
+                    Assert.Equal("Consumer 3(100003)", tree.SchemeTree.SelectedNode.Text);
+                    finder.Text = "No such point";
+                    Jobs.Call(w, "btnFind_Click", w, EventArgs.Empty);
+                    Assert.Equal("Consumer 3(100003)", tree.SchemeTree.SelectedNode.Text);
+                }, f => { caption = f.Text; f.DialogResult = DialogResult.OK; });
+                Assert.Equal(manual::ARM.Properties.CommonResource.cMessage, caption);
+            }
+        }
+
+        // M4: «>>» shows with the DB's data sources; «Перенести» copies two days of the point's readings
+        // from the main source to the backup one (channel + 100).
+        [Fact]
+        public void ReadingsAreTransferredToTheBackupSource()
+        {
+            using (Jobs.Lock())
+            {
+                var day = DateTime.Today.AddDays(-10);
+                try
+                {
+                    Started(w =>
+                    {
+                        PickPoint3(w, "tabAuto");
+                        Assert.True(Jobs.Field<Control>(w, "btFCopy").Visible);
+                        Jobs.Call(w, "btFCopy_Click", w, EventArgs.Empty);
+                        Jobs.Set(w, "dtp1", "Value", day);
+                        Jobs.Set(w, "dtp2", "Value", day.AddDays(1));
+                        Jobs.Set(w, "cbSTypeFrom", "SelectedValue", 0);
+                        Jobs.Set(w, "cbSTypeTo", "SelectedValue", 100);
+                        Jobs.Call(w, "btTransfer_Click", w, EventArgs.Empty);
+                    });
+                    Assert.Equal(4L, Jobs.Sql("select count(*) from d_autoread a join d_autoread m on m.idfiders = a.idfiders and m.dt = a.dt and m.dr = a.dr - 100 and m.zn1 = a.zn1 where a.idfiders = 3 and a.dr in (101, 102) and a.dt >= @p0 and a.dt < @p1", day, day.AddDays(2)));
+                    Assert.Equal(4L, Jobs.Sql("select count(*) from d_autoread where idfiders = 3 and dr > 100"));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from d_autoread where idfiders = 3 and dr > 100");
+                }
+            }
+        }
+
+        // M11/M4: the data-fixation tab's «Перенести» copies two days of the point's half-hours from the main
+        // source to the backup one.
+        [Fact]
+        public void HalfHoursAreTransferredToTheBackupSource()
+        {
+            using (Jobs.Lock())
+            {
+                var day = DateTime.Today.AddDays(-10);
+                try
+                {
+                    Started(w =>
+                    {
+                        PickPoint3(w, "tabFix");
+                        var fix = Jobs.Field<FixDataF>(w, "FixForm");
+                        Assert.True(Jobs.Field<Control>(fix, "btFCopy").Visible);
+                        Jobs.Call(fix, "btFCopy_Click", fix, EventArgs.Empty);
+                        Jobs.Set(fix, "dt1", "Value", day);
+                        Jobs.Set(fix, "dt2", "Value", day.AddDays(1));
+                        Jobs.Set(fix, "cbSTypeFrom", "SelectedValue", 0);
+                        Jobs.Set(fix, "cbSTypeTo", "SelectedValue", 100);
+                        Jobs.Call(fix, "btTransfer_Click", fix, EventArgs.Empty);
+                    });
+                    Assert.Equal(192L, Jobs.Sql("select count(*) from d_gr30 a join d_gr30 m on m.idfiders = a.idfiders and m.dt = a.dt and m.dr = a.dr - 100 and m.val = a.val where a.idfiders = 3 and a.dr in (101, 102) and a.dt >= @p0 and a.dt < @p1", day, day.AddDays(2)));
+                    Assert.Equal(192L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dr > 100"));
+                }
+                finally
+                {
+                    foreach (string t in new[] { "d_autoread", "d_gr", "d_gr30" })
+                        Jobs.Sql("delete from " + t + " where idfiders = 3 and dr > 100");
+                }
+            }
+        }
     }
 }
