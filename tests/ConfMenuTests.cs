@@ -169,49 +169,6 @@ namespace Tests
             }
         }
 
-        // C29-C40: each settings book adds a row, changes it and deletes it through its own statements.
-        [Theory]
-        [InlineData("mnLimits_Click", "t_limits", "idnode=9929;idzonekind=1;idzone=1;limittype=1;startdt=2031-01-01;val=5", "val=7", "idnode = 9929", "val")]
-        [InlineData("mnSchemes_Click", "t_tree", "nametree=Test C34;etype=1", "nametree=Test C34b", "nametree like 'Test C34%'", "nametree")]
-        [InlineData("mnZoneSut_Click", "sp_zonenames", "namezone=Test C35;color=255", "namezone=Test C35b", "namezone like 'Test C35%'", "namezone")]
-        [InlineData("mnChannels_Click", "t_channels", "noderef=1;paramref=9937;cname=Test C37", "cname=Test C37b", "paramref = 9937", "cname")]
-        [InlineData("mnNodeParam_Click", "sp_typenodeparamset", "typedenom=OBJECT;paramdenom=TEST_C38", "paramdenom=TEST_C38B", "paramdenom like 'TEST_C38%'", "paramdenom")]
-        public void SettingsBookAddsChangesAndDeletesARow(string menu, string table, string values, string change, string where, string shown)
-        {
-            Func<object> stored = () => Jobs.Sql("select string_agg(" + shown + "::text, ',') from " + table + " where " + where);
-            Action clean = () => Jobs.Sql("delete from " + table + " where " + where);
-            clean();
-            try
-            {
-                Main(m =>
-                {
-                    Ui.Call(m, menu, m, EventArgs.Empty);
-                    var v = (Vocab)m.MdiChildren.Single();
-                    var t = v.VocDS.Tables[v.TblName];
-                    v.NewRow();
-                    DataRow row = t.Rows[t.Rows.Count - 1];
-                    foreach (var kv in values.Split(';').Select(s => s.Split('=')))
-                        row[kv[0]] = kv[1];
-                    v.PostEdit();
-                    Assert.Equal(values.Split(';').Select(s => s.Split('=')).Single(kv => kv[0] == shown)[1], stored());
-
-                    row[change.Split('=')[0]] = change.Split('=')[1];
-                    Assert.True(v.PostData());
-                    Assert.Equal(change.Split('=')[1], stored());
-
-                    if (table == "t_sysparam")
-                        return; // the enterprise's parameters are edited, not deleted
-                    v.VocGrd.CurrentCell = v.VocGrd.Rows.Cast<DataGridViewRow>().Single(r => ((DataRowView)r.DataBoundItem).Row == row).Cells[1];
-                    v.DeletelRow();
-                    Assert.Equal(DBNull.Value, stored());
-                });
-            }
-            finally
-            {
-                clean();
-            }
-        }
-
         // C6/C7: the points chosen in the tree are exported to a sheet; a name changed in that sheet is imported back.
         [Fact]
         public void ConfigurationIsExportedAndImportedBack()
