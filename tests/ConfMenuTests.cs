@@ -173,7 +173,7 @@ namespace Tests
         [Fact]
         public void ConfigurationIsExportedAndImportedBack()
         {
-            string file = Path.Combine(Path.GetTempPath(), "conf_c6.xlsx");
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conf_c6.xlsx");
             File.Delete(file);
             try
             {
@@ -219,7 +219,7 @@ namespace Tests
         [Fact]
         public void TableIsExportedToCsv()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "conf_c8");
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conf_c8");
             Directory.CreateDirectory(dir);
             File.Delete(Path.Combine(dir, "t_tree.csv"));
             Main(m => Ui.Call(m, "mnTblExp_Click", m, EventArgs.Empty), f =>
@@ -236,7 +236,7 @@ namespace Tests
         [Fact]
         public void ConfigurationTreeIsSavedToExcel()
         {
-            string file = Path.Combine(Path.GetTempPath(), "conf_c9.xlsx");
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "conf_c9.xlsx");
             File.Delete(file);
             Main(m =>
             {
@@ -346,12 +346,13 @@ namespace Tests
         [Fact]
         public void PlugInReportOpensFromItsMenuItem()
         {
-            string dir = Path.Combine(Application.StartupPath, "UserDll"), dll = Path.Combine(dir, "test_c60.dll");
-            Action clean = () => { Jobs.Sql("delete from t_userdll where fname = 'test_c60.dll'"); if (Directory.Exists(dir)) Directory.Delete(dir, true); };
+            // Application.StartupPath is the test host's folder, which other checkouts share: the DLL has a name of its own
+            string dir = Path.Combine(Application.StartupPath, "UserDll"), name = "test_c60_" + Guid.NewGuid().ToString("N") + ".dll", dll = Path.Combine(dir, name);
+            Action clean = () => { Jobs.Sql("delete from t_userdll where fname like 'test_c60%'"); File.Delete(dll); };
             clean();
             Directory.CreateDirectory(dir);
             File.Copy(typeof(ecEntryPoint).Assembly.Location, dll);
-            Jobs.Sql("insert into t_userdll (fname, menutext, module, minversion, isactive) values ('test_c60.dll', 'Test C60', '102', '1.0', 1)");
+            Jobs.Sql("insert into t_userdll (fname, menutext, module, minversion, isactive) values (@p0, 'Test C60', '102', '1.0', 1)", name);
             try
             {
                 Main(m =>
