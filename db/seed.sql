@@ -308,8 +308,12 @@ INSERT INTO sqlqry (sql_id, sql_type, sql_str, descr) VALUES
 -- its code and the day's 30-minute values
 INSERT INTO ms_template (idmaket, templatemaket) VALUES
  (1, '<header>Profile<CRLF/></header><body><C_GROUP type="FIDER"><EIC/>;<GR1_50 devider=";"/><CRLF/></C_GROUP></body>');
--- a report tab of the scheme window on the same template: the chosen points' A+ profile of a day
-INSERT INTO t_report_tabs (tab_id, tab_name, tab_drs, tab_show_dtbegin, tab_show_dtend, tab_template_ref) VALUES (1, 'Profile 30 min', '1', 1, 0, 1);
+-- a report tab of the scheme window on such a template for its browser view (a line break is <br/>):
+-- the chosen points' A+ profile of a day
+INSERT INTO ms_maket (idmaket, maketname, idclass, is_sql) VALUES (2, 'Profile 30 min, report tab', '4', 0);
+INSERT INTO ms_template (idmaket, templatemaket) VALUES
+ (2, '<header>Profile<br/></header><body><C_GROUP type="FIDER"><EIC/>;<GR1_50 devider=";"/><br/></C_GROUP></body>');
+INSERT INTO t_report_tabs (tab_id, tab_name, tab_drs, tab_show_dtbegin, tab_show_dtend, tab_template_ref) VALUES (1, 'Profile 30 min', '1', 1, 0, 2);
 SELECT setval(pg_get_serial_sequence('t_report_tabs', 'tab_id'), 1);
 
 -- the class of the makets the maket type book adds (DetailVocTypeMaket writes idclass '4'), which

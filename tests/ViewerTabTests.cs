@@ -106,7 +106,7 @@ namespace Tests
         }
 
         // A database report tab on a template of points' codes and half-hour values (seeded tab 1 on
-        // maket 1's template) writes one line per chosen point with the day's 48 values.
+        // maket 2's template) shows one line per chosen point with the day's 48 values.
         [Fact]
         public void ReportTabWritesALinePerPointWithItsHalfHours()
         {
@@ -131,7 +131,7 @@ namespace Tests
                         Ui.Call(f, "btnRefresh_Click", refresh, EventArgs.Empty);
                         for (int i = 0; i < 600 && !refresh.Enabled; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                         Assert.True(refresh.Enabled);
-                        var lines = Ui.Field<object>(f, "result").ToString().Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                        var lines = Ui.Field<object>(f, "result").ToString().Split(new[] { "<br />" }, StringSplitOptions.None).Select(l => l.Trim()).Where(l => l != "").ToArray();
                         Func<int, string> line = p => string.Join(";", new[] { "62Z00000000000" + p + p }.Concat(Enumerable.Range(1, 48).Select(i => (i * p).ToString("0.00000", CultureInfo.InvariantCulture))).Concat(new[] { "-", "-" }));
                         Assert.Equal(new[] { "Profile", line(1), line(2) }, lines);
                     }
