@@ -145,9 +145,10 @@ namespace ARM
             btSelBypass.Visible = !readOnly;
             btDelBypass.Visible = !readOnly;
             btAddJur.Visible = !readOnly;
-            panBtn.Visible = false;
-            btnOK.Visible = false;
-            btnCancel.Visible = false;
+            // Standing alone the dialog shows its own buttons; hosted (FiderMeterNode) the host supplies them.
+            panBtn.Visible = TopLevel;
+            btnOK.Visible = TopLevel;
+            btnCancel.Visible = TopLevel;
             tsSchemes.Visible = true;
             TC.SelectedIndex = 0;
         }
