@@ -299,21 +299,21 @@ select l.DT, {2}fgetportpath(z.idnode,'/') as pathTO, p.NamePorts, case when idT
 				DumpGrd.Columns["dt"].HeaderText = CommonResource.cDateTime;
 				DumpGrd.Columns["dt"].DefaultCellStyle.BackColor = Color.Lavender;
 				DumpGrd.Columns["dt"].Width = 100;
-				DumpGrd.Columns["NamePorts"].HeaderText = CommonResource.cFiderOne1;
+				DumpGrd.Columns["nameports"].HeaderText = CommonResource.cFiderOne1;
 				// The port column is hidden when the last message type is selected, matching the
 				// missing type filter above.
-				DumpGrd.Columns["NamePorts"].Visible = !( cbType.SelectedIndex == cbType.Items.Count - 1 );
-				DumpGrd.Columns["NamePorts"].DefaultCellStyle.BackColor = Color.Lavender;
-				DumpGrd.Columns["NamePorts"].Width = 150;
-				DumpGrd.Columns["ParamDescr"].HeaderText = CommonResource.cEvent;
-				DumpGrd.Columns["ParamDescr"].DefaultCellStyle.BackColor = Color.Lavender;
-				DumpGrd.Columns["ParamDescr"].Width = 200;
-				DumpGrd.Columns["pathTO"].HeaderText = CommonResource.cObjPath;
-				DumpGrd.Columns["pathTO"].DefaultCellStyle.BackColor = Color.Lavender;
-				DumpGrd.Columns["pathTO"].Width = 200;
-				DumpGrd.Columns["Mes"].HeaderText = CommonResource.lblEventDescr;
-				DumpGrd.Columns["Mes"].DefaultCellStyle.BackColor = Color.Lavender;
-				DumpGrd.Columns["idTypeMes"].Visible = false;
+				DumpGrd.Columns["nameports"].Visible = !( cbType.SelectedIndex == cbType.Items.Count - 1 );
+				DumpGrd.Columns["nameports"].DefaultCellStyle.BackColor = Color.Lavender;
+				DumpGrd.Columns["nameports"].Width = 150;
+				DumpGrd.Columns["paramdescr"].HeaderText = CommonResource.cEvent;
+				DumpGrd.Columns["paramdescr"].DefaultCellStyle.BackColor = Color.Lavender;
+				DumpGrd.Columns["paramdescr"].Width = 200;
+				DumpGrd.Columns["pathto"].HeaderText = CommonResource.cObjPath;
+				DumpGrd.Columns["pathto"].DefaultCellStyle.BackColor = Color.Lavender;
+				DumpGrd.Columns["pathto"].Width = 200;
+				DumpGrd.Columns["mes"].HeaderText = CommonResource.lblEventDescr;
+				DumpGrd.Columns["mes"].DefaultCellStyle.BackColor = Color.Lavender;
+				DumpGrd.Columns["idtypemes"].Visible = false;
 				DumpGrd.Columns["fio"].HeaderText = CommonResource.cUser;
 				DumpGrd.Columns["fio"].DefaultCellStyle.BackColor = Color.Lavender;
 				DumpGrd.Columns["app"].HeaderText = CommonResource.cProgram;
@@ -415,17 +415,17 @@ select l.DT, null as NamePorts, '{1}' as ParamDescr, l.Mes,
 				LogGrd.Columns["dt"].HeaderText = CommonResource.cDateTime;
 				LogGrd.Columns["dt"].DefaultCellStyle.BackColor = Color.Lavender;
 				LogGrd.Columns["dt"].Width = 100;
-				LogGrd.Columns["NamePorts"].HeaderText = CommonResource.cFiderOne1;
-				LogGrd.Columns["NamePorts"].Visible = false;
-				LogGrd.Columns["NamePorts"].DefaultCellStyle.BackColor = Color.Lavender;
-				LogGrd.Columns["NamePorts"].Width = 150;
-				LogGrd.Columns["ParamDescr"].HeaderText = CommonResource.cEvent;
-				LogGrd.Columns["ParamDescr"].DefaultCellStyle.BackColor = Color.Lavender;
-				LogGrd.Columns["ParamDescr"].Width = 200;
-				LogGrd.Columns["ParamDescr"].Visible = false;
-				LogGrd.Columns["Mes"].HeaderText = CommonResource.lblEventDescr;
-				LogGrd.Columns["Mes"].DefaultCellStyle.BackColor = Color.Lavender;
-				LogGrd.Columns["idTypeMes"].Visible = false;
+				LogGrd.Columns["nameports"].HeaderText = CommonResource.cFiderOne1;
+				LogGrd.Columns["nameports"].Visible = false;
+				LogGrd.Columns["nameports"].DefaultCellStyle.BackColor = Color.Lavender;
+				LogGrd.Columns["nameports"].Width = 150;
+				LogGrd.Columns["paramdescr"].HeaderText = CommonResource.cEvent;
+				LogGrd.Columns["paramdescr"].DefaultCellStyle.BackColor = Color.Lavender;
+				LogGrd.Columns["paramdescr"].Width = 200;
+				LogGrd.Columns["paramdescr"].Visible = false;
+				LogGrd.Columns["mes"].HeaderText = CommonResource.lblEventDescr;
+				LogGrd.Columns["mes"].DefaultCellStyle.BackColor = Color.Lavender;
+				LogGrd.Columns["idtypemes"].Visible = false;
 				LogGrd.Columns["fio"].HeaderText = CommonResource.cUser;
 				LogGrd.Columns["fio"].DefaultCellStyle.BackColor = Color.Lavender;
 				LogGrd.Columns["app"].HeaderText = CommonResource.cProgram;
@@ -435,8 +435,8 @@ select l.DT, null as NamePorts, '{1}' as ParamDescr, l.Mes,
 				{
 					LogGrd.Columns["host_ip"].HeaderText = CommonResource.cIPadr;
 					LogGrd.Columns["host_ip"].DefaultCellStyle.BackColor = Color.Lavender;
-					LogGrd.Columns["host_Name"].HeaderText = CommonResource.cHostName;
-					LogGrd.Columns["host_Name"].DefaultCellStyle.BackColor = Color.Lavender;
+					LogGrd.Columns["host_name"].HeaderText = CommonResource.cHostName;
+					LogGrd.Columns["host_name"].DefaultCellStyle.BackColor = Color.Lavender;
 				}
 				
 				MainVar.RestoreGridColumnsWidth( "LogForm_grdLog", LogGrd );
