@@ -93,7 +93,7 @@ CREATE TABLE d_work_event (
     src integer,
     objref integer,
     subobjref integer,
-    val double precision,
+    val varchar(250),
     descr text
 );
 

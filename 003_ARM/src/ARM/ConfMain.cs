@@ -1532,7 +1532,7 @@ namespace ARM
 
         private void mnReqAnalysis_Click(object sender, EventArgs e)
         {
-            new RequestAnalysis(dm) { MdiParent = this }.Show();
+            new ReqAnalysis(dm) { MdiParent = this }.Show();
             this.Refresh();
         }
 

@@ -134,6 +134,32 @@ where l.idtypemes = @p0 and l.dt >= @p1 and l.dt < @p2 order by abs(l.val) desc,
     }
 
     /// <summary>
+    /// Data receipt from the meters: the poll events of the period (d_work_event, written through
+    /// MainVar.WriteWorkEvent: the poll point in objref, the meter in subobjref), with the event's name.
+    /// </summary>
+    public class ReqAnalysis : ConfGridForm
+    {
+        public ReqAnalysis(DM dm) : base(dm, CommonResource.mnAnalysisGetData, true) { }
+
+        protected override DataTable Query()
+        {
+            DataTable t = dm.QueryParam(@"select e.dt, e.eventcode, p.nameports, f.namefider, s.serial, e.val, e.descr, a.paramdescr as app
+from d_work_event e
+left join t_ports p on p.idports = e.objref
+left join t_schet s on s.idschet = e.subobjref
+left join t_fiders f on f.idfiders = s.idfiders
+left join t_sysparam a on a.paramname = 'TP_ULINK' and cast(a.val as int) = e.src
+where e.dt >= @p0 and e.dt < @p1 order by e.dt", Beg, End);
+            if (t == null)
+                return null;
+            t.Columns.Add("event", typeof(string)).SetOrdinal(2);
+            foreach (DataRow r in t.Rows)
+                r["event"] = Enum.GetName(typeof(MainVar.WorkEventType), Convert.ToInt32(r["eventcode"])) ?? r["eventcode"].ToString();
+            return t;
+        }
+    }
+
+    /// <summary>
     /// Meter verification: the year and quarter of the last check and the interval (the
     /// CHECK_* meter parameters addRegister writes); rows due by the end of the period come first.
     /// </summary>
