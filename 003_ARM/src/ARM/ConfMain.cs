@@ -760,6 +760,7 @@ namespace ARM
                 {
                     this.Refresh();
                     confWindow.Focus();
+                    confWindow.Activate(); // Mono's Focus does not make the MDI child the active one
                 }
             }
             catch {}
