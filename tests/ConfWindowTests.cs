@@ -1,0 +1,245 @@
+extern alias conf;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using conf::ARM;
+
+namespace Tests
+{
+    /// <summary>
+    /// Conf's windows opened from ConfMain's menus and ConfForm's buttons (the MDI parent shown, as in the
+    /// program): the point dialog from the tree, the journals and analyses, the mail tasks, the active window, about.
+    /// </summary>
+    [Collection("programs")]
+    public class ConfWindowTests
+    {
+        static ConfMain Main(DM dm)
+        {
+            var m = new ConfMain();
+            MainVar.mainForm = m;
+            typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
+            Ui.ShowWithoutLoad(m, "ConfMain_Load");
+            return m;
+        }
+
+        static T Open<T>(ConfMain m, string handler) where T : Form
+        {
+            Ui.Call(m, handler, m, EventArgs.Empty);
+            return m.MdiChildren.OfType<T>().Last();
+        }
+
+        static IEnumerable<TreeNode> All(TreeNodeCollection ns) => ns.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
+
+        /// <summary>Answers the modal forms of a run: the form of type T once through <paramref name="fill"/>, any other (a question) with OK.</summary>
+        static Action<Form> Answer<T>(Action<T> fill) where T : Form
+        {
+            bool busy = false;
+            return f =>
+            {
+                if (busy) return;
+                busy = true;
+                try
+                {
+                    if (f is T t) fill(t);
+                    else f.DialogResult = DialogResult.OK;
+                }
+                finally { busy = false; }
+            };
+        }
+
+        // C1: the point dialog from the configuration tree shows its own OK: a point renamed through Edit, and a new point
+        // added under Substation 1 through New, are stored in t_fiders and t_conftree.
+        [Fact]
+        public void PointDialogFromTheTreeSavesARenameAndANewPoint()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql(@"update t_fiders set namefider = 'Feeder 1' where idfiders = 1; update t_conftree set nodename = 'Feeder 1' where idnode = 3;
+delete from t_fidersparam where idfiders in (select idfiders from t_fiders where namefider = 'Test C1 new');
+delete from t_fiderskoef where idfiders in (select idfiders from t_fiders where namefider = 'Test C1 new');
+delete from t_nodeparam where idnode in (select idnode from t_conftree where nodename = 'Test C1 new');
+delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders where namefider = 'Test C1 new'");
+            clean();
+            string name = null;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var cf = Open<ConfForm>(m, "mnConf_Click");
+                        var tree = Ui.Field<TreeControl>(cf, "treeConf");
+                        tree.SchemeTree.SelectedNode = All(tree.Nodes).Single(n => n.Name == "3");
+                        name = "Test C1 renamed";
+                        Ui.Field<ToolStripButton>(cf, "btEdit").PerformClick();
+
+                        tree.SchemeTree.SelectedNode = All(tree.Nodes).Single(n => n.Name == "2");
+                        var add = Ui.Field<ToolStripDropDownButton>(cf, "btAdd");
+                        Ui.Call(cf, "FillAddItems", add.DropDownItems);
+                        string fider = Convert.ToString(Jobs.Sql("select typename from sp_typenode where typedenom = 'FIDER'"));
+                        name = "Test C1 new";
+                        add.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == fider).PerformClick();
+                    }
+                }, 60, Answer<addFider>(f =>
+                {
+                    Ui.Field<Control>(f, "edName").Text = name;
+                    Ui.Field<Button>(f, "btnOK").PerformClick();
+                }));
+                Assert.Equal("Test C1 renamed", Jobs.Sql("select namefider from t_fiders where idfiders = 1"));
+                Assert.Equal("Test C1 renamed", Jobs.Sql("select nodename from t_conftree where idnode = 3"));
+                Assert.Equal(1L, Jobs.Sql("select count(*) from t_fiders f join t_conftree t on t.objref = f.idfiders and t.typedenom = 'FIDER' where f.namefider = 'Test C1 new' and t.nodename = 'Test C1 new' and t.parentref = 2 and f.idobjects = 2"));
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
+        // C31: the event journal (menu mnLog, LogForm) lists the user events of its period and, on its second tab, the
+        // poll records of the chosen poll point, with the type column hidden.
+        [Fact]
+        public void EventJournalListsUserEventsAndThePollRecordsOfAPort()
+        {
+            var dm = Ui.ConfLogin();
+            var day = new DateTime(2031, 7, 2);
+            Action clean = () => Jobs.Sql("delete from d_log where dt >= @p0 and dt < @p1; delete from t_reqtree where idnode = 902; delete from t_ports where idports = 902", day, day.AddDays(1));
+            clean();
+            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport, active) values (902, 'Test port C31', 1, 1)");
+            Jobs.Sql("insert into t_reqtree (idnode, namenode, typenode, objref, parentref, sortnum) values (902, 'Test port C31', 'PORT', 902, 0, 1)");
+            Jobs.Sql(@"insert into d_log (idsession, dt, idports, idtypemes, mes, val, iduser, idapp) values
+(0, @p0, 0, 1000001, 'Test C31 user 1', 0, 1, 300), (0, @p1, 0, 1000002, 'Test C31 user 2', 0, 1, 300),
+(0, @p0, 902, 4, 'Test C31 poll 1', 0, 0, 0), (0, @p1, 902, 13, 'Test C31 poll 2', 0, 0, 0)", day.AddHours(1), day.AddHours(2));
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var lf = Open<LogForm>(m, "mnLog_Click");
+                        Ui.Field<DateTimePicker>(lf, "dtBeg").Value = day;
+                        Ui.Field<DateTimePicker>(lf, "dtEnd").Value = day.AddDays(1).AddSeconds(-1);
+                        Ui.Call(lf, "btnRefresh_Click", lf, EventArgs.Empty);
+                        var users = Ui.Field<DataGridView>(lf, "LogGrd");
+                        Assert.Equal(new[] { "Test C31 user 1", "Test C31 user 2" }, users.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["mes"].Value.ToString()));
+                        Assert.False(users.Columns["idtypemes"].Visible);
+
+                        Ui.Field<TabControl>(lf, "tabMain").SelectedIndex = 1;
+                        var ports = Ui.Field<TreeControl>(lf, "TreePorts");
+                        ports.SchemeTree.SelectedNode = All(ports.Nodes).Single(n => n.Text.Contains("Test port C31"));
+                        Ui.Field<DateTimePicker>(lf, "EdDtStart").Value = day;
+                        Ui.Field<DateTimePicker>(lf, "EdDtEnd").Value = day;
+                        Ui.Call(lf, "BtRefresh_Click", lf, EventArgs.Empty);
+                        var polls = Ui.Field<DataGridView>(lf, "DumpGrd");
+                        Assert.Equal(new[] { "Test C31 poll 1", "Test C31 poll 2" }, polls.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["mes"].Value.ToString()));
+                        Assert.Equal("Test port C31", polls.Rows[0].Cells["nameports"].Value);
+                        Assert.False(polls.Columns["idtypemes"].Visible);
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
+        // C33: the data-receipt analysis (menu mnReqAnalysis, ReqAnalysis) lists the d_work_event rows of the chosen period
+        // with the event's name, the poll point and the meter.
+        [Fact]
+        public void DataReceiptAnalysisListsTheWorkEventsOfTheMetersInThePeriod()
+        {
+            var dm = Ui.ConfLogin();
+            var day = new DateTime(2031, 7, 3);
+            Action clean = () => Jobs.Sql("delete from d_work_event where dt >= @p0 and dt < @p1; delete from t_ports where idports = 903", day.AddDays(-1), day.AddDays(2));
+            clean();
+            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport, active) values (903, 'Test port C33', 1, 1)");
+            Jobs.Sql(@"insert into d_work_event (src, dt, eventcode, objref, subobjref, val, descr) values
+(300, @p0, 12, 903, 1, '48', 'Test C33'), (300, @p1, 13, 903, 2, null, 'Test C33'), (300, @p2, 12, 903, 1, '48', 'Test C33 day after')",
+                day.AddHours(1), day.AddHours(2), day.AddDays(1).AddHours(1));
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var ra = Open<ReqAnalysis>(m, "mnReqAnalysis_Click");
+                        Ui.Field<DateTimePicker>(ra, "dtBeg").Value = day;
+                        Ui.Field<DateTimePicker>(ra, "dtEnd").Value = day;
+                        Ui.Field<ToolStripButton>(ra, "btRefresh").PerformClick();
+                        var rows = Ui.Field<DataGridView>(ra, "grid").Rows.Cast<DataGridViewRow>()
+                            .Select(r => string.Join("/", new[] { "event", "nameports", "serial", "val" }.Select(c => r.Cells[c].Value))).ToList();
+                        Assert.Equal(new[] { "MeterReadDataOK/Test port C33/100001/48", "MeterReadDataError/Test port C33/100002/" }, rows);
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
+        // C30: the maket journal (menu mnMailerLog, MailerLog) lists the ms_archive rows of the period with their task.
+        [Fact]
+        public void MaketJournalListsTheArchiveOfThePeriod()
+        {
+            var dm = Ui.ConfLogin();
+            var day = new DateTime(2031, 7, 4);
+            Action clean = () => Jobs.Sql("delete from ms_archive where filelink like 'Test C30%'");
+            clean();
+            Jobs.Sql("insert into ms_archive (idtask, dt, dtdata, filelink, result, ismanual, isdel) values (1, @p0, @p1, 'Test C30 in', 'ok', 0, 0), (1, @p2, @p1, 'Test C30 out', 'ok', 0, 0)",
+                day.AddHours(3), day.AddDays(-1), day.AddDays(-1));
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var ml = Open<MailerLog>(m, "mnMailerLog_Click");
+                        Ui.Field<DateTimePicker>(ml, "dtBeg").Value = day;
+                        Ui.Field<DateTimePicker>(ml, "dtEnd").Value = day;
+                        Ui.Field<ToolStripButton>(ml, "btRefresh").PerformClick();
+                        var row = Ui.Field<DataGridView>(ml, "grid").Rows.Cast<DataGridViewRow>().Single();
+                        Assert.Equal("Test C30 in", row.Cells["filelink"].Value);
+                        Assert.Equal("Daily profile", row.Cells["taskname"].Value);
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
+        // C49: a window opened from the menus is the active MDI child, also when it was open already behind another
+        // (ShowSingleWindow); the about box shows the program's database and user.
+        [Fact]
+        public void WindowsOpenedFromTheMenusBecomeActiveAndAboutShowsTheDatabase()
+        {
+            var dm = Ui.ConfLogin();
+            string about = null;
+            Ui.Run(() =>
+            {
+                using (var m = Main(dm))
+                {
+                    foreach (var open in new[] { "mnConf_Click", "mnLog_Click", "mnRequestAnalysis_Click", "mnReqAnalysis_Click", "mnTypeConfNode_Click", "mnConf_Click", "mnTypeConfNode_Click" })
+                    {
+                        var before = m.MdiChildren.ToList();
+                        Ui.Call(m, open, m, EventArgs.Empty);
+                        Form opened = m.MdiChildren.Except(before).SingleOrDefault() ?? m.MdiChildren.Single(f => f.GetType().Name == (open == "mnConf_Click" ? "ConfForm" : "TypeNodes"));
+                        Assert.Same(opened, m.ActiveMdiChild);
+                    }
+                    var cf = m.MdiChildren.OfType<ConfForm>().Single();
+                    Ui.Call(m, "mnConf_Click", m, EventArgs.Empty);
+                    Ui.Field<ToolStripButton>(cf, "btMakets").PerformClick();
+                    Assert.Equal("Makets", m.ActiveMdiChild.GetType().Name);
+
+                    Ui.Call(m, "mnAbout_Click", m, EventArgs.Empty);
+                }
+            }, 90, f => { if (f is AboutW) about = string.Join("|", All(f.Controls).Select(c => c.Text)); f.DialogResult = DialogResult.OK; });
+            Assert.Contains(MainVar.DB_VERS, about);
+            Assert.Contains("admin", about);
+        }
+
+        static IEnumerable<Control> All(Control.ControlCollection cs) => cs.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c.Controls)));
+    }
+}
