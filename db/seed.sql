@@ -273,7 +273,7 @@ INSERT INTO sqlqry (sql_id, sql_type, sql_str, descr) VALUES
  (126, 'PG', 'insert into t_tree (idtree, nametree, etype) values ($1, $2, $3)', 't_Tree_Insert'),
  (127, 'PG', 'update t_tree set nametree = $1, etype = $2 where idtree = $3', 't_Tree_Update'),
  (128, 'PG', 'delete from t_treemembers where idtree = $1; delete from t_tree where idtree = $1', 't_Tree_Delete'),
- (131, 'PG', 'update sp_paramaddr set paramname = $1, paramaddr = $2 where idparam = $3', 'sp_ParamAddr_Update'),
+ (131, 'PG', 'update sp_paramaddr set paramname = $1, paramaddr = $2, paramdiv = $3, paramtimeout = $4 where idparam = $5', 'sp_ParamAddr_Update'),
  (213, 'PG', 'insert into t_shina (idsh, descr) values ($1, $2)', 't_Shina_Insert'),
  (214, 'PG', 'update t_shina set descr = $1 where idsh = $2', 't_Shina_Update'),
  (245, 'PG', 'delete from t_shina where idsh = $1', 't_Shina_Delete'),

@@ -113,10 +113,10 @@ ORDER BY m.idmaket",
 
         public override void NewRow()
         {
+            // The new row has its flags before the cursor moves onto it: SetButtonsVisibility reads them.
+            VocDS.Tables[TblName].Columns[2].DefaultValue = 0;
+            VocDS.Tables[TblName].Columns[4].DefaultValue = 1;
             base.NewRow();
-
-            VocGrd.CurrentRow.Cells[2].Value = 0;
-            VocGrd.CurrentRow.Cells[4].Value = 1;
         }
 
         private void SetButtonsVisibility()

@@ -101,9 +101,12 @@ namespace ARM
       // Rows.Add raises the grid's RowsAdded event, which records the new row's index in
       // NewRowIndex. That index is then used to move the cursor and is reset.
       VocDS.Tables[TblName].Rows.Add()[KeyField] = 0;
+      // Mono raises no RowsAdded for a row added to the bound table; the row is then the grid's last.
+      if (NewRowIndex == -1)
+        NewRowIndex = VocGrd.Rows.Count - 1;
       if (NewRowIndex != -1)
       {
-        VocGrd.CurrentCell = VocGrd[VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible).Index, NewRowIndex];
+        VocGrd.CurrentCell = VocGrd[(VocGrd.Columns.GetFirstColumn(DataGridViewElementStates.Visible) ?? VocGrd.Columns.Cast<DataGridViewColumn>().First(c => c.Visible)).Index, NewRowIndex];
       }
       NewRowIndex = -1;
       VocGrd.BeginEdit(true);
@@ -406,8 +409,13 @@ namespace ARM
     private void VocGrd_RowLeave(object sender, DataGridViewCellEventArgs e)
     {
       // Leaving an edited row saves it, unless a save or cancel is already moving the cursor.
+      // Mono raises RowLeave on every move of the current cell, and a save inside the move makes it
+      // fail: there the save waits until the move is done and runs if the row was left.
       if ((State != "VIEW") && !isProcess)
-        PostEdit();
+        if (Environment.OSVersion.Platform != PlatformID.Unix)
+          PostEdit();
+        else
+          BeginInvoke((MethodInvoker)delegate { if ((State != "VIEW") && (VocGrd.CurrentCellAddress.Y != e.RowIndex)) PostEdit(); });
     }
     //----------------------------------------------------------------------------
     private void btChoose_Click(object sender, EventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using ARM.Properties;
@@ -188,7 +189,7 @@ namespace ARM
 			row[DetKeyField] = 0;
 			row[DetailField] = ((DataRowView)((DataGridView)VocGrd).CurrentRow.DataBoundItem).Row[DetailField].ToString();
 			
-			((DataGridView)DetVocGrd).CurrentCell = ((DataGridView)DetVocGrd)[((DataGridView)DetVocGrd).Columns.GetFirstColumn(DataGridViewElementStates.Visible).Index, ((DataGridView)DetVocGrd).RowCount - 1];
+			((DataGridView)DetVocGrd).CurrentCell = ((DataGridView)DetVocGrd)[(((DataGridView)DetVocGrd).Columns.GetFirstColumn(DataGridViewElementStates.Visible) ?? ((DataGridView)DetVocGrd).Columns.Cast<DataGridViewColumn>().First(c => c.Visible)).Index, ((DataGridView)DetVocGrd).RowCount - 1];
 
 			((DataGridView)DetVocGrd).BeginEdit(true);
 			// BeginEdit raises CellBeginEdit, which switches VIEW to EDIT. This line runs
@@ -482,7 +483,11 @@ namespace ARM
 		{
 			// Leaving a row with a pending edit saves it, unless a cancel or post is already
 			// running.
-			if (DetState != "VIEW" && !isDetProcess) DetPostEdit();
+			// Mono raises RowLeave on every move of the current cell, and a save inside the move makes
+			// it fail: there the save waits until the move is done and runs if the row was left.
+			if (DetState != "VIEW" && !isDetProcess)
+				if (Environment.OSVersion.Platform != PlatformID.Unix) DetPostEdit();
+				else BeginInvoke((MethodInvoker)delegate { if (DetState != "VIEW" && ((DataGridView)DetVocGrd).CurrentCellAddress.Y != e.RowIndex) DetPostEdit(); });
 		}
 
 		/// <summary>
@@ -507,7 +512,7 @@ namespace ARM
 				if (VocDS.Tables[TblName].Rows.Count > 0)
 				{
 					((DataGridView) VocGrd).CurrentCell = ((DataGridView) VocGrd)[
-						((DataGridView) VocGrd).Columns.GetFirstColumn(DataGridViewElementStates.Visible).Index, 0];
+						(((DataGridView) VocGrd).Columns.GetFirstColumn(DataGridViewElementStates.Visible) ?? ((DataGridView) VocGrd).Columns.Cast<DataGridViewColumn>().First(c => c.Visible)).Index, 0];
 				}
 				DetRefreshQry(0);
 				// Headers are set after the query, because the columns come from the loaded table.
