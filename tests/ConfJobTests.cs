@@ -77,6 +77,7 @@ namespace Tests
                         var table = v.VocDS.Tables[v.TblName];
 
                         v.NewRow();
+                        v.VocGrd.CancelEdit(); // closes the new row's cell New opens, before the test writes the row
                         System.Data.DataRow row = table.Rows[table.Rows.Count - 1];
                         row["nametype"] = "Test C42 15 min";
                         row["value"] = 15;
@@ -164,6 +165,7 @@ namespace Tests
                         var table = v.VocDS.Tables[v.TblName];
 
                         v.NewRow();
+                        v.VocGrd.CancelEdit(); // closes the new row's cell New opens, before the test writes the row
                         System.Data.DataRow row = table.Rows[table.Rows.Count - 1];
                         row["paramdenom"] = "TEST_C11";
                         row["paramtype"] = "STR";
