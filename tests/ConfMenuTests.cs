@@ -64,6 +64,25 @@ namespace Tests
             f.BeginInvoke(steps);
         }
 
+        static void Press(Form f, string handler)
+        {
+            Ui.Call(f, handler, f, EventArgs.Empty);
+            Application.DoEvents();
+        }
+
+        /// <summary>Types "column=text;..." into the current row's cells, as a user moving from cell to cell.</summary>
+        static void Type(DataGridView g, string cells)
+        {
+            foreach (var kv in cells.Split(';').Select(x => x.Split('=')))
+            {
+                g.CurrentCell = g[g.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == kv[0]).Index, g.CurrentCellAddress.Y];
+                g.BeginEdit(true);
+                g.EditingControl.Text = kv[1];
+                g.NotifyCurrentCellDirty(true);
+                Application.DoEvents();
+            }
+        }
+
         static string[] Sheet(string file) { using (var p = new OfficeOpenXml.ExcelPackage(new FileInfo(file))) return p.Workbook.Worksheets.First().Cells.Select(c => c.Text.Trim()).ToArray(); }
 
         // C4: without a running requester (no live REQSTATE) remote polling says so and opens nothing.
@@ -166,6 +185,51 @@ namespace Tests
             finally
             {
                 Jobs.Sql(clean);
+            }
+        }
+
+        // C29-C40: each settings book adds a row, changes it and deletes it through its own statements.
+        [Theory]
+        [InlineData("mnLimits_Click", "t_limits", "idnode=9929;idzonekind=1;idzone=1;limittype=1;startdt=2031-01-01;val=5", "val=7", "idnode = 9929", "val")]
+        [InlineData("mnSchemes_Click", "t_tree", "nametree=Test C34;etype=1", "nametree=Test C34b", "nametree like 'Test C34%'", "nametree")]
+        [InlineData("mnZoneSut_Click", "sp_zonenames", "namezone=Test C35;color=255", "namezone=Test C35b", "namezone like 'Test C35%'", "namezone")]
+        [InlineData("mnChannels_Click", "t_channels", "noderef=1;paramref=9937;cname=Test C37", "cname=Test C37b", "paramref = 9937", "cname")]
+        [InlineData("mnNodeParam_Click", "sp_typenodeparamset", "typedenom=OBJECT;paramdenom=TEST_C38", "paramdenom=TEST_C38B", "paramdenom like 'TEST_C38%'", "paramdenom")]
+        [InlineData("mnLosses_Click", "t_lossestree", "namenode=Test C30;objref=0;parentref=0;sortnum=1", "namenode=Test C30b", "namenode like 'Test C30%'", "namenode")]
+        [InlineData("mnFill_Click", "t_fill", "namefill=Test C32;typefill=1;isactive=1;noderef=1", "namefill=Test C32b", "namefill like 'Test C32%'", "namefill")]
+        [InlineData("mnFirma_Click", "t_sysparam", "paramname=FIRMA_TEST;val=Test C36", "val=Test C36b", "paramname = 'FIRMA_TEST'", "val")]
+        [InlineData("mnFirmaEmail_Click", "t_sysparam", "paramname=FIRMA_MAIL_TEST;val=Test C36", "val=Test C36b", "paramname = 'FIRMA_MAIL_TEST'", "val")]
+        [InlineData("toolStripMenuItem5_Click", "t_userdll", "fname=test_c39.dll;menutext=Test C39;module=102;minversion=1.0;isactive=1", "menutext=Test C39b", "fname = 'test_c39.dll'", "menutext")]
+        [InlineData("mnTariff_Click", "ibs_company", "namecomp=Test C40;descr=x;typecomp=1;npp=1", "namecomp=Test C40b", "namecomp like 'Test C40%'", "namecomp")]
+        public void SettingsBookAddsChangesAndDeletesARow(string menu, string table, string values, string change, string where, string shown)
+        {
+            Func<object> stored = () => Jobs.Sql("select string_agg(" + shown + "::text, ',') from " + table + " where " + where);
+            Action clean = () => Jobs.Sql("delete from " + table + " where " + where);
+            clean();
+            try
+            {
+                Main(m =>
+                {
+                    Ui.Call(m, menu, m, EventArgs.Empty);
+                    var v = (Vocab)m.MdiChildren.Single();
+                    Press(v, "btNew_Click");
+                    Type(v.VocGrd, values);
+                    Press(v, "btSave_Click");
+                    Assert.Equal(values.Split(';').Select(x => x.Split('=')).Single(kv => kv[0] == shown)[1], stored());
+
+                    Type(v.VocGrd, change);
+                    Press(v, "btSave_Click");
+                    Assert.Equal(change.Split('=')[1], stored());
+
+                    if (table == "t_sysparam")
+                        return; // the enterprise's parameters are edited, not deleted
+                    Press(v, "btDelete_Click");
+                    Assert.Equal(DBNull.Value, stored());
+                });
+            }
+            finally
+            {
+                clean();
             }
         }
 
