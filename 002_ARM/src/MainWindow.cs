@@ -394,6 +394,7 @@ UPDATE d_gr30 SET pr_val = null WHERE idfiders = {0} AND dt >= {1} AND dt < {2} 
 
         private void grTn_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
+            btTnPost.Enabled = true;
             grTn[e.ColumnIndex, e.RowIndex].Tag = 1;
         }
 
