@@ -119,7 +119,8 @@ INSERT INTO sp_typenode (idtype, typedenom, typename, parenttype) VALUES
 INSERT INTO sp_typeschet (idtypeschet, nametypeschet, vendor, etype, schetmode, nametype) VALUES
  (1, 'CE301', 'Energomera', 1, 1, 'CE301'),
  (2, 'NIK 2303', 'NIK', 1, 1, 'NIK 2303'),
- (3, 'Manual', 'Manual', 1, 0, 'Manual');
+ (3, 'Manual', 'Manual', 1, 0, 'Manual'),
+ (143, 'DC24', 'Data concentrator', 1, 1, 'DC24');
 
 INSERT INTO sp_grcom (idgrcom, nametype, value) VALUES (1, '30 min', 30), (2, '60 min', 60);
 
@@ -157,18 +158,21 @@ INSERT INTO sp_typecalc (idtypecalc, nametypecalc) VALUES (10, 'Incoming'), (20,
 INSERT INTO t_fiders (idfiders, idtypefider, namefider, data_set, modify_date, etype, ismanual, eiccode, idtypecalc) VALUES
  (1, 1, 'Feeder 1', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000011', 10),
  (2, 1, 'Feeder 2', '2024-01-01', '2024-01-01', 1, 0, '62Z0000000000022', 20),
- (3, 0, 'Consumer 3', '2024-01-01', '2024-01-01', 1, 1, '62Z0000000000033', 20);
+ (3, 0, 'Consumer 3', '2024-01-01', '2024-01-01', 1, 1, '62Z0000000000033', 20),
+ (4, 1, 'DCU 1', '2024-01-01', '2024-01-01', 1, 0, null, null);
 -- the channel a point's incoming / outgoing energy is read from (1 A+, 2 A-, 0 none), as the
 -- point editor stores it for its calculation type
 INSERT INTO t_fidersparam (idfiders, paramname, val) VALUES
  (1, 'CALC_DR_IN', '1'), (1, 'CALC_DR_OUT', '0'), (2, 'CALC_DR_IN', '0'), (2, 'CALC_DR_OUT', '1'),
  (3, 'CALC_DR_IN', '0'), (3, 'CALC_DR_OUT', '1');
 
--- drmeter: channels the meter records, bits 1, 2, 4, 8 = A+, A-, R+, R-
+-- drmeter: channels the meter records, bits 1, 2, 4, 8 = A+, A-, R+, R-; meter 4 is the data concentrator
+-- (type 143) of point 4, which ecManual's mass operations need
 INSERT INTO t_schet (idschet, idfiders, idtypeschet, idgrcom, serial, dt_start, isactive, idsubtypeschet, drmeter) VALUES
  (1, 1, 1, 1, 100001, '2024-01-01', 1, -1, 15),
  (2, 2, 1, 1, 100002, '2024-01-01', 1, -1, 15),
- (3, 3, 2, 1, 100003, '2024-01-01', 1, -1, 3);
+ (3, 3, 2, 1, 100003, '2024-01-01', 1, -1, 3),
+ (4, 4, 143, 1, 200001, '2024-01-01', 1, -1, 0);
 
 INSERT INTO t_conftree (idnode, typedenom, nodename, objref, parentref, sortnum, etype) VALUES
  (1, 'COMPANY', 'Demo company', 0, 0, 1, 0),
