@@ -558,5 +558,169 @@ namespace Tests
                 }
             }
         }
+
+        // M10: «Искать» lists two gaps of the point's day in d_gr; values typed into them enable «Сохранить»,
+        // which spreads each over its gap's intervals.
+        [Fact]
+        public void UnbalanceGapsAreFilledAndSaved()
+        {
+            using (Jobs.Lock())
+            {
+                var day = new DateTime(2030, 8, 10);
+                Jobs.ClearDay(3, day, 1);
+                // the day's half-hours without 02:00-02:30 and 10:00-11:00
+                Jobs.Sql("insert into d_gr (idfiders, dt, ind, dr, val, rcode) select 3, @p0 + (i - 1) * interval '30 minutes', i, 1, 1, 100 from generate_series(1, 48) i where i not in (5, 21, 22)", day);
+                try
+                {
+                    Started(w =>
+                    {
+                        PickPoint3(w, "tabNoBalance");
+                        Jobs.Field<ChannelListControl>(w, "clcDrTn").SetChannelsStr = "1";
+                        Jobs.Set(w, "dtB", "Value", day);
+                        Jobs.Set(w, "dtE", "Value", day);
+                        Jobs.Call(w, "btFind_Click", w, EventArgs.Empty);
+                        var grid = Jobs.Field<DataGridView>(w, "grTn");
+                        Assert.Equal(2, grid.Rows.Count);
+                        Type(grid, 3, 0, "10");
+                        Type(grid, 3, 1, "3");
+                        Assert.True(Jobs.Field<Control>(w, "btTnPost").Enabled);
+                        Jobs.Call(w, "btTnPost_Click", w, EventArgs.Empty);
+                    });
+                    Assert.Equal(10.0, Jobs.Sql("select val from d_gr where idfiders = 3 and dr = 1 and dt = @p0 and rcode = 107", day.AddHours(2)));
+                    Assert.Equal(2L, Jobs.Sql("select count(*) from d_gr where idfiders = 3 and dr = 1 and dt >= @p0 and dt < @p1 and val = 1.5 and rcode = 107", day.AddHours(10), day.AddHours(11)));
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 1);
+                }
+            }
+        }
+
+        // M7: the forecast correction raises the day's forecast by 10 % from 08:00 to 12:00 and leaves the other
+        // hours; undo gives back the forecast.
+        [Fact]
+        public void ForecastIsCorrectedAndUndone()
+        {
+            using (Jobs.Lock())
+            {
+                var day = new DateTime(2030, 9, 20);
+                Jobs.ClearDay(3, day, 1);
+                Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, rcode, h25, pr_val) select 3, @p0 + (i - 1) * interval '30 minutes', i, 1, 1, 100, 0, 10 from generate_series(1, 48) i", day);
+                string pr(string where) => Convert.ToString(Jobs.Sql("select string_agg(distinct pr_val::text, ',') from d_gr30 where idfiders = 3 and dr = 1 and dt >= @p0 and dt < @p1 and " + where, day, day.AddDays(1)));
+                try
+                {
+                    Started(w =>
+                    {
+                        PickPoint3(w, "tabGr");
+                        Jobs.Field<ChannelListControl>(w, "clcDr").SetChannelsStr = "1";
+                        Jobs.Set(w, "chbMonthGrForecast", "Checked", true);
+                        Jobs.Set(w, "dtGr", "Value", day);
+                        Jobs.Call(w, "btFCorrect_Click", w, EventArgs.Empty);
+                        Jobs.Set(w, "numUD1", "Value", 8m);
+                        Jobs.Set(w, "numUD2", "Value", 12m);
+                        Jobs.Set(w, "NumProc", "Value", 10m);
+                        Jobs.Set(w, "rb1", "Checked", true);
+                        Jobs.Call(w, "btSave_Click", w, EventArgs.Empty);
+                        Assert.Equal("11", pr("ind between 17 and 24"));
+                        Assert.Equal("10", pr("ind not between 17 and 24"));
+                        Jobs.Call(w, "btCancel_Click", w, EventArgs.Empty);
+                    });
+                    Assert.Equal("10", pr("true"));
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 1);
+                }
+            }
+        }
+
+        // «Обновить» shows a reading stored meanwhile for the readings tab's day.
+        [Fact]
+        public void RefreshShowsANewReading()
+        {
+            using (Jobs.Lock())
+            {
+                var day = new DateTime(2030, 10, 10);
+                Jobs.ClearDay(3, day, 1);
+                try
+                {
+                    Started(w =>
+                    {
+                        PickPoint3(w, "tabAuto");
+                        Jobs.Set(w, "dtAuto", "Value", day);
+                        var grid = Jobs.Field<DataGridView>(w, "gridAuto");
+                        Jobs.Sql("insert into d_autoread (idfiders, dt, dr, zn1, rcode) values (3, @p0, 1, 4321, 100)", day);
+                        Jobs.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
+                        Assert.Equal(4321.0, Convert.ToDouble(grid.Rows.Cast<DataGridViewRow>().First(r => Equals(r.Cells[1].Value, "A+")).Cells[2].Value));
+                    });
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 1);
+                }
+            }
+        }
+
+        // M16: with the seeded data concentrator (meter type 143), Работа › Масові операції is enabled and opens
+        // the mass tasks.
+        [Fact]
+        public void MassOperationsOpen()
+        {
+            using (Jobs.Lock())
+            {
+                string opened = null;
+                Started(w =>
+                {
+                    Assert.True(Jobs.Field<ToolStripItem>(w, "mnMassOper").Enabled);
+                    Jobs.Call(w, "mnMassOper_Click", w, EventArgs.Empty);
+                }, f =>
+                {
+                    opened = opened ?? f.GetType().Name;
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                Assert.Equal("MassOperationsF", opened);
+            }
+        }
+
+        // «О программе» shows the DB version and the logged-in user.
+        [Fact]
+        public void AboutShowsTheDbVersionAndUser()
+        {
+            string text = null;
+            using (var w = Main())
+                Ui.Run(() => Jobs.Call(w, "mnAbout_Click", w, EventArgs.Empty), 30, f =>
+                {
+                    text = string.Join("\n", f.Controls[0].Controls.Cast<Control>().Select(c => c.Text));
+                    f.DialogResult = DialogResult.OK;
+                });
+            Assert.Contains(MainVar.DB_VERS, text);
+            Assert.Contains("admin", text);
+        }
+
+        // Настройка приложения: a value edited in ConfForm's grid is written to ecManual.cfg at once.
+        [Fact]
+        public void SettingIsWrittenToTheConfig()
+        {
+            MainVar.cConfFileName = "\\ecManual.cfg";
+            Config.Reload();
+            string old = Config.Instance.AutoTemplateStartCell;
+            try
+            {
+                using (var w = Main())
+                    Ui.Run(() => Jobs.Call(w, "mnAppConfug_Click", w, EventArgs.Empty), 30, f =>
+                    {
+                        var grid = Jobs.Field<DataGridView>(f, "settingsDataGrid");
+                        var row = grid.Rows.Cast<DataGridViewRow>().First(r => Equals(r.Cells[0].Value, "AutoTemplateStartCell"));
+                        Type(grid, grid.Columns["ColumnValue"].Index, row.Index, "4;2");
+                        f.DialogResult = DialogResult.Cancel;
+                    });
+                Assert.Contains("<AutoTemplateStartCell>4;2</AutoTemplateStartCell>", System.IO.File.ReadAllText(MainVar.GetConfPath()));
+            }
+            finally
+            {
+                Config.Instance.AutoTemplateStartCell = old;
+                Config.Instance.Save();
+            }
+        }
     }
 }
