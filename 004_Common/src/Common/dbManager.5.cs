@@ -404,7 +404,7 @@ WHERE {SqlAccessAdd} AND {sqlWhere}");
 
             var query = $@"
 UPDATE ms_tasks SET idmaket = {task.MaketId}, idtransport = {task.TransportId}, taskname = '{EscapeSqlLiteral(task.TaskName)}', filemask = '{EscapeSqlLiteral(task.FileMask)}', date_mask = '{EscapeSqlLiteral(task.DateMask)}', number_mask = '{EscapeSqlLiteral(task.NumberMask)}',
-	decimal_separator = '{task.DecimalSeparator}', zero_value = '{EscapeSqlLiteral(task.ZeroValue)}', objectid = '{EscapeSqlLiteral(task.ObjectId)}', energyunit = {(int) task.EnergyUnit}, roundtype = {(int) task.RoundingType}, roundplace = {task.RoundingPlace},
+	decimal_separator = '{task.DecimalSeparator.ToString().Trim('\0')}', zero_value = '{EscapeSqlLiteral(task.ZeroValue)}', objectid = '{EscapeSqlLiteral(task.ObjectId)}', energyunit = {(int) task.EnergyUnit}, roundtype = {(int) task.RoundingType}, roundplace = {task.RoundingPlace},
 	draplus = {task.DrMask.DrAPlus}, draminus = {task.DrMask.DrAMinus}, drrplus = {task.DrMask.DrRPlus}, drrminus = {task.DrMask.DrRMinus},
 	combine_bitmap = {flags}, email_addres_list = '{EscapeSqlLiteral(task.EmailAddressList)}', email_subject = '{EscapeSqlLiteral(task.EmailSubject)}',
 	qrone = {task.QuadrantMask.ROne}, qrtwo = {task.QuadrantMask.RTwo}, qrthree = {task.QuadrantMask.RThree}, qrfour = {task.QuadrantMask.RFour},
