@@ -96,6 +96,7 @@ namespace Mailer
             grdPoints.DataSource = SelectedTask == 0 ? null : dm.QueryParam(@"select m.subelement_id as idfiders, f.namefider, m.codeinmaket
 from ms_mailfiders m left join t_fiders f on f.idfiders = m.subelement_id
 where m.idtask = @p0 and m.subelement_type = 'F' order by f.namefider", SelectedTask);
+            SetButtons();
         }
 
         bool IsReceiving()
