@@ -210,6 +210,91 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
+        // C50: the mail tasks window (ConfForm's Makets button, Mailer.Makets): the seeded task is renamed and renumbered
+        // through AddTask (a cleared decimal separator is stored empty), gets two points through ChooseObjects, one point's
+        // code through EditMailFider, and a new task is added.
+        [Fact]
+        public void MailTaskIsEditedGetsTwoPointsWithTheirSettingsAndANewTaskIsAdded()
+        {
+            var dm = Ui.ConfLogin();
+            Jobs.Sql(@"drop table if exists test_c50_tasks, test_c50_tree, test_c50_param, test_c50_fiders;
+create table test_c50_tasks as select * from ms_tasks where idtask = 1; create table test_c50_tree as select * from t_mailertree where objref = 1;
+create table test_c50_param as select * from ms_tasksparam where idtask = 1; create table test_c50_fiders as select * from ms_mailfiders where idtask = 1;
+delete from ms_mailfiders where idtask = 1");
+            Action<Form> answer = null;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var cf = Open<ConfForm>(m, "mnConf_Click");
+                        Ui.Field<ToolStripButton>(cf, "btMakets").PerformClick();
+                        Form mk = m.ActiveMdiChild;
+                        var tree = Ui.Field<TreeView>(mk, "tree");
+                        Action<string> press = b => Ui.Field<ToolStripButton>(mk, b).PerformClick();
+                        tree.SelectedNode = All(tree.Nodes).Single(n => n.Text == "Daily profile");
+
+                        answer = Answer<conf::Mailer.AddTask>(f =>
+                        {
+                            Ui.Field<Control>(f, "txtTaskName").Text = "Test C50 edited";
+                            Ui.Field<Control>(f, "txtSortNum").Text = "7";
+                            Ui.Field<Control>(f, "txtObjectID").Text = "C50";
+                            Ui.Field<Control>(f, "txtDecimalSeparator").Text = "";
+                            Ui.Call(f, "btnOK_Click", f, EventArgs.Empty);
+                        });
+                        press("btEdit");
+                        Assert.Equal("Test C50 edited", Jobs.Sql("select taskname from ms_tasks where idtask = 1"));
+                        Assert.Equal("", Jobs.Sql("select decimal_separator from ms_tasks where idtask = 1"));
+                        Assert.Equal(7, Jobs.Sql("select sortnum from t_mailertree where objref = 1"));
+
+                        answer = Answer<conf::Mailer.ChooseObjects>(f =>
+                        {
+                            foreach (TreeNode n in All(Ui.Field<TreeView>(f, "tvFiders").Nodes).Where(n => n.Text.Contains("Feeder 1") || n.Text.Contains("Consumer 3")))
+                                n.Checked = true;
+                            Ui.Call(f, "btOK_Click", f, EventArgs.Empty);
+                        });
+                        press("btPoints");
+                        Assert.Equal("1,3", Jobs.Sql("select string_agg(subelement_id::text, ',' order by subelement_id) from ms_mailfiders where idtask = 1"));
+
+                        var points = Ui.Field<DataGridView>(mk, "grdPoints");
+                        int fider = Convert.ToInt32(points.CurrentRow.Cells["idfiders"].Value);
+                        answer = Answer<conf::Mailer.EditMailFider>(f =>
+                        {
+                            Ui.Field<Control>(f, "txtCodeInMaket").Text = "TESTC50";
+                            Ui.Call(f, "btnOK_Click", f, EventArgs.Empty);
+                        });
+                        Assert.True(Ui.Field<ToolStripButton>(mk, "btPoint").Enabled);
+                        press("btPoint");
+                        Assert.Equal("TESTC50", Jobs.Sql("select codeinmaket from ms_mailfiders where idtask = 1 and subelement_id = @p0", fider));
+
+                        answer = Answer<conf::Mailer.AddTask>(f =>
+                        {
+                            Ui.Field<Control>(f, "txtTaskName").Text = "Test C50 new";
+                            Ui.Field<Control>(f, "txtObjectID").Text = "C50";
+                            Ui.Field<Control>(f, "txtSortNum").Text = "8";
+                            Ui.Field<Control>(f, "txtFileMask").Text = "c50_%d.xml";
+                            Ui.Field<ComboBox>(f, "cbbMaketClass").SelectedValue = "4";
+                            Ui.Call(f, "cbbMaketClass_SelectionChangeCommitted", f, EventArgs.Empty);
+                            Ui.Field<ComboBox>(f, "cbbMaketTypes").SelectedIndex = 1;
+                            Ui.Field<ComboBox>(f, "cbbTransportType").SelectedIndex = 1;
+                            Ui.Call(f, "btnOK_Click", f, EventArgs.Empty);
+                        });
+                        press("btNew");
+                        Assert.Equal(1L, Jobs.Sql("select count(*) from ms_tasks t join t_mailertree n on n.objref = t.idtask where t.taskname = 'Test C50 new' and n.namenode = 'Test C50 new'"));
+                    }
+                }, 60, f => answer?.Invoke(f));
+            }
+            finally
+            {
+                Jobs.Sql(@"delete from ms_tasksparam where idtask in (select idtask from ms_tasks where taskname = 'Test C50 new');
+delete from t_mailertree where objref in (select idtask from ms_tasks where taskname = 'Test C50 new'); delete from ms_tasks where taskname = 'Test C50 new';
+delete from ms_tasks where idtask = 1; insert into ms_tasks select * from test_c50_tasks; delete from t_mailertree where objref = 1; insert into t_mailertree select * from test_c50_tree;
+delete from ms_tasksparam where idtask = 1; insert into ms_tasksparam select * from test_c50_param; delete from ms_mailfiders where idtask = 1; insert into ms_mailfiders select * from test_c50_fiders;
+drop table test_c50_tasks, test_c50_tree, test_c50_param, test_c50_fiders");
+            }
+        }
+
         // C49: a window opened from the menus is the active MDI child, also when it was open already behind another
         // (ShowSingleWindow); the about box shows the program's database and user.
         [Fact]
