@@ -99,7 +99,8 @@ namespace ARM
                                     if (!cell.ReadOnly && !IsInfoCell(cell))
                                     {
                                         // Each cell is made current and put into edit mode before
-                                        // its value is set, and EndEdit commits it.
+                                        // its value is set; the editor takes the new value
+                                        // (RefreshEdit), and EndEdit commits it.
                                         grid.CurrentCell = cell;
                                         grid.BeginEdit(false);
                                         // The number check parses a copy with commas as dots and
@@ -113,6 +114,7 @@ namespace ARM
                                         else
                                         {
                                             cell.Value = Convert.ChangeType(cells[i], cell.ValueType);
+                                            grid.RefreshEdit();
                                             grid.EndEdit();
                                         }
                                     }
