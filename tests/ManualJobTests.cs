@@ -722,5 +722,89 @@ namespace Tests
                 Config.Instance.Save();
             }
         }
+
+        // M8: four half-hour values copied from one day's row and pasted into the next day's show there and
+        // are saved; a text that is no number is not pasted and is counted for the code's own message.
+        [Fact]
+        public void HalfHoursAreCopiedAndPasted()
+        {
+            using (Jobs.Lock())
+            {
+                var day = new DateTime(2030, 6, 12);
+                Jobs.ClearDay(3, day, 2);
+                // 01:00-03:00: ind 3..6, values 2.5..5.5
+                Jobs.Sql("insert into d_gr (idfiders, dt, ind, dr, val, rcode) select 3, @p0 + (i - 1) * interval '30 minutes', i, 1, i - 0.5, 100 from generate_series(3, 6) i", day);
+                try
+                {
+                    Started(w =>
+                    {
+                        PickPoint3(w, "tabGr30");
+                        Jobs.Field<ChannelListControl>(w, "clcDr30").SetChannelsStr = "1";
+                        Jobs.Set(w, "dtGr30", "Value", day);
+                        var grid = Jobs.Field<DataGridView>(w, "gridGr30");
+                        grid.ClearSelection();
+                        for (int c = 4; c < 8; c++) grid[c, 0].Selected = true;
+                        Jobs.Call(w, "mnCopy_Click", w, EventArgs.Empty);
+                        Jobs.Set(w, "dtGr30", "Value", day.AddDays(1));
+                        typeof(MainW).GetField("pasteRow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(w, 0);
+                        typeof(MainW).GetField("pasteCol", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(w, 4);
+                        Jobs.Call(w, "mnPaste_Click", w, EventArgs.Empty);
+                        Assert.Equal(new[] { 2.5, 3.5, 4.5, 5.5 }, Enumerable.Range(4, 4).Select(c => Convert.ToDouble(grid[c, 0].Value)));
+                        Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
+                        Clipboard.SetText("abc");
+                        Assert.Equal(1, Jobs.Call(w, "PasteFromClipboard", grid));
+                        Assert.Equal(2.5, Convert.ToDouble(grid[4, 0].Value));
+                    });
+                    Assert.Equal(4L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dr = 1 and dt >= @p0 and dt < @p1 and val = ind - 0.5", day.AddDays(1), day.AddDays(2)));
+                }
+                finally
+                {
+                    Jobs.ClearDay(3, day, 2);
+                }
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
+        }
+
+        [System.Runtime.InteropServices.DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        // «Скачать шаблон» of the readings, hourly forecast, half-hour and consumption tabs saves its template
+        // from Reports\Templates beside ecManual's folder (where the build puts them) under the name the user
+        // chose, with the template's extension when the name has none.
+        [Theory]
+        [InlineData("btnDownloadTemplateAuto_Click", "TemplateAuto.xlsx")]
+        [InlineData("btnDownloadTemplateMonthGr_Click", "Template.xlsx")]
+        [InlineData("btnDownloadTemplateMonthGr30_Click", "Template30.xlsx")]
+        [InlineData("btnDownloadTemplateConsumption_Click", "TemplateConsumption.xlsx")]
+        public void TemplateIsSavedWhereTheUserChose(string button, string template)
+        {
+            string exe = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ecManual.exe");
+            string chosen = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(exe), "h002-" + System.IO.Path.GetFileNameWithoutExtension(template));
+            string[] args = Environment.GetCommandLineArgs();
+            // The handlers look beside Application.StartupPath: the process is made to run from ecManual.exe's
+            // folder, as when the program starts, instead of the test host's.
+            mono_runtime_set_main_args(1, new[] { exe });
+            try
+            {
+                using (var w = Main())
+                    Ui.Run(() => Jobs.Call(w, button, w, EventArgs.Empty), 30, f =>
+                    {
+                        // the save dialog: the name typed over the offered one, then «Save»
+                        Controls(f).OfType<ComboBox>().First(c => c.Text == template).Text = chosen;
+                        ((Button)f.AcceptButton).PerformClick();
+                    });
+                Assert.Equal(System.IO.File.ReadAllBytes(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(exe)), "Reports", "Templates", template)),
+                    System.IO.File.ReadAllBytes(chosen + ".xlsx"));
+            }
+            finally
+            {
+                mono_runtime_set_main_args(args.Length, args);
+                System.IO.File.Delete(chosen + ".xlsx");
+            }
+        }
     }
 }
