@@ -210,6 +210,42 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
+        // C32: the maket send/receive analysis (menu mnSendedAnalysis, SendedAnalysis) shows per task and day the number of
+        // archive rows of a sending task: one successful send, two attempts, none.
+        [Fact]
+        public void MaketSendAnalysisCountsTheSendsOfEachDay()
+        {
+            var dm = Ui.ConfLogin();
+            var day = new DateTime(2031, 7, 10);
+            Action clean = () => Jobs.Sql("delete from ms_archive where filelink = 'Test C32'");
+            clean();
+            Jobs.Sql(@"insert into ms_archive (idtask, dt, dtdata, filelink, result, ismanual, isdel) values
+(1, @p0, @p0, 'Test C32', '1:100%:Ok', 0, 0), (1, @p1, @p1, 'Test C32', '1:50%:Ok', 0, 0), (1, @p2, @p2, 'Test C32', '1:100%:Ok', 0, 0)",
+                day.AddHours(1), day.AddDays(1).AddHours(1), day.AddDays(1).AddHours(2));
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var sa = Open<SendedAnalysis>(m, "mnSendedAnalysis_Click");
+                        var tree = Ui.Field<TreeView>(sa, "tvMaketsTree");
+                        tree.SelectedNode = All(tree.Nodes).Single(n => n.Text.Contains("Daily profile"));
+                        Ui.Field<ComboBox>(sa, "cbbDateType").SelectedIndex = 0;
+                        Ui.Field<DateTimePicker>(sa, "EdDtStart").Value = day;
+                        Ui.Field<DateTimePicker>(sa, "EdDtEnd").Value = day.AddDays(2);
+                        Ui.Call(sa, "btnRefresh_Click", sa, EventArgs.Empty);
+                        var row = Ui.Field<DataGridView>(sa, "gridMakets").Rows.Cast<DataGridViewRow>().Single();
+                        Assert.Equal("1/2/0", string.Join("/", Enumerable.Range(0, 3).Select(i => row.Cells[day.AddDays(i).ToString("dd.MM.yyyy")].Value)));
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // C50: the mail tasks window (ConfForm's Makets button, Mailer.Makets): the seeded task is renamed and renumbered
         // through AddTask (a cleared decimal separator is stored empty), gets two points through ChooseObjects, one point's
         // code through EditMailFider, and a new task is added.
