@@ -186,7 +186,7 @@ namespace ARM
             tp.Name = "ParamType";
             tp.HeaderText = Properties.CommonResource.fType;
             tp.DataPropertyName = "ParamType";
-    		VocGrd.Columns.Remove(VocGrd.Columns["ParamType"]);
+    		VocGrd.Columns.Remove(VocGrd.Columns["paramtype"]);
             VocGrd.Columns.Insert(2, tp);
 			if (useGroupDenome)
 			{

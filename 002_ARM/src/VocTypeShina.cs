@@ -63,11 +63,11 @@ namespace ARM
 			// The grid does not show EType, so it is set here. The column is made visible only
 			// around the base insert.
 			Row["EType"] = EType;
-			((DataGridView)VocGrd).Columns["EType"].Visible = true;
+			((DataGridView)VocGrd).Columns["etype"].Visible = true;
 
 			bool ret = base.InsertRecord(Row);
 
-			((DataGridView)VocGrd).Columns["EType"].Visible = false;
+			((DataGridView)VocGrd).Columns["etype"].Visible = false;
 
 			return ret;
 		}

@@ -153,7 +153,7 @@ namespace ARM
       col.HeaderText = ARM.Properties.CommonResource.fType; col.DataPropertyName = "ParamType";
       // The bound text column is replaced by a combo with the fixed type list; a stored type
       // outside this list will not match an item.
-      VocGrd.Columns.Remove(VocGrd.Columns["ParamType"]);
+      VocGrd.Columns.Remove(VocGrd.Columns["paramtype"]);
       VocGrd.Columns.Insert(2, col);
       if (useGroupDenome)
       {
