@@ -74,6 +74,14 @@ WHERE idmaket = {{0}}",
 
         }
 
+        public override void NewRow()
+        {
+            // A new tab's tab_show_* columns hold 0, so its insert has a number for each.
+            foreach (System.Data.DataColumn c in VocDS.Tables[TblName].Columns)
+                if (c.ColumnName.StartsWith("tab_show_")) c.DefaultValue = 0;
+            base.NewRow();
+        }
+
         public override void DetNewRow()
         {
             if (VocGrd.CurrentRow == null)

@@ -132,7 +132,8 @@ namespace ARM
 
         bool Encrypt(DataRow row)
         {
-            if (!string.IsNullOrEmpty(row["pwd"].ToString()))
+            // Only a new or changed password: a saved one is already in the row encrypted.
+            if (!string.IsNullOrEmpty(row["pwd"].ToString()) && (row.RowState == DataRowState.Added || !row["pwd"].Equals(row["pwd", DataRowVersion.Original])))
                 row["pwd"] = Cryptor_RENSAVIA.Enc(row["pwd"].ToString());
             return true;
         }
@@ -249,23 +250,33 @@ namespace ARM
 
     /// <summary>
     /// Application users (web_users). The password column is typed in clear and stored as the
-    /// login reads it: Cryptor_RENSAVIA.Enc of the password padded to 12.
+    /// login reads it: Cryptor_RENSAVIA.Enc of the password padded to 12. The role is the user's
+    /// rights group (idgr, web_groups); a new user connects with the DB login of the user who adds it.
     /// </summary>
     public class Users2 : ConfVocab
     {
         public Users2(DM dm)
             : base(MainVar.ConfReadOnly, false, CommonResource.mnUsers, "web_users", "id",
-                "select id, un, fio, '' as pwd from web_users order by un",
-                CommonResource.cUser, CommonResource.cFIO, CommonResource.cPassw)
+                "select id, un, fio, '' as pwd, idgr, dbun, dbpwd from web_users order by un",
+                CommonResource.cUser, CommonResource.cFIO, CommonResource.cPassw, CommonResource.cGroup)
         {
-            InsStr = "insert into web_users (id, un, fio, pwd) values (@p0, @p1, @p2, @p3)";
-            UpdStr = "update web_users set un = @p1, fio = @p2, pwd = coalesce(@p3, pwd) where id = @p0";
+            InsStr = "insert into web_users (id, un, fio, pwd, idgr, dbun, dbpwd) values (@p0, @p1, @p2, @p3, @p4, @p5, @p6)";
+            UpdStr = "update web_users set un = @p1, fio = @p2, pwd = coalesce(@p3, pwd), idgr = @p4 where id = @p0";
             DelStr = "delete from web_users where id = @p0";
+        }
+
+        public override void NewRow()
+        {
+            base.NewRow();
+            DataRow row = ((DataRowView)VocGrd.CurrentRow.DataBoundItem).Row;
+            row["dbun"] = MainVar.UserInfo.userDbUn;
+            row["dbpwd"] = MainVar.UserInfo.userDbPwd;
         }
 
         bool Encrypt(DataRow row)
         {
-            if (!string.IsNullOrEmpty(row["pwd"].ToString()))
+            // Only a new or changed password: a saved one is already in the row encrypted.
+            if (!string.IsNullOrEmpty(row["pwd"].ToString()) && (row.RowState == DataRowState.Added || !row["pwd"].Equals(row["pwd", DataRowVersion.Original])))
                 row["pwd"] = Cryptor_RENSAVIA.Enc(row["pwd"].ToString().PadRight(12));
             return true;
         }
@@ -404,7 +415,7 @@ namespace ARM.Conf
         {
             AutoKey = false;
             InsStr = "insert into t_calendar (calendardenom, dt, daytype) values (@p1, @p2, @p3)";
-            UpdStr = "update t_calendar set daytype = @p3 where calendardenom = @o1 and dt = @o2";
+            UpdStr = "update t_calendar set calendardenom = @p1, dt = @p2, daytype = @p3 where calendardenom = @o1 and dt = @o2";
             DelStr = "delete from t_calendar where calendardenom = @o1 and dt = @o2";
         }
     }
