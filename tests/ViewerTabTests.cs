@@ -185,7 +185,7 @@ namespace Tests
                         for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(50); }
                         Assert.Empty(before);
                         var own = rows();
-                        Assert.Equal(new[] { "Test RP||(+) cOut|", "|Feeder 1|(+) A+|96", "|Feeder 2|(-) A+|24" }, own);
+                        Assert.Equal(new[] { "Test RP||(+) Отдача|", "|Feeder 1|(+) A+|96", "|Feeder 2|(-) A+|24" }, own);
                         grid.Rows.Clear();
                         w.MDIActiveForm = vf;
                         Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
