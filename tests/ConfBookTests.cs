@@ -15,7 +15,7 @@ namespace Tests
     public class ConfBookTests
     {
         /// <summary>ConfMain shown without its Load (the login made in process), for its menu handlers.</summary>
-        static ConfMain Main(DM dm)
+        internal static ConfMain Main(DM dm)
         {
             var m = new ConfMain();
             MainVar.mainForm = m;

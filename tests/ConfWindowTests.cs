@@ -15,14 +15,7 @@ namespace Tests
     [Collection("programs")]
     public class ConfWindowTests
     {
-        static ConfMain Main(DM dm)
-        {
-            var m = new ConfMain();
-            MainVar.mainForm = m;
-            typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
-            Ui.ShowWithoutLoad(m, "ConfMain_Load");
-            return m;
-        }
+        static ConfMain Main(DM dm) => ConfBookTests.Main(dm);
 
         static T Open<T>(ConfMain m, string handler) where T : Form
         {
