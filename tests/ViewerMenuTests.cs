@@ -548,6 +548,22 @@ namespace Tests
             }
         }
 
+        // B6: with the script analysis window active, the toolbar's Excel exports its grid: here (no COM) the program says no spreadsheet program is found.
+        [Fact]
+        public void ToolbarExcelReachesTheScriptAnalysis()
+        {
+            string shown = null;
+            Viewer(w =>
+            {
+                var f = Window<ScriptResultsAnalysis>(w, "mnScriptsAnalysis_Click");
+                Ui.Call(f, "OnActivated", EventArgs.Empty);
+                MainVar.isService = false;
+                try { Ui.Call(w, "mnToExcel_Click", w, EventArgs.Empty); }
+                finally { MainVar.isService = true; }
+            }, f => { shown = shown ?? Ui.Field<Control>(f, "errMsg").Text; f.DialogResult = DialogResult.Cancel; });
+            Assert.Equal(viewer::ARM.Properties.CommonResource.mTableEditorErr, shown);
+        }
+
         // B12: «Расчетные группы» shows a group's points; a group is added by name and deleted.
         [Fact]
         public void CalculatedGroupIsAddedAndDeleted()

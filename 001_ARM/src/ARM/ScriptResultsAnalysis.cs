@@ -56,9 +56,13 @@ namespace ARM
 
             timer.Tick += (s, e) => RefreshData();
             Load += (s, e) => { RefreshData(); StartTimer(); };
+            // The main window's Excel acts on the window it holds as active.
+            Activated += (s, e) => ((MainW)MdiParent).MDIActiveForm = this;
             FormClosed += (s, e) =>
             {
                 timer.Stop();
+                var w = MdiParent as MainW;
+                if (w != null && w.MDIActiveForm == this) w.MDIActiveForm = null;
                 Config.Instance.ScriptsAnalysisShowScripts = chbScripts.Checked;
                 Config.Instance.ScriptsAnalysisShowEvents = chbEvents.Checked;
                 if (WindowState == FormWindowState.Normal)
