@@ -154,6 +154,43 @@ namespace Tests
             }
         }
 
+        // Report tabs (mnMaketTypeXML): Delete on a tab that is not the last row removes it from the DB and the grid, and the
+        // detail grid shows the template of the tab current then (under Mono, Delete failed on the next row, entered before the
+        // deleted one was gone). The tabs get the seed's templates in the DB: the book binds only makets beyond the seed's.
+        [Fact]
+        public void ReportTabThatIsNotLastIsDeleted()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("delete from t_report_tabs where tab_name in ('Tab one', 'Tab two')");
+            clean();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var v = Open<DetailVocReportTabs>(m, "mnMaketTypeXML_Click");
+                        Add(v, "Tab one");
+                        Add(v, "Tab two");
+                        Jobs.Sql("update t_report_tabs set tab_template_ref = case tab_name when 'Tab one' then 1 else 2 end where tab_name in ('Tab one', 'Tab two')");
+                        v.Close();
+                        v = Open<DetailVocReportTabs>(m, "mnMaketTypeXML_Click");
+                        v.VocGrd.CurrentCell = v.VocGrd[1, 1];
+                        Assert.Equal("Profile 30 min", v.DetVocGrd.Rows.Cast<DataGridViewRow>().Single().Cells["maketname"].Value);
+                        Press(v, "btDelete_Click");
+                        Assert.Equal("Profile 30 min;Tab two", Jobs.Sql("select string_agg(tab_name, ';' order by tab_id) from t_report_tabs"));
+                        Assert.Equal("Profile 30 min;Tab two", string.Join(";", v.VocGrd.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value)));
+                        Assert.Equal("Tab two", v.VocGrd.CurrentRow.Cells[1].Value);
+                        Assert.Equal("Profile 30 min, report tab", v.DetVocGrd.Rows.Cast<DataGridViewRow>().Single().Cells["maketname"].Value);
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // Calendars (mnCalendar): a renamed calendar and a changed date are stored, and the row is then deleted.
         [Fact]
         public void CalendarDayIsRenamedRedatedAndDeleted()

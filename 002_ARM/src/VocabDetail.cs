@@ -541,7 +541,9 @@ namespace ARM
 		/// </summary>
 		private void VocGrd_RowEnter(object sender, DataGridViewCellEventArgs e)
 		{
-			if (DetSelectStr != "") DetRefreshQry(e.RowIndex);
+			// Mono enters the next row while it removes a deleted one, before that row has its bound item, and enters
+			// the row then current again once the delete is done: the details are loaded then.
+			if (DetSelectStr != "" && (Environment.OSVersion.Platform != PlatformID.Unix || ((DataGridView)VocGrd).Rows[e.RowIndex].DataBoundItem != null)) DetRefreshQry(e.RowIndex);
 		}
 
 		/// <summary>
