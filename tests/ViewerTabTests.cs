@@ -203,7 +203,8 @@ namespace Tests
         }
 
         // Print on the limits window (two exceedances listed) goes to the default printer, here the
-        // cups-pdf queue that .ci/run sets up, which writes the pages as a PDF into ~/PDF.
+        // cups-pdf queue that .ci/run sets up, which writes the pages as a PDF into ~/PDF: its text
+        // holds every visible cell of both rows.
         [Fact]
         public void PrintOfTheLimitsWindowWritesAPdf()
         {
@@ -212,8 +213,9 @@ namespace Tests
             string outDir = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
             var before = System.IO.Directory.Exists(outDir) ? System.IO.Directory.GetFiles(outDir) : new string[0];
             Jobs.ClearDay(1, day, 1);
-            // 07:00 and 07:30 are in the peak zone (limit 30): 40 and 50 kW are over it
-            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) values (1, @p0, 15, 1, 20, 20, 20, 100, 0), (1, @p1, 16, 1, 25, 25, 25, 100, 0)", day.AddHours(7), day.AddHours(7.5));
+            // 07:00 and 07:30 are in the peak zone (limit 30): 43 and 54.5 kW are over it
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) values (1, @p0, 15, 1, 21.5, 21.5, 21.5, 100, 0), (1, @p1, 16, 1, 27.25, 27.25, 27.25, 100, 0)", day.AddHours(7), day.AddHours(7.5));
+            string[] cells = null;
             try
             {
                 Ui.Run(() =>
@@ -232,7 +234,10 @@ namespace Tests
                         Ui.Field<DateTimePicker>(f, "dtBeginEx").Value = day;
                         Ui.Field<DateTimePicker>(f, "dtEndEx").Value = day;
                         Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
-                        Assert.Equal(2, Ui.Field<DataGridView>(f, "grdLimitsEx").Rows.Count);
+                        var grid = Ui.Field<DataGridView>(f, "grdLimitsEx");
+                        Assert.Equal(2, grid.Rows.Count);
+                        grid.AutoResizeColumns(); // each column as wide as its text, as a double click on its border makes it
+                        cells = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.OwningColumn.Visible).Select(c => Convert.ToString(c.FormattedValue)).ToArray();
                         Ui.Call(w, "mnPrint_Click", w, EventArgs.Empty);
                     }
                 }, 60, d => d.DialogResult = DialogResult.OK);
@@ -240,7 +245,10 @@ namespace Tests
                 for (int i = 0; i < 100 && pdf == null; i++, Thread.Sleep(300))
                     pdf = System.IO.Directory.Exists(outDir) ? System.IO.Directory.GetFiles(outDir).Except(before).FirstOrDefault() : null;
                 Assert.NotNull(pdf);
-                Assert.StartsWith("%PDF", System.IO.File.ReadAllText(pdf));
+                var psi = new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
+                string text;
+                using (var p = System.Diagnostics.Process.Start(psi)) text = p.StandardOutput.ReadToEnd();
+                Assert.All(cells, c => Assert.Contains(c, text));
                 System.IO.File.Delete(pdf);
             }
             finally
