@@ -191,6 +191,39 @@ namespace Tests
             }
         }
 
+        // The book of books (vocListToolStripMenuItem, DetailVocList, with its own RowEnter): Delete, answered Yes, on a book
+        // that is not the last row removes it from the DB and the grid, and the details show the entries of the book current then.
+        [Fact]
+        public void BookOfBooksRowThatIsNotLastIsDeleted()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("delete from sp_list where denom = 'VOCLIST' and val like 'TEST_BOOK%' or denom like 'TEST_BOOK%'");
+            clean();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var v = Open<DetailVocList>(m, "vocListToolStripMenuItem_Click");
+                        Add(v, null, "Test book 1", "TEST_BOOK1");
+                        Add(v, null, "Test book 2", "TEST_BOOK2");
+                        Jobs.Sql("insert into sp_list (denom, val, name_param, isro, isvisible) values ('TEST_BOOK2', '1', 'Test entry', 0, 1)");
+                        v.Close();
+                        v = Open<DetailVocList>(m, "vocListToolStripMenuItem_Click");
+                        Press(v, "btDelete_Click");
+                        Assert.Equal("TEST_BOOK2", Jobs.Sql("select string_agg(val, ';') from sp_list where denom = 'VOCLIST'"));
+                        Assert.Equal("Test book 2", v.VocGrd.Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
+                        Assert.Equal("Test entry", v.DetVocGrd.Rows.Cast<DataGridViewRow>().Single().Cells[2].Value);
+                    }
+                }, 60, f => f.DialogResult = DialogResult.Yes);
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // Calendars (mnCalendar): a renamed calendar and a changed date are stored, and the row is then deleted.
         [Fact]
         public void CalendarDayIsRenamedRedatedAndDeleted()

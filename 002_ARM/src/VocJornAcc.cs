@@ -347,6 +347,10 @@ namespace ARM
 
         private void VocListGrd_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono enters the next row while it removes a deleted one, before that row has its bound item, and enters
+            // the row then current again once the delete is done.
+            if (Environment.OSVersion.Platform == PlatformID.Unix && VocGrd.Rows[e.RowIndex].DataBoundItem == null) return;
+
             int iTmp = 0;
 
             string sTemp = VocGrd.Rows[e.RowIndex].Cells["isro"].Value.ToString();
