@@ -64,15 +64,15 @@ namespace Tests
             if (Directory.Exists(Outbox)) Directory.Delete(Outbox, true);
         }
 
-        /// <summary>A one-connection SMTP server; refuseSender answers MAIL FROM with 554. Returns what it was sent.</summary>
-        sealed class Smtp : IDisposable
+        /// <summary>A one-connection line server on loopback: it sends the greeting, then hands each line (upper-cased) to
+        /// answer until answer returns false.</summary>
+        class LineServer : IDisposable
         {
             readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             readonly Thread thread;
-            public readonly StringBuilder Received = new StringBuilder();
             public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
 
-            public Smtp(bool refuseSender)
+            protected LineServer(string greeting, Func<string, string, StreamReader, StreamWriter, bool> answer)
             {
                 listener.Start();
                 thread = new Thread(() =>
@@ -85,21 +85,8 @@ namespace Tests
                         using (var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
                         {
                             stream.ReadTimeout = 30000;
-                            writer.WriteLine("220 localhost test");
-                            for (string line; (line = reader.ReadLine()) != null;)
-                            {
-                                string cmd = line.ToUpperInvariant();
-                                if (cmd.StartsWith("EHLO")) { writer.WriteLine("250-localhost"); writer.WriteLine("250 8BITMIME"); }
-                                else if (cmd.StartsWith("MAIL") && refuseSender) writer.WriteLine("554 refused");
-                                else if (cmd.StartsWith("DATA"))
-                                {
-                                    writer.WriteLine("354 go on");
-                                    for (string d; (d = reader.ReadLine()) != null && d != ".";) Received.AppendLine(d);
-                                    writer.WriteLine("250 queued");
-                                }
-                                else if (cmd.StartsWith("QUIT")) { writer.WriteLine("221 bye"); break; }
-                                else { if (cmd.StartsWith("RCPT")) Received.AppendLine(line); writer.WriteLine("250 OK"); }
-                            }
+                            writer.WriteLine(greeting);
+                            for (string line; (line = reader.ReadLine()) != null && answer(line.ToUpperInvariant(), line, reader, writer);) { }
                         }
                     }
                     catch (Exception) { }
@@ -114,49 +101,52 @@ namespace Tests
             }
         }
 
-        /// <summary>A one-connection POP3 server holding one message; Deleted tells whether the client deleted it.</summary>
-        sealed class Pop3 : IDisposable
+        /// <summary>A one-connection SMTP server; refuseSender answers MAIL FROM with 554. Returns what it was sent.</summary>
+        sealed class Smtp : LineServer
         {
-            readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            readonly Thread thread;
-            public bool Deleted;
-            public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+            public readonly StringBuilder Received;
 
-            public Pop3(string message)
+            public Smtp(bool refuseSender) : this(refuseSender, new StringBuilder()) { }
+
+            Smtp(bool refuseSender, StringBuilder received) : base("220 localhost test", (cmd, line, reader, writer) =>
             {
-                listener.Start();
-                thread = new Thread(() =>
+                if (cmd.StartsWith("EHLO")) { writer.WriteLine("250-localhost"); writer.WriteLine("250 8BITMIME"); }
+                else if (cmd.StartsWith("MAIL") && refuseSender) writer.WriteLine("554 refused");
+                else if (cmd.StartsWith("DATA"))
                 {
-                    try
-                    {
-                        using (var client = listener.AcceptTcpClient())
-                        using (var stream = client.GetStream())
-                        using (var reader = new StreamReader(stream, Encoding.ASCII))
-                        using (var writer = new StreamWriter(stream, Encoding.ASCII) { NewLine = "\r\n", AutoFlush = true })
-                        {
-                            stream.ReadTimeout = 30000;
-                            writer.WriteLine("+OK test");
-                            for (string line; (line = reader.ReadLine()) != null;)
-                            {
-                                string cmd = line.ToUpperInvariant();
-                                if (cmd.StartsWith("STAT")) writer.WriteLine("+OK 1 " + message.Length);
-                                else if (cmd.StartsWith("CAPA") || cmd.StartsWith("LIST")) writer.Write("+OK\r\n" + (cmd.StartsWith("LIST") ? "1 " + message.Length + "\r\n" : "USER\r\n") + ".\r\n");
-                                else if (cmd.StartsWith("RETR")) writer.Write("+OK\r\n" + message.Replace("\r\n.", "\r\n..") + "\r\n.\r\n");
-                                else if (cmd.StartsWith("QUIT")) { writer.WriteLine("+OK bye"); break; }
-                                else if (cmd.StartsWith("UIDL")) writer.WriteLine("-ERR no UIDL");
-                                else { Deleted |= cmd.StartsWith("DELE"); writer.WriteLine("+OK"); }
-                            }
-                        }
-                    }
-                    catch (Exception) { }
-                }) { IsBackground = true };
-                thread.Start();
-            }
-
-            public void Dispose()
+                    writer.WriteLine("354 go on");
+                    for (string d; (d = reader.ReadLine()) != null && d != ".";) received.AppendLine(d);
+                    writer.WriteLine("250 queued");
+                }
+                else if (cmd.StartsWith("QUIT")) { writer.WriteLine("221 bye"); return false; }
+                else { if (cmd.StartsWith("RCPT")) received.AppendLine(line); writer.WriteLine("250 OK"); }
+                return true;
+            })
             {
-                listener.Stop();
-                thread.Join(5000);
+                Received = received;
+            }
+        }
+
+        /// <summary>A one-connection POP3 server holding one message; Deleted tells whether the client deleted it.</summary>
+        sealed class Pop3 : LineServer
+        {
+            readonly bool[] deleted;
+            public bool Deleted => deleted[0];
+
+            public Pop3(string message) : this(message, new bool[1]) { }
+
+            Pop3(string message, bool[] deleted) : base("+OK test", (cmd, line, reader, writer) =>
+            {
+                if (cmd.StartsWith("STAT")) writer.WriteLine("+OK 1 " + message.Length);
+                else if (cmd.StartsWith("CAPA") || cmd.StartsWith("LIST")) writer.Write("+OK\r\n" + (cmd.StartsWith("LIST") ? "1 " + message.Length + "\r\n" : "USER\r\n") + ".\r\n");
+                else if (cmd.StartsWith("RETR")) writer.Write("+OK\r\n" + message.Replace("\r\n.", "\r\n..") + "\r\n.\r\n");
+                else if (cmd.StartsWith("QUIT")) { writer.WriteLine("+OK bye"); return false; }
+                else if (cmd.StartsWith("UIDL")) writer.WriteLine("-ERR no UIDL");
+                else { deleted[0] |= cmd.StartsWith("DELE"); writer.WriteLine("+OK"); }
+                return true;
+            })
+            {
+                this.deleted = deleted;
             }
         }
 
