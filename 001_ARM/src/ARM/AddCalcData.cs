@@ -55,6 +55,7 @@ namespace ARM
 
 
         bool isNew;
+        bool isReadOnly;
         public AddCalcData(DM dm, int id, int parentRef, int formType, bool isformulareq, bool _readonly = false)
         {
             InitializeComponent();
@@ -328,6 +329,7 @@ WHERE c.paramref = s.idparam AND u.idunit = c.unitref AND noderef IN (SELECT nod
 
             rbtRefreshData_CheckedChanged(null, null);
 
+            isReadOnly = _readonly;
             if (_readonly) btnOK.Enabled = false;
         }
 
@@ -585,9 +587,8 @@ INSERT INTO t_fiders (idobjects, idfiders, idtypefider, namefider, data_set, mod
 VALUES ( 0, {0}, -2, '{1}', {2}, {2}, {8}, {3}, {4}, {5}, {6}, '{7}'); ",
                             id, EscapeSql(txtName.Text + temp), MainVar.DateToDateFormat(DateTime.Now), formType == (int)MainVar.FormulaType.MANUNBAL ? 1 : 0, formulaId, _nDr, rbDirection.Checked ? cbbTypeCalc.SelectedValue : 10, EscapeSql(edEICCode.Text), idetype);
 
-                        // nodeId is assigned inside the format arguments. The value it holds after
-                        // the loop is the node of the last created record, and the NEK settings
-                        // saved below use it.
+                        // nodeId is assigned inside the format arguments and collected in
+                        // nodeIdList; the NEK settings below are saved for every created node.
                         sqlCommand.AppendFormat(@"INSERT INTO t_conftree (idnode, typedenom, nodename, objref, parentref, sortnum, etype) VALUES ({0}, '{1}', '{2}', {3}, {4}, {5}, {6}); ", nodeId = dm.GetNextIdFromSequence("t_conftree"), formType == (int)MainVar.FormulaType.TARIFF ? "TARIFF" : formType == (int)MainVar.FormulaType.MANUNBAL ? "MANUNBAL" : "CALCDATA", EscapeSql(txtName.Text + temp), id, parentRef, tstNum, idetype);
 
                         // The formula is inserted with period 10. The real period, rounding and
@@ -697,6 +698,7 @@ INSERT INTO t_channels_tree (idnode, typedenom, nodename, descrnode, parentref, 
                 catch (Exception ex)
                 {
                     Err.ShowError(ARM.Properties.CommonResource.cError + "!", ARM.Properties.CommonResource.txtErrorInsert, ex.StackTrace);
+                    id = 0;
                     return;
                 }
             }
@@ -882,11 +884,14 @@ WHERE idfiders = {0} AND rcode_tech is null; ", id);
                 // code reads the values back the same way.
                 if (grbNEK.Visible)
                 {
-                    dm.ExecCommand(sqlDeleteNodeParam, nodeId, cNEK_DR_IN);
-                    dm.ExecCommand(sqlInsertNodeParam, nodeId, cNEK_DR_IN, rbtNEKApIn.Checked ? 1 : 2);
+                    foreach (int nekNodeId in nodeIdList)
+                    {
+                        dm.ExecCommand(sqlDeleteNodeParam, nekNodeId, cNEK_DR_IN);
+                        dm.ExecCommand(sqlInsertNodeParam, nekNodeId, cNEK_DR_IN, rbtNEKApIn.Checked ? 1 : 2);
 
-                    dm.ExecCommand(sqlDeleteNodeParam, nodeId, cNEK_DR_OUT);
-                    dm.ExecCommand(sqlInsertNodeParam, nodeId, cNEK_DR_OUT, rbtNEKApOut.Checked ? 1 : 2);
+                        dm.ExecCommand(sqlDeleteNodeParam, nekNodeId, cNEK_DR_OUT);
+                        dm.ExecCommand(sqlInsertNodeParam, nekNodeId, cNEK_DR_OUT, rbtNEKApOut.Checked ? 1 : 2);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1072,7 +1077,7 @@ WHERE idfiders = {0} AND rcode_tech is null; ", id);
             // blocks saving.
             bool eicok = MainVar.IsEICCodeOK(edEICCode.Text);
             edEICCode.StateCommon.Border.Color1 = eicok ? edEICCode.StateCommon.Border.Color2 : Color.Red;
-            btnOK.Enabled = eicok;
+            btnOK.Enabled = eicok && !isReadOnly;
 
             if (eicok)
             {
