@@ -368,11 +368,12 @@ INSERT INTO t_channels_tree (idnode, typedenom, nodename, descrnode, parentref, 
                     dm.ExecCommand(false, "insert into t_FormulaObjects (formulaRef, objectDenom, objectId) values ({0}, '{1}', {2})", formulaId, objDenom.Replace("'", "''"), fiderId);
                     while (formula.Contains(objDenom + ","))
                     {
-                        // The start index is just past "objDenom," and the length runs to the
-                        // first dot after the first occurrence of objDenom. If no dot follows,
+                        // The start index is just past the first "objDenom," and the length runs to the
+                        // first dot after it. If no dot follows,
                         // IndexOf returns -1 and Substring throws, which rolls back the whole
                         // save.
-                        string chNumber = formula.Substring(formula.IndexOf(objDenom) + objDenom.Length + 1, formula.IndexOf(".", formula.IndexOf(objDenom)) - (formula.IndexOf(objDenom) + objDenom.Length + 1));
+                        int chStart = formula.IndexOf(objDenom + ",", StringComparison.Ordinal) + objDenom.Length + 1;
+                        string chNumber = formula.Substring(chStart, formula.IndexOf(".", chStart, StringComparison.Ordinal) - chStart);
                         // Replacing the placeholder is what moves the loop forward. Without it,
                         // the while condition would stay true forever.
                         formula = formula.Replace(objDenom + "," + chNumber, fiderId + "," + chNumber);
