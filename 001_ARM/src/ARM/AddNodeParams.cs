@@ -230,6 +230,7 @@ namespace ARM
                         }
                         catch (Exception )
                         {
+                            lstDenom.Remove(denom);
                             continue;
                         }
                     }
@@ -586,7 +587,7 @@ FROM sp_typenodeparam tp LEFT JOIN " + tabName + @" np ON tp.paramdenom=np.param
                     else
                     {
                         if (boolUser)
-                            sb.AppendFormat(@"INSERT INTO " + tabName + " (idnode, paramdenom, paramval, dateval, idUser, dateval2) VALUES ({0}, '{1}', '{2}', '{3}', {4}, {5} ); ", NodeId, r.Cells["colDenom"].Value, r.Cells["colVal"].Value == null ? string.Empty : MainVar.ToDot(r.Cells[1].Value.ToString().Replace("'", "''")), defD, r.Cells["colUserId"].Value == null ? MainVar.UserInfo.userId.ToString() : r.Cells["colUserId"].Value.ToString(), MainVar.DateToDateTimeFormat(dateval));
+                            sb.AppendFormat(@"INSERT INTO " + tabName + " (idnode, paramdenom, paramval, dateval, idUser, dateval2) VALUES ({0}, '{1}', '{2}', '{3}', {4}, {5} ); ", NodeId, r.Cells["colDenom"].Value, val, defD, r.Cells["colUserId"].Value == null ? MainVar.UserInfo.userId.ToString() : r.Cells["colUserId"].Value.ToString(), MainVar.DateToDateTimeFormat(dateval));
                         else
                             sb.AppendFormat(@"INSERT INTO " + tabName + " (idnode, paramdenom, paramval, dateval) VALUES ({0}, '{1}', '{2}', '{3}'); ", NodeId, r.Cells["colDenom"].Value, val, defD);
                     }
