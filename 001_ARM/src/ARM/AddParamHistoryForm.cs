@@ -13,6 +13,7 @@ namespace ARM
     {
         private KryptonDateTimePicker dtpValueDate;
         private int _newRowIndex;
+        private DataRow _pendingNewRow;
         private string _state = "VIEW"; // "EDIT" "NEW"
 
         private readonly DataTable tblValues;
@@ -75,9 +76,12 @@ namespace ARM
 
                 grdValues.Columns[2].HeaderText = CommonResource.cUser + " - id";
                 grdValues.Columns[2].Visible = false;
-                grdValues.Columns[3].HeaderText = CommonResource.cUser;
-                grdValues.Columns[3].ReadOnly = true;
-                grdValues.Columns[3].Visible = boolUser ? true : false;
+                if (grdValues.Columns.Count > 3)
+                {
+                    grdValues.Columns[3].HeaderText = CommonResource.cUser;
+                    grdValues.Columns[3].ReadOnly = true;
+                    grdValues.Columns[3].Visible = boolUser ? true : false;
+                }
             }
             else if (sDenom == "Nebalans" || sDenom == "ACC_PRIM_WORK" || sDenom == "ACC_PRIM_OWNER")
             {
@@ -324,7 +328,7 @@ namespace ARM
 
             // Adding to the bound table raises RowsAdded synchronously, which stores the new row's
             // index in _newRowIndex before it is read below.
-            tblValues.Rows.Add(new object[0]);
+            _pendingNewRow = tblValues.Rows.Add(new object[0]);
 
             if (_newRowIndex != -1)
             {
@@ -388,6 +392,7 @@ namespace ARM
             }
             // Ends the grid edit first, then the bound DataRow edit, and then commits, so the
             // typed value and the user stamp both reach tblValues.
+            _pendingNewRow = null;
             grdValues.EndEdit();
             ((DataRowView)grdValues.CurrentRow.DataBoundItem).Row.EndEdit();
             grdValues.CommitEdit(DataGridViewDataErrorContexts.Commit);
@@ -404,6 +409,9 @@ namespace ARM
 
             grdValues.CancelEdit();
             ((DataRowView)grdValues.CurrentRow.DataBoundItem).Row.CancelEdit();
+            if (_pendingNewRow != null && ((DataRowView)grdValues.CurrentRow.DataBoundItem).Row == _pendingNewRow)
+                tblValues.Rows.Remove(_pendingNewRow);
+            _pendingNewRow = null;
 
             // AcceptChanges after CancelEdit leaves no pending row states in tblValues. The caller
             // reads a table with no change flags.
@@ -441,6 +449,7 @@ namespace ARM
             // first two cells are not null.
             if (_state.Equals("EDIT") && CheckValues(e.RowIndex))
             {
+                _pendingNewRow = null;
                 _state = "VIEW";
                 btPost.Enabled = false;
                 btCancel.Enabled = false;
