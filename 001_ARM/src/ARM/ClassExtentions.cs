@@ -64,7 +64,8 @@ namespace ARM
             }
             else
             {
-                res = val.ToString(formated[0] + ".00000");
+                res = Math.Truncate(val).ToString(formated[0] + ".00000");
+                if (val < 0 && !res.StartsWith("-")) res = "-" + res; // -0.5 truncates to 0, which loses the sign
                 res = res.Substring(0, res.Length - ".00000".Length);
                 res = res + "." + (val.ToString("F15").Replace(',', '.').Split('.')[1]).Substring(0, formated[1].Length);
             }
