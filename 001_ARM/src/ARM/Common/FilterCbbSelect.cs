@@ -127,7 +127,7 @@ namespace ARM.Common
             // Index changes caused by rebinding are not forwarded, because the flag is only set
             // back on a user commit.
             SelectionChangeCommitted = false;
-            filterTextStart = cbFilter.Text.Trim();
+            filterTextStart = cbFilter.Text;
             // Single quotes are doubled for the filter expression, e.g. O'Neil becomes O''Neil.
             // filterTextStart keeps the text as typed for redisplay.
             filterText = cbFilter.Text.Replace("'", "''").Trim();
@@ -146,7 +146,7 @@ namespace ARM.Common
                 // Rebinding replaces the text, so the typed text is put back with the caret at its
                 // end.
                 cbFilter.Text = filterTextStart;
-                cbFilter.SelectionStart = filterText.Length;
+                cbFilter.SelectionStart = filterTextStart.Length;
                 cbFilter.SelectionLength = 0;
                 Cursor.Current = Cursors.Default;
             }
