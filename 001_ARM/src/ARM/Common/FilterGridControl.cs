@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Globalization;
 using ARM.Properties;
 using System.Collections;
 using System.Windows.Forms;
@@ -65,11 +66,11 @@ namespace ARM.Common
         private double GetCellValue(DataGridViewCell cell)
         {
             double result = 0;
-            // "%" and spaces are trimmed, e.g. "12.5 %" gives 12.5. Empty cells give NaN, which
+            // "%" and spaces are trimmed, e.g. "12.5 %" gives 12.5. Empty or non-numeric cells give NaN, which
             // fails every comparison, so such rows are hidden by "=" and kept by ">", "<", ">=",
             // "<=" and "!=".
             if (cell.Value != null && cell.Value != DBNull.Value)
-                result = Convert.ToDouble(cell.Value.ToString().Trim('%', ' '));
+                result = Double.TryParse(cell.Value.ToString().Trim('%', ' '), out result) ? result : Double.NaN;
             else
                 result = Double.NaN;
             return result;
@@ -112,7 +113,7 @@ namespace ARM.Common
                     if (grd.DataSource == null && tbl == null)
                     {
                         List<DataGridViewRow> rows = null;
-                        rows = new List<DataGridViewRow>(grd.Rows.Cast<DataGridViewRow>());
+                        rows = new List<DataGridViewRow>(grd.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow));
                         // All rows are shown first so that a previous filter does not carry over.
                         rows.Where(r => !r.Visible).ToList().ForEach(r => r.Visible = true);
                         grd.Rows.Clear();
@@ -134,7 +135,7 @@ namespace ARM.Common
                                     opt = subs[1];
                                     // A comma decimal is turned into a dot. If parsing fails, val
                                     // is 0.
-                                    Double.TryParse(subs[2].Replace(",", "."), out val);
+                                    Double.TryParse(subs[2].Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out val);
                                     // First throws if no column has that name.
                                     double check = GetCellValue(row.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.Name == subs[0]));
 
@@ -393,8 +394,8 @@ namespace ARM.Common
                 string[] subs = null;
                 subs = listSort[i].Split(';');
                 sortOrderModifier = int.Parse(subs[1]);
-                string s1 = dgr1.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.Name == subs[0]).Value.ToString();
-                string s2 = dgr2.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.Name == subs[0]).Value.ToString();
+                string s1 = Convert.ToString(dgr1.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.Name == subs[0]).Value);
+                string s2 = Convert.ToString(dgr2.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.Name == subs[0]).Value);
 
                 compareResult = string.Compare(s1, s2) * sortOrderModifier;
 
