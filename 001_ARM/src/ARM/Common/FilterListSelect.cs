@@ -27,6 +27,8 @@ namespace ARM.Common
             remove
             {
                 cbFilter.SelectedIndexChanged -= value;
+                if (listChangeIndexEvent == value)
+                    listChangeIndexEvent = null;
             }
         }
         #endregion      
@@ -41,6 +43,7 @@ namespace ARM.Common
             set
             {
                 this.dicInit = value;
+                this.bsInit = null;
                 this.LoadList();
             }
         }
@@ -186,10 +189,11 @@ namespace ARM.Common
             // method.
             try
             {
-                this.ListChangeIndexEvent -= this.listChangeIndexEvent;
+                this.cbFilter.SelectedIndexChanged -= this.listChangeIndexEvent;
                 this.cbFilter.TextChanged -= new System.EventHandler(this.cbFilter_TextChanged);
 
-                this.bsInit = new BindingSource(this.dicInit, null);
+                if (this.bsInit == null)
+                    this.bsInit = new BindingSource(this.dicInit, null);
                 this.cbFilter.DisplayMember = this.strDisplayMember;
                 this.cbFilter.ValueMember = this.strValueMember;
                 this.cbFilter.DataSource = this.bsInit;
@@ -201,7 +205,7 @@ namespace ARM.Common
             }
             finally
             {
-                this.ListChangeIndexEvent += this.listChangeIndexEvent;
+                this.cbFilter.SelectedIndexChanged += this.listChangeIndexEvent;
                 this.cbFilter.TextChanged += new System.EventHandler(this.cbFilter_TextChanged);
             }
         }
