@@ -90,9 +90,9 @@ namespace ARM.Common
             // Any failure is swallowed and leaves the list unbound.
             try
             {
-                // val_attach is a comma-separated list of tab ids. The three patterns match an id
-                // in the middle, at the start or at the end: tab 5 matches "3,5,7", "5,7" and
-                // "3,5".
+                // val_attach is a comma-separated list of tab ids. The four patterns match an id
+                // in the middle, at the start, at the end or alone: tab 5 matches "3,5,7", "5,7",
+                // "3,5" and "5".
                 foreach (DataRow dr in localDM.ExecQryNE("select tab_id from t_report_tabs where tab_active = 1").Rows)
                 {
                     // Quotes are doubled so the id stays inside the SQL string literal.
@@ -100,6 +100,7 @@ namespace ARM.Common
                     concatParam_t_report_tabs += " or val_attach like '%," + tabId + ",%' ";
                     concatParam_t_report_tabs += " or val_attach like '" + tabId + ",%' ";
                     concatParam_t_report_tabs += " or val_attach like '%," + tabId + "' ";
+                    concatParam_t_report_tabs += " or val_attach = '" + tabId + "' ";
                 }
 
 
