@@ -741,6 +741,7 @@ namespace ARM
                 XmlSerializer xs = new XmlSerializer(typeof(Config));
                 xs.Serialize(fs, instance);	
 
+                fs.Close();
                 //После успешного сохранения файла производим его
                 //дополнительное резервное копирование
                 try
