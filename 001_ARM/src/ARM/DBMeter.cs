@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 
 namespace ARM
@@ -75,9 +76,9 @@ namespace ARM
                 double au_val;
                 if (double.TryParse(aa.val, out au_val))
                 {
-                    // The value is concatenated with the current culture's number format, so a
-                    // decimal separator other than a dot changes the SQL text.
-                    string sql = MainVar.MakeExecSQL("AddToData", idFider + ", '" + newDT.ToString(MainVar.cDTime) + "', " + au_val + ", 1, 1, " + aa.dr + ", 8, " + aa.zn + ", 255, 211, 0");
+                    // The value is written with the invariant number format, so the SQL text
+                    // always uses a dot as the decimal separator.
+                    string sql = MainVar.MakeExecSQL("AddToData", idFider + ", '" + newDT.ToString(MainVar.cDTime) + "', " + au_val.ToString(CultureInfo.InvariantCulture) + ", 1, 1, " + aa.dr + ", 8, " + aa.zn + ", 255, 211, 0");
                     dm.ExecCommand(sql);
                 }
             }
