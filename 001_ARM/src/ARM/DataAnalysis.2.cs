@@ -607,7 +607,9 @@ WHERE f.idfiders = s.idfiders AND s.dt_end is null AND idtypefider <> 0 AND idty
                 // In monthly mode the loop steps from the start date by whole months. Starting on
                 // the 31st, AddMonths clamps to the month's last day and keeps that day
                 // afterwards.
-                for (var dt = EdDtStart.Value.Date; dt <= EdDtEnd.Value.Date;
+                for (var dt = EdDtStart.Value.Date; dt <= (Config.Instance.DataAnalysisMonthly
+                                  ? EdDtEnd.Value.Date.AddDays(DateTime.DaysInMonth(EdDtEnd.Value.Year, EdDtEnd.Value.Month) - EdDtEnd.Value.Day)
+                                  : EdDtEnd.Value.Date);
                               dt = Config.Instance.DataAnalysisMonthly 
                               ? dt.AddMonths(1)
                               : dt.AddDays(1))
