@@ -180,7 +180,7 @@ WHERE l.idmaster = s.idfiders AND s.dt_end is null AND idslave = {0}", idFiders)
             }
             else
             {
-                drmeter = Convert.ToInt32(dsTmp.Tables["data"].Rows[0]["dr"].ToString());
+                drmeter = Convert.ToInt32(dsTmp.Tables["data"].Rows[0][dsTmp.Tables["data"].Columns.Contains("dr") ? "dr" : "drmeter"].ToString());
                 var lst = new List<string>();
                 lst.Add(drmeter.ToString());
                 listFiderDR.Add(idFiders, lst);
@@ -572,7 +572,7 @@ ORDER BY dts, dr", iDTS, idFiders, dr, MainVar.DateToDateFormat(EdDtStart.Value)
                                         // periods that is 615 minutes, so 20 readings expected. In
                                         // monthly mode on the 5th it adds 4 × 1440.
                                         double iTekMinute = (DateTime.Now.Hour * 60) + DateTime.Now.Minute
-                                                    + (Config.Instance.DataAnalysisMonthly ? (1440 * (DateTime.Now.Date.AddDays(-1).Day)) : 0);
+                                                    + (Config.Instance.DataAnalysisMonthly ? (1440 * (DateTime.Now.Day - 1)) : 0);
 
                                         // The count must equal the expected value exactly; one
                                         // reading more or less is rated partial.
