@@ -74,10 +74,11 @@ namespace ARM
                 foreach(DataGridViewRow r in GrdEvent.Rows)
                     foreach (DataGridViewCell cell in r.Cells.Cast<DataGridViewCell>().Where(c=>c.Tag!=null))
                     {
-                        // Selecting each tagged event cell does not fill GrdDetail directly. The
-                        // loop relies on the selection handler refilling GrdDetail from that
-                        // cell's Tag before the detail rows are read below.
-                        cell.Selected = true;
+                        // Each tagged event cell is made current, and the selection handler is run
+                        // to refill GrdDetail from that cell's Tag before the detail rows are read
+                        // below.
+                        GrdEvent.CurrentCell = cell;
+                        GrdEvent_SelectionChanged(GrdEvent, EventArgs.Empty);
                         if(GrdDetail.Rows.Count>0)
                             foreach (DataGridViewRow dr in GrdDetail.Rows)
                             {
@@ -165,11 +166,10 @@ namespace ARM
                             {
                                 if (val != DBNull.Value)
                                     valsEx[rowShift, column] = Convert.ToInt32(grd[col, row].Value);
-                                // For ints, column - 1 passes the zero-based array index minus one
-                                // to the 1-based column argument. This is the value used here and
-                                // is kept as is. The format is applied cell by cell, before the
-                                // bulk write.
-                                office.SetCellNumberFormat(2 + rowShift, 1 + column - 1, 0);
+                                // For ints, 1 + column turns the zero-based array index into the
+                                // 1-based column argument. The format is applied cell by cell,
+                                // before the bulk write.
+                                office.SetCellNumberFormat(2 + rowShift, 1 + column, 0);
                             }
                             // The double check is a separate if rather than an else-if after the
                             // int branch. Because of that, an int value also reaches the final
@@ -178,7 +178,7 @@ namespace ARM
                             {
                                 if (val != DBNull.Value)
                                     valsEx[rowShift, column] = Math.Round(Convert.ToDouble(val), 5);
-                                office.SetCellNumberFormat(2 + rowShift, 1 + column - 1, 5);
+                                office.SetCellNumberFormat(2 + rowShift, 1 + column, 5);
                             }
                             else if (val is DateTime)
                             {
@@ -325,8 +325,8 @@ namespace ARM
 
         private void GrdGr30_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            // Header-row clicks have RowIndex -1 and are ignored.
-            if (e.RowIndex < 0)
+            // Header-row clicks have RowIndex -1 and row-header clicks have ColumnIndex -1; both are ignored.
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
             DataGridViewCell c = GrdGr30.Rows[e.RowIndex].Cells[e.ColumnIndex];
             if (c.Tag is object[])
