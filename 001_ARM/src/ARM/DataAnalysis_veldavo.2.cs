@@ -130,6 +130,9 @@ namespace ARM
                                           "\r\nSELECT idfiders FROM t_fiders WHERE idtypefider = -2")
                     : string.Empty;
 
+                // The list holds fider ids, which the ARM tree loader filters by through sqlFiders
+                // (LoadTree's first argument is the node to find, not a filter).
+                TreeFiders.Param.sqlFiders = filterNodes;
                 TreeFiders.LoadTree("", false, null);
             }
             else
@@ -494,10 +497,11 @@ namespace ARM
 
             int columnCount;
             int colCalcWidth;
-            // Column count is the number of grid buckets: calendar months counted inclusively in
-            // monthly mode, otherwise days inclusive. For example, 01.03 to 31.03 gives 31 day
-            // columns, and January to March gives 3 month columns.
-            var length = Config.Instance.DataAnalysisMonthly ? MonthDiff(EdDtStart.Value.Date, EdDtEnd.Value.Date) : (EdDtEnd.Value.Date - EdDtStart.Value.Date).Days + 1;
+            // Column count is the number of grid buckets, stepped the same way as the date columns
+            // below: months from the start day in monthly mode, otherwise days inclusive. For
+            // example, 01.03 to 31.03 gives 31 day columns, and 01.01 to 01.03 gives 3 month columns.
+            var length = 0;
+            for (DateTime d = EdDtStart.Value.Date; d <= EdDtEnd.Value.Date; d = Config.Instance.DataAnalysisMonthly ? d.AddMonths(1) : d.AddDays(1)) length++;
             columnCount = length;
             kolColumns = columnCount;
             var rect = Screen.AllScreens[0].Bounds;
