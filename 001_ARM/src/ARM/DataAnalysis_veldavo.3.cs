@@ -67,10 +67,11 @@ namespace ARM
                 if (col.TypeDenom == "BASETABLE")
                 {
                     // These two columns are already placed at positions 0 and 1. Counting them in
-                    // hidecol keeps later positions from leaving a gap. The continue also skips
-                    // the groupcol increment.
+                    // both groupcol and hidecol keeps later positions from leaving a gap. The
+                    // continue skips the groupcol increment at the end of the loop.
                     if (allgroup && (col.ParamDenom == "objectpath" || col.ParamDenom == "nameobject"))
                     {
+                        groupcol++;
                         hidecol++;
                         continue;
                     }
@@ -387,7 +388,7 @@ namespace ARM
                 {
                     if (col.TypeDenom == "PORT")
                     {
-                        qry += $"left join t_reqnodeparam  PORT_{col.ParamDenom} on PORT_{col.ParamDenom}.idnode = PORT.idports and PORT_{col.ParamDenom}.paramdenom = '{col.ParamDenom}' and upper(PORT_{col.ParamDenom}.paramval)<> 'NULL'\n";
+                        qry += $"left join t_reqnodeparam  PORT_{col.ParamDenom} on PORT_{col.ParamDenom}.idnode = PORT.idnodert and PORT_{col.ParamDenom}.paramdenom = '{col.ParamDenom}' and upper(PORT_{col.ParamDenom}.paramval)<> 'NULL'\n";
                     }
                 }
                 foreach (string l in lists)
