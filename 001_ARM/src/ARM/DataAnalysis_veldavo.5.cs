@@ -463,7 +463,7 @@ ORDER BY c.sortnum";
                     int etype = Int32.Parse(dr["etype"].ToString());
                     string fiders =  dr["idfiders"].ToString();
                     // ЗАПРОС ДЛЯ ФИДЕРА
-                    int drmeter = Convert.ToInt32(dataSet.Tables["data"].Rows[0]["drmeter"].ToString());
+                    int drmeter = Convert.ToInt32(dr["drmeter"].ToString());
                     if (drmeter == 0)
                         drmeter = 1;
                     else if ((drmeter & 1) != 0) // активная прямая
