@@ -338,6 +338,11 @@ namespace ARM
                         string dtcast = Config.Instance.DataAnalysisMonthly ? MainVar.cDB_TYPE == "MS" ? "DATEADD(m, DATEDIFF(m, 0, g.dt), 0)" : MainVar.cDB_TYPE == "ORA" ? "trunc(g.dt,'MM')" : "date_trunc('month', g.dt)" :
                             MainVar.cDB_TYPE == "MS" ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : MainVar.cDB_TYPE == "ORA" ? "trunc(g.dt)" : "date_trunc('day', g.dt)";
                         
+                        if (!selSource.Any(v => v != -1))
+                        {
+                            pbGr.Visible = false;
+                            return;
+                        }
                         sql = "with fiders as (";
                         for (int i = 0; i < selSource.Count; i++)
                         {
@@ -351,9 +356,9 @@ namespace ARM
                                 // is 0, otherwise that channel.
                                 sql += string.Format(@"select f.idfiders,f.idtypefider, s.drmeter, {0} drds, case when f.idtypefider = -2 then coalesce(sdr.dr,0) else
 		                case when s.drmeter = 0 then 1 else sdr.dr end end dr
-                        FROM t_fiders f, t_schet s left join lateral(select * from channels_get_all() ch where ch.dr > 0 and ch.idfiders = f.idfiders order by dr limit 2) sdr on true
+                        FROM t_fiders f, t_schet s left join lateral(select * from channels_get_all() ch where ch.dr > 0 and ch.idfiders = f.idfiders order by dr limit 1) sdr on true
                         WHERE f.idfiders = s.idfiders AND s.dt_end is null AND idtypefider<> 0 AND idtypecalc<> 0 AND f.idfiders in ({1})", selVal, fl);
-                                if (i < selSource.Count - 1)
+                                if (selSource.Skip(i + 1).Any(v => v != -1))
                                 {
                                     sql += "\r\n union all \r\n";
                                 }
