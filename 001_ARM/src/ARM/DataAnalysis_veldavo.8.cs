@@ -106,10 +106,10 @@ namespace ARM
                         {
                             // Scripts are recalculated for every selected feeder before the union
                             // query runs, so the query reads freshly written t_script_result rows.
-                            // The end bound is the day after the end date because the range is
-                            // half-open.
+                            // The end bound is one month or one day past the end date, as in the
+                            // query, because the range is half-open.
                             ScriptFunc.ExecuteScripts(idstr, EdDtStart.Value.Date,
-                                EdDtEnd.Value.Date.AddDays(1), null);
+                                Config.Instance.DataAnalysisMonthly ? EdDtEnd.Value.Date.AddMonths(1) : EdDtEnd.Value.Date.AddDays(1), null);
                         }
 
                         // Script results are appended with a fixed gostcode of -100, which keeps
