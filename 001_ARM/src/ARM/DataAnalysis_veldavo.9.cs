@@ -342,7 +342,7 @@ namespace ARM
         private void GrdGr30_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             // A double click on the header row (index -1) is ignored.
-            if (e.RowIndex < 0)
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
             DataGridViewCell cell = GrdGr30.Rows[e.RowIndex].Cells[e.ColumnIndex];
             if (cell.Tag is object[])
@@ -646,7 +646,6 @@ namespace ARM
                 DataTable sprav = ((ViewAddParDenom)frm).getDataTable();
                 // Saving replaces the whole dated history of this parameter for the node with the
                 // rows returned by the dialog.
-                dm.ExecCommand("DELETE FROM {1} WHERE idnode = {0} and paramdenom = '{2}'; ", idNode, cSQLSprav, paramkodSql);
                 StringBuilder SB = new StringBuilder();
                 foreach (DataRow row in sprav.Rows)
                 {
@@ -656,14 +655,15 @@ namespace ARM
                         // Seconds are dropped, for example 10:15:42 is stored as 10:15:00.
                         dt = dt.AddSeconds(-dt.Second);
                         SB.AppendFormat("INSERT INTO {4} (idnode, paramdenom, paramval, dateval, idUser) VALUES ({0}, '{5}', '{1}', {2}, {3}); ",
-                            idNode, row["val"] == null ? string.Empty : MainVar.ToDot(row["val"].ToString().Replace("'", "''")),
-                            MainVar.DateToDateTimeFormat(dt), row["idUser"] == null ? MainVar.UserInfo.userId.ToString() : Convert.ToInt64(row["idUser"]).ToString(), cSQLSprav, paramkodSql);
+                            idNode, row.IsNull("val") ? string.Empty : MainVar.ToDot(row["val"].ToString().Replace("'", "''")),
+                            MainVar.DateToDateTimeFormat(dt), row.IsNull("idUser") ? MainVar.UserInfo.userId.ToString() : Convert.ToInt64(row["idUser"]).ToString(), cSQLSprav, paramkodSql);
                     }
                     catch (Exception eb)
                     {
                         throw new Exception(eb.Message);
                     }
                 }
+                dm.ExecCommand("DELETE FROM {1} WHERE idnode = {0} and paramdenom = '{2}'; ", idNode, cSQLSprav, paramkodSql);
                 if (SB.Length > 0)
                 {
                     // All inserts are wrapped between MainVar.OraBegin and MainVar.OraEnd and sent
