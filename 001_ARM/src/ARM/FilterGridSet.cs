@@ -88,7 +88,7 @@ namespace ARM
 
 			// Grids are filled here rather than in the constructor because the combo cells need
 			// the lookup tables built above.
-			if (strS != "" || strF != "" || lstS != null || lstF != null || lstS.Count>0 || lstF.Count>0) {
+			if (strS != "" || strF != "" || (lstS != null && lstS.Count>0) || (lstF != null && lstF.Count>0)) {
 				FillGrids();
 			}
 		}
@@ -102,7 +102,7 @@ namespace ARM
 				int i = 0;
 				foreach (var el in lst) {
 					i = grdS.Rows.Add();
-					string[] strSort = el.Split(' ');
+					string[] strSort = el.Trim().Split(' ');
 					grdS.Rows[i].Cells[0].Value = strSort[0];
 					grdS.Rows[i].Cells[1].Value = strSort[1];
 				}
@@ -117,9 +117,9 @@ namespace ARM
 					foreach (var con in lstCond) {
 						if (el.Contains(con)) {
 							newIndex = el.IndexOf(con);
-							// Drops one character before the operator as a separator: "Age >=18"
-							// gives column "Age" and value "18".
-							strSort[0]= el.Substring(0, newIndex-1);
+							// Trims spaces around the column name: "Age>=18" and "Age >=18"
+							// give column "Age" and value "18".
+							strSort[0]= el.Substring(0, newIndex).Trim();
 							strSort[1]= con;
 							strSort[2] = el.Substring(newIndex + con.Length);
 							break;
@@ -129,11 +129,12 @@ namespace ARM
 					i = grdF.Rows.Add();
 					grdF.Rows[i].Cells[0].Value = strSort[0];
 					grdF.Rows[i].Cells[1].Value = strSort[1];
+					grdF.Rows[i].Cells[2].Value = strSort[2];
 				}
 			}
 
 			// Items use the ";" form written by doSortLst: "column;direction".
-			if (lstS.Count>0) {
+			if (lstS != null && lstS.Count>0) {
 				int i = 0;
 				foreach (var el in lstS) {
 					i = grdS.Rows.Add();
@@ -144,7 +145,7 @@ namespace ARM
 			}
 
 			// Items use the ";" form written by doFilterLst: "column;operator;value".
-			if (lstF.Count>0) {
+			if (lstF != null && lstF.Count>0) {
 				int i = 0;
 				foreach (var el in lstF) {
 					i = grdF.Rows.Add();
@@ -219,13 +220,15 @@ namespace ARM
 		private void tsbDelF_Click(object sender, EventArgs e) {
 			grdF.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			grdF.EndEdit();
-			grdF.Rows.RemoveAt(grdF.CurrentRow.Index);
+			if (grdF.CurrentRow != null)
+				grdF.Rows.RemoveAt(grdF.CurrentRow.Index);
 		}
 
 		private void tsbDelS_Click(object sender, EventArgs e) {
 			grdS.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			grdS.EndEdit();
-			grdS.Rows.RemoveAt(grdS.CurrentRow.Index);
+			if (grdS.CurrentRow != null)
+				grdS.Rows.RemoveAt(grdS.CurrentRow.Index);
 		}
 
 		private void btnOK_Click(object sender, EventArgs e) {
