@@ -1115,7 +1115,13 @@ namespace ARM
             string thing = obj.SelectedValue.ToString();
             if (thing.Contains("{0}"))
             {
-                thing = string.Format(thing, ((TreeNode)treeViewFiders.SelectedNode as ConfTreeNode).IdReal);
+                ConfTreeNode pointNode = (TreeNode)treeViewFiders.SelectedNode as ConfTreeNode;
+                if (pointNode == null)
+                {
+                    this.programInsert = false;
+                    return;
+                }
+                thing = string.Format(thing, pointNode.IdReal);
             }
 
             int destination = tbEditor.SelectionStart + thing.Length + 1;
