@@ -43,7 +43,7 @@ namespace ARM
 			// after all values are loaded.
 			DateChanged = Dr1Changed = Dr2Changed = Dr3Changed = Dr4Changed = false;
 			SetLang();
-			btnOK.Enabled = readOnly;
+			btnOK.Enabled = !readOnly;
 		}
 
 		public void SetLang()
