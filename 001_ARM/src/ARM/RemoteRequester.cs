@@ -410,7 +410,7 @@ namespace ARM
             useExtDm = _dm != null;
             dm = (_dm == null) ? new DM() : _dm;
             dm.Connect();
-            ports = portIds;
+            ports = portIds ?? new List<int>();
 
             btSelGroup.Visible = portIds != null && portIds.Any();
         }
@@ -1492,10 +1492,11 @@ namespace ARM
                 var taskId = ((Task)lvLogType.SelectedItems[0].Tag).IdTask;
                 var state = ((Task)lvLogType.SelectedItems[0].Tag).State;
                 // A running or monitoring job gets the Stop type in isdone. A job waiting for a
-                // decision is marked done with session -2, so no answer is sent to it.
+                // decision or not yet picked up is marked done with session -2, so no answer is
+                // sent to it and no session takes it.
                 if (state == Task.TaskState.Working || state == Task.TaskState.Monitoring)
                     dm.ExecCommand("Update RemoteTasks set isDone={0} where idTask={1}", (int) MainVar.TaskType.Stop, taskId);
-                else if (state == Task.TaskState.WaitDecision)
+                else if (state == Task.TaskState.WaitDecision || state == Task.TaskState.Added)
                     // если ожидали ответа от пользователя, то пометим задачу как "выполнена", чтобы ответ не послали
                     dm.ExecCommand("Update RemoteTasks set idSession=-2, isDone={0} where idTask={1}",
                         1, taskId);
