@@ -414,6 +414,11 @@ namespace ARM
             var htThrData = dm.ReadDataForVector(selFiders, _dtParam,
                                                             cbUseKoefGraf.Checked, cbLineV.Checked, KoefLineV);
             htThrData["_selecedLinks"] = selSIs;
+            colors = new List<Color>{
+                                Color.FromArgb(Config.Instance.UaIaColorR, Config.Instance.UaIaColorG, Config.Instance.UaIaColorB),
+                                Color.FromArgb(Config.Instance.UbIbColorR, Config.Instance.UbIbColorG, Config.Instance.UbIbColorB),
+                                Color.FromArgb(Config.Instance.UcIcColorR, Config.Instance.UcIcColorG, Config.Instance.UcIcColorB),
+                            };
             htThrData["_colors"] = colors;
 
             GraphPane TmpPane = new GraphPane();
