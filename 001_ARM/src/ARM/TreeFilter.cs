@@ -90,9 +90,9 @@ namespace ARM
                 List<string> namevals = GetFidersNameById(ids);
 
                 // When the value list was built, namevals was non-null whenever any feeder id
-                // existed, so "Нет значения" is only listed then; this branch covers a filter that
-                // held nothing but the empty-value marker.
-                if ((isNullValue) && (namevals == null) && (lbVal.Items.Contains("Нет значения")))
+                // existed, so "Нет значения" is only listed then; the Contains test skips the
+                // marker when it is absent from the list.
+                if ((isNullValue) && (lbVal.Items.Contains("Нет значения")))
                     lbVal.SetItemChecked(lbVal.Items.IndexOf("Нет значения"), true);
 
                 if (namevals != null)
@@ -115,7 +115,7 @@ namespace ARM
                 foreach (DataRow dr in ds.Tables["name"].Rows)
                 {
                     foreach (string idVal in flt.cond[0].val)
-                        if (dr[0].ToString() == idVal)
+                        if (dr[0].ToString() == idVal && lbVal.Items.Contains(dr[1].ToString()))
                             lbVal.SetItemChecked(lbVal.Items.IndexOf(dr[1].ToString()), true);
                 }
             }
@@ -123,9 +123,9 @@ namespace ARM
             {
                 foreach (string idval in flt.cond[0].val) 
                 {
-                    if (idval == "1")
+                    if (idval == "1" && lbVal.Items.Contains(Properties.CommonResource.cYes))
                         lbVal.SetItemChecked(lbVal.Items.IndexOf(Properties.CommonResource.cYes), true);
-                    else if (idval == "0")
+                    else if (idval == "0" && lbVal.Items.Contains(Properties.CommonResource.cNo))
                         lbVal.SetItemChecked(lbVal.Items.IndexOf(Properties.CommonResource.cNo), true);
                 }
             }
