@@ -47,7 +47,7 @@ namespace ARM
 				if (Image != value)
 				{
 					this.imageValue = value;
-					this.imageSize = value.Size;
+					this.imageSize = value == null ? Size.Empty : value.Size;
 					if (this.InheritedStyle != null)
 					{
 						Padding inheritedPadding = this.InheritedStyle.Padding;
@@ -153,6 +153,10 @@ namespace ARM
 			// right corners.
 			if(BackgroundExt != null && (cellState & DataGridViewElementStates.Selected) == 0)
 			{
+				base.Paint(graphics, clipBounds, cellBounds, rowIndex,
+					cellState, value, formattedValue, errorText,
+					cellStyle, advancedBorderStyle, paintParts & DataGridViewPaintParts.Background);
+				paintParts &= ~DataGridViewPaintParts.Background;
 				Point[] pts = {
 					new Point(cellBounds.Location.X, cellBounds.Location.Y + cellBounds.Height),//left-bottom
 					new Point(cellBounds.Location.X + cellBounds.Width, cellBounds.Location.Y),//right-top
@@ -164,7 +168,7 @@ namespace ARM
 
 
 			// Let the DataGridViewTextBoxCell type handle the painting of 
-			// the border, background, and text.
+			// the border, background (if not painted above), and text.
 			base.Paint(graphics, clipBounds, cellBounds, rowIndex,
 				cellState, value, formattedValue, errorText,
 				cellStyle, advancedBorderStyle, paintParts);
