@@ -101,7 +101,7 @@ namespace ARM
                 if (LoadTr > 0 && LoadTr < cStep1) { value = 1.5; }
                 if (LoadTr >= cStep1 && LoadTr < cStep2) { value = 1.5; }
                 if (LoadTr >= cStep2 && LoadTr < cStep3) { value = 0.75; }
-                if (LoadTr >= cStep3 && LoadTr < cStep4) { value = 0.2; }
+                if (LoadTr >= cStep3 && LoadTr < cStep4) { value = 0.5; }
                 if (LoadTr >= cStep4 && LoadTr <= cStep5) { value = 0.5; }
             }
             if (ti == 1.0)
@@ -533,11 +533,11 @@ namespace ARM
                 K = r["k"] != DBNull.Value ? (double?)Convert.ToDouble(r["k"]) : null,
                 F1 = r["f1"] != DBNull.Value ? (double?)Convert.ToDouble(r["f1"]) : null,
                 F2 = r["f2"] != DBNull.Value ? (double?)Convert.ToDouble(r["f2"]) : null,
-                KI_h = r["ki_h"] == DBNull.Value ? 1 : Convert.ToInt32(r["ki_h"]),
-                KU_h = r["ku_h"] == DBNull.Value ? 1 : Convert.ToInt32(r["ku_h"]),
-                AC = Convert.ToDouble(r["ac"]),
-                TU = Convert.ToDouble(r["tu"]),
-                TI = Convert.ToDouble(r["ti"]),
+                KI_h = !r.Table.Columns.Contains("ki_h") || r["ki_h"] == DBNull.Value ? 1 : Convert.ToInt32(r["ki_h"]),
+                KU_h = !r.Table.Columns.Contains("ku_h") || r["ku_h"] == DBNull.Value ? 1 : Convert.ToInt32(r["ku_h"]),
+                AC = r.Table.Columns.Contains("ac") ? Convert.ToDouble(r["ac"]) : 0.5,
+                TU = r.Table.Columns.Contains("tu") ? Convert.ToDouble(r["tu"]) : 1,
+                TI = r.Table.Columns.Contains("ti") ? Convert.ToDouble(r["ti"]) : 0.5,
                 Present = Convert.ToInt32(r["present"]),
                 SortNum = Convert.ToInt64(r["sortnum"]),
                 ParentUser = r["parentUser"] == DBNull.Value ? -1 : Convert.ToInt32(r["parentUser"]),
@@ -559,7 +559,7 @@ namespace ARM
             }
             else if (IsManualUnbalanceSelected)
             {
-                sql.AppendFormat("\r\nSELECT objref as parentref, 0 as sh_volt, idnode, 0 as top_parent_id\r\n\t(SELECT count(*) * 2 FROM t_formula_member WHERE idformula = (SELECT idformula FROM t_fiders WHERE idfiders = objref) AND idmission <> 2) as need\r\nFROM t_conftree ct\r\nWHERE typedenom = 'MANUNBAL' AND objref in ({0})", string.Join(", ", leafsCD.Select(l => l.Tag)));
+                sql.AppendFormat("\r\nSELECT objref as parentref, 0 as sh_volt, idnode, 0 as top_parent_id,\r\n\t(SELECT count(*) * 2 FROM t_formula_member WHERE idformula = (SELECT idformula FROM t_fiders WHERE idfiders = objref) AND idmission <> 2) as need\r\nFROM t_conftree ct\r\nWHERE typedenom = 'MANUNBAL' AND objref in ({0})", string.Join(", ", leafsCD.Select(l => l.Tag)));
             }
             // If neither branch produced SQL, a query that returns no rows but has the expected
             // columns is used, so N ends up empty.
@@ -750,7 +750,7 @@ namespace ARM
         internal static double mp(string strVal)
         {
             string[] lst = strVal.ToLower()
-                .Replace("кв", "000")
+                .Replace("кв", string.Empty)
                 .ToCharArray()
                 .Where(ch => Char.IsDigit(ch) || ch == ',' || ch == '.')
                 .Select(ch => ch.ToString())
@@ -759,7 +759,7 @@ namespace ARM
             if (!Double.TryParse(string.Join(string.Empty, lst), out res))
                 return 0;
             else
-                return res;
+                return strVal.ToLower().Contains("кв") ? res * 1000 : res;
         }
     }
 }
