@@ -262,14 +262,14 @@ GROUP BY {MainVar.DbDateToDbDateStr("dt")}, ind, m.idfiders";
             // Ids come from both the interval table and the by-readings table so feeders that
             // appear only in daily readings still get a name and column. If both tables are empty
             // the IN list is empty, which the database is likely to reject, leaving dicFiderNames
-            // null.
+            // empty.
             qry = $"SELECT idfiders, namefider FROM t_fiders WHERE idfiders in ({string.Join(", ", tblDetails.Rows.Cast<DataRow>().Concat(tblByMeterages?.Rows.Cast<DataRow>() ?? Enumerable.Empty<DataRow>()).Select(r => Convert.ToInt32(r["idfiders"])).Distinct())}) " +
                 $"AND idtypecalc in (10, 20, 40)";
             // Feeders whose calc type is not 10, 20 or 40 are dropped here, so their data stays in
             // the sums but gets no column or checkbox.
             dicFiderNames = dm.ExecQryNE(qry)?
                 .Rows.Cast<DataRow>()
-                .ToDictionary(r => Convert.ToInt32(r["idfiders"]), r => r["namefider"].ToString());
+                .ToDictionary(r => Convert.ToInt32(r["idfiders"]), r => r["namefider"].ToString()) ?? new Dictionary<int, string>();
             // The first five columns are the designer's fixed ones; everything after index 4 is a
             // per-feeder column from a previous call and is rebuilt here.
             grdDetails.Columns.Cast<DataGridViewColumn>().Where(c => c.Index > 4).ToList().ForEach(c => grdDetails.Columns.Remove(c));
