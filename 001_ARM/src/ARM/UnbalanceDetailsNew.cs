@@ -105,7 +105,7 @@ namespace ARM
                 // takes its calc type and registers from the node parameters instead of from the
                 // feeder.
                 qry = string.Format(@"
-SELECT f.namefider {0} ' (' {0} cast({1}fgetschetserial(f.idfiders, {2}) as varchar) || ')' as nameserial, f.nametype as fidertype,
+SELECT f.namefider {0} ' (' {0} cast({1}fgetschetserial(f.idfiders, {2}) as varchar) {0} ')' as nameserial, f.nametype as fidertype,
 	(SELECT sum(d1.real_val{7} * fidin) FROM d_gr30 d1 WHERE d1.dt >= {2} AND d1.dt < {3} AND d1.dr = drin AND d1.idfiders = f.idfiders) as sum1,
 	(SELECT sum(d2.real_val{7} * fidout) FROM d_gr30 d2 WHERE d2.dt >= {2} AND d2.dt < {3} AND d2.dr = drout AND d2.idfiders = f.idfiders) as sum2,
 	{1}consumptionforunbalance(f.idfiders, drin, {2}, {3}) * fidin as sum_potr1, {1}consumptionforunbalance(f.idfiders, drin, {2}, {3}) * fidout as sum_potr2
