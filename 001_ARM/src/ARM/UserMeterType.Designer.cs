@@ -354,7 +354,7 @@ namespace ARM
         {
             DataSet ds = new DataSet();
             string s = string.Format(
-                @"select txt from ( select '{0}' as Txt, '' as order_string  union all (select Vendor as Txt, Vendor as order_string from sp_TypeSchet where eType=1 group by vendor ) ) t order by order_string",
+                @"select txt from ( select '{0}' as Txt, '' as order_string  union all (select Vendor as Txt, Vendor as order_string from sp_TypeSchet where eType={2} group by vendor ) ) t order by order_string",
                 Properties.CommonResource.cAll, MainVar.OraDual, eType);
             dm.ExecQry(ds, "sp_Vendor", s);
             cbVendor.DataSource = ds.Tables["sp_Vendor"];
