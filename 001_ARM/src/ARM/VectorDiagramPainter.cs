@@ -239,7 +239,7 @@ and s.idsubtypeschet = ty.idsubtype and f.idtypefider = tto.idtypefider",
             // The value rows start at fixed heights of 88, 31 and -26. These match the tops of the
             // A, B and C text sections set up above, at 95, 38 and -19, minus the 7-unit header
             // gap.
-            if (singlePhase == string.Empty || singlePhase == "A")
+            if (_phases != 1 || singlePhase == "A")
             {
                 DescriptionPanelPos_y = 88f;
                 //Отображение данных с прибора по фазе А
