@@ -476,8 +476,8 @@ ORDER BY tms
         }
 
         /// <summary>
-        /// Keeps the data grid column of the same index and the horizontal offset in step with the
-        /// header grid. The two grids only match index for index when iDays is 1.
+        /// Keeps the data grid day columns under a header column and the horizontal offset in step
+        /// with the header grid. The two grids only match index for index when iDays is 1.
         /// </summary>
         private void gridSutHeaders_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
@@ -485,7 +485,14 @@ ORDER BY tms
                 return;
             try
             {
-                gridSut.Columns[e.Column.Index].Width = e.Column.Width;
+                if (e.Column.Name != "ForScroll")
+                {
+                    int first = e.Column.Index == 0 ? 0 : (e.Column.Index - 1) * datesCount + 1;
+                    int count = e.Column.Index == 0 ? 1 : datesCount;
+                    int iWidth = e.Column.Width / count;
+                    for (int j = 0; j < count; j++)
+                        gridSut.Columns[first + j].Width = iWidth + (j == 0 ? e.Column.Width - iWidth * count : 0);
+                }
             }
             catch { }
             try
