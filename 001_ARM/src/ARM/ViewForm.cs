@@ -350,7 +350,7 @@ namespace ARM
                     resSelect_CbbChangeIndexMethod();
                     TC.SelectedIndex = scrNumTab;
                     var idfid = dm.GetNumberNE("select idnode from t_conftree where objref={0} and typedenom='FIDER' ", scrFid);
-                    Tree.MWSchemeTree.DeselectNode(Tree.MWSchemeTree.SelectedNode);
+                    Tree.MWSchemeTree.ClearSelNodes();
                     SetSelectedNodes(Tree.MWSchemeTree, idfid.ToString());
                 }
                 #endregion
@@ -442,7 +442,8 @@ namespace ARM
                 Config.Instance.vfPoint = Location;
             }
             Config.Instance.vfFormState = WindowState;
-            Config.Instance.cbResValue = resSelect.SelectedValue;
+            if (!scrInfoView)
+                Config.Instance.cbResValue = resSelect.SelectedValue;
             // The no-selection value is not saved, so the stored scheme stays as it was.
             if (schemeSelect.SelectedValue != int.MinValue)
                 Config.Instance.cbTreeValue = schemeSelect.SelectedValue;
@@ -453,13 +454,16 @@ namespace ARM
             Config.Instance.ViewFBtShowGroupFindeChecked = BtShowGroupFinde.Checked;
             Config.Instance.ViewFBtnSelectLeafChecked = btnSelectLeaf.Checked;
             Config.Instance.ViewFTCTreeSelectedIndex = TCTree.SelectedIndex;
-            Config.Instance.ViewFTCMainSelectedIndex = TC.SelectedIndex;
-            Config.Instance.ViewFTCSelectedFiders = GetSelectedNodes(Tree.MWSchemeTree);
+            if (!scrInfoView)
+            {
+                Config.Instance.ViewFTCMainSelectedIndex = TC.SelectedIndex;
+                Config.Instance.ViewFTCSelectedFiders = GetSelectedNodes(Tree.MWSchemeTree);
+            }
             Config.Instance.ViewFTCSelectedGroups = GetSelectedNodes(TreeGroup);
             Config.Instance.ViewFSelectLeafValue = selNodeType;
             Config.Instance.ViewFormTreeSortOrder = (int)tsOrder;
 
-            if (Config.Instance.fixDT)
+            if (Config.Instance.fixDT && !scrInfoView)
             {
                 Config.Instance.fixPeriod = fixType;
                 Config.Instance.fixM1 = fixM1;
@@ -914,6 +918,8 @@ namespace ARM
             // nodeFiders is rebuilt for the new nodes, because cached TreeNode keys from the old
             // tree are no longer valid.
             nodeFiders.Clear();
+            copyTree = null;
+            TreeFlt = null;
             if (selNodeType != "FIDER" && selNodeType != null)
             {
                 GetNeedNodes(Tree.MWSchemeTree.Nodes.Cast<ViewTreeNode>().ToList());
@@ -2147,6 +2153,7 @@ WHERE idtree not in (SELECT idtree FROM t_treemembers WHERE idmember = {0}) AND 
             selNodeType = nodeType.SelectedValue;
             Config.Instance.ViewFSelectLeafValue = selNodeType;
             Config.Instance.Save();
+            nodeFiders.Clear();
             if (selNodeType != "FIDER" && selNodeType != null)
             {
                 GetNeedNodes(Tree.MWSchemeTree.Nodes.Cast<ViewTreeNode>().ToList());
