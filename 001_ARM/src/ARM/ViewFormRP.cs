@@ -544,7 +544,7 @@ namespace ARM
                                     rangeVal1[i, l] = n;
                                     // The row offset 4 + i matches the data block written below
                                     // from row 4.
-                                    doc.SetCellNumberFormat(4 + i, (1 + (j - 1)), 0);
+                                    doc.SetCellNumberFormat(4 + i, 1 + l, 0);
                                 }
                                 else
                                 {
@@ -552,7 +552,7 @@ namespace ARM
                                     if (Double.TryParse(val1.ToString(), out n1))
                                     {
                                         rangeVal1[i, l] = n1;
-                                        doc.SetCellNumberFormat(4 + i, (1 + (j - 1)), Config.Instance.PrecisionAutoread);
+                                        doc.SetCellNumberFormat(4 + i, 1 + l, Config.Instance.PrecisionAutoread);
                                     }
                                     else
                                     {
