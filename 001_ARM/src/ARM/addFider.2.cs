@@ -140,8 +140,8 @@ namespace ARM
 		}
 
 		/// <summary>
-		/// Fills the form for a new or existing point. Any exception is swallowed, so a failed step
-		/// leaves the remaining fields unset without any message.
+		/// Fills the form for a new or existing point. A failed loading step is reported and leaves
+		/// the remaining fields unset; in edit mode OK is then disabled.
 		/// </summary>
 		public void setMode() 
 		{
@@ -384,12 +384,17 @@ namespace ARM
 				// behind.
 				addNodeParams.ClearParams();
 				addNodeParams.LoadParams();
-
-				this.setEType();
 			}
-			catch
+			catch (Exception e)
 			{
+				Err.ShowError(CommonResource.cError, e.Message, e.ToString());
+				if (this.mode == addMode.changeCur)
+					btnOK.Enabled = false;
+				return;
 			}
+			// The layout of the eType-dependent controls comes after the point's data is loaded;
+			// its failure leaves the loaded values in place and is not reported.
+			try { this.setEType(); } catch { }
 		}
 
 		#region Контрольные значения
@@ -614,19 +619,21 @@ namespace ARM
 
         public void ExternalOKClick()
         {
-            btnOK.PerformClick();
-            // PerformClick already raises Click while the button is enabled and visible, so this
-            // direct call runs the OK handler a second time; it is the only run when the button is
-            // disabled.
-            btnOK_Click(this,null);
+            // PerformClick raises Click only while the button can be selected; otherwise the
+            // handler is called directly.
+            if (btnOK.CanSelect)
+                btnOK.PerformClick();
+            else
+                btnOK_Click(this,null);
         }
 
         public void ExternalCancelClick()
         {
-            btnCancel.PerformClick();
-            // Same double invocation as the OK path: the cancel recalculation and logging can run
-            // twice when the button is clickable.
-            btnCancel_Click(this,null);
+            // Same single invocation as the OK path.
+            if (btnCancel.CanSelect)
+                btnCancel.PerformClick();
+            else
+                btnCancel_Click(this,null);
         }
 
     }
