@@ -429,7 +429,12 @@ namespace ARM
 		/// <returns>Число в инвариантной записи</returns>
 		private static string NumericText(string text)
 		{
-			decimal value = decimal.Parse(text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture);
+			string trimmed = text.Trim().Replace(',', '.');
+			if (trimmed.Length == 0)
+			{
+				return "null";
+			}
+			decimal value = decimal.Parse(trimmed, NumberStyles.Float, CultureInfo.InvariantCulture);
 			return value.ToString(CultureInfo.InvariantCulture);
 		}
         #endregion
