@@ -44,14 +44,15 @@ namespace ARM
                     case 10:
                         {
                             DataSet dSet = new DataSet();
-                            dm.ExecQry(dSet, "fiders", @"select f.idfiders, coalesce(p1.val, '0') as dr_in, coalesce(p2.val, '0') as dr_out
+                            if (dm.ExecQry(dSet, "fiders", @"select f.idfiders, coalesce(p1.val, '0') as dr_in, coalesce(p2.val, '0') as dr_out
                             from t_fiders f left join t_fidersparam p1 on p1.idfiders=f.idfiders and p1.paramname='CALC_DR_IN'
                                     left join t_fidersparam p2 on p2.idfiders=f.idfiders and p2.paramname='CALC_DR_OUT'
-                                where idTypeCalc in (10,40) and f.idfiders in ({0})", strFiders);
-
-                            foreach (DataRow r in dSet.Tables["fiders"].Rows)
+                                where idTypeCalc in (10,40) and f.idfiders in ({0})", strFiders))
                             {
-                                fiders.Add(new [] { Convert.ToInt32(r["idfiders"]), Convert.ToInt32(r["dr_in"]) });
+                                foreach (DataRow r in dSet.Tables["fiders"].Rows)
+                                {
+                                    fiders.Add(new [] { Convert.ToInt32(r["idfiders"]), Convert.ToInt32(r["dr_in"]) });
+                                }
                             } 
                         }
                         break;
