@@ -634,7 +634,7 @@ namespace ARM
                     
                     if (tsRemovedInfo.Parent != null)
                     {
-                        dtpRemoveDate.Value = Convert.ToDateTime(dr["dt_end"] is DBNull ? DateTime.MinValue : dr["dt_end"]);
+                        dtpRemoveDate.Value = Convert.ToDateTime(dr["dt_end"] is DBNull ? dtpRemoveDate.MinDate : dr["dt_end"]);
                         string lastDateExtQry = "SELECT max(dt) FROM d_gr WHERE idfiders = {0} AND dr = {1} AND dt <= (SELECT dt_end FROM t_schet WHERE idschet = {2})";
                         
                         string lastDate = dm.GetString(lastDateExtQry, idFider, 1, id);
