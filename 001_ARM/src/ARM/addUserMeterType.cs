@@ -158,6 +158,8 @@ namespace ARM
                         // + 5 = 5, and the next after 15 gets 20.
                         int sortId = dm.GetNumber("select coalesce(max(u.sort_id),0)+5 from sp_UserTypeSchet u,sp_TypeSchet b where u.idBasicType=b.idtypeschet and b.vendor='{0}'", 
                             SqlText(vendor));
+                        if (baseTypeId < 0 && cbBaseTypes.SelectedValue != null)
+                            baseTypeId = Convert.ToInt32(cbBaseTypes.SelectedValue);
                         dm.ExecCommand(
                             "insert into sp_UserTypeSchet(idSubtype,IdBasicType,NameType,Sort_Id,IsManual) Values({0},{1},'{2}',{3},1)",
                             subtypeId, baseTypeId, SqlText(edName.Text.Trim()), sortId);
