@@ -43,7 +43,7 @@ namespace ARM
 				{
 					int etype = int.Parse(item["etype"].ToString());
 					string idfiders = item["idfiders"].ToString();
-					int drmeter = Convert.ToInt32(dataSet.Tables["data"].Rows[0]["drmeter"].ToString());
+					int drmeter = Convert.ToInt32(item["drmeter"].ToString());
 					// Turns the meter's direction flags into an offset from 1 to 4, and the lowest
 					// set bit wins. Zero becomes 1, and a value with none of the four low bits set
 					// is kept as is. For example, drmeter 6 has bit 2 set, so it becomes 2, and 8
@@ -89,10 +89,10 @@ namespace ARM
 					else
 					{
 						// This is the number of whole periods elapsed since midnight. At 14:45
-						// with period 30 it is 885 / 30 = 29. A partial count that equals this
-						// number is still counted as full.
+						// with period 30 it is 885 / 30 = 29. On today's date, a partial count
+						// that equals this number is still counted as full.
 						int nowNum = (DateTime.Now.Hour * 60 + DateTime.Now.Minute) / period;
-						if (tbCount == nowNum)
+						if (tbCount == nowNum && dt.Date == DateTime.Today)
 						{
 							cntFull++;
 						}
