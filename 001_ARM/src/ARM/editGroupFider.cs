@@ -303,9 +303,9 @@ namespace ARM
                         {
                             num = -1;
                         }
-                        // The direction is always taken from the radio buttons here, never from
-                        // cbDirect. The mapping matches SelectedDr: A+ = 1, A- = 2, R+ = 3,
-                        // otherwise 4.
+                        // For eType below 2 the direction is taken from the radio buttons; for
+                        // eType above 1 it comes from cbDirect. The mapping matches SelectedDr:
+                        // A+ = 1, A- = 2, R+ = 3, otherwise 4.
                         int num2 = 4;
                         if (this.rbA_p.Checked)
                         {
@@ -318,6 +318,10 @@ namespace ARM
                         else if (this.rbR_p.Checked)
                         {
                             num2 = 3;
+                        }
+                        if (this.eType > 1)
+                        {
+                            num2 = this.SelectedDr;
                         }
 
                         // In group edit the object is a subgroup, so only its sign is stored, on
