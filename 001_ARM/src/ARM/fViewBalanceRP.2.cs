@@ -93,11 +93,10 @@ namespace ARM
             catch (Exception)
             {
             }
-            sql = string.Format("SELECT * {0}FROM fgetnodefidersid({1})",MainVar.FuncPrefix,a);
+            sql = string.Format("SELECT * FROM {0}fgetnodefidersid({1})",MainVar.FuncPrefix,a);
             selNodeFider = dm.GetNumberNE(sql);
             doPrepList(selNodeFider, where_dt1, where_dt2, 0);
-            // doPrepList is expected to leave sIdFiders starting with a comma; if it adds nothing
-            // the string is empty and Substring(1) throws.
+            // doPrepList always appends at least the node itself, so sIdFiders starts with a comma.
             sIdFiders = sIdFiders.Substring(1);
 
             // Empty entries and repeats are dropped so each feeder appears once in the IN list and
@@ -107,7 +106,7 @@ namespace ARM
             listIdFiders = arSql.ToList();
 
             string sqlQry1 = "";
-            sqlQry1 = string.Format(" \r\nSELECT d.* FROM \r\n(\r\n\tSELECT gr.idfiders, tf.namefider  as namefider, dr as drs, {1}{2}{3} as dts, {4}/{11} as real_val, max(rcode) as rcode, dr, count(ind) as kolRec{12}\r\n\tFROM d_gr30 gr, t_fiders tf\r\n\tWHERE gr.idfiders = tf.idfiders AND gr.idfiders in ({5}) AND dt >= {6} AND dt < {7} AND dr in ({8})\r\n\tGROUP BY {9} gr.idfiders, tf.namefider, dr\r\n) d\r\nORDER BY {10} idfiders, dr"
+            sqlQry1 = string.Format(" \r\nSELECT d.* FROM \r\n(\r\n\tSELECT gr.idfiders, tf.namefider  as namefider, dr as drs, {1}{2}{3} as dts, {4}/{11} as real_val, max(rcode) as rcode, dr, count(ind) as kolRec{12}\r\n\tFROM d_gr30 gr, t_fiders tf\r\n\tWHERE gr.idfiders = tf.idfiders AND gr.idfiders in ({5}) AND dt >= {6} AND dt < {7} AND dr in ({8}){13}\r\n\tGROUP BY {9} gr.idfiders, tf.namefider, dr\r\n) d\r\nORDER BY {10} idfiders, dr"
                 , MainVar.FuncPrefix
                 , cbUseDt.Checked ? string.Empty : "max("
                 , GetColumnDt()
