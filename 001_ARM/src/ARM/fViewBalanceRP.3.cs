@@ -121,8 +121,8 @@ namespace ARM
                 // built with MainVar.cDT. Otherwise the cell lookup fails.
                 for (DateTime dt = dtPotrBeg.Value.Date; dt <= dtPotrEnd.Value.Date; dt = dt.AddDays(1))
                 {
-                     // rc is not reset for each day, so a day without a matching row keeps the
-                     // previous day's code.
+                     // rc is reset for each day, so a day without a matching row gets code 0.
+                     rc = "0";
                      try{ rc = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} AND dts = '{2}' ", fidID, dr, dt.ToString(MainVar.cDT)))[0]["rcode"].ToString();
                             // Codes 110 and 201 are remembered for colouring the total cell. The
                             // last day with such a code decides its colour.
@@ -276,10 +276,9 @@ namespace ARM
                                     rc = "0";
                                     try
                                     {
-                                        // This status lookup is not filtered by day, so every day
-                                        // column of the leaf gets the status of the first matching
-                                        // row.
-                                        rc = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} ", idChild, drChild))[0]["rcode"].ToString();
+                                        // This status lookup is filtered by day, so each day
+                                        // column of the leaf gets its own day's status.
+                                        rc = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} AND dts = '{2}' ", idChild, drChild, dt.ToString(MainVar.cDT)))[0]["rcode"].ToString();
                                         if (Convert.ToInt32(rc) == 110 || Convert.ToInt32(rc) == 201) sRcode = rc;
                                     }
                                     catch (Exception) { }
@@ -434,9 +433,10 @@ namespace ARM
                     string st = "";
                     for (DateTime dt = dtPotrBeg.Value.Date; dt <= dtPotrEnd.Value.Date; dt = dt.AddDays(1))
                     {
-                        // The status in this loop is not filtered by day, so all day cells share
-                        // the code of the first matching row.
-                        try { rc = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} ", fidID, dr))[0]["rcode"].ToString(); }
+                        // The status in this loop is filtered by day; a day without a matching
+                        // row gets code 0.
+                        rc = "0";
+                        try { rc = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} AND dts = '{2}' ", fidID, dr, dt.ToString(MainVar.cDT)))[0]["rcode"].ToString(); }
                         catch (Exception) { }
 
                         val = "";
@@ -565,13 +565,12 @@ namespace ARM
                                     {
                                         rc = "0";
                                         // In this leaf loop, the status, value and forecast
-                                        // lookups are all unfiltered by day, so every day column
-                                        // repeats the first matching row.
-                                        try { rc = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} ", idChild, drChild))[0]["rcode"].ToString(); }
+                                        // lookups are filtered by day.
+                                        try { rc = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} AND dts = '{2}' ", idChild, drChild, dt.ToString(MainVar.cDT)))[0]["rcode"].ToString(); }
                                         catch (Exception) { }
 
                                         val = "";
-                                        try { val = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} ", idChild, drChild))[0]["real_val"].ToString(); }
+                                        try { val = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} AND dts = '{2}' ", idChild, drChild, dt.ToString(MainVar.cDT)))[0]["real_val"].ToString(); }
                                         catch (Exception) { }
 
                                         st = string.Format("{0}_{1}", dt.ToString(MainVar.cDT), "val");
@@ -585,7 +584,7 @@ namespace ARM
                                         valp = "";
                                         if (cbUsePred.Checked)
                                         {
-                                            try { valp = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} ", idChild, drChild))[0]["pr_val"].ToString(); }
+                                            try { valp = ds.Tables["tblResult"].Select(string.Format("idfiders = {0} and dr = {1} AND dts = '{2}' ", idChild, drChild, dt.ToString(MainVar.cDT)))[0]["pr_val"].ToString(); }
                                             catch (Exception) { }
 
                                             st = string.Format("{0}_{1}", dt.ToString(MainVar.cDT), "valp");
