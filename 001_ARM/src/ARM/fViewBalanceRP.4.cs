@@ -109,12 +109,12 @@ namespace ARM
                     }
                 }
 
-                // Data rows are indexed by grid column, not by k, so hidden columns keep an empty
-                // slot in the array and the data lines up with the header row only when no column
-                // is hidden.
+                // Data rows are packed left through c like the header row, so hidden columns leave
+                // no gap.
                 object[,] objData = new object[grdBalance.RowCount, ExportedColAll];
                 for (int i = 0; i < grdBalance.RowCount; i++)
                 {
+                    int c = 0;
                     for (int j = 0; j < grdBalance.Columns.Count; j++)
                     {
                         if (grdBalance.Columns[j].Visible)
@@ -123,20 +123,21 @@ namespace ARM
                             // are rounded to the configured precision, and null, DBNull or empty
                             // text stays null.
                             if (j < colAllStart)
-                                objData[i, j] = grdBalance.Rows[i].Cells[j].Value;
+                                objData[i, c] = grdBalance.Rows[i].Cells[j].Value;
                             else
                             {
                                 if (grdBalance.Rows[i].Cells[j].Value != null &&
                                     grdBalance.Rows[i].Cells[j].Value != DBNull.Value &&
                                     grdBalance.Rows[i].Cells[j].Value.ToString() != "")
-                                    objData[i, j] = Math.Round(Convert.ToDouble(grdBalance.Rows[i].Cells[j].Value), Config.Instance.PrecisionGR);
+                                    objData[i, c] = Math.Round(Convert.ToDouble(grdBalance.Rows[i].Cells[j].Value), Config.Instance.PrecisionGR);
                                 // The number format is set on every visible value cell, including
                                 // empty ones, so numbers typed in later show the same precision.
-                                doc.SetCellNumberFormat(5 + i, 1 + j, Config.Instance.PrecisionGR);
+                                doc.SetCellNumberFormat(5 + i, 1 + c, Config.Instance.PrecisionGR);
                             }
                             // For the "ots" template format, null slots become empty strings
                             // before the range write.
-                            if (doc.GetDefaultTemplateExt() == "ots" && objData[i, j] == null) objData[i, j] = string.Empty;
+                            if (doc.GetDefaultTemplateExt() == "ots" && objData[i, c] == null) objData[i, c] = string.Empty;
+                            c++;
                         }
                     }
                 }
@@ -348,15 +349,15 @@ namespace ARM
             if (curCell != null && curCell.Tag is object[])
             {
                 object[] temp = curCell.Tag as object[];
-                // "1,2,3,4" is the fallback when the tag has no id element. That string cannot be
-                // parsed as an integer, so int.Parse throws on it.
+                // "1,2,3,4" is the fallback when the tag has no id element. The ids may form a
+                // comma-separated list; details open when any of them is allowed.
                 string _oIds = "1,2,3,4";
                 try
                 {
                     _oIds = temp[2].ToString();
                 }
                 catch (Exception) { }
-                if (!phasesAllowed.Contains(int.Parse(_oIds)))
+                if (!_oIds.Split(',').Any(id => int.TryParse(id.Trim(), out int v) && phasesAllowed.Contains(v)))
                     return;
                 // A form that is open in normal state is refreshed in place. Otherwise it is
                 // recreated if disposed and shown before being filled.
