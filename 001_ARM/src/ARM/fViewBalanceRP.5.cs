@@ -276,9 +276,9 @@ ORDER BY tf.idfiders, dr", MainVar.FuncPrefix, MainVar.cDB_TYPE == "MS" ? string
                         foreach (DataRow drGrafData in ds.Tables["grD"].Rows)
                         {
                             int curDrs = int.Parse(drGrafData["drs"].ToString());
-                            // Rows whose channel is not in the built list are skipped, so only
-                            // requested source and direction pairs are drawn.
-                            if (!cSource.Contains(curDrs))
+                            // Rows whose channel is not in the channel filter list are skipped, so
+                            // only requested channels are drawn.
+                            if (!listDR.Contains(curDrs))
                                 continue;
 
                             string sRealVal = drGrafData["real_val"].ToString();
@@ -437,6 +437,11 @@ ORDER BY tf.idfiders, dr", MainVar.FuncPrefix, MainVar.cDB_TYPE == "MS" ? string
                     #endregion
 
                 }
+            }
+            if (min > max)
+            {
+                min = 0;
+                max = 0;
             }
             switch (GetGraphType())
             {
