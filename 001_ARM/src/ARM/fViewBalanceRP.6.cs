@@ -41,7 +41,10 @@ namespace ARM
 
             if (MessageBox.Show(this, Properties.CommonResource.msgDoCopy, Properties.CommonResource.mAttention,
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            {
+                RefreshTimer.Enabled = cbAuto.Checked;
                 return;
+            }
 
 
             List<int> models = new List<int>();
