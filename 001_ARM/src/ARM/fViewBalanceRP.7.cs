@@ -191,7 +191,7 @@ namespace ARM
                     // LIKE condition.
                     if (!subStName.Equals("Все подстанции"))
                     {
-                        subStationQueryCondition.Append(" and (ss3.name like '");
+                        subStationQueryCondition.Append(" and (COALESCE(ss.name,ss2.name) like '");
                         // Single quotes are doubled so the name stays inside the SQL string
                         // literal.
                         subStationQueryCondition.Append(subStName.Replace("'", "''"));
@@ -254,7 +254,7 @@ namespace ARM
                         strQueryText_PrDist_SS = strQueryText + @"ved.parent_id={0} AND COALESCE(SS.NAME,SS2.NAME) IS NOT NULL
                                                 ORDER BY COALESCE(dist.name,'(Без района)')";
 
-                        strQueryText_Prdist = strQueryText + @"ved.parent_id={0} AND ((ved.district_id={1} or COALESCE(dist.name,'(Без района)')='{2}') AND ved.isoperative=0 ) AND ((ss.name like '" + subStationQueryCondition + @"') or (ss2.name like '" + subStationQueryCondition + @")')
+                        strQueryText_Prdist = strQueryText + @"ved.parent_id={0} AND ((ved.district_id={1} or COALESCE(dist.name,'(Без района)')='{2}') AND ved.isoperative=0 ) AND ((ss.name like '" + subStName.Replace("'", "''") + @"') or (ss2.name like '" + subStName.Replace("'", "''") + @"'))
                                                     ORDER BY ss.ss_type_id,ss.aa,ss.name,ss2.aa,ss2.name";
 
                         treeView2.Sorted = true;
@@ -376,8 +376,13 @@ namespace ARM
                 if (Q.gDate > dtEnd)
                 {
                     MessageBox.Show("Дата начала периода больше даты окончания периода !!!", "Ошибка !", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    // This return skips the timer restart and the flag reset at the end of the
-                    // method. The finally block still restores the cursor.
+                    // The timer restart and the flag reset are done here before the return. The
+                    // finally block still restores the cursor.
+                    if (cbAuto.Checked)
+                    {
+                        RefreshTimer.Start();
+                    }
+                    refreshPotrON = true;
                     return;
                 }
                 #endregion
@@ -550,6 +555,7 @@ namespace ARM
         {
             string query = "";
             string query2 = "";
+            string failMsg = null;
             msg.Clear();
             // For every non-zero v_70 reading of the selected device on dt1, a row is written for
             // dt2 with each index of cbSTypeTo as cod_perev.
@@ -570,7 +576,7 @@ namespace ARM
                         int i = 0;
                         while (dr.Read())
                         {
-                            int devid = Convert.ToInt32(dr.GetInt32(2));
+                            int devid = Convert.ToInt32(GridSelectID);
                             for (int j = 0; j <= cbSTypeTo.Items.Count - 1; j++)
                             {
                                 query2 = "SELECT num_ptf," + r.ToString() +
@@ -591,7 +597,7 @@ namespace ARM
                                                ")";
                                     if (!Queries.mydb.ExecuteQuery(query2, out msg))
                                     {
-
+                                        failMsg = msg.ToString();
                                     }
                                 }
                             }
@@ -601,7 +607,7 @@ namespace ARM
                     }
                 }
             }
-            MessageBox.Show("OK");
+            MessageBox.Show(failMsg ?? "OK");
             Queries.mydb.Close();
         }
         #endregion
@@ -943,9 +949,11 @@ namespace ARM
         {
             CheckDateValues();
 
+            bool wasVisible = pan2.Visible;
             ChangeButtonsButtonsLvl();
 
-            ChangeVisibleFormSetings();
+            if (wasVisible)
+                ChangeVisibleFormSetings();
 
             CorrectFormSize();
         }
