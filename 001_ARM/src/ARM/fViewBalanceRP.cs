@@ -22,6 +22,7 @@ namespace ARM {
         bool canDo;
         bool useDataSources;
         int countRec;
+        HashSet<int> recPath = new HashSet<int>();
         private int eType = 1;
         int integration = 30;
         Dictionary<string, string> dicSource = new Dictionary<string, string>();
@@ -465,6 +466,7 @@ namespace ARM {
             // The feeder itself is appended before its members, so the list starts with the root
             // id. For example, root 5 with members 7 and 9 yields ",5,7,9".
             sIdFiders += "," + fidID.ToString();
+            recPath.Add(fidID);
             if (idF == 0) {
                 idF = dm.GetNumberNE("select idformula from t_fiders where idfiders = {0}", fidID);
             }
@@ -486,7 +488,7 @@ namespace ARM {
                     sIdFiders += "," + id;
                     // Only members that have a formula of their own (idformula > 0) are descended
                     // into. Plain members are listed but not expanded.
-                    if (id_f > 0) {
+                    if (id_f > 0 && !recPath.Contains(int.Parse(id))) {
                         lvl++;
                         // countRec only ever grows here. It keeps the largest lvl seen, not the
                         // depth of the last branch.
@@ -497,6 +499,7 @@ namespace ARM {
                     }
                 }
             }
+            recPath.Remove(fidID);
         }
     }
 }
