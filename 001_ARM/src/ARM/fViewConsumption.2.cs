@@ -453,10 +453,12 @@ namespace ARM
                 else
                 {
                     // A child of the selected type is taken directly, without recursion. When it
-                    // has no entry, an empty item is added, and Trim removes only the commas at
-                    // the ends.
+                    // has no entry, nothing is added.
                     val = nodeFiders.TryGetValue(node2, out val) ? val : String.Empty;
-                    sb.AppendFormat(",{0}", val);
+                    if (!String.IsNullOrEmpty(val))
+                    {
+                        sb.AppendFormat(",{0}", val);
+                    }
                 }
             }
 
