@@ -197,7 +197,7 @@ WHERE typedenom = 'FIDER' OR typedenom = 'CALCDATA' OR typedenom = 'LINK' ) ct O
 WHERE idnode in ({2}) and idfiders IN ({1})
 union
  SELECT idnode, idfiders, {0}fgetfiderpath(idfiders, 0) as fiderpath, 
-case when (ct.typedenom = 'LINK') then ct.nodename else f.namefider end as namefider, 1 as prognoz  
+case when (ct.typedenom = 'LINK') then ct.nodename else f.namefider end as namefider, 1 as prognoz, ct.sortnum, ct.nodename  
 FROM t_fiders f 
 LEFT JOIN (  SELECT sortnum, objref, idnode, typedenom, nodename  
 FROM t_conftree  
@@ -470,8 +470,11 @@ GROUP BY z.idzone, z.namezone, z.color", MainVar.cDB_TYPE == "MS" ? "cast(str(su
                                 dd += val;
                                 v.Add(X, val);
 
-                                int channelId = int.Parse(rd["drs"].ToString());
-                                pointPairLists[channelId].Add(X, val);
+                                if (rd.Table.Columns.Contains("drs"))
+                                {
+                                    int channelId = int.Parse(rd["drs"].ToString());
+                                    pointPairLists[channelId].Add(X, val);
+                                }
                             }
                         }
                     }
@@ -491,14 +494,14 @@ GROUP BY z.idzone, z.namezone, z.color", MainVar.cDB_TYPE == "MS" ? "cast(str(su
                             {
                                 foreach (var keyValuePair in pointPairLists)
                                 {
-                                    v = pointPairLists[keyValuePair.Key];
-                                    if (v.Count > 0 && mnGraphLineHisto.Checked)
+                                    PointPairList cv = pointPairLists[keyValuePair.Key];
+                                    if (cv.Count > 0 && mnGraphLineHisto.Checked)
                                     {
                                         PointPairList retrys = pointPairLists[keyValuePair.Key];
                                         int nm = 0;
-                                        XDate _oldDate = new XDate(v[0].X);
+                                        XDate _oldDate = new XDate(cv[0].X);
                                         XDate nextDay = new XDate(_oldDate.DateTime.AddDays(1));
-                                        retrys.Insert(nm, nextDay, v[0].Y);
+                                        retrys.Insert(nm, nextDay, cv[0].Y);
                                     }
                                 }
                             }
