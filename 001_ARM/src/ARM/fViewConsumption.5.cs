@@ -180,6 +180,12 @@ namespace ARM
             {
                 isErr = true;
                 cbPeriodPotr.SelectedIndex = Config.Instance.ConsumptionCbPeriodSelIndex;
+                dtPotrBeg.ValueChanged -= dtBeg_ValueChanged;
+                dtPotrEnd.ValueChanged -= dtBeg_ValueChanged;
+                cbPeriodPotr.SelectedIndexChanged -= cbPeriod_SelectedIndexChanged;
+                dtPotrBeg.ValueChanged += dtBeg_ValueChanged;
+                dtPotrEnd.ValueChanged += dtBeg_ValueChanged;
+                cbPeriodPotr.SelectedIndexChanged += cbPeriod_SelectedIndexChanged;
             }
         }
 
