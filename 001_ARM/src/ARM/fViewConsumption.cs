@@ -271,7 +271,7 @@ namespace ARM
                 // When the selection changed, the previously chosen channel code is stripped out
                 // so only the newly ticked one remains; e.g. old "2" and new "2,3" leaves "3".
                 // This keeps the second channel list to a single selection.
-                strDr2 = strDr2.Replace(strDr2_old, "");
+                strDr2 = string.Join(",", strDr2.Split(',').Where(c => c.Trim() != strDr2_old));
                 strDr2 = strDr2.Replace(",", "");
             }
             Config.Instance.drGraphPotr2 = strDr2;
