@@ -1220,12 +1220,12 @@ and idnode = (select idnode from t_conftree where objref = {0} and typedenom = '
                                                 // Channels of 10000 and above are coded. 10201 is
                                                 // matched as drs 1 with dr100 102, while plain
                                                 // channels are limited to dr 1 to 4.
-                                                filter = _drs < 10000 ? string.Format("idnode = {0} AND drs = {1} and dr in (1,2,3,4)", node.Name, _drs) : string.Format("idnode = {0} AND drs = {1} and dr100 = {2}", node.Name, _drs % 100, _drs / 100);
+                                                filter = _drs < 10000 ? string.Format("parentref = {0} AND drs = {1} and dr in (1,2,3,4)", prevParent.Name, _drs) : string.Format("parentref = {0} AND drs = {1} and dr100 = {2}", prevParent.Name, _drs % 100, _drs / 100);
 
                                             }
                                             else
                                             {
-                                                filter = string.Format("idnode = {0} AND dr = {1}", node.Name, _drs);
+                                                filter = string.Format("parentref = {0} AND dr = {1}", prevParent.Name, _drs);
                                             }
                                             temp_val = MainVar.Compute(ds.Tables["tblResult"], MainVar.Operations.Plus, "real_val", filter, Config.Instance.PrecisionGR);
                                 
@@ -1992,7 +1992,7 @@ and idnode = (select idnode from t_conftree where objref = {0} and typedenom = '
                                     // Forecast comparison. Real 110 against forecast 100 gives
                                     // pr_dif 10 and pr_dif_p 10. A zero forecast gives 100 or 0,
                                     // as for autoread.
-                                    if (row.Cells["real_val"].Value.ToString() != "" && row.Cells["pr_val"].Value.ToString() != "")
+                                    if (Convert.ToString(row.Cells["real_val"].Value) != "" && Convert.ToString(row.Cells["pr_val"].Value) != "")
                                     {
                                         row.Cells["pr_dif"].Value =
                                             double.Parse(row.Cells["real_val"].Value.ToString()) - double.Parse(row.Cells["pr_val"].Value.ToString());
