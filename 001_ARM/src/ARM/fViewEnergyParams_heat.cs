@@ -331,7 +331,7 @@ namespace ARM
                 // The grid row at index countdays+1 is the sum row, because the average row sits
                 // at countdays. It goes two rows below the last day row, and only columns V1, V2,
                 // dV and Q are copied.
-                sheet.Cells[21 + countdays + 2, j + 1].Value = this.grdDataView.Rows[countdays + 1].Cells[j].Value;
+                sheet.Cells[21 + countdays + 1, j + 1].Value = this.grdDataView.Rows[countdays + 1].Cells[j].Value;
             }
 
             //грид с параметрами факт
@@ -1615,7 +1615,7 @@ where f.idfiders in ({0})";
             }
 
             // The two leading sheets are removed after the copies are filled.
-            if (cc > 2)
+            if (cc > 0)
             {
                 excelPackage.Workbook.Worksheets.Delete(0);
                 excelPackage.Workbook.Worksheets.Delete(0);
