@@ -244,6 +244,7 @@ namespace ARM
                     // report layout. The error is ignored and the columns are rebuilt anyway.
                     try
                     {
+                        this.gridJur.DataSource = null;
                         this.gridJur.Columns.Clear();
                         this.gridJur.Rows.Clear();
                     }
@@ -1340,6 +1341,12 @@ group by idFiders, fiderpath, namefider, tp, tpsob, grsob, serial
                 catch (Exception)
                 {
                     this.isErr = true;
+                    this.dtJourBeg.ValueChanged -= new EventHandler(this.dtJourBeg_ValueChanged);
+                    this.dtJourBeg.ValueChanged += new EventHandler(this.dtJourBeg_ValueChanged);
+                    this.dtJourEnd.ValueChanged -= new EventHandler(this.dtJourEnd_ValueChanged);
+                    this.dtJourEnd.ValueChanged += new EventHandler(this.dtJourEnd_ValueChanged);
+                    this.cbTypeJurDate.SelectedIndexChanged -= new EventHandler(this.cbTypeJurDate_SelectedIndexChanged);
+                    this.cbTypeJurDate.SelectedIndexChanged += new EventHandler(this.cbTypeJurDate_SelectedIndexChanged);
                     this.cbTypeJurDate.SelectedIndex = Config.Instance.EventJournalCbTypeDateSelIndex;
                 }
                 // Setting the category fires cbType_SelectedIndexChanged, which saves the config
