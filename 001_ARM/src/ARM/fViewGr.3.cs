@@ -479,9 +479,9 @@ ORDER BY {11}
                         drIDsByMonth = selChannels.Intersect(intDrIDByMonth).ToList().OrderBy(dr => dr).ToList();
                     }
 
-                    // Add throws on a repeated key, so two nodes sharing one fider id cannot both
-                    // be listed here.
-                    strDrIDList.Add(row.id, drIDsByMonth);
+                    // Two nodes sharing one fider id get the same channel list, so the entry is
+                    // simply set again.
+                    strDrIDList[row.id] = drIDsByMonth;
                 }
 
                 if (showColSN)
@@ -514,7 +514,7 @@ ORDER BY {11}
                 }
 
                 //определение количества столбцов и сами столбцы с данными, их форматирование
-                object[] hdr1 = new object[strDrIDList.Values.Sum(list => list.Count) + 2];
+                object[] hdr1 = new object[dtsFider.Sum(f => strDrIDList[f.id].Count) + 2];
                 object[] hdr2 = new object[hdr1.Length];
                 int curr = 0;
 
@@ -1024,6 +1024,11 @@ ORDER BY {9}
                             {
                                 cell1 = indRows.Last().Cells[string.Format("{0}_{1}_{2}_{3}", h25Row["idnode"], h25Row["dr"], h25Row["dts"], "v")];
                                 cell2 = indRows.Last().Cells[string.Format("{0}_{1}_{2}_{3}", h25Row["idnode"], h25Row["dr"], h25Row["dts"], "p")];
+                                if (showPred)
+                                {
+                                    cellsda = indRows.Last().Cells[string.Format("{0}_{1}_{2}_{3}", h25Row["idnode"], h25Row["dr"], h25Row["dts"], "dif")];
+                                    cellsdap = indRows.Last().Cells[string.Format("{0}_{1}_{2}_{3}", h25Row["idnode"], h25Row["dr"], h25Row["dts"], "dif_p")];
+                                }
                             }
                             catch (Exception)
                             {
@@ -1282,24 +1287,31 @@ ORDER BY {9}
                                 subSubPred = pr_vsr;
                                 pr_vsr = subSubPred + subPred_Pred;
                             }
-                            // With forecasts the overall totals always go under the first fider.
-                            // That fider must have a column for each channel in drIdList, or the
-                            // cell lookup throws.
-                            gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", dtsFider[0].idnode, dr, dateHour.ToString(MainVar.cDT), "v")].Value = vsr;
-                            gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", dtsFider[0].idnode, dr, dateHour.ToString(MainVar.cDT), "p")].Value = pr_vsr;
+                            // With forecasts the overall totals go under the first fider that
+                            // has the channel. A channel no shown fider has is skipped.
+                            int idnodePred = -1;
+                            foreach (var fid in dtsFider)
+                            {
+                                if (idnodePred == -1 && strDrIDList[fid.id].Contains(dr))
+                                    idnodePred = fid.idnode;
+                            }
+                            if (idnodePred == -1)
+                                continue;
+                            gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", idnodePred, dr, dateHour.ToString(MainVar.cDT), "v")].Value = vsr;
+                            gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", idnodePred, dr, dateHour.ToString(MainVar.cDT), "p")].Value = pr_vsr;
                             if (showPred)
                             {
                                 if (vsr != null && pr_vsr != null)
                                 {
-                                    gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", dtsFider[0].idnode, dr, dateHour.ToString(MainVar.cDT), "dif")].Value = vsr - pr_vsr;
+                                    gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", idnodePred, dr, dateHour.ToString(MainVar.cDT), "dif")].Value = vsr - pr_vsr;
 
                                     if (pr_vsr == 0)
                                         if (vsr != 0)
-                                            gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", dtsFider[0].idnode, dr, dateHour.ToString(MainVar.cDT), "dif_p")].Value = 100;
+                                            gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", idnodePred, dr, dateHour.ToString(MainVar.cDT), "dif_p")].Value = 100;
                                         else
-                                            gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", dtsFider[0].idnode, dr, dateHour.ToString(MainVar.cDT), "dif_p")].Value = 0;
+                                            gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", idnodePred, dr, dateHour.ToString(MainVar.cDT), "dif_p")].Value = 0;
                                     else
-                                        gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", dtsFider[0].idnode, dr, dateHour.ToString(MainVar.cDT), "dif_p")].Value = Math.Round((double)vsr / (double)pr_vsr * 100 - 100, 2);
+                                        gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}_{3}", idnodePred, dr, dateHour.ToString(MainVar.cDT), "dif_p")].Value = Math.Round((double)vsr / (double)pr_vsr * 100 - 100, 2);
                                 }
                             }
                         }
@@ -1428,6 +1440,8 @@ ORDER BY {9}
                                 foreach (DateTime das in dts)
                                 {
                                     string cl4 = string.Format("{0}_{1}_{2}_{3}", id.idnode, dr, das.ToString(MainVar.cDT), "dif_p");
+                                    if (!gridSut.Columns.Contains(cl4))
+                                        continue;
                                     foreach (DataGridViewRow row in gridSut.Rows)
                                     {
                                         if (row.Cells[cl4].Value != null && row.Cells[cl4].Value.ToString() != "" && Math.Abs(double.Parse(row.Cells[cl4].Value.ToString())) > precenttDiff)
