@@ -694,6 +694,7 @@ and idnode = (select idnode from t_conftree where objref = {0} and typedenom = '
             }
 
 
+            if (new_min_y == double.MaxValue) { new_min_y = 0; new_max_y = 0; }
             GraphType resultGraphType = GetGraphType();
             switch (resultGraphType)
             {
