@@ -298,8 +298,8 @@ namespace ARM {
             try {
                 if (Config.Instance.fixDT || viewF.scrInfoView) {
                     // Handlers are unhooked so that setting the combo and pickers from the saved
-                    // fields fires no refresh or save. They are reattached below, and only on the
-                    // success path.
+                    // fields fires no refresh or save. They are reattached below, or in the catch
+                    // block when restoring fails.
                     dtSutBeg.ValueChanged -= dtSut1_ValueChanged;
                     dtSutEnd.ValueChanged -= dtSut1_ValueChanged;
                     cbTypeSutDt.SelectedIndexChanged -= cbTypeSutDt_SelectedIndexChanged;
@@ -357,6 +357,12 @@ namespace ARM {
             } catch (Exception) {
                 isErr = true;
                 cbTypeSutDt.SelectedIndex = 0;
+                dtSutBeg.ValueChanged -= dtSut1_ValueChanged;
+                dtSutEnd.ValueChanged -= dtSut1_ValueChanged;
+                cbTypeSutDt.SelectedIndexChanged -= cbTypeSutDt_SelectedIndexChanged;
+                dtSutBeg.ValueChanged += dtSut1_ValueChanged;
+                dtSutEnd.ValueChanged += dtSut1_ValueChanged;
+                cbTypeSutDt.SelectedIndexChanged += cbTypeSutDt_SelectedIndexChanged;
             }
         }
 
