@@ -1038,7 +1038,7 @@ namespace ARM
             if (zgc.MasterPane.PaneList.Count > 0)
                 foreach (LineItem curve in zgc.MasterPane.PaneList[0].CurveList)
                 {
-                    curve.Line.Width=float.Parse((string)btLineIncreasePotr.Tag);
+                    curve.Line.Width=float.Parse((string)btLineIncreasePotr.Tag, System.Globalization.CultureInfo.InvariantCulture);
                     curve.Line.IsSmooth = mnGraphLineSmoothing.Checked;
                     if (mnGraphLineHisto.Checked)
                         curve.Line.StepType = ZedGraph.StepType.ForwardStep;
@@ -1380,7 +1380,7 @@ namespace ARM
         {
             float w;
             LineIncreaseDecrease(zedGrPotreb, true, true, out w);
-            btLineIncreasePotr.Tag = w.ToString();
+            btLineIncreasePotr.Tag = w.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void btLineIncreasePotr2_Click(object sender, EventArgs e)
@@ -1394,7 +1394,7 @@ namespace ARM
         {
             float w;
             LineIncreaseDecrease(zedGrPotreb, false, true, out w);
-            btLineIncreasePotr.Tag = w.ToString();
+            btLineIncreasePotr.Tag = w.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void btLineDecreasePotr2_Click(object sender, EventArgs e)
