@@ -80,10 +80,13 @@ namespace ARM
 
                 // Данные
                 var cellValuesArr = new object[dataGridView.RowCount, visibleColsCount];
-                // The array is indexed by row.Index over all grid rows. The range written below
-                // covers only the visible row count.
+                // The array is indexed by the position among visible rows only. The range written
+                // below covers the visible row count.
+                var visRow = -1;
                 foreach (DataGridViewRow row in dataGridView.Rows)
                 {
+                    if (!row.Visible) continue;
+                    visRow++;
                     int visCol = 0;
                     foreach (DataGridViewColumn col in dataGridView.Columns)
                     {
@@ -101,15 +104,15 @@ namespace ARM
                                     // null nor DBNull here. The number format is set with 0
                                     // decimals.
                                     if (row.Cells[col.Index].Value != null && row.Cells[col.Index].Value != DBNull.Value)
-                                        cellValuesArr[row.Index, visCol] = Convert.ToInt32(row.Cells[col.Index].Value);
-                                    ado.SetCellNumberFormat(4 + row.Index, 1 + col.Index - 1, 0);
+                                        cellValuesArr[visRow, visCol] = Convert.ToInt32(row.Cells[col.Index].Value);
+                                    ado.SetCellNumberFormat(4 + visRow, 1 + visCol, 0);
                                 }
                                 // Дробное число
                                 else if (row.Cells[col.Index].Value is double)
                                 {
                                     if (row.Cells[col.Index].Value != null && row.Cells[col.Index].Value != DBNull.Value)
-                                        cellValuesArr[row.Index, visCol] = Math.Round(Convert.ToDouble(row.Cells[col.Index].Value), Config.Instance.PrecisionAutoread);
-                                    ado.SetCellNumberFormat(4 + row.Index, 1 + col.Index - 1, Config.Instance.PrecisionGR);
+                                        cellValuesArr[visRow, visCol] = Math.Round(Convert.ToDouble(row.Cells[col.Index].Value), Config.Instance.PrecisionAutoread);
+                                    ado.SetCellNumberFormat(4 + visRow, 1 + visCol, Config.Instance.PrecisionGR);
                                 }
                                 // Дата или время
                                 else if (row.Cells[col.Index].Value is DateTime)
@@ -121,17 +124,17 @@ namespace ARM
                                         // day.month.year hour:minute with zero padding, e.g. day
                                         // 5, hour 9 and minute 3 give "05", "09" and "03". Other
                                         // dates use the short date form with no time.
-                                        cellValuesArr[row.Index, visCol] = String.Format("{0:D2}.{1:D2}.{2:D4} {3:D2}:{4:D2}", dDate.Day, dDate.Month, dDate.Year, dDate.Hour, dDate.Minute);
+                                        cellValuesArr[visRow, visCol] = String.Format("{0:D2}.{1:D2}.{2:D4} {3:D2}:{4:D2}", dDate.Day, dDate.Month, dDate.Year, dDate.Hour, dDate.Minute);
                                     }
                                     else
                                     {
-                                        cellValuesArr[row.Index, visCol] = dDate.ToShortDateString();
+                                        cellValuesArr[visRow, visCol] = dDate.ToShortDateString();
                                     }
                                 }
                                 // Строка
                                 else
                                 {
-                                    cellValuesArr[row.Index, visCol] = row.Cells[col.Index].Value;
+                                    cellValuesArr[visRow, visCol] = row.Cells[col.Index].Value;
                                 }
                                 visCol++;
                             }
