@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using MWControls;
 using ZedGraph;
@@ -447,6 +448,15 @@ ORDER BY gr.idfiders, gr.idzone, gr.day_val",
                                      end);
 
             var tbl = dm.ExecQryNE(qry);
+            if (tbl == null)
+            {
+                zedPM2.GraphPane.CurveList.Clear();
+                zedPM2.GraphPane.GraphObjList.Clear();
+                zedPM2.Refresh();
+                prbProgress.Visible = false;
+                Cursor.Current = crs;
+                return;
+            }
             var dict = new Dictionary<string, Pm2ChartData>();
             // The maximum is twice the row count because the bar advances once per row here and
             // once per series below.
@@ -502,7 +512,7 @@ ORDER BY gr.idfiders, gr.idzone, gr.day_val",
             var sIds = GetSelectedFiders();
             // The percent is turned into a fraction: 5 becomes 0.05. Against the nominal 50,
             // readings of 52.5 and above or 47.5 and below are then selected.
-            var deviation = Convert.ToDouble(nudDeviation.Value/100); // Смещение относительно нормального значения
+            var deviation = Convert.ToDouble(nudDeviation.Value/100).ToString(CultureInfo.InvariantCulture); // Смещение относительно нормального значения
             var sqlKoef = "1";
             string sqlFilter;
             switch (cbbParam.SelectedIndex)
@@ -514,9 +524,7 @@ ORDER BY gr.idfiders, gr.idzone, gr.day_val",
                               $"WHEN (q.idparam > 10 AND q.idparam < 14) THEN {MainVar.FuncPrefix}fgetfiderkoefu(f.idfiders, q.dt) WHEN q.idparam = 7 THEN 1 END";
                     var sqlKoefH = $"CASE WHEN (q.idparam > 7 AND q.idparam < 11) THEN {MainVar.FuncPrefix}fgetfiderkoefi(f.idfiders, q.dt) " +
                               $"WHEN (q.idparam > 10 AND q.idparam < 14) THEN {MainVar.FuncPrefix}fgetfiderkoefu(f.idfiders, q.dt) WHEN q.idparam = 7 THEN 1 END";
-                    var sqlKoefLimit = "1";
-                    if (chbUseKoef.Checked)
-                        sqlKoefLimit = "CASE WHEN (q.idparam > 7 AND q.idparam < 11) THEN k.ki_h " +
+                    var sqlKoefLimit = "CASE WHEN (q.idparam > 7 AND q.idparam < 11) THEN k.ki_h " +
                                        "WHEN (q.idparam > 10 AND q.idparam < 14) THEN k.ku_h " +
                                        "WHEN q.idparam = 7 THEN 50 END";
                     // For the parameters of the 11 to 13 range the value is multiplied by sqrt(3)
@@ -540,8 +548,8 @@ ORDER BY gr.idfiders, gr.idzone, gr.day_val",
                         sqlKoef = $"{MainVar.FuncPrefix}fgetfiderkoefu(f.idfiders, q.dt)"; 
                     var sqlKoefhAll = $"{MainVar.FuncPrefix}fgetfiderkoefu(f.idfiders, q.dt)";
                     sqlFilter = string.Format("{0} OR {1}",
-                    chbHigh.Checked ? $"q.val * {sqlKoefhAll} * {(chbLinear.Checked ? Math.Sqrt(3) : 1)} >= k.ku_h + k.ku_h * {deviation}" : "1 <> 1",
-                    chbLow.Checked ? $"q.val * {sqlKoefhAll} * {(chbLinear.Checked ? Math.Sqrt(3) : 1)} <= k.ku_h - k.ku_h * {deviation}" : "1 <> 1");
+                    chbHigh.Checked ? $"q.val * {sqlKoefhAll} * {(chbLinear.Checked ? Math.Sqrt(3).ToString(CultureInfo.InvariantCulture) : "1")} >= k.ku_h + k.ku_h * {deviation}" : "1 <> 1",
+                    chbLow.Checked ? $"q.val * {sqlKoefhAll} * {(chbLinear.Checked ? Math.Sqrt(3).ToString(CultureInfo.InvariantCulture) : "1")} <= k.ku_h - k.ku_h * {deviation}" : "1 <> 1");
                     // The limit columns are shown only when at least one bound is being checked.
                     grdLimitsAn.Columns["colKuH"].Visible = grdLimitsAn.Columns["colKuL"].Visible = chbHigh.Checked || chbLow.Checked;
                     grdLimitsAn.Columns["colKiH"].Visible = grdLimitsAn.Columns["colKiL"].Visible = false;
