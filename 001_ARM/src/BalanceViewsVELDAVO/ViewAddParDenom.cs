@@ -55,7 +55,7 @@ namespace BalanceViewsVELDAVO
                 this.grdValues.Columns[4].Visible = boolUser ? true : false;
             }
 
-            for (int i = 0; i < tblValues.Rows.Count; i++)
+            for (int i = 0; grdValues.DataSource != null && i < tblValues.Rows.Count; i++)
             {
                 // Runs after binding, so grid rows match table rows by index. The stored code in
                 // "val" is mapped to its reference entry, and the entry is shown in column 2.
@@ -179,6 +179,8 @@ namespace BalanceViewsVELDAVO
             var denoms = listVocDenom.Where(p => p.Val == grdValues[grdValues.Columns["val"].Index, e.RowIndex].Value.ToString()); 
             row.Cells[2].Value = denoms.FirstOrDefault();
         }
+        private DataRow _addedRow;
+
         private void btNew_Click(object sender, EventArgs e)
         {
             this._state = "NEW";
@@ -189,7 +191,7 @@ namespace BalanceViewsVELDAVO
             this.btCancel.Enabled = true;
             // Adding to the bound table raises RowsAdded synchronously, which sets _newRowIndex
             // before the check below.
-            this.tblValues.Rows.Add();
+            this._addedRow = this.tblValues.Rows.Add();
             if (this._newRowIndex != -1)
             {
                 this.grdValues.CurrentCell = this.grdValues[this.grdValues.Columns.GetFirstColumn(DataGridViewElementStates.Visible).Index, this._newRowIndex];
@@ -224,6 +226,7 @@ namespace BalanceViewsVELDAVO
                 return;
             }
             this._state = "POST";
+            this._addedRow = null;
             this.btPost.Enabled = false;
             this.btCancel.Enabled = false;
             this.btNew.Enabled = true;
@@ -240,11 +243,16 @@ namespace BalanceViewsVELDAVO
         {
             this.grdValues.CancelEdit();
             DataRow curRowDValues = ((DataRowView)this.grdValues.CurrentRow.DataBoundItem).Row;
-            // Only an edit of an existing row is rolled back here. A row added with New is not
-            // removed.
+            // An edit of an existing row is rolled back here. A row added with New and not yet
+            // committed is removed.
             if (this._state.Equals("EDIT"))
             {
                 curRowDValues.CancelEdit();
+            }
+            if (this._addedRow != null)
+            {
+                this._addedRow.Delete();
+                this._addedRow = null;
             }
             // Commits all pending changes in the table, so from here on they count as the original
             // values.
@@ -299,6 +307,7 @@ namespace BalanceViewsVELDAVO
                     return;
                 }
                 this._state = "VIEW";
+                this._addedRow = null;
                 this.btPost.Enabled = false;
                 this.btCancel.Enabled = false;
                 this.btNew.Enabled = true;
