@@ -1043,8 +1043,7 @@ namespace Common
             //Читаем файл в массив байтов
             try
             {
-                // If the file cannot be read, the error is swallowed and bytes stays null. The
-                // insert below then runs with a null array.
+                // If the file cannot be read, -1 is returned and nothing is inserted.
                 FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
                 bytes = new byte[fs.Length];
                 fs.Read(bytes, 0, Convert.ToInt32(fs.Length));
@@ -1052,7 +1051,7 @@ namespace Common
 
                 sha1 = ARM.MainVar.GetSha1(path);
             }
-            catch { }
+            catch { return -1; }
 
             // An id of -1 skips the insert, and -1 is returned unchanged.
             if (id != -1)
@@ -1078,7 +1077,7 @@ namespace Common
                             // hex text from Bytes2Hex, in quotes. Blob2File reads it back through
                             // HexToBytes, so both methods must keep the same format.
                             localDM.ExecCommand(s1, ("'" + Bytes2Hex(bytes) + "'"));
-                         }catch{}
+                         }catch{ return -1; }
                          }
                 }
 
