@@ -23,14 +23,14 @@ namespace Common
 		public byte[ ] Zones;
 
 		/// <summary>
-		/// Zones is created as a zero-filled array of the same length, not a copy of the input; the
-		/// input bytes go into Data as the first entries. A null argument throws.
+		/// Zones is created as a copy of the input of the same length; Data starts empty.
+		/// A null argument throws.
 		/// </summary>
 		public FiderDataEnergy_UPPD( byte[ ] zones )
 		{
 			Count = zones.Length;
-			Zones = new byte[ Count ];
-			Data = new ArrayList( zones );
+			Zones = zones.ToArray( );
+			Data = new ArrayList( Count );
 		}
 
 		public void AddData( FiderDataEnergy_UPPDRecord data )
