@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using ARM;
 
@@ -107,7 +108,7 @@ namespace Common
                     {
                         var s = koef.Split('/');
                         isObjectsBySort = Convert.ToBoolean(s[0]);
-                        koefval = Convert.ToDecimal(s[1]);
+                        koefval = Convert.ToDecimal(s[1], CultureInfo.InvariantCulture);
                         okrval = Convert.ToInt16(s[2]);
                     }
                     // A separate isObjectsBySort entry overrides the DOPPARAMS flag. If it is
@@ -197,7 +198,7 @@ namespace Common
                 {
                     // In per-object mode each selected id becomes its own entry, and therefore its
                     // own query and layout slot.
-                    string[] temp = voc_gid == 1 ? report.selFiders.Split(',') : report.selGroups.Split(',');
+                    string[] temp = voc_gid == 1 ? (report.selFiders ?? "-1").Split(',') : (report.selGroups ?? "-1").Split(',');
                     foreach (string t in temp)
                     {
                         v.Add(t);
