@@ -242,7 +242,7 @@ namespace Common
 
         public bool DeleteOldFromDB()
         {
-            return DeleteOldFromDB(taskType, TaskId, null);
+            return DeleteOldFromDB(taskType, TaskId, dm);
         }
 
         List<LogRecord> GetRecords(DateTime dt)
