@@ -135,7 +135,7 @@ ORDER BY dr, ind",
                             f.Koef = fider.Koef;
 
                             //Заполняем основное тело.
-                            int localH25Ind = drIndCount;
+                            int localH25Ind = integration == 15 ? drIndCount / 2 : drIndCount;
                             // Rows come ordered by dr then ind, so each direction reads one
                             // contiguous run; localIndWithH25 is kept between directions so the
                             // next one starts where this one stopped. A direction with no rows at
@@ -201,10 +201,9 @@ ORDER BY dr, ind",
                                         // shift the second.
                                         RoundProcessing(task.RoundingType, task.RoundingPlace, ref sumtails, ref f.Val[realInd * 2].Val);
                                         RoundProcessing(task.RoundingType, task.RoundingPlace, ref sumtails, ref f.Val[realInd * 2 + 1].Val);
-                                        // The sum takes the unscaled, unrounded row value here,
-                                        // while the other integrations add the scaled and rounded
-                                        // slot value.
-                                        f.SumVal += val;
+                                        // The sum takes the scaled and rounded slot values, as
+                                        // the other integrations do.
+                                        f.SumVal += f.Val[realInd * 2].Val + f.Val[realInd * 2 + 1].Val;
                                         f.Val[realInd * 2 + 1].DataPresent = f.Val[realInd * 2].DataPresent = true;
                                         f.Val[realInd * 2].RCode = f.Val[realInd * 2 + 1].RCode = Convert.ToInt32(rowsAll[i]["rcode"]);
                                     }
@@ -287,6 +286,11 @@ ORDER BY dr, ind",
                             // rewrite f.Dr.
                             if(fider.FiderType == MainVar.FiderAccTypes.Calculated || IsDrQdUsed(fider.FiderId, date, localDrMask, localQuadrantMask, f.Dr, fider.drMeter) && MaskDirection(localDrMask, ref f.Dr))
                                 lst.Add(f);
+                        }
+                        else
+                        {
+                            while (localIndWithH25 < rowsAll.Count && dr == Convert.ToInt32(rowsAll[localIndWithH25]["dr"]))
+                                localIndWithH25++;
                         }
                     }
                 }
