@@ -143,8 +143,8 @@ namespace Common
                         {
                             // Consistency break control
                             int dev = int.Parse(drWFinder["Ind"].ToString());
-                            // A mismatch logs a gap at the found ind; Cnt stays, so every later
-                            // row also mismatches and is counted once more.
+                            // A mismatch logs a gap at the found ind; on a forward gap the skipped
+                            // slots are counted and Cnt moves past the found ind.
                             if (Cnt != dev)
                             {
                                 // Report gap in the values found for the group
@@ -161,7 +161,9 @@ namespace Common
                                                    MainVar.DirectionToStr(WrongDirection),
                                                    inDate.ToString("d"),
                                                    dev);
-                                DataProblemsCount++;
+                                DataProblemsCount += dev > Cnt ? dev - Cnt : 1;
+                                if (dev > Cnt)
+                                    Cnt = dev + 1;
                             }
                             else
                                 Cnt++;
