@@ -531,7 +531,7 @@ ORDER BY r.isdone, r.idrequest",
 						// the matching original item.
 						foreach (FiderGrInfo f in originalGraphData)
 						{
-							if (f.FiderId == item.FiderId && f.Dr == item.Dr)
+							if (f.FiderId == item.FiderId && (f.Dr == item.Dr || (item.Dr == -1 && f.Dr <= 0)))
 							{
 								item.FiderTypeCalc = f.FiderTypeCalc;
 								item.FiderType = f.FiderType;
@@ -684,7 +684,7 @@ WHERE s.idschet = {0}fgetidschet({1}, null) AND s.idsubtypeschet = t.idsubtype",
 				{
 					// OBJECT_ID yields NULL for a missing table and COL_LENGTH for a missing
 					// column; both count as not existing.
-					return MainVar.localDM.GetNumberNE(string.IsNullOrEmpty(field) ? "SELECT OBJECT_ID('{0}.{1}', 'U')" : "SELECT COL_LENGTH('{0}{1}', '{2}')", MainVar.FuncPrefix, table, field) > 0;
+					return MainVar.localDM.GetNumberNE(string.IsNullOrEmpty(field) ? "SELECT OBJECT_ID('{0}{1}', 'U')" : "SELECT COL_LENGTH('{0}{1}', '{2}')", MainVar.FuncPrefix, table, field) > 0;
 				}
 				else
 				{
