@@ -214,6 +214,10 @@ namespace Common
 							UseSufix = di.UseSufix,
 							Koef = di.Koef
 						};
+						while (num < list2.Count && di.FiderType == MainVar.FiderAccTypes.Calculated && !di.Drs.Contains(Convert.ToInt32(list2[num]["dr"].ToString())))
+						{
+							num++;
+						}
 						if (num < list2.Count)
 						{
 							DataRow dataRow = list2[num];
