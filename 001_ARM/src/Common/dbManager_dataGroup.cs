@@ -305,18 +305,18 @@ namespace Common
 			}
 
 			// ExecQryNE's result is used without a null check. In onOff mode the SELECT has no dt,
-			// info or event2 columns, yet the mapping reads them.
+			// info or event2 columns, so the mapping reads them only when they are present.
 			DataTable dt = dm.ExecQryNE(query);
 
 			var results = dt.Rows.Cast<DataRow>().Select(r => new
 			{
 				FiderId = Convert.ToInt32(r["idfiders"]),
-				Dt = Convert.ToDateTime(r["dt"]),
+				Dt = r.Table.Columns.Contains("dt") ? Convert.ToDateTime(r["dt"]) : date,
 				Sob = Convert.ToInt32(r["idsob"]),
 				Duration = Convert.ToInt32(r["duration"]),
 				Info1 = Convert.ToInt32(r["info1"]),
-				Event2 = Convert.ToInt32(r["event2"]),
-				Info = r["info"].ToString(),
+				Event2 = r.Table.Columns.Contains("event2") ? Convert.ToInt32(r["event2"]) : -1,
+				Info = r.Table.Columns.Contains("info") ? r["info"].ToString() : string.Empty,
 				Descr = r["descr"].ToString(),
 				Tpsob = Convert.ToInt32(r["tpsob"])
 			});
@@ -325,8 +325,7 @@ namespace Common
 			{
 				FiderGrInfo fgi = new FiderGrInfo();
 				// Only a fider whose summation period contains the event time fills the record.
-				// When none matches, the record keeps its defaults, and EICCode is hashed before
-				// it is assigned here.
+				// When none matches, the record keeps its defaults.
 				fiders.ToList().ForEach(f =>
 				{
 					FiderInfo fi = f;
@@ -342,7 +341,7 @@ namespace Common
 
 						fgi.Grouping = new Dictionary<string, int>(fi.Grouping)
 						{
-							{ "Dr", fgi.Dr }, { "body", 0 }, { "Dt", date.GetHashCode() }, { "EIC", fgi.EICCode.GetHashCode() }
+							{ "Dr", fgi.Dr }, { "body", 0 }, { "Dt", date.GetHashCode() }, { "EIC", fi.EICcode.GetHashCode() }
 						};
 
 						fgi.AddParams = GetAddFiderParams(fi.Grouping.Keys, addParams, fgi.Grouping.Where(g => !NotGetGroupings.Contains(g.Key)).Select(g => g.Value), date, fi.Grouping.TryGetValue("POSTACH", out Int32 numPostach)
