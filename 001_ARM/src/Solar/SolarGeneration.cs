@@ -219,6 +219,10 @@ namespace Solar
         /// Базовые дневные коэффициенты
         /// </summary>
         private static double[] dayCoeff = null;
+        /// <summary>
+        /// Базовые полиномиальные коэффициенты
+        /// </summary>
+        private static double[] polinomCoeff = null;
         #endregion
         /// <summary>
         /// Константа для перевода из градусов в радианы
@@ -317,20 +321,19 @@ namespace Solar
                             if (i >= 334 && i < 365)
                                 dayCoeff[i] = 0.73;
                         }
-                        // DayOfYear runs from 1 to 366 and is used directly as the index. Index
-                        // 365 therefore serves the last day of a leap year and takes the value of
-                        // the day before.
+                        // DayOfYear runs from 1 to 366 and is used directly as the index; day 366
+                        // is kept at index 365, which takes the value of the day before.
                         dayCoeff[365] = dayCoeff[364];
                     }
-                    return dayCoeff[dt.DayOfYear];
+                    return dayCoeff[Math.Min(dt.DayOfYear, 365)];
                 case eCoeffMethod.SinFunc:
                     // 0.0302640846… is about 2π/207.6, giving one sine period per that many days.
                     // The result stays within 0.85 ± 1/5.1, that is about 0.654..1.046.
                     return Math.Sin(0.030264084679589544 * (178 + dt.DayOfYear)) / 5.1 + 0.85;
                 case eCoeffMethod.Polinom:
-                    if (dayCoeff == null)
+                    if (polinomCoeff == null)
                     {
-                        dayCoeff = new double[366];
+                        polinomCoeff = new double[366];
                         for (int i = 0; i < 365; i++)
                         {
                             double x = 1 + 6.0 / 183.0 * i;
@@ -339,15 +342,15 @@ namespace Solar
                             int di = i + 15;
                             if (di > 365)
                                 di -= 366;
-                            dayCoeff[di] = -7e-8 * Math.Pow(x, 8) + 3.89e-6 * Math.Pow(x, 7) - 6.899e-5 * Math.Pow(x, 6) +
+                            polinomCoeff[di] = -7e-8 * Math.Pow(x, 8) + 3.89e-6 * Math.Pow(x, 7) - 6.899e-5 * Math.Pow(x, 6) +
                                 0.00047736 * Math.Pow(x, 5) - 0.00281285 * Math.Pow(x, 4) + 0.0456259 * Math.Pow(x, 3) -
                                 0.38849471 * Math.Pow(x, 2) + 1.19192282 * x - 0.14615385;
                         }
                         // No loop step writes index 14, because di covers only 15..365 and 0..13.
                         // Index 14 therefore takes its neighbour's value.
-                        dayCoeff[14] = dayCoeff[15];
+                        polinomCoeff[14] = polinomCoeff[15];
                     }
-                    return dayCoeff[dt.DayOfYear];
+                    return polinomCoeff[Math.Min(dt.DayOfYear, 365)];
                 default:
                     return 1;
             }
@@ -651,7 +654,7 @@ namespace Solar
                         rd = dm.Select(string.Format(
                         "select dt,{6}/{4} from {5} where idfiders={0} and dt>={1} and dt<{2} and dr={3} order by dt",
                         fidWeather, MainVar.DateToDateTimeFormat(dt.Date.AddHours(timeDx)),
-                        MainVar.DateToDateTimeFormat(dt.Date.AddDays(1).AddHours(timeDx)), metodParam, maxCoeff, grTbl, grVal));
+                        MainVar.DateToDateTimeFormat(dt.Date.AddDays(1).AddHours(timeDx)), metodParam, maxCoeff.ToString(System.Globalization.CultureInfo.InvariantCulture), grTbl, grVal));
                     }
                     var cloudsRd = new List<CloudsData>();
                     while (rd.Read())
