@@ -119,7 +119,7 @@ namespace ecReport
 		{
             // Takes the largest object count among the report's parameters whose group has voc_gid
             // 1. When none have objects, the row count of t_fiders is used instead.
-            int count = localDM.GetNumber("select coalesce(max(cnt), 0) as cnt from (select count(*) as cnt from rep_paramlist, rep_param, rep_vocab, rep_object where pl_pid=p_id and p_gid=voc_id and voc_gid=1 and pl_rid={0} and pl_id=o_plid group by pl_id) t", reportId);
+            int count = localDM.GetNumber("select coalesce(max(cnt), 0) as cnt from (select count(*) as cnt from rep_paramlist, rep_param, rep_vocab, rep_object where paramRef=p_id and p_gid=voc_id and voc_gid=1 and reportRef={0} and paramListId=o_plid group by paramListId) t", reportId);
             if (count == 0)
             {
                 count = localDM.GetNumber("select count(*) as cnt from t_fiders", new object[0]);
