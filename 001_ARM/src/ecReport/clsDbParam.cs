@@ -538,7 +538,7 @@ namespace ecReport
         curGLength++;
       }
       groupCount = gCount;
-      maxGroupLength = mGLength;
+      maxGroupLength = Math.Max( mGLength, curGLength );
     }
 
     private void PrepareTemplate()
