@@ -182,7 +182,8 @@ namespace ecServicesManager
                     // The short wait gives the service time to leave its previous state before the
                     // pending-state poll starts.
                     System.Threading.Thread.Sleep(300);
-                    while (srv.Status == ServiceControllerStatus.StartPending) { System.Threading.Thread.Sleep(100); }
+                    srv.Refresh();
+                    while (srv.Status == ServiceControllerStatus.StartPending) { System.Threading.Thread.Sleep(100); srv.Refresh(); }
                     if (srv.Status == status) { err = null; return true; }
                     else { err = "Can't start, status=" + srv.Status.ToString(); return false; }
  
@@ -190,14 +191,16 @@ namespace ecServicesManager
                     if (srv.Status == status) { err = null; return true; }
                     srv.Stop();
                     System.Threading.Thread.Sleep(300);
-                    while (srv.Status == ServiceControllerStatus.StopPending) { System.Threading.Thread.Sleep(100); }
+                    srv.Refresh();
+                    while (srv.Status == ServiceControllerStatus.StopPending) { System.Threading.Thread.Sleep(100); srv.Refresh(); }
                     if (srv.Status == status) { err = null; return true; }
                     else { err = "Can't stop, status=" + srv.Status.ToString(); return false; }
 
                 case ServiceControllerStatus.Paused:
                     if (srv.Status == status) { err = null; return true; }
                     srv.Pause();
-                    while (srv.Status == ServiceControllerStatus.PausePending) { System.Threading.Thread.Sleep(50); }
+                    srv.Refresh();
+                    while (srv.Status == ServiceControllerStatus.PausePending) { System.Threading.Thread.Sleep(50); srv.Refresh(); }
                     if (srv.Status == status) { err = null; return true; }
                     else { err = "Can't pause, status=" + srv.Status.ToString(); return false; }
 
@@ -335,7 +338,7 @@ namespace ecServicesManager
                 int ind1 = confData.IndexOf('>', ind0 + 2 + pName.Length);
                 if (ind1 > 0)
                 {
-                    return confData.Replace(confData.Substring(ind0, ind1 - ind0), "<" + pName + ">" + pVal + "</" + pName + ">");
+                    return confData.Replace(confData.Substring(ind0, ind1 - ind0 + 1), "<" + pName + ">" + pVal + "</" + pName + ">");
                 }
             }
             return confData;
