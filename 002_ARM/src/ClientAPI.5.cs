@@ -47,17 +47,18 @@ namespace ARM
                             int measunit = Int32.Parse(bits[1]);
                             int chan = Int32.Parse(bits[2]);
                             lp.dr = (sbyte)(measunit == 15 ? 1 : measunit);
+                            DateTime dtLp = dtCent;
                             if (chan == 8)
                                 lp.valp = val / tokW;
                             else
                             {
                                 lp.val = val / tokW;
-                                dtCent = dtCent.AddMinutes(-ch.period);
+                                dtLp = dtCent.AddMinutes(-ch.period);
                             }
-                            lp.dt = dtCent;
+                            lp.dt = dtLp;
                             // One-based slot within the day: a 30-minute period at 10:30 gives 630
                             // / 30 + 1 = 22.
-                            lp.ind = (short)((dtCent.Hour * 60 + dtCent.Minute) / raw + 1);
+                            lp.ind = (short)((dtLp.Hour * 60 + dtLp.Minute) / raw + 1);
                             lp.rcode = cLimit;
                             plist.Add(lp);
                         }
