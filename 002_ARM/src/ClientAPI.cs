@@ -250,7 +250,8 @@ OBIS_CODES
 
         string s;
         dynamic r = null;
-        string body = ("{'name': '" + userpwds[0] + "', 'password': '" + userpwds[1] + "'}").Replace('\'', '"');
+        string body = JsonConvert.SerializeObject(new { name = userpwds[0], password = userpwds[1] },
+          new JsonSerializerSettings { StringEscapeHandling = StringEscapeHandling.EscapeHtml });
 
         if (SendRequest(apiUrl, "login", cPOST, body, out s, true))
         {
