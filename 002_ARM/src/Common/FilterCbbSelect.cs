@@ -70,7 +70,7 @@ namespace ARM.Common
                 {
                     this.cbFilter.SelectedValue = 0;
                     if (this.SelectedIndex == -1 && ItemsCount >= 2)
-                        this.SelectedIndex = 1;
+                        this.cbFilter.SelectedIndex = 1;
                 }
                 cbFilter.TextChanged += cbFilter_TextChanged;
             }
@@ -217,7 +217,7 @@ namespace ARM.Common
             // Cleared so SelectedIndexChanged raised by the rebinding below does not reach the
             // host handler until the user commits a choice.
             this.SelectionChangeCommitted = false;
-            filterTextStart = this.cbFilter.Text.Trim();
+            filterTextStart = this.cbFilter.Text;
             filterText = this.cbFilter.Text.Replace("'", "''").Trim();
             StringBuilder likeText = new StringBuilder();
             foreach (char c in filterText)
@@ -242,7 +242,7 @@ namespace ARM.Common
                 this.cbFilter.DroppedDown = true;
                 this.cbFilter.DataSource = this.tblFilter;
                 this.cbFilter.Text = filterTextStart;
-                this.cbFilter.SelectionStart = filterText.Length;
+                this.cbFilter.SelectionStart = filterTextStart.Length;
                 this.cbFilter.SelectionLength = 0;
                 Cursor.Current = Cursors.Default;
             }
@@ -265,10 +265,12 @@ namespace ARM.Common
             // handler is attached to both this control and the combo.
             if (this.cbFilter.Text.Trim().Length > 0 && this.cbFilter.SelectedIndex == -1)
             {
+                this.cbFilter.TextChanged -= cbFilter_TextChanged;
                 this.cbFilter.DisplayMember = this.strDisplayMember;
                 this.cbFilter.ValueMember = this.strValueMember;
                 this.cbFilter.DataSource = this.tblInit;
                 this.cbFilter.Text = string.Empty;
+                this.cbFilter.TextChanged += cbFilter_TextChanged;
             }
         }
 
