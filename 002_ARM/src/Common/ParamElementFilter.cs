@@ -123,8 +123,8 @@ namespace ARM.Common
                     return "::timestamp " + cbOperator.Text + " " + (UseRegistr ? cond : cond.ToLower());
                 else if (param.ParamType == 'S')
                     return cbOperator.Text.Replace("IN", "SIMILAR TO").Replace("NOT IN", "NOT SIMILAR TO") + " " + (UseRegistr ? cond : cond.ToLower());
-                else if ((param.ParamType == 'B' && cbOperator.Text == "IN") ||
-                    cbOperator.Text == "NOT IN")
+                else if (IsInMode &&
+                    !(param.ParamType == 'I' && !String.IsNullOrEmpty(param.VocabSql)))
                     return cbOperator.Text + " (" + cond + ")";
                 else
                     return cbOperator.Text + " " + (UseRegistr ? cond : cond.ToLower());
