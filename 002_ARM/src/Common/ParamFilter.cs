@@ -198,7 +198,6 @@ namespace ARM.Common
                 List<ParamElementFilter> _items2 = _items.OrderBy(o => o.SelectedParam == null ? 100 : o.SelectedParam.sort).ToList();
                 foreach (var itm in _items2)
                 {
-                    wr = "";
                     var param = itm.SelectedParam;
                     if (param != null)
                     {
@@ -308,6 +307,8 @@ namespace ARM.Common
                             else if (name == "uotype")
                             {
                                 psfx1 = "";
+
+                                itm.UseRegistr = true;
 
                                 if (cnd.Equals("= 1"))
                                     cnd = "IN (1,2)";
