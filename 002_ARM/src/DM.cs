@@ -68,8 +68,11 @@ namespace ARM
 
         public DM(IDbConnection _DBCon)
         {
-            this.DBCon = _DBCon;
             Init(MainVar.CommandTimeout);
+            this.DBCon = _DBCon;
+            DBAdap.SelectCommand.Connection = DBCon;
+            NonQryComm.Connection = DBCon;
+            StoredProc.Connection = DBCon;
         }
 
         private void Init(int defaultTimeout)
@@ -261,7 +264,7 @@ namespace ARM
         {
             if (Tran != null)
             {
-                try { Tran.Commit(); } catch { }
+                try { Tran.Commit(); } catch { Tran.Dispose(); throw; }
                 Tran.Dispose();
             }
         }
@@ -772,7 +775,7 @@ namespace ARM
             if (inIsManual)
                 return ret;
 
-            if (ret == -1)
+            if (ret == int.MinValue)
                 throw new Exception(ARM.Properties.CommonResource.dmNoDBConnecting);
 
             return ret;
@@ -805,7 +808,7 @@ namespace ARM
                     return -1;
                 }
             }
-            if (res.ToString() == "")
+            if (res == null || res.ToString() == "")
                 return 0;
             else
                 return float.Parse(res.ToString());
@@ -1859,7 +1862,7 @@ namespace ARM
                 }
                 else if (MainVar.cDB_TYPE == "MS")
                 {
-                    OleDbCommand command = new OleDbCommand(string.Format(sql, "?"), DBCon as OleDbConnection);
+                    OleDbCommand command = new OleDbCommand(string.Format(sql, "?", name), DBCon as OleDbConnection);
                     OleDbParameter param = new OleDbParameter("@BLOBData", OleDbType.LongVarBinary, bytes.Length, ParameterDirection.Input, false, 0, 0, null, DataRowVersion.Current, bytes);
                     command.Parameters.Add(param);
 
@@ -1898,13 +1901,22 @@ namespace ARM
                 }
                 catch { return -1; }
 
+                if (data == null)
+                    return -1;
+
                 try
                 {
-                    FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write);
-                    stream.Write(data, 0, data.Length);
-                    stream.Close();
+                    using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write))
+                    {
+                        stream.Write(data, 0, data.Length);
+                        stream.Close();
+                    }
                 }
-                catch { return -1; }
+                catch
+                {
+                    try { File.Delete(path); } catch { }
+                    return -1;
+                }
             }
             return 0;
         }
@@ -2210,6 +2222,9 @@ namespace ARM
                         retSeqId = GetNumberNE("SELECT NEXT VALUE FOR {0}{1}", MainVar.FuncPrefix, seqName);
                     else if (MainVar.cDB_TYPE == "ORA")
                         retSeqId = GetNumberNE("SELECT {0}.nextval FROM dual", seqName);
+
+                    if (retSeqId == int.MinValue)
+                        break;
                 }
 
                 if (retSeqId <= 0)
