@@ -31,7 +31,7 @@ namespace ARM
             UpdNum = 0;
             DelNum = 0;
             InsStr =
-                "INSERT INTO t_report_tabs (tab_id, tab_name, tab_show_dtbegin, tab_show_dtend, tab_show_dr, tab_active, tab_drs, tab_show_time) VALUES ({0}, '{1}', {2}, {3}, {4}, {5}, '1', '0')";
+                "INSERT INTO t_report_tabs (tab_id, tab_name, tab_show_dtbegin, tab_show_dtend, tab_show_time, tab_show_dr, tab_active, tab_drs) VALUES ({0}, '{1}', {2}, {3}, {4}, {5}, {6}, '1')";
             UpdStr =
                 "UPDATE t_report_tabs SET tab_name = '{1}', tab_show_dtbegin = {2}, tab_show_dtend = {3}, tab_show_time = {4}, tab_show_dr = {5}, tab_active = {6}  WHERE tab_id = {0}";
             DelStr = "DELETE FROM t_report_tabs WHERE tab_id = {0}";
