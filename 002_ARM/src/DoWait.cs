@@ -131,7 +131,10 @@ namespace ARM
             {
                 try
                 {
-                    Invoke(new MethodInvoker(Close));
+                    while (!IsHandleCreated && thread.IsAlive)
+                        System.Threading.Thread.Sleep(10);
+                    if (IsHandleCreated)
+                        Invoke(new MethodInvoker(Close));
                     System.Threading.Thread.Sleep(300);
                 }
                 catch (Exception Err)
