@@ -646,6 +646,11 @@ namespace ARM
             // The meter in effect for this fider at dt is found through fgetidschet. An empty or
             // null result makes int.Parse throw to the caller.
             string res = dm.GetString(false, "select idtypeschet from t_schet where idschet={0}fgetidschet({1},'{2}')", MainVar.FuncPrefix, FiderId, dt.ToString(MainVar.cDTime));
+            if ((LastFiderId != FiderId) || (LastDt != dt))
+            {
+                LastMeterSerial = double.NaN;
+                LastMeterTypeName = String.Empty;
+            }
             LastFiderId = FiderId;
             LastMeterTypeId = int.Parse(res);
             LastDt = dt;
@@ -1071,7 +1076,7 @@ namespace ARM
                 // A missing or non-numeric year, quarter or interval makes a Parse call throw, and
                 // the result is DateTime.MinValue.
                 DateTime dt = new DateTime(int.Parse(sYear), 1, 1);
-                dt = dt.AddMonths(int.Parse(sQuarter) * 4);
+                dt = dt.AddMonths(int.Parse(sQuarter) * 3);
                 dt = dt.AddYears(int.Parse(sInterval));
                 return dt.AddSeconds(1);
             }
