@@ -92,7 +92,7 @@ namespace ARM
                 //если это UTILS
                 if (AppDomain.CurrentDomain.BaseDirectory.ToUpper().EndsWith(Path.DirectorySeparatorChar + "UTILS" + Path.DirectorySeparatorChar))
                     if (!File.Exists(path))
-                        path = Path.Combine(Directory.GetParent(AppDomain.CurrentDomain.BaseDirectory).FullName, "global.cfg");
+                        path = Path.Combine(Directory.GetParent(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)).FullName, "global.cfg");
             }
             catch { }
             return path;
