@@ -159,7 +159,7 @@ namespace ARM
                     {
                         string line = SR.ReadLine();
 
-                        if (SR.EndOfStream)
+                        if (line == null)
                             break;
                         if (line == null || line.Trim().Length == 0)
                             continue;
