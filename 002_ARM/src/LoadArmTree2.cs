@@ -19,7 +19,8 @@ namespace ARM
 			}
 			if (param.onlyUseManual)
 			{
-				sql += ",'1' as UseManual";
+				sql += ", np.paramval as UseManual";
+				join += " LEFT JOIN t_nodeparam np ON np.idnode=t.idnode and np.paramdenom='USE_MANUAL'";
 			}
 			if (MainVar.CompareVersionDB("5.0.0") > 0)
 			{
