@@ -430,8 +430,11 @@ namespace ARM
                 {
                     var i2 = ilConfTree.Images.IndexOfKey(TypeDenom + "_CHK");
                     string key2 = string.Format("{0}_CHK_{1}_{2}", TypeDenom, NameTypeSchet, isDel);
-                    if ( i2 > 0 && !GetNumImage_cache.ContainsKey(key2) )
+                    if ( i2 >= 0 && !GetNumImage_cache.ContainsKey(key2) )
+                    {
                         GetNumImage_cache.Add(key2, i2);
+                        i = i2;
+                    }
                 }
                 if ( !GetNumImage_cache.ContainsKey(key) )
                     GetNumImage_cache.Add(key, i);
