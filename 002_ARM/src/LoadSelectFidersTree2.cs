@@ -121,7 +121,7 @@ where paramname = 'BILLING_SERIAL') b on (t.objref = b.idfiders) where 1=1 {0} "
             if (MainVar.UserInfo.UzelFullListStr != "0")
             {
                 if (MainVar.UserInfo.UseFunc && Config.Instance.DB_TYPE == "PG" &&
-                    (MainVar.UserInfo.UzelList != "" || MainVar.UserInfo.UzelList != "0"))
+                    (MainVar.UserInfo.UzelList != "" && MainVar.UserInfo.UzelList != "0"))
                 {
                     fdrs = string.Format(" and t.idNode in (select nodetree2('{0}',0)) ",
                                          sqlLiteral(MainVar.UserInfo.UzelList));
