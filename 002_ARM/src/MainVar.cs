@@ -1328,7 +1328,7 @@ namespace ARM
                 return DateToDateTimeFormat((DateTime)o);
             if (IsDecimal(o))
                 return o.ToString().Replace(",", ".");
-            return "'" + o + "'";
+            return "'" + o.ToString().Replace("'", "''") + "'";
         }
 
         public static string FormatValueV3(object o)
@@ -1671,7 +1671,7 @@ namespace ARM
             if (st.Length == 0)
                 return "";
             string s = "";
-            for (int i = 0; i < st.Length - 1; i++)
+            for (int i = 0; i < st.Length; i++)
             {
                 if (st[i] == ' ')
                     break;
@@ -1686,7 +1686,7 @@ namespace ARM
             if (st.Length == 0)
                 return "";
             string s = "";
-            for (int i = st.Length - 1; i > 0; i--)
+            for (int i = st.Length - 1; i >= 0; i--)
             {
                 if (st[i] == ' ')
                     break;
@@ -1901,7 +1901,7 @@ namespace ARM
 
         public static void SetLanguage(string lang)
         {
-            ILanguageTemplate currentLang = Languages.List.Find(delegate (ILanguageTemplate element) { return element.ISOCode == Config.Instance.activeLanguage; });
+            ILanguageTemplate currentLang = Languages.List.Find(delegate (ILanguageTemplate element) { return element.ISOCode == lang; });
             if (currentLang == null)
             {
                 // Ставим английский, если язык-по умолчанию не найден
