@@ -504,9 +504,10 @@ namespace ARM
         private void clcDr_SelectChanged(object sender, EventArgs e)
         {
             strDr = clcDr.GetChannelsStr;
+            strDr_old = Config.Instance.clcDr;
             if((strDr!=strDr_old)&&(strDr_old!="0"))
             { 
-                strDr = strDr.Replace(strDr_old, "");        
+                strDr = string.Join(",", strDr.Split(',').Except(strDr_old.Split(',')));        
                 strDr = strDr.Replace(",", "");
             }
             Config.Instance.clcDr = strDr;
@@ -514,8 +515,8 @@ namespace ARM
             // ChannelsSelect for it, this handler is not re-entered.
             clcDr.ChannelsSelect -= new EventHandler(clcDr_SelectChanged);
             clcDr.SetChannelsStr = strDr;
-            // strDr_old is shared by all four channel handlers, so it holds the last value set
-            // through any of them.
+            // strDr_old is shared by all four channel handlers, so each handler first reloads it
+            // from its own list's saved value.
             strDr_old = strDr;
             clcDr.ChannelsSelect += new EventHandler(clcDr_SelectChanged);
             RefreshGridData();
@@ -528,9 +529,10 @@ namespace ARM
         private void clcDr30_SelectChanged(object sender, EventArgs e)
         {
             strDr = clcDr30.GetChannelsStr;
+            strDr_old = Config.Instance.clcDr30;
             if ((strDr != strDr_old) && (strDr_old != "0"))
             {
-                strDr = strDr.Replace(strDr_old, "");
+                strDr = string.Join(",", strDr.Split(',').Except(strDr_old.Split(',')));
                 strDr = strDr.Replace(",", "");
             }
             Config.Instance.clcDr30 = strDr;
@@ -547,9 +549,10 @@ namespace ARM
         private void clcDrPotr_SelectChanged(object sender, EventArgs e)
         {
             strDr = clcDrPotr.GetChannelsStr;
+            strDr_old = Config.Instance.clcDrPotr;
             if ((strDr != strDr_old) && (strDr_old != "0"))
             {
-                strDr = strDr.Replace(strDr_old, "");
+                strDr = string.Join(",", strDr.Split(',').Except(strDr_old.Split(',')));
                 strDr = strDr.Replace(",", "");
             }
             Config.Instance.clcDrPotr = strDr;
@@ -566,9 +569,10 @@ namespace ARM
         private void clcDrTn_SelectChanged(object sender, EventArgs e)
         {
             strDr = clcDrTn.GetChannelsStr;
+            strDr_old = Config.Instance.clcDrTn;
             if ((strDr != strDr_old) && (strDr_old != "0"))
             {
-                strDr = strDr.Replace(strDr_old, "");
+                strDr = string.Join(",", strDr.Split(',').Except(strDr_old.Split(',')));
                 strDr = strDr.Replace(",", "");
             }
             Config.Instance.clcDrTn = strDr;
