@@ -105,7 +105,7 @@ namespace ARM
 									return;
 								// The dr range -4..10 is shifted by the selected source type
 								// value. With a value of 20 the query reads dr 16..30, and the
-								// modulo below maps such a dr back, for example 21 % 20 = 1.
+								// subtraction below maps such a dr back, for example 21 - 20 = 1.
 								int channel = -4 + (grbSourceTypePokaz.Visible ? Convert.ToInt32(cbbSourceTypePokaz.SelectedValue) : 0);
 								int channelMax = 10 + (grbSourceTypePokaz.Visible ? Convert.ToInt32(cbbSourceTypePokaz.SelectedValue) : 0);
 								sql = string.Format("SELECT idfiders, dr, zn1, zn2, zn3, zn4, rcode FROM d_autoread WHERE rcode is not null and idfiders = {0} AND dt = {1} and dr>={2} and dr <={3}  ORDER BY idfiders, dt, dr",
@@ -119,7 +119,7 @@ namespace ARM
 										int dr = Convert.ToInt32(row["dr"]);
 										if (cbbSourceTypePokaz.SelectedIndex > 0)
 										{
-											dr = dr % (grbSourceTypePokaz.Visible ? Convert.ToInt32(cbbSourceTypePokaz.SelectedValue) : 1);
+											dr = dr - (grbSourceTypePokaz.Visible ? Convert.ToInt32(cbbSourceTypePokaz.SelectedValue) : 0);
 										}
 										// Adds empty rows (code 107, no values) for every expected
 										// direction before this dr. GetNeedDr may skip directions,
@@ -136,9 +136,9 @@ namespace ARM
 												gridAuto[8, lastRow].Value = 107;
 												needDir++;
 												needDir = GetNeedDr(needDir, groupIntervalSeconds);
+												lastRow++;
 												if (needDir == 0)
 													break;
-												lastRow++;
 												if (needDir > 4) break;
 											}
 										// The next expected direction wraps back to 1 after 4.
