@@ -414,7 +414,7 @@ namespace ARM
               valEIC = valIter[1, 5]?.ToString();
               if (!string.IsNullOrEmpty(valEIC) && valEIC.Length >= 6)
               {
-                int dr = drList[valEIC];
+                drList.TryGetValue(valEIC, out int dr);
                 if (dr != 0)
                 {
                   object valVal = valIter[1, 9]?.ToString();
@@ -528,7 +528,7 @@ namespace ARM
                 }
               }
 
-              if (!drList.ContainsKey(valIter[1, offset]?.ToString()))
+              if (!drList.ContainsKey(valIter[1, offset]?.ToString() ?? ""))
                 errors.Add(string.Format(Properties.CommonResource.cImportAutoDrError, rowNum, valIter[1, offset]?.ToString()));
               else if (!double.TryParse((valIter[1, xVal])?.ToString().Replace(" ", string.Empty).ReplaceDecSeparator(), out double val))
                 errors.Add(string.Format((isAuto?Properties.CommonResource.cImportAutoValError:Properties.CommonResource.cImportConsumptionValError), rowNum, valIter[1, xVal]?.ToString()));
