@@ -166,7 +166,7 @@ namespace ARM
                         var errMsg = SaveConsumption(dm, val2.DtBegin, val2.DtEnd.AddDays(1), fiderId, Source, fillType, fillParam, val2.Val, false, true);
                         if (!string.IsNullOrEmpty(errMsg))
                         {
-                            errors.Add(String.Format("{0}: {1}", val2, errMsg));
+                            lock (errors) errors.Add(String.Format("{0}: {1}", val2, errMsg));
                         }
                     }
                 });
@@ -230,6 +230,7 @@ namespace ARM
                         {
                             processItem(val);
                         }
+                    }
 
                         Program.Logger.ToLog("-------------------------------------------------", MsgType.MSG);
                         Program.Logger.ToLog("Start of data postprocessing", MsgType.MSG);
@@ -253,7 +254,6 @@ namespace ARM
                                 }
                             }
                         }
-                    }
                 }
                 finally
                 {
@@ -638,6 +638,7 @@ WHERE paramname = 'ETYPE' AND cast(val as int) > 0 AND cast(val as int) IN (SELE
 
         private void mnExport_Click(object sender, EventArgs e)
         {
+            if (CurrentGrid.SelectedCells.Count == 0) return;
             var tableDoc = ATableDocument.GetInstance();
             if (tableDoc == null)
             {
