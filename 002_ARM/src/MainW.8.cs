@@ -11,6 +11,7 @@ namespace ARM
     using Properties;
     using System.Text;
     using System.Linq;
+    using System.Globalization;
     using System.Drawing.Text;
     using ComponentFactory.Krypton.Toolkit;
 
@@ -66,7 +67,7 @@ namespace ARM
             {
                 // Inside the grid, the user is asked only when a target cell already holds a
                 // value.
-                bool bWrite = CurrentGrid.Rows.Cast<DataGridViewRow>().Where(r => r.Index >= pasteRow && r.Index < pasteRow + lines.Length).SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.ColumnIndex >= pasteCol && c.ColumnIndex < pasteCol + cols - 1).Any(c => c.Value != null && c.Value != DBNull.Value);
+                bool bWrite = CurrentGrid.Rows.Cast<DataGridViewRow>().Where(r => r.Index >= pasteRow && r.Index < pasteRow + lines.Length).SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.ColumnIndex >= pasteCol && c.ColumnIndex < pasteCol + cols).Any(c => c.Value != null && c.Value != DBNull.Value);
                 if (bWrite && MessageBox.Show(this, CommonResource.mPasteToGridWithData, CommonResource.mAttention, MessageBoxButtons.YesNo,
                  MessageBoxIcon.Question) != DialogResult.Yes)
                     return -1;
@@ -105,15 +106,15 @@ namespace ARM
                                         grid.BeginEdit(false);
                                         // The number check parses a copy with commas as dots and
                                         // carriage returns removed. The value stored is converted
-                                        // from the original cell text.
+                                        // from that same copy.
                                         string valTest = cells[i].Replace(",", ".").Replace("\r", "");
                                         double dval;
                                         // An empty cell passes the check and is written.
-                                        if (!string.IsNullOrEmpty(cells[i]) && !double.TryParse(valTest, out dval))
+                                        if (!string.IsNullOrEmpty(valTest) && !double.TryParse(valTest, NumberStyles.Float, CultureInfo.InvariantCulture, out dval))
                                             countErrRows++;
                                         else
                                         {
-                                            cell.Value = Convert.ChangeType(cells[i], cell.ValueType);
+                                            cell.Value = string.IsNullOrEmpty(valTest) ? (object)DBNull.Value : Convert.ChangeType(valTest, cell.ValueType, CultureInfo.InvariantCulture);
                                             grid.RefreshEdit();
                                             grid.EndEdit();
                                         }
@@ -280,7 +281,7 @@ FROM d_gr30 WHERE idfiders = {1}  AND dr = {3} AND dt >= {4} AND dt < {5}", 113,
             strQry = string.Format(
                     @"
 UPDATE d_gr30 SET pr_val = round(pr_val*{0}, 2) WHERE idfiders = {1} AND dt >= {2} AND dt < {3}   AND dr = {6}  AND ind >= {4} AND ind < {5} ",
-                    znak, numFid, MainVar.DateToDateFormat(dtGr.Value), MainVar.DateToDateFormat(dtGr.Value.AddDays(1)), ind1, ind2, GrDr);
+                    znak.ToString(CultureInfo.InvariantCulture), numFid, MainVar.DateToDateFormat(dtGr.Value), MainVar.DateToDateFormat(dtGr.Value.AddDays(1)), ind1, ind2, GrDr);
 
             // res is overwritten by each step, so the result message reflects only this UPDATE.
             // The calclossandparam result is not checked.
@@ -307,13 +308,13 @@ UPDATE d_gr30 SET pr_val = round(pr_val*{0}, 2) WHERE idfiders = {1} AND dt >= {
             int.TryParse(strnumFid, out numFid);
 
             // This copies the saved pre-correction values back onto the base rows, matched by
-            // fider and dt. The drCr rows are left in place, so undo can be repeated until the
+            // fider, dt and ind. The drCr rows are left in place, so undo can be repeated until the
             // next save rewrites them.
             strQry = string.Format(
                 @" UPDATE d_gr30 as d1  SET pr_val = d2.pr_val
 from d_gr30 as d2
 WHERE  d1.idfiders = d2.idfiders and d1.idfiders = {0}
-and d1.dt = d2.dt and d1.dt >= {3} AND d1.dt < {4}
+and d1.dt = d2.dt and d1.ind = d2.ind and d1.dt >= {3} AND d1.dt < {4}
 and d1. dr = {2}  AND d2.dr = {1}", numFid, drCr, GrDr, MainVar.DateToDateFormat(dtGr.Value),
                     MainVar.DateToDateFormat(dtGr.Value.AddDays(1)));
 
