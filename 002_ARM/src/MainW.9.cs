@@ -44,14 +44,14 @@ namespace ARM
             data = table.GetRangeValues(row - 1, col - 2, row - 1, col - 1);
             // Without a valid month the import stops, and the workbook is closed and released
             // before returning.
-            if (data.GetLength(0) == 0 || data.GetLength(1) == 0 || !DateTime.TryParseExact(data[1, 1].ToString(), MainVar.cMonth, null, DateTimeStyles.None, out dt))
+            if (data.GetLength(0) == 0 || data.GetLength(1) == 0 || !DateTime.TryParseExact(data[1, 1]?.ToString(), MainVar.cMonth, null, DateTimeStyles.None, out dt))
             {
                 errors.Add(Properties.CommonResource.cImportMonthGrDateError);
                 table.Close();
                 table.Release();
                 return null;
             }
-            // This covers up to 31 days by 50 half-hours, indexed [day, half-hour] from 1.
+            // This covers up to 31 days by 50 half-hours, indexed [half-hour, day] from 1.
             data = table.GetRangeValues(row, col, row + 49, col + 31);
             table.Close();
             table.Release();
@@ -75,7 +75,7 @@ namespace ARM
                     val += 0.5;
 
                     double? v = null;
-                    object tmp = data[i, j];
+                    object tmp = data[j, i];
                     // Numbers and numeric strings are accepted. Anything else is recorded as an
                     // error and stored as a null value, so its position is kept, but the save step
                     // skips it.
