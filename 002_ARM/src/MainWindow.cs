@@ -81,7 +81,7 @@ UPDATE d_gr30 SET pr_val = null WHERE idfiders = {0} AND dt >= {1} AND dt < {2} 
                 }
 
                 Program.Logger.ToLog(string.Format("Start execute SQL commands for {0}", g.Key.ToShortDateString()), MsgType.TRACE);
-                dm.ExecCommand(stSQL.ToString());
+                if (!dm.ExecCommand(stSQL.ToString())) return false;
             }
 
             if (!isForecast)
@@ -184,7 +184,7 @@ UPDATE d_gr30 SET pr_val = null WHERE idfiders = {0} AND dt >= {1} AND dt < {2} 
             {
                 foreach (DataGridViewRow row in gridGr30.Rows)
                 {
-                    if (cbCopyMain.Checked)
+                    if (cbCopyMain30.Checked)
                     {
                         try
                         {
@@ -194,7 +194,7 @@ UPDATE d_gr30 SET pr_val = null WHERE idfiders = {0} AND dt >= {1} AND dt < {2} 
                         catch
                         { mainSrc = 0; }
 
-                        mainSrc = mainSrc >= 0 ? (mainSrc + clcDr.GetChannelsList.First() ) : 0;
+                        mainSrc = mainSrc >= 0 ? (mainSrc + clcDr30.GetChannelsList.First() ) : 0;
 
                     }
                         bool recalcday = false;
@@ -311,7 +311,7 @@ UPDATE d_gr30 SET pr_val = null WHERE idfiders = {0} AND dt >= {1} AND dt < {2} 
                         if (idschet != -1 && Config.Instance.NeedRecalcData)
                         {
                             Recalc.RecalcArchiveData(dm, idschet, fid, GrDr30, dtGr30.Value.Date, chbFixDataGr30.Checked ? 108 : 107);
-                            if (cbCopyMain.Checked && mainSrc != GrDr)
+                            if (cbCopyMain30.Checked && mainSrc != GrDr30)
                                 Recalc.RecalcArchiveData(dm, idschet, fid, mainSrc, dtGr30.Value.Date, chbFixDataGr30.Checked ? 108 : 107);
 
                             Recalc.RecalcPakazGr(true, dm, idschet, fid, dtGr30.Value.Date);
@@ -433,6 +433,14 @@ UPDATE d_gr30 SET pr_val = null WHERE idfiders = {0} AND dt >= {1} AND dt < {2} 
                                 "delete from d_gr where idfiders={0} and dt>={1} and dt<{2} and dr={3}",
                                 CheckNull(row.Cells["idFider"].Value), MainVar.DateToDateTimeFormat(dt1),
                                 MainVar.DateToDateTimeFormat(dt2), dr);
+
+                            double chkVal;
+                            if (CheckNull(row.Cells["potr"].Value) != "null" && !Double.TryParse(row.Cells["potr"].Value.ToString().Replace(',', '.'), out chkVal))
+                            {
+                                grTn[3, row.Index].Tag = 2;
+                                grTn.CurrentCell = grTn[2, row.Index];
+                                return;
+                            }
 
                             if (!dm.ExecCommand(del))
                                 break;
