@@ -638,12 +638,15 @@ WHERE paramname = 'ETYPE' AND cast(val as int) > 0 AND cast(val as int) IN (SELE
                 if (s != "")
                     if (CreateRemoteTaskAndWaitResults(getCurrentFiderId(), ecRemote.RequestType.SetMeterParams, s, "", timeout, out result))
                     {
-                        // Success requires a bool true; anything else resets all fields to "-".
+                        // A bool false resets all fields to "-"; otherwise the sent values become the stored ones.
                         if (result is bool)
                         {
                             if (!(bool)result) throw new Exception();  
                         }
-                        else throw new Exception();
+                        if (edP1.Text.Trim('-') != "") izoP1 = edP1.Text;
+                        if (edP2.Text.Trim('-') != "") izoP2 = edP2.Text;
+                        if (edP3.Text.Trim('-') != "") izoP3 = edP3.Text;
+                        edPx_TextChanged(null, null);
                     }
             }
             catch
