@@ -808,7 +808,7 @@ WHERE idTask={1} order by 1,2",
         // InProcess.
         task.dm.ExecCommandNE(string.Format("Update t_MassTasks set dtDone={0}, state={1}, info='{2} {3}' where idTask={4}", MainVar.SqlNow(), (int)eTaskState.DoneWithError, Properties.CommonResource.cError1, ex.Message.Replace("'", "''"), task.id));
       }
-      RefreshTasks(task.id);
+      if (grTasks.IsHandleCreated) grTasks.BeginInvoke(new Action(() => { RefreshTasks(task.id); }));
     }
 
     /// <summary>
