@@ -28,8 +28,10 @@ namespace ARM
                 if (MainVar.UseNewChannels)
                 {
                     var rd = dm.Select(string.Format("select * from {0}channels_get({1})", MainVar.FuncPrefix, idFider), false);
-                    result = LoadChannels(rd);
-                    rd.Close();
+                    try
+                    { result = LoadChannels(rd); }
+                    finally
+                    { rd.Close(); }
                 }
                 else
                 {
