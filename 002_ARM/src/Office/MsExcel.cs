@@ -96,6 +96,7 @@ namespace Office {
                 oWorksheets = oWorkbook.GetType().InvokeMember("Worksheets", BindingFlags.GetProperty, null, oWorkbook, null);
                 // page is a 1-based sheet index.
                 oWorksheet = oWorksheets.GetType().InvokeMember("Item", BindingFlags.GetProperty, null, oWorksheets, new object[] { page });
+                oWorksheet.GetType().InvokeMember("Activate", BindingFlags.InvokeMethod, null, oWorksheet, null);
                 Opened = true;
                 // Manual calculation while hidden. Show, Save and Release switch it back to
                 // automatic.
@@ -111,6 +112,7 @@ namespace Office {
 
         public override void OpenSheet(int page) {
             oWorksheet = oWorksheets.GetType().InvokeMember("Item", BindingFlags.GetProperty, null, oWorksheets, new object[] { page });
+            oWorksheet.GetType().InvokeMember("Activate", BindingFlags.InvokeMethod, null, oWorksheet, null);
         }
 
         public override void Release() {
@@ -131,6 +133,7 @@ namespace Office {
             } catch {
                 Thread.CurrentThread.CurrentCulture = oldCI;
             }
+            oExcel = null;
             Opened = false;
         }
 
@@ -200,6 +203,7 @@ namespace Office {
                 var lc = GetLastUsedCellXY();
                 var selRange = GetRange(1, 1, lc[1], lc[0]);
                 var search = selRange.GetType().InvokeMember("Find", BindingFlags.InvokeMethod, null, selRange, new object[] { findStr });
+                object first = search;
                 while(search != null) {
                     int row = (int) search.GetType().InvokeMember("Row", BindingFlags.GetProperty, null, search, null);
                     int col = (int) search.GetType().InvokeMember("Column", BindingFlags.GetProperty, null, search, null);
@@ -215,9 +219,11 @@ namespace Office {
                     // The block is written with the marker cell as its top-left corner. For
                     // example, a marker at (5,2) with 3x4 values fills rows 5-7 and columns 2-5.
                     SetRangeValue(row, col, row + values.GetLength(0) - 1, col + values.GetLength(1) - 1, values);
-                    // Each hit is overwritten, so FindNext can only end the loop once no cell
-                    // still matches findStr.
+                    // Each hit is overwritten. The loop ends once no cell still matches findStr,
+                    // or when FindNext wraps back to the first hit.
                     search = selRange.GetType().InvokeMember("FindNext", BindingFlags.InvokeMethod, null, selRange, new object[] { search });
+                    if(search != null && (string) search.GetType().InvokeMember("Address", BindingFlags.GetProperty, null, search, null) == (string) first.GetType().InvokeMember("Address", BindingFlags.GetProperty, null, first, null))
+                        break;
 
                 }
             } catch {
@@ -383,13 +389,12 @@ namespace Office {
             try {
                 var oTemp = oWorksheet.GetType().InvokeMember("Range", BindingFlags.GetProperty, null, oWorksheet, new object[] { range });
 
-                oTemp.GetType().InvokeMember("Copy", BindingFlags.InvokeMethod, null, oTemp, new object[] { Type.Missing });
-
                 // The backup sheet is found by name or created hidden, and the range is pasted at
                 // the same address so RestoreRange can copy it back from there.
                 var oSheet = CreateSheet(defaultBackupSheetName, true);
 
                 if(oSheet != null) {
+                    oTemp.GetType().InvokeMember("Copy", BindingFlags.InvokeMethod, null, oTemp, new object[] { Type.Missing });
                     oBackupRange = oSheet.GetType().InvokeMember("Range", BindingFlags.GetProperty, null, oSheet, new object[] { range });
                     oBackupRange.GetType().InvokeMember("PasteSpecial", BindingFlags.InvokeMethod, null, oBackupRange, new object[] { Type.Missing, Type.Missing, Type.Missing, Type.Missing });
                 }
@@ -532,7 +537,8 @@ namespace Office {
                     int col = (int) search.GetType().InvokeMember("Column", BindingFlags.GetProperty, null, search, null);
                     string cn = Number2CollumnName(col);
                     // The whole column is deleted, and later columns shift left.
-                    RemoveRange(cn + ":" + cn, DeleteMode.Left);
+                    if(!RemoveRange(cn + ":" + cn, DeleteMode.Left))
+                        break;
                     search = selRange.GetType().InvokeMember("FindNext", BindingFlags.InvokeMethod, null, selRange, new object[] { Type.Missing });
 
                 }
