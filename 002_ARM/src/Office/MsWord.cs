@@ -81,6 +81,7 @@ namespace Office
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(oWord);
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(oDocuments);
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(oDocument);
+                oWord = null; oDocuments = null; oDocument = null;
                 GC.GetTotalMemory(true);
                 GC.Collect();
                 Thread.CurrentThread.CurrentCulture = oldCI;
@@ -213,7 +214,7 @@ namespace Office
                 StringBuilder sbReplace = new StringBuilder();
                 for (int i = 0; i < replaceValues.GetLength(0); i++)
                     for (int j = 0; j < replaceValues.GetLength(1); j++)
-                        sbReplace.Append(replaceValues[i, j].ToString() + (char)0xB);
+                        sbReplace.Append(Convert.ToString(replaceValues[i, j]) + (char)0xB);
 
                 Object oSelection = oWord.GetType().InvokeMember("Selection", BindingFlags.GetProperty, null, oWord, null);
                 Object oSelFind = oSelection.GetType().InvokeMember("Find", BindingFlags.GetProperty, null, oSelection, null);
