@@ -147,6 +147,7 @@ namespace Office {
                 GC.Collect();
             } catch {
             }
+            oDesktop = null;
         }
 
         public override void Show() {
@@ -251,7 +252,7 @@ namespace Office {
                 col -= 1;
                 // insert 2 copies a whole row through CopyRange before the value is written.
                 if (insert == 2)
-                    CopyRange(row + ":" + row, 1, InsertMode.Down);
+                    CopyRange((row + 1) + ":" + (row + 1), 1, InsertMode.Down);
                 object val = ConvertArrayToValue(value);
                 // Written with setFormula, so text starting with "=" is evaluated as a formula.
                 Invoke(Invoke(oSheet, "getCellByPosition", BindingFlags.InvokeMethod, col, row), "setFormula", BindingFlags.InvokeMethod, val);
@@ -272,7 +273,7 @@ namespace Office {
                 row -= 1;
                 col -= 1;
                 if (insert == 2)
-                    CopyRange(row + ":" + row, 1, InsertMode.Down);
+                    CopyRange((row + 1) + ":" + (row + 1), 1, InsertMode.Down);
                 object val = ConvertArrayToValue(value);
                 Invoke(Invoke(oSheet, "getCellByPosition", BindingFlags.InvokeMethod, col, row), "setFormula", BindingFlags.InvokeMethod, val);
                 if (insert == 1)
