@@ -85,10 +85,12 @@ namespace Office
 
         public override void SetCellValue(int row, int col, object[,] objects, int insert)
         {
-            // A row number past the end appends exactly one new row, whatever the gap. With 1 row
-            // present, row 5 becomes row 2.
+            // A row number past the end appends empty rows to fill the gap, then the new row. With
+            // 1 row present, row 5 becomes row 5.
             if (table.Rows.Count < row)
             {
+                while (table.Rows.Count < row - 1)
+                    table.Rows.Add(table.NewRow());
                 currentRow = table.NewRow();
 
                 try
