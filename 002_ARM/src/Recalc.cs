@@ -457,8 +457,12 @@ namespace ARM
                         }
 
                         // Rounded to 6 places so the equality test below compares values at the
-                        // same precision.
-                        zn1 = Math.Round(zn1 + double.Parse(sql), 6, MidpointRounding.AwayFromZero);
+                        // same precision. With no known base the stored reading becomes the base
+                        // and nothing is written.
+                        if (zn1 == -1)
+                            zn1 = zn1_tech;
+                        else
+                            zn1 = Math.Round(zn1 + double.Parse(sql), 6, MidpointRounding.AwayFromZero);
 
                         if (zn1_tech != zn1)
                         {
@@ -729,7 +733,7 @@ namespace ARM
                     if (MainVar.cDB_TYPE == "PG")
                     {
                         sql =
-                            "update d_gr ugr set val = coalesce(round(((select val_pokaz from d_gr where idfiders = ugr.idfiders and dr = ugr.dr and dt > ugr.dt and dt_h25(dt,h25) > dt_h25(ugr.dt,ugr.h25) order by dt_h25(dt,h25) asc limit 1 ) - ugr.val_pokaz) :: numeric, 6), val) where val_pokaz is not null and idfiders = {0} and dt >= to_timestamp(''{1}'',''dd.mm.yyyy HH24:mi:ss'') and dt < to_timestamp(''{2}'',''dd.mm.yyyy HH24:mi:ss'') and rcode<>108";
+                            "update d_gr ugr set val = coalesce(round(((select val_pokaz from d_gr where idfiders = ugr.idfiders and dr = ugr.dr and dt > ugr.dt and dt_h25(dt,h25) > dt_h25(ugr.dt,ugr.h25) order by dt_h25(dt,h25) asc limit 1 ) - ugr.val_pokaz) :: numeric, 6), val) where val_pokaz is not null and idfiders = {0} and dt >= to_timestamp('{1}','dd.mm.yyyy HH24:mi:ss') and dt < to_timestamp('{2}','dd.mm.yyyy HH24:mi:ss') and rcode<>108";
                     }
                     else if (MainVar.cDB_TYPE == "MS")
                     {
@@ -1827,7 +1831,7 @@ UPDATE d_gr30 set val=null, real_val=null, real_val2=null, rcode={5} WHERE idfid
                                     // source ratio / target ratio. Example: 40 and 20 give 2. A
                                     // negative result falls back to 1.
                                     if (srcFider != idFider)
-                                        koef = dm.GetDoubleNE("select {4}fgetfiderkoef({0},{1})/fgetfiderkoef({2},{3}) {5}",
+                                        koef = dm.GetDoubleNE("select {4}fgetfiderkoef({0},{1})/{4}fgetfiderkoef({2},{3}) {5}",
                                             srcFider, MainVar.DateToDateTimeFormat(dtStartPer), idFider, MainVar.DateToDateTimeFormat(d),
                                             MainVar.GetDbPrefix(), MainVar.OraDual);
                                     if (koef < 0)
@@ -2162,7 +2166,8 @@ UPDATE d_gr30 set val=null, real_val=null, real_val2=null, rcode={6} WHERE idfid
                     // so any slots after it get nothing.
                     if (daylightTree > 0 && dtVal.Date.AddDays(1) == dtEnd && dtVal.Hour * 60 + dtVal.Minute + interval == lastFilled)
                     {
-                        curdrCon = Math.Round((consumption - sum) * fiderKoef, lRoundingPrecision, MidpointRounding.AwayFromZero) / fiderKoef;
+                        double dayVol = consumption != -1 ? consumption : (tf == TypeFill.EvenlyMonth ? consb / DateTime.DaysInMonth(dtVal.Year, dtVal.Month) : consb);
+                        curdrCon = Math.Round((dayVol - sum) * fiderKoef, lRoundingPrecision, MidpointRounding.AwayFromZero) / fiderKoef;
                         if (curdrCon < 0)
                             curdrCon = 0;
                         TotalSum = 0;
@@ -3552,7 +3557,7 @@ SELECT val
                 case 3:
                     // Example: with both the base and dtStart on the 20th, this steps back 19 days
                     // to the 1st and adds one month.
-                    target = (dtFrom < DateTime.Today ? DateTime.Today.Date : dtStart).AddDays(-(dtStart.Day - 1)).AddMonths(1);
+                    target = (dtFrom < DateTime.Today ? new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1) : dtStart.AddDays(-(dtStart.Day - 1))).AddMonths(1);
                     break;
                 case 4:
                     target = (dtFrom < DateTime.Today ? DateTime.Today.Date : dtStart).AddDays(8);
@@ -3935,9 +3940,9 @@ SELECT val
                         if (consumption == -1)
                             curdrCon = Math.Round(koeff[i - 1], roundPrecision, MidpointRounding.AwayFromZero);
 
-                        // The last half-hour closes the total: consumption − sum.
+                        // The last half-hour closes the day's volume: _consumption − sum.
                         if ((i == 48) && (consumption != -1))
-                            curdrCon = Math.Round(consumption - sum, roundPrecision, MidpointRounding.AwayFromZero);
+                            curdrCon = Math.Round(_consumption - sum, roundPrecision, MidpointRounding.AwayFromZero);
 
                         if ((countVal > 0) && (dm.GetNumberNE("select count(*) from d_gr30 where pr_val is not null and idfiders={0} and dt={1} and dr={2} and ind={3} and h25=0", idFider, MainVar.DateToDateTimeFormatNoZone(dt), drMeter, i) > 0))
                         {// прогноз уже есть - учитываем его в общем количестве
@@ -4290,7 +4295,7 @@ SELECT val
 
                 // The last day takes what remains of the consumption; the earlier days add to
                 // rest.
-                if (d.AddDays(1) == dtEnd)
+                if (consumption != -1 && d.AddDays(1) == dtEnd)
                     cons = Math.Round(consumption - rest, roundPrecision, MidpointRounding.AwayFromZero);
                 else
                     rest += cons;
