@@ -354,10 +354,11 @@ AND n.idnode=nt.id AND n.isactive = 1 AND s.s_id=n.s_ref AND s.s_active=1 AND s.
                     }
                 }
 
+                if (rd != null && !rd.IsClosed) rd.Close();
+
                 if (sms_need_add)
                 {
-                    // The id is read now, before the batch runs, and is used for the log and the
-                    // result row.
+                    // The id is read now, before the batch runs, and is used for the log.
                     sms_id = dm.GetMaxInt("idTask", "remotetasks");
 
                     // The database builds the text as "<dt> <feeder name> message". DbPlus is the
@@ -417,6 +418,8 @@ AND n.idnode=nt.id AND n.isactive = 1 AND s.s_id=n.s_ref AND s.s_active=1 AND s.
                     }
                 }
 
+                if (rd != null && !rd.IsClosed) rd.Close();
+
                 if (email_need_add)
                 {
                     email_id = dm.GetMaxInt("idRequest", "ms_remoterequest");
@@ -438,7 +441,7 @@ AND n.idnode=nt.id AND n.isactive = 1 AND s.s_id=n.s_ref AND s.s_active=1 AND s.
 
                 // Every non-zero result gets a row, with task references or null.
                 Res.Add(string.Format("insert into t_script_result (s_ref, fider_ref, dt, res, refTaskSms, refTaskMail) values ({0},{1},{2},{3},{4},{5});"
-                    , scriptId, fiderId, MainVar.DateToDateTimeFormatMiSec(dt), rez, sms_id >= 0 ? sms_id.ToString() : "null", email_id >= 0 ? email_id.ToString() : "null"));
+                    , scriptId, fiderId, MainVar.DateToDateTimeFormatMiSec(dt), rez, sms_id >= 0 ? "(select max(idtask) from remotetasks)" : "null", email_id >= 0 ? "(select max(idrequest) from ms_remoterequest)" : "null"));
 
             }
             return Res;
