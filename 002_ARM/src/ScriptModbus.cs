@@ -116,7 +116,7 @@ namespace ARM
                 try
                 {
                     sp.Open();
-                    overTcp = false;
+                    OverTcp = false;
                 }
                 catch (Exception e)
                 {
@@ -147,7 +147,7 @@ namespace ARM
                 tcp = new TcpClient();
                 tcp.ReceiveTimeout = 500;
                 tcp.SendTimeout = 500;
-                overTcp = true;
+                OverTcp = true;
             }
 
             if (!tcpConnect)
@@ -432,14 +432,14 @@ namespace ARM
 
             if (CheckResponse(response, resp_len))
             {
-                // The bound comes from the 256-byte buffer, not resp_len, so this always writes
-                // 125 entries and values must hold at least that many. The offsets 3 and 4 follow
-                // the RTU reply layout.
-                for (int i = 0; i < (response.Length - 5) / 2; i++)
+                // Writes at most one entry per requested register, limited to the bytes received.
+                // The data offset is 3 for RTU and 9 for TCP.
+                int off = OverTcp ? 9 : 3;
+                for (int i = 0; i < registers && 2 * i + off + 1 < resp_len; i++)
                 {
-                    values[i] = response[2 * i + 3];
+                    values[i] = response[2 * i + off];
                     values[i] <<= 8;
-                    values[i] += response[2 * i + 4];
+                    values[i] += response[2 * i + off + 1];
                 }
                 ModbusStatus = "Read successful";
                 return true;
@@ -614,6 +614,11 @@ namespace ARM
                                 ModbusStatus = "Response is OK";
                                 return response;
                             }
+                        }
+                        else if (response.Length == 9 && response[7] == (func | 0x80))
+                        {
+                            ModbusStatus = "Slave device send error " + response[7].ToString("x2");
+                            return new byte[0];
                         }
                         else
                         {
