@@ -249,7 +249,7 @@ namespace SettingsGrid
                 cloneRow.Cells[columnValueIndex].Value = localvalue;
                 cloneRow.Cells[columnValueIndex].Tag = confType;
                 // Display format only; the cell value stays a DateTime.
-                cloneRow.Cells[columnValueIndex].Style.Format = "yyyy/MM/dd hh:mm:ss";
+                cloneRow.Cells[columnValueIndex].Style.Format = "yyyy/MM/dd HH:mm:ss";
                 cloneRow.Tag = "DateTime";
                 Rows.Add(cloneRow);
                 return true;
