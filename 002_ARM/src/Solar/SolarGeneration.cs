@@ -29,6 +29,7 @@ namespace Solar
         /// </summary>
         public static double[] monthCloudCoeff = new double[] { 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, 1.0 };
         private static double[] dayCoeff = null;
+        private static double[] polinomCoeff = null;
         public class SolarStationData
         {
             public double Latitude { get; set; }
@@ -171,14 +172,14 @@ namespace Solar
                         }
                         dayCoeff[365] = dayCoeff[364];
                     }
-                    return dayCoeff[dt.DayOfYear];
+                    return dayCoeff[Math.Min(dt.DayOfYear, 365)];
                 // The result ranges over 0.85 ± 1/5.1, roughly 0.654 to 1.046.
                 case eCoeffMethod.SinFunc: return Math.Sin(0.030264084679589544 * (178 + dt.DayOfYear)) / 5.1 + 0.85;
                 //Y = -0.0000000700 X8 + 0.0000038900 X7 - 0.0000689900 X6 + 0.0004773600 X5 - 0.0028128500 X4 + 0.0456259000 X3 - 0.3884947100 X2 + 1.1919228200 X - 0.1461538500
                 case eCoeffMethod.Polinom:
-                    if (dayCoeff == null)
+                    if (polinomCoeff == null)
                     {
-                        dayCoeff = new double[366];
+                        polinomCoeff = new double[366];
                         for (int i = 0; i < 365; i++)
                         {
                             // x = 1 + i / 30.5, so i = 0 gives 1 and i = 364 gives about 12.93, a
@@ -191,7 +192,7 @@ namespace Solar
                             // wrap to the start. Slot 14 is the only one the loop never writes,
                             // which is why it is copied from slot 15 afterwards.
                             if (j > 365) j -= 366;
-                            dayCoeff[j] =
+                            polinomCoeff[j] =
                                 -0.0000000700 * Math.Pow(x, 8) +
                                  0.0000038900 * Math.Pow(x, 7) +
                                 -0.0000689900 * Math.Pow(x, 6) +
@@ -202,9 +203,9 @@ namespace Solar
                                  1.1919228200 * x +
                                 -0.1461538500;
                         }
-                        dayCoeff[14] = dayCoeff[15];
+                        polinomCoeff[14] = polinomCoeff[15];
                     }
-                    return dayCoeff[dt.DayOfYear];
+                    return polinomCoeff[Math.Min(dt.DayOfYear, 365)];
             }
         }
         /// <summary>
@@ -470,7 +471,7 @@ namespace Solar
                         // Each value is divided by that maximum, so the values feed the power
                         // formula as fractions.
                         d = dm.Select(string.Format(@"select dt,{6}/{4} from {5} where idfiders={0} and dt>={1} and dt<{2} and dr={3} order by dt"
-                                            , fidWeather, MainVar.DateToDateTimeFormat(dt.Date.AddHours(timeDx)), MainVar.DateToDateTimeFormat(dt.Date.AddDays(1).AddHours(timeDx)), dr, max, dateField, valField));
+                                            , fidWeather, MainVar.DateToDateTimeFormat(dt.Date.AddHours(timeDx)), MainVar.DateToDateTimeFormat(dt.Date.AddDays(1).AddHours(timeDx)), dr, max.ToString(System.Globalization.CultureInfo.InvariantCulture), dateField, valField));
                     }
 
                     List<CloudsData> cloudsList = new List<CloudsData>();
@@ -635,13 +636,13 @@ namespace Solar
                             else if (cc < 50) cloudsScale = 0.87;
                             else if (cc < 60) cloudsScale = 0.83;
                             else if (cc < 70) cloudsScale = 0.8;
-                            else if (cc < 80) { if (i == 10 || i == 11) cloudsScale = 0.91; else cloudsScale = 0.76; }
+                            else if (cc < 80) { if (dt2.Hour == 10 || dt2.Hour == 11) cloudsScale = 0.91; else cloudsScale = 0.76; }
                             else if (cc < 90)
                             {
-                                if (i >= 13) cloudsScale = 0.615;
-                                else if (i == 12) cloudsScale = 0.89;
-                                else if (i == 11) cloudsScale = 0.94;
-                                else if (i == 10) cloudsScale = 0.9;
+                                if (dt2.Hour >= 13) cloudsScale = 0.615;
+                                else if (dt2.Hour == 12) cloudsScale = 0.89;
+                                else if (dt2.Hour == 11) cloudsScale = 0.94;
+                                else if (dt2.Hour == 10) cloudsScale = 0.9;
                                 else if (vis >= 4) cloudsScale = 0.85;
                                 else cloudsScale = 0.73;
                             }
