@@ -349,6 +349,7 @@ namespace ARM
 					{
 					}
 				}
+				throw;
 			}
 			try
 			{
