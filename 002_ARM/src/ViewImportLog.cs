@@ -87,6 +87,8 @@ namespace ARM
 				CloseRecord();
 				return;
 			}
+			foreach (var err in errors)
+				AddLogRecord(CommonResource.cError + err);
 			if (vals.Count == 0)
 			{
 				AddLogRecord(CommonResource.mAttention + CommonResource.cImportAutoNoData);
@@ -98,7 +100,7 @@ namespace ARM
 			// would skip it.
 			var fillType = 0;
 			var fillParam = -1;
-			errors = SaveAuto(vals, chbFixData, findType, findFilter, fillType, fillParam);
+			errors.AddRange(SaveAuto(vals, chbFixData, findType, findFilter, fillType, fillParam));
 			// The success message appears only when saving returned no errors.
 			if (errors.Count == 0)
 				AddLogRecord(CommonResource.cImportAutoSuccess);
@@ -407,7 +409,7 @@ LEFT JOIN (SELECT idfill, typefill, isactive FROM t_fill WHERE isactive = 1) fil
 		{
 			AddLogRecord("Пошук співпадінь номерів");
 			var fids = FindFiders(true, vals, findType, findFilter);
-			if (fids.Count == 0)
+			if (fids == null || fids.Count == 0)
 			{
 				return new List<string> { CommonResource.cImportAutoNoFidersFound };
 			}
@@ -469,7 +471,7 @@ LEFT JOIN (SELECT idfill, typefill, isactive FROM t_fill WHERE isactive = 1) fil
 							var sql = $"DELETE FROM d_autoread WHERE idfiders = {fiderId} AND dt = {val.DtBegin.DateToDateFormat()} AND dr = {val.Dr}{(Config.Instance.AllowMeterDataEdit ? string.Empty : $" AND rcode = {(int)MainVar.Rcode.NoData}")}";
 							if (!_dm.ExecCommand(sql))
 								AddLogRecord(String.Format("({0}) - {1}", val, CommonResource.cErrDelOldData));
-							sql = fiderId + ", '" + val.DtBegin.ToString(MainVar.cDT) + "', " + val.Val + ", 1, 1, " + val.Dr + ", 8, 0, 255, " + (fixData ? (int)MainVar.Rcode.NoData : (int)MainVar.Rcode.NoData) + ", 0";
+							sql = fiderId + ", '" + val.DtBegin.ToString(MainVar.cDT) + "', " + val.Val.ToString(CultureInfo.InvariantCulture) + ", 1, 1, " + val.Dr + ", 8, 0, 255, " + (fixData ? (int)MainVar.Rcode.AutoData : (int)MainVar.Rcode.NoData) + ", 0";
 							if (!_dm.ExecCommand(MainVar.MakeExecSQL("AddToData", sql)))
 								AddLogRecord(String.Format("({0}) - Error AddToData", val));
 							if (cbAutoFill)
