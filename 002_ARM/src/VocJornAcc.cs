@@ -762,9 +762,9 @@ namespace ARM
             this.InsNum = 0;
             this.UpdNum = 0;
             this.DelNum = 0;
-            this.InsStr = "insert into sp_listvalues ('{0}', '{1}', '{2}', '{3}', '{4}')";
+            this.InsStr = "insert into sp_list values ('{0}', '{1}', '{2}', '{3}', '{4}')";
             this.UpdStr = "";
-            this.DelStr = "delete from sp_list where denom={0}";
+            this.DelStr = "delete from sp_list where denom='{0}'";
 
             this.VocGrd.CellMouseClick += new DataGridViewCellMouseEventHandler(VocGrd_CellMouseClick);
         }
