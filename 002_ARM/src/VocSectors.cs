@@ -56,7 +56,7 @@ namespace ARM
             }
             else
             {
-                if (VocDM.ExecCommand(InsStr, maxid, S[1]))
+                if (VocDM.ExecCommand(InsStr, maxid, (S[1] ?? "").Replace("'", "''")))
                 {
                     Row[0] = maxid.ToString();
                     return true;
