@@ -45,7 +45,7 @@ namespace ARM
 
 			if (useGroupDenome)
 			{
-				this.InsStr = "insert into sp_TypeNodeParam (idParam, ParamDenom, ParamType, NameParam, vocsql, valsql, defval, eType, withHistory, idGroup) values ({0}, '{1}', '{2}', '{3}', '{4}', '{5}','{6}', 0, {7}, 0)";
+				this.InsStr = "insert into sp_TypeNodeParam (idParam, ParamDenom, ParamType, NameParam, vocsql, valsql, defval, eType, withHistory, idGroup) values ({0}, '{1}', '{2}', '{3}', '{4}', '{5}','{6}', 0, {7}, coalesce((select val from sp_list where denom = 'GROUPVOCSP' and name_param = '{8}'), '0'))";
 			}
 			else
 			{
