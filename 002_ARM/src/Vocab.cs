@@ -238,26 +238,32 @@ namespace ARM
       try
       {
         isProcess = true;
-        // Deleted rows stay in the collection until AcceptChanges, so indexing by position is
-        // stable. Any false result throws before AcceptChanges, so every row keeps its state,
-        // including rows already sent.
+        // Each row is accepted as soon as it is sent, so a later failure does not send it again.
+        // An accepted deleted row leaves the collection, so the index steps back. Any false
+        // result throws, so rows not yet sent keep their state.
         for (int i = 0; i < VocDS.Tables[TblName].Rows.Count; i++)
         {
           if (VocDS.Tables[TblName].Rows[i].RowState == DataRowState.Added)
           {
             if (!InsertRecord(VocDS.Tables[TblName].Rows[i]))
               throw new Exception();
+            VocDS.Tables[TblName].Rows[i].AcceptChanges();
           }
           else
             if (VocDS.Tables[TblName].Rows[i].RowState == DataRowState.Modified)
             {
               if (!UpdateRecord(VocDS.Tables[TblName].Rows[i]))
                 throw new Exception();
+              VocDS.Tables[TblName].Rows[i].AcceptChanges();
             }
             else
               if (VocDS.Tables[TblName].Rows[i].RowState == DataRowState.Deleted)
+              {
                 if (!DeleteRecord(VocDS.Tables[TblName].Rows[i]))
                   throw new Exception();
+                VocDS.Tables[TblName].Rows[i].AcceptChanges();
+                i--;
+              }
         }
         VocDS.AcceptChanges();
         return true;
