@@ -129,7 +129,7 @@ namespace ARM
 			// The data set must exist before the RowEnter handler below is attached, because that
 			// handler reloads detail rows into it.
 			DetVocDS = new DataSet();
-			((DataGridView)DetVocGrd).ReadOnly = ReadOnly;
+			((DataGridView)DetVocGrd).ReadOnly = DetReadOnly;
 
 			((DataGridView)VocGrd).RowEnter += new DataGridViewCellEventHandler(VocGrd_RowEnter);
 		}
@@ -184,10 +184,10 @@ namespace ARM
 		public virtual void DetNewRow()
 		{
 			// Key 0 is a placeholder until DetInsertRecord assigns the real key. The master row
-			// must have a column named DetailField, whose value becomes the link.
+			// row's MasterField value becomes the link.
 			var row = DetVocDS.Tables[DetTblName].Rows.Add();
 			row[DetKeyField] = 0;
-			row[DetailField] = ((DataRowView)((DataGridView)VocGrd).CurrentRow.DataBoundItem).Row[DetailField].ToString();
+			row[DetailField] = ((DataRowView)((DataGridView)VocGrd).CurrentRow.DataBoundItem).Row[MasterField].ToString();
 			
 			((DataGridView)DetVocGrd).CurrentCell = ((DataGridView)DetVocGrd)[(((DataGridView)DetVocGrd).Columns.GetFirstColumn(DataGridViewElementStates.Visible) ?? ((DataGridView)DetVocGrd).Columns.Cast<DataGridViewColumn>().First(c => c.Visible)).Index, ((DataGridView)DetVocGrd).RowCount - 1];
 
