@@ -121,7 +121,7 @@ namespace ARM
                 }
                 catch (Exception)
                 {
-                    return false;
+                    throw;
                 }
             }
             return true;
