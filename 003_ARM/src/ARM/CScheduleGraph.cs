@@ -147,7 +147,7 @@ namespace ARM
                 {
                     DateTime tFullDate = GetLastConnection(dTimeR, (int)tPeriod * 60);
 
-                    tLC = ((tFullDate > dTime.Date) ? tFullDate.Hour + tFullDate.Minute / 60 + tFullDate.Second / 3600 : 0);
+                    tLC = ((tFullDate > dTime.Date) ? tFullDate.Hour + tFullDate.Minute / 60.0 + tFullDate.Second / 3600.0 : 0);
                     tFD = tLC + tShift;
 
                     if (AllTime)
