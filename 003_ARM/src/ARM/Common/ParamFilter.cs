@@ -695,7 +695,7 @@ select idfilter as Key, filtername as Value from t_userfilter order by Value ";
                     sqluserfilter = string.Format("INSERT INTO t_userfilter(idfilter, filtername, filterdata, typetree, iduser) VALUES({0}, '{1}', '{2}', {3}, {4})", idF, filtername, filterData, typeTree, MainVar.UserInfo.userId);
                     dm.ExecCommandNE(sqluserfilter);
                 }
-                else
+                else if (filterData != string.Empty)
                 {
                     sqluserfilter = string.Format("delete  from t_userfilter where idfilter = {0}", idF);
                     dm.ExecCommandNE(sqluserfilter);
@@ -712,6 +712,8 @@ select idfilter as Key, filtername as Value from t_userfilter order by Value ";
                 isNew = false;
                 isEdit = false;
                 UpdateButtons();
+                this.cbFilter.TextChanged -= new System.EventHandler(this.cbFilter_TextChanged);
+                this.cbFilter.TextUpdate -= new System.EventHandler(this.cbFilter_TextUpdate);
                 this.cbFilter.TextChanged += new System.EventHandler(this.cbFilter_TextChanged);
                 this.cbFilter.TextUpdate += new System.EventHandler(this.cbFilter_TextUpdate);
             }
@@ -748,7 +750,7 @@ select idfilter as Key, filtername as Value from t_userfilter order by Value ";
                 {
                     data.Rows.Add(new ParamElementFilterRow() {
                         elementAndOr = el.AndOrStr,
-                        elementParam = new sParam { ParamDenom = el.SelectedParam?.ParamDenom, ParamName = el.SelectedParam?.ParamName, ParamType = el.SelectedParam.ParamType, ParamDescr = el.SelectedParam?.ParamDescr, VocabSql = el.SelectedParam?.VocabSql},
+                        elementParam = new sParam { ParamDenom = el.SelectedParam?.ParamDenom, ParamName = el.SelectedParam?.ParamName, ParamType = el.SelectedParam?.ParamType ?? default(char), ParamDescr = el.SelectedParam?.ParamDescr, VocabSql = el.SelectedParam?.VocabSql},
                         elementOperator = el.Operator,
                         elementValue = "",
                     });
@@ -895,7 +897,7 @@ select idfilter as Key, filtername as Value from t_userfilter order by Value ";
 
         private void cbFilter_SelectedValueChanged(object sender, EventArgs e)
         {
-            if (cbFilter.SelectedValue != null && ((Convert.ToInt32(cbFilter.SelectedValue) == 0) || (Convert.ToInt32(cbFilter.SelectedValue) == -1)))
+            if (cbFilter.SelectedValue == null || (Convert.ToInt32(cbFilter.SelectedValue) == 0) || (Convert.ToInt32(cbFilter.SelectedValue) == -1))
             {
                 idF = 0;
                 foreach (var it in _items) panItems.Controls.Remove(it);
