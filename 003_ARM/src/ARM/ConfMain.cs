@@ -1085,7 +1085,7 @@ namespace ARM
             foreach (Form f in MdiChildren)
             {
                
-                TabPage b = sender as TabPage;
+                ToolStripItem b = sender as ToolStripItem;
                 if (f == b.Tag)
                 {
                     f.Activate();
