@@ -214,10 +214,10 @@ select c.idfiders, min(dtbegin) as dtbegin, max(dtend) as dtend, {0}fgetfiderpat
 									{
 										if (row["calcmode"].ToString() != "0" || string.IsNullOrEmpty(row["idFiders"].ToString()) || !featureStaffList.Contains(int.Parse(row["idFiders"].ToString())))
 										{
-											// The sector is passed on only when a positive sector
-											// is set, so the delete narrows to it; otherwise 0 is
+											// The sector is passed on whenever a sector (or -1) is
+											// set, so the delete narrows to it; otherwise 0 is
 											// passed.
-											CalcItem calcItem = new CalcItem(LocalDM, row, (bScriptAndRP && idSector>0) ? idSector : 0);	// для расчета по кадектамID сектора: задашм равным 0
+											CalcItem calcItem = new CalcItem(LocalDM, row, (bScriptAndRP && idSector!=0) ? idSector : 0);	// для расчета по кадектамID сектора: задашм равным 0
 											logger.ToLog(calcItem + ". " + Properties.CommonResource.logRun);
 											// Scripts of the feeder are checked only after a
 											// successful parameter calculation.
