@@ -153,6 +153,7 @@ namespace ARM.GUI
 
 				var companyMailingList = Program.dbManager.IsIbsCompanyMailingMaket(ft.MaketId);
 				int SessionID = 0;
+				int resultStart = ResultList.Count;
 				var useParallel = false;
 
 				try
@@ -185,7 +186,7 @@ namespace ARM.GUI
 
 						// The mailing counts as AllOk if at least one company succeeded, or if
 						// there were no companies at all.
-						if (ResultList.Count == 0 || ResultList.Any(r => r.Result))
+						if (ResultList.Count == resultStart || ResultList.Skip(resultStart).Any(r => r.Result))
 							fTaskResult = ETaskResult.AllOk;
 
 						if (companyList.Count == 0)
@@ -220,7 +221,7 @@ namespace ARM.GUI
 
 						// As with companies, one successful node, or no nodes at all, makes the
 						// whole task AllOk.
-						if (ResultList.Count == 0 || ResultList.Any(r => r.Result))
+						if (ResultList.Count == resultStart || ResultList.Skip(resultStart).Any(r => r.Result))
 							fTaskResult = ETaskResult.AllOk;
 
 						if (nodes.Count == 0)
@@ -272,8 +273,8 @@ FROM ms_archive WHERE idtask = {0}  AND dtdata >= {1}
 								 MainVar.DateToDateFormat(ft.ReportTime.AddDays(-1)));
 								System.Data.DataTable existingDates = MainVar.localDM.ExecQryNE(existingDatesQuery);
 								// The per-day scan is skipped only when the number of distinct
-								// successful dates equals DeepDaysForHistory - 1.
-								if (existingDates.Rows.Count != ft.DeepDaysForHistory - 1)
+								// successful dates equals DeepDaysForHistory.
+								if (existingDates.Rows.Count != ft.DeepDaysForHistory)
 								{
 									for (int i = 1; i <= ft.DeepDaysForHistory; i++)
 									{
@@ -314,9 +315,11 @@ GROUP by df.idfiders",
 												newParams.ReportTime = currentDate;
 												DeParsingTask newDeParsingTask = new DeParsingTask(fMaketType, newParams, fTransportInfo);
 												newDeParsingTask.saveMaketToArchive = this.saveMaketToArchive;
-												// Each backfilled day overwrites fTaskResult, so the
-												// task's final outcome is the last send made.
-												fTaskResult = newDeParsingTask.TaskRealization(IsManual, useTransport);
+												// A backfilled day's result replaces fTaskResult only
+												// while it is still AllOk, so a failure is kept.
+												ETaskResult dayResult = newDeParsingTask.TaskRealization(IsManual, useTransport);
+												if (fTaskResult == ETaskResult.AllOk)
+													fTaskResult = dayResult;
 												SendingSleep(ft.TransportId, ft.TaskName);
 											}
 										}
@@ -351,7 +354,7 @@ GROUP by df.idfiders",
 
 									using (StreamWriter streamWriterMerge = new StreamWriter(fDeParsingTask.FileName, true, System.Text.Encoding.Default))
 									{
-										foreach (var val in System.IO.File.ReadAllLines(filePath))
+										foreach (var val in System.IO.File.ReadAllLines(filePath, System.Text.Encoding.Default))
 										{
 											streamWriterMerge.WriteLine(val);
 										}
@@ -394,6 +397,7 @@ GROUP by df.idfiders",
 						if ((bool)MainVar.GetConfigValue("UseParallelProcessing", false))
 						{
 							fTaskResult = ETaskResult.ParallelProcessing;
+							lock (parallelTasks) { parallelTasks[deParser] = ETaskResult.ParallelProcessing; }
 							var ParallelThread = new Thread((ThreadStart)(() => RunParallelTask(deParser)));
 							ParallelThread.Start();
 						}
@@ -482,7 +486,7 @@ GROUP by df.idfiders",
 			{
 				// Waits until no parser is still marked ParallelProcessing, pumping Windows
 				// messages so the UI stays responsive.
-				while (parallelTasks.Count(x => x.Value == ETaskResult.ParallelProcessing) > 0)
+				while (CountRunningParallelTasks() > 0)
 				{
 					Thread.Sleep(100);
 					Application.DoEvents();
@@ -561,6 +565,11 @@ GROUP by df.idfiders",
 			}
 		}
 
+		private int CountRunningParallelTasks()
+		{
+			lock (parallelTasks) { return parallelTasks.Count(x => x.Value == ETaskResult.ParallelProcessing); }
+		}
+
 		private void RunParallelTask(Parser task)
 		{
 			if (task == null)
@@ -571,7 +580,7 @@ GROUP by df.idfiders",
 			ETaskResult fTaskResult = ETaskResult.ParallelProcessing;
 			// The parser is registered as ParallelProcessing under the lock before it starts, so
 			// the wait loop sees it as still running.
-			lock (parallelTasks) { parallelTasks.Add(task, fTaskResult); }
+			lock (parallelTasks) { parallelTasks[task] = fTaskResult; }
 			try
 			{
 				log.ToConsole(3, task.TaskDescription.TransportId, $"Start parallel parser {task.TaskDescription.TaskId} - {task.TaskDescription.TaskName}", false);
