@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace ARM
 {
@@ -63,7 +64,7 @@ namespace ARM
         {
             // Every field, Value included, is written into the row, so the five key fields plus
             // the value fully describe one stored limit.
-            string sql = string.Format(@"
+            string sql = string.Format(CultureInfo.InvariantCulture, @"
 INSERT INTO t_limits (idnode, idzonekind, idzone, limittype, startdt, val)
 VALUES ({0}, {1}, {2}, {3}, {4}, {5})", IdNode, IdZoneKind, IdZone, LimitType, MainVar.DateToDateFormat(StartDate), Value);
             return MainVar.localDM.ExecCommand(sql);
