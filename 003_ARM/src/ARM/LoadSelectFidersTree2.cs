@@ -822,9 +822,9 @@ namespace ARM
 			var fiderNodes = dm.GetStrObjectList("select id from " + MainVar.FuncPrefix + "fgetnodenodesid(" + idNode + ", 'FIDER')");
 			var linkNodes = useLink ? dm.GetStrObjectList("select id from " + MainVar.FuncPrefix + "fgetnodenodesid(" + idNode + ", 'LINK')") : string.Empty;
 			var calcNodes = useCalc ? dm.GetStrObjectList("select id from " + MainVar.FuncPrefix + "fgetnodenodesid(" + idNode + ", 'CALCDATA')") : string.Empty;
-			// The lists are joined in this order: FIDER, then LINK, then CALCDATA. An empty fider
-			// list with links present produces a leading comma.
-			var result = fiderNodes + (!string.IsNullOrEmpty(linkNodes) ? "," + linkNodes : "") + (!string.IsNullOrEmpty(calcNodes) ? "," + calcNodes : "");
+			// The lists are joined in this order: FIDER, then LINK, then CALCDATA. Empty lists
+			// are skipped.
+			var result = string.Join(",", new[] { fiderNodes, linkNodes, calcNodes }.Where(s => !string.IsNullOrEmpty(s)));
 			if (!MainVar.UserInfo.useEcRole)
 				return result;
 			var allowedNodes = MainVar.UserInfo.getAllowedFiderNodes(dm);
@@ -875,9 +875,12 @@ namespace ARM
 			// walk with an empty string.
 			if ((curNode.TypeDenom == "LINK" && useLink) || curNode.TypeDenom == "CALCDATA")
 				return string.Empty;
-			// For a meter, the fiders of its parent branch are returned.
+			// For a meter, its parent branch is returned when that branch is a fider branch.
 			if (curNode.TypeDenom == "METER")
-				return getFiderNodes((ViewTreeNode)curNode.Parent, useLink, useCalc);
+			{
+				var parent = curNode.Parent as ViewTreeNode;
+				return parent != null && (parent.TypeDenom == "FIDER" || (parent.TypeDenom == "LINK" && useLink) || (parent.TypeDenom == "CALCDATA" && useCalc)) ? parent.Name : string.Empty;
+			}
 			string sLista = "";
 			foreach (TreeNode node in curNode.Nodes)
 				sLista += (!string.IsNullOrEmpty(sLista) ? "," : "") + getFiderNodes((ViewTreeNode)node, useLink, useCalc);
