@@ -59,6 +59,7 @@ namespace ARM
                     });
                     if (text != "OK")
                     {
+                        id = 0;
                         throw new Exception(text);
                     }
                     if (EdSortNum.Text == "")
@@ -316,6 +317,11 @@ namespace ARM
                 }
 
                 idUSPD = 0;
+                int uspd;
+                if (int.TryParse(dataRow["idUSPD"].ToString(), out uspd))
+                {
+                    idUSPD = uspd;
+                }
 
                 try
                 {
