@@ -585,7 +585,7 @@ ORDER BY dt", tasksIds, cbbDateType.SelectedIndex == 0 ? "dt" : "dtdata", MainVa
                 {
                     rbtMetrage.Checked = true;
                 }
-                else if (codes.Where(c => c != 0).Min() >= 26 && codes.Max() <= 75) //501Код - общий показатель. 0-25 детализация по часам (часовка).
+                else if (codes.Where(c => c != 0).DefaultIfEmpty(0).Min() >= 26 && codes.Max() <= 75) //501Код - общий показатель. 0-25 детализация по часам (часовка).
                 {
                     rbtHalfHour.Checked = true;
                 }
