@@ -64,6 +64,8 @@ namespace ARM
             Tree.Param.nodeDenom = nodeDenom;
 
             LoadTree();
+
+            Tree.SchemeTree.AfterCheck += Tree_AfterCheck;
         }
 
         #region Язык
