@@ -206,19 +206,14 @@ namespace ARM
     public override void PostEdit()
     {
       VocGrd.EndEdit();
-      DataRow dr = ((DataRowView)VocGrd.CurrentRow.DataBoundItem).Row;
-      // Collapsing doubled quotes before doubling again keeps a second save from quadrupling them:
-      // "a''b" and "a'b" both become "a''b".
-      dr["vocsql"] = dr["vocsql"].ToString().Replace("''", "'").Replace("'", "''");
-      dr["valsql"] = dr["valsql"].ToString().Replace("''", "'").Replace("'", "''");
+      // The SQL texts are kept as typed; their quotes are doubled only when the command is built.
       if (CheckFields())
         base.PostEdit();
     }
 
     public override bool CheckFields()
     {
-      // A vocsql that still starts with a quote after doubling would break the quoted '{4}'
-      // literal, so such a row is not posted.
+      // A vocsql that starts with a quote is not posted.
       return !((DataRowView)VocGrd.CurrentRow.DataBoundItem).Row["vocsql"].ToString().StartsWith("'");
     }
 
@@ -248,8 +243,8 @@ namespace ARM
     private static string QuoteLiteral(string columnName, string value)
     {
       string name = columnName.ToLower();
-      // vocsql and valsql are already quoted in PostEdit
-      if (name == "vocsql" || name == "valsql" || value == null) return value;
+      // vocsql and valsql are quoted here like the other text columns
+      if (value == null) return value;
       return value.Replace("'", "''");
     }
 
