@@ -543,7 +543,7 @@ WHERE mx.max_dt >= {2} AND d.idfiders = {0} AND d.dt = mx.max_dt AND dr in ({3})
             {
                 // Difference of zone readings: the reading on the first day of the next month
                 // minus the reading on date. Only zone 1 is turned into an element.
-                q = @"select idfiders, dr, sum(z1) as zn1, sum(z2) as zn2, sum(z3) as zn3, sum(z4) as zn4,rcode
+                q = @"select idfiders, dr, sum(z1) as zn1, sum(z2) as zn2, sum(z3) as zn3, sum(z4) as zn4, max(rcode) as rcode
 from(
 SELECT idfiders, dr, zn1 as z1, zn2 as z2, zn3 as z3, zn4 as z4, rcode
 FROM d_autoread
@@ -553,7 +553,7 @@ SELECT idfiders, dr, (-1) * zn1 as z1, (-1) * zn2 as z2, (-1) * zn3 as z3, (-1) 
 FROM d_autoread
 WHERE idfiders = {0} AND dt = {2} AND dr in ({1})
 ) g
-group by idfiders, dr, rcode";
+group by idfiders, dr";
 
 
                 // {2} is date and {3} is one month later; the later reading is positive, the
@@ -624,7 +624,7 @@ FROM
 	FROM d_gr30 gr
 	WHERE idfiders = {7} AND dr in (2) AND dt >= {9} AND dt < {10} AND rcode NOT IN ({11})
 ) a
-GROUP BY dr, idfiders, ind, h25
+GROUP BY idfiders
 ORDER BY dr, ind";
 
                 q = string.Format(q,
@@ -723,7 +723,7 @@ WHERE idfiders = {0} AND dt >= {1} AND dt < {2} AND d.idparam in ({3}) AND d.idp
             {
                 q = string.Format(@"
 SELECT *, {0}fgetsobdescr(idfiders, idsob, dt) as descr, {0}fgetsobgostcode(idfiders, idsob, dt) as gostcode
-FROM d_jurnal WHERE idifders = {1} AND dt >= {2} AND dt < {3} AND idsob in ({4})",
+FROM d_jurnal WHERE idfiders = {1} AND dt >= {2} AND dt < {3} AND idsob in ({4})",
                   MainVar.FuncPrefix,
                   fiderId,
                   MainVar.DateToDateFormat(date),
@@ -767,7 +767,7 @@ WHERE r.fider_ref = f.idfiders AND r.s_ref = sc.s_id AND f.idfiders = s.idfiders
                   fiderId,
                   MainVar.DateToDateFormat(date.AddDays(-indSh)),
                   MainVar.StrToDateFormat(strFunction),
-                  string.Join(", ", (new[] { -1 }).Union(rCodes).Select(p => p.ToString())),
+                  string.Join(", ", (new[] { -1 }).Union(rCodes ?? Enumerable.Empty<int>()).Select(p => p.ToString())),
                   string.Join(", ", (new[] { -1 }).Union(drs).Select(c => c.ToString())));
 
                 fh = MainVar.localDM.ExecQryNE(q);
