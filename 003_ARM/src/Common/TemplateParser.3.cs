@@ -155,7 +155,7 @@ namespace Common
                     // grouping. Any hourly tag or 60-minute GRVal selects 60; otherwise 30.
                     intervForecast = argAll.Any(t => arrTags.Contains(t.Key) || string.IsNullOrEmpty(t.Key) && t.Grouping?.GroupingType == "Gr60" || t.Key == "GRVal" && t.Options.Get("integration", 30) == 60 || t.Key?.StartsWith("GRVal" + "_60") == true) ? 60 : 30;
                 }
-                var curIndShift = argAll.Where(t => t.Key == "GRVal").Max(t => t.Options.Get("indshift", out int i) ? i : 0);
+                var curIndShift = argAll.Where(t => t.Key == "GRVal").Select(t => t.Options.Get("indshift", out int i) ? i : 0).DefaultIfEmpty(0).Max();
 
                 foreach (var tag in tEnergies)
                 {
@@ -184,7 +184,7 @@ namespace Common
                     arrTags = new string[] { "SumGR125", "GR1_25", "Val60All", "MaxGR125", "SumGRAll" };
                     intervForecast = argAll.Any(t => arrTags.Contains(t.Key) || string.IsNullOrEmpty(t.Key) && t.Grouping?.GroupingType == "Gr60" || t.Key == "GRVal" && t.Options.Get("integration", 30) == 60 || t.Key?.StartsWith("GRVal" + "_60") == true) ? 60 : 30;
                 }
-                var curIndShift = argAll.Where(t => t.Key == "GRVal").Max(t => t.Options.Get("indshift", out int i) ? i : 0);
+                var curIndShift = argAll.Where(t => t.Key == "GRVal").Select(t => t.Options.Get("indshift", out int i) ? i : 0).DefaultIfEmpty(0).Max();
 
 
                 foreach (var tag in tEnergies)
@@ -232,7 +232,7 @@ namespace Common
                     // present.
                     intervForecast = argAll.Any(t => arrTags.Contains(t.Key) || string.IsNullOrEmpty(t.Key) && t.Grouping?.GroupingType == "Gr60" || t.Key == "GRVal" && t.Options.Get("integration", 30) == 60 || t.Key?.StartsWith("GRVal" + "_60") == true) && !argAll.Any(t => t.Key == "DataAnalysis") ? 60 : 30;
                 }
-                var curIndShift = argAll.Where(t => t.Key == "GRVal").Max(t => t.Options.Get("indshift", out int i) ? i : 0);
+                var curIndShift = argAll.Where(t => t.Key == "GRVal").Select(t => t.Options.Get("indshift", out int i) ? i : 0).DefaultIfEmpty(0).Max();
 
                 foreach (var w in dates)
                 {
@@ -421,8 +421,8 @@ where typedenom not in ('FIDER', 'METER', 'FIRMA', 'CALCDATA') and idnode = {cc2
                     int index = 1;
                     foreach (DataRow r in dtc_all.Rows)
                     {
-                        // The element is stamped with the current time, not a report date.
-                        var de = new DataElem(ubType, string.Empty, Convert.ToInt32(r["idnode"].ToString()), 1, System.DateTime.Now, r["nodename"].ToString(), 0, index, string.Empty, string.Empty, string.Empty, 1, 0, string.Empty, string.Empty, false);
+                        // The element is stamped with the period start.
+                        var de = new DataElem(ubType, string.Empty, Convert.ToInt32(r["idnode"].ToString()), 1, dtBegin, r["nodename"].ToString(), 0, index, string.Empty, string.Empty, string.Empty, 1, 0, string.Empty, string.Empty, false);
 
 
                         if (r != null)
