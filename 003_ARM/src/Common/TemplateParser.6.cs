@@ -270,6 +270,7 @@ namespace Common
             SerialNumber = serial;
             SerialBilNumber = serialBil;
             Koef = koef;
+            SortNum = sortNum;
             UseSufix = useSufix;
             MeterType = meterType;
             FirmaName = firmaName;
