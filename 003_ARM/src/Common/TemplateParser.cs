@@ -49,7 +49,7 @@ WHERE {0} AND t.idnode = p.idnode AND s.paramdenom = p.paramdenom
 			{
 				sql = string.Format(@"SELECT CASE t.typedenom WHEN 'CALCDATA' THEN 'FIDER' ELSE t.typedenom END as typedenom, t.nodename
 FROM t_conftree t
-WHERE t.typedenom in ({0}) AND t.idnode in ({1})", string.Join(",", nodeDenoms.Select(k => k.Qt())), sql_fid);
+WHERE {0} AND t.idnode in ({1})", nodeDenoms.Count == 0 ? "1 = 1" : string.Format("t.typedenom in ({0})", string.Join(",", nodeDenoms.Select(k => k.Qt()))), sql_fid);
 				dt = MainVar.localDM.ExecQryNE(sql);
 				// Name entries carry parDate and node 0 rather than a real date or node.
 				result.AddRange(dt.Rows.Cast<DataRow>().Select(r => new AddParam(r["typedenom"].ToString(), "Name", r["nodename"].ToString(), parDate, 0)));
@@ -159,11 +159,11 @@ WHERE {0} AND t.idnode = p.idnode AND s.paramdenom = p.paramdenom
 		string.Join(", ", valueDenoms.Select(d => d.Qt())), sql_nodes, MainVar.DateToDateFormat(parDate.Date));
 			dt = MainVar.localDM.ExecQryNE(sql);
 			List<AddParam> result = dt?.Rows.Cast<DataRow>().SelectMany(RowToNodeAddParams).ToList() ?? new List<AddParam>();
-			if (valueDenoms.Contains("Name"))
+			if (valueDenoms.Contains("Name") && !string.IsNullOrEmpty(sql_nodes))
 			{
 				sql = string.Format(@"SELECT t.idnode,CASE t.typedenom WHEN 'CALCDATA' THEN 'FIDER' ELSE t.typedenom END as typedenom, t.nodename
 FROM t_conftree t
-WHERE t.typedenom in ({0}) AND t.idnode in ({1})", string.Join(",", nodeDenoms.Select(k => k.Qt())), sql_nodes);
+WHERE {0} AND t.idnode in ({1})", nodeDenoms.Count == 0 ? "1 = 1" : string.Format("t.typedenom in ({0})", string.Join(",", nodeDenoms.Select(k => k.Qt()))), sql_nodes);
 				dt = MainVar.localDM.ExecQryNE(sql);
 				result.AddRange(dt.Rows.Cast<DataRow>().Select(r => new AddParam(r["typedenom"].ToString(), "Name", r["nodename"].ToString(), parDate, Convert.ToInt32(r[0]))));
 			}
@@ -172,7 +172,7 @@ WHERE t.typedenom in ({0}) AND t.idnode in ({1})", string.Join(",", nodeDenoms.S
 				string sqlf = $"select * from nodeparams(array[{sql_nodes}],array[{string.Join(",", valueDenoms.Select(k => k.Qt()))}],{MainVar.DateToDateTimeFormat(parDate)})";
 				dt = MainVar.localDM.ExecQryNE(sqlf);
 				if (dt != null)
-					result.AddRange(dt.Rows.Cast<DataRow>().Where(r => !result.Any(a => a.Grouping == "FIDER" && a.ValueDenom == r["out_idnode"].ToString())).Select(r =>
+					result.AddRange(dt.Rows.Cast<DataRow>().Where(r => !result.Any(a => a.Grouping == "FIDER" && a.ValueDenom == r["out_denom"].ToString())).Select(r =>
 							new AddParam("FIDER", r["out_denom"].ToString(), r["out_idnode"], parDate, Convert.ToInt32(r[0])))
 							);
 				// Each element gets the parameters of the nodes under its own feeder.
