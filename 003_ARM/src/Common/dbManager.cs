@@ -106,11 +106,11 @@ DELETE FROM ms_archivedata WHERE idarc_ref in ({0});", cList);
                 // 2. Delete old data archive files
                 if (nStoreDepth > 0)
                 {
-                    // These are top-level entries of the log Arc folder, so subfolders are
+                    // These are top-level files of the log Arc folder; subfolders are not
                     // included. Their age is judged by creation time.
                     List<string> lOldArcAllMaket =
                         Directory.Exists(sPathAllArchive)
-                            ? Directory.GetFileSystemEntries(sPathAllArchive)
+                            ? Directory.GetFiles(sPathAllArchive)
                                       .Where(f => File.GetCreationTime(f) < dtStartCliar)
                                       .ToList()
                             : new List<string>();
@@ -562,7 +562,7 @@ ORDER BY r.isdone, r.idrequest",
                         {
                             // Energy components and type come from the original structure. They
                             // stay at their defaults when no matching fider is found.
-                            if (infoTmpl.FiderId == info.FiderId && infoTmpl.Dr == info.Dr)
+                            if (infoTmpl.FiderId == info.FiderId && infoTmpl.Dr == (info.Dr == -1 ? 0 : info.Dr))
                             {
                                 info.FiderTypeCalc = infoTmpl.FiderTypeCalc;
                                 info.FiderType = infoTmpl.FiderType;
