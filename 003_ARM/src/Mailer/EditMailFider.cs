@@ -133,11 +133,11 @@ WHERE mm.idtask = {this.taskId} AND mm.subelement_id = {this.fiderId}";
                 grbDrs.Visible = grbQrs.Visible = false;
             }
 
-            // Called before usesufix is loaded so the stored flag can still be set; the flag only
-            // takes effect while the box is enabled.
-            ShowPrefixChb();
+            // Called after usesufix is loaded so a required suffix stays forced on whatever the
+            // stored flag says; the flag only takes effect while the box is enabled.
             // Convert.ToInt32 throws on a DBNull usesufix or sortnum.
             chbUseSufix.Checked = Convert.ToInt32(row["usesufix"]) > 0;
+            ShowPrefixChb();
             nudSortNum.Value = Convert.ToInt32(row["sortnum"]);
             txtCodeInMaket.Text = row["codeinmaket"].ToString();
         }
@@ -205,8 +205,8 @@ WHERE idtask = {{2}} AND subelement_id = {{1}} AND subelement_type = 'F' AND coa
             {
                 sb.Append($"UPDATE ms_mailfiders SET sortnum = {nudSortNum.Value} WHERE idtask = {taskId} AND subelement_id = {dtContent.Rows[0]["subelement_id"]} AND subelement_type = 'F';{Environment.NewLine}");
 
-                // A null return here aborts the save with no further message from btnOK_Click;
-                // false makes btnOK_Click show a save error and close.
+                // A null return here aborts the save with no further message from btnOK_Click
+                // and keeps the dialog open.
                 if (ARM.Program.dbManager.CodeInMaketDuplicationCheck(taskId, dtContent.Rows[0]["subelement_id"].ToString(), txtCodeInMaket.Text))
                 {
                     if (ARM.Program.dbManager.GetMaketTemplate(taskId) == null)
@@ -217,7 +217,7 @@ WHERE idtask = {{2}} AND subelement_id = {{1}} AND subelement_type = 'F' AND coa
 
                     if (MessageBox.Show(this, $"{CR.txtMaketKodExist}{Environment.NewLine}{CR.isSaveAnyway}", CR.cQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)
                     {
-                        return false;
+                        return null;
                     }
                 }
 
