@@ -10,7 +10,7 @@ namespace Mailer
         public static int Add(int id, string name, string objRef, int parentRef, int sortNum)
         {
             DeleteById(id);
-            query = String.Format("INSERT INTO t_mailertree VALUES ({0}, '{1}', {2}, {3}, {4})", id, name?.Replace("'", "''"), objRef, parentRef, sortNum);
+            query = String.Format("INSERT INTO t_mailertree VALUES ({0}, '{1}', {2}, {3}, {4})", id, name?.Replace("'", "''"), objRef == null ? "NULL" : "'" + objRef.Replace("'", "''") + "'", parentRef, sortNum);
             dm.ExecCommand(query);
             return id;
         }
