@@ -291,7 +291,7 @@ select c.idfiders, min(dtbegin) as dtbegin, max(dtend) as dtend, {0}fgetfiderpat
 											 excludingIdfiders.Contains(int.Parse(rowCalc["idFiders"].ToString()))))
 										{
 
-											var calcItem = new CalcItem(LocalDM, rowCalc, (rps && idSector > 0) ? idSector : 0);
+											var calcItem = new CalcItem(LocalDM, rowCalc, (rps && idSector != 0) ? idSector : 0);
 
 											logger.ToLog(calcItem + ". " + CommonResource.logRun);
 
