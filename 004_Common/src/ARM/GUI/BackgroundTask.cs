@@ -177,6 +177,7 @@ namespace ARM.GUI
 
                     bool isIbsWarning = Program.dbManager.IsIbsCompanyMailingMaket(taskDescription.MaketId);
                     int session_id = 0;
+                    int resultStart = ResultList.Count;
 
                     bool lastKnown = false;
 
@@ -206,7 +207,7 @@ namespace ARM.GUI
                             }
                             // The whole group counts as success if any single send succeeded, or
                             // if there was nothing to send.
-                            if (ResultList.Count == 0 || ResultList.Any(r => r.Result))
+                            if (ResultList.Count == resultStart || ResultList.Skip(resultStart).Any(r => r.Result))
                             {
                                 last_result = ETaskResult.AllOk;
                             }
@@ -238,7 +239,7 @@ namespace ARM.GUI
 
                                 System.Threading.Thread.Sleep(1000 * (Config.Instance.SecSMTPDelay == 0 ? 1 : Config.Instance.SecSMTPDelay));
                             }
-                            if (ResultList.Count == 0 || ResultList.Any(r => r.Result))
+                            if (ResultList.Count == resultStart || ResultList.Skip(resultStart).Any(r => r.Result))
                             {
                                 last_result = ETaskResult.AllOk;
                             }
@@ -314,7 +315,7 @@ namespace ARM.GUI
                                             // archive record are removed.
                                             using (StreamWriter w = new StreamWriter(deParser.FileName, append: true, encoding: Encoding.Default))
                                             {
-                                                foreach (string l in File.ReadAllLines(masterFile))
+                                                foreach (string l in File.ReadAllLines(masterFile, Encoding.Default))
                                                 {
                                                     w.WriteLine(l);
                                                 }
@@ -443,7 +444,7 @@ namespace ARM.GUI
             {
                 // Waits for every parallel parser to leave ParallelProcessing, pumping UI messages
                 // so the form stays responsive.
-                while (parallelTasks.Where(x => x.Value == ETaskResult.ParallelProcessing).Count() > 0)
+                while (CountRunningParallelTasks() > 0)
                 {
                     Thread.Sleep(100);
                     System.Windows.Forms.Application.DoEvents();
@@ -525,6 +526,11 @@ namespace ARM.GUI
                     System.Windows.Forms.Application.DoEvents();
                 }
             }
+        }
+
+        private int CountRunningParallelTasks()
+        {
+            lock (parallelTasks) { return parallelTasks.Count(x => x.Value == ETaskResult.ParallelProcessing); }
         }
 
         /// <summary>
