@@ -561,8 +561,8 @@ namespace Common
                 // Difference between the reading at the next month's start and the reading at
                 // date, found by summing it with the negated earlier one. If only one reading
                 // exists, the result is that reading alone, negated when only the earlier one is
-                // there. Grouping by rcode can give several rows per dr.
-                qry = $"select idfiders, dr, sum(z1) as zn1, sum(z2) as zn2, sum(z3) as zn3, sum(z4) as zn4,rcode\r\n" +
+                // there.
+                qry = $"select idfiders, dr, sum(z1) as zn1, sum(z2) as zn2, sum(z3) as zn3, sum(z4) as zn4, max(rcode) as rcode\r\n" +
                     $"from(\r\n" +
                         $"SELECT idfiders, dr, zn1 as z1, zn2 as z2, zn3 as z3, zn4 as z4, rcode\r\n" +
                         $"FROM d_autoread\r\n" +
@@ -572,7 +572,7 @@ namespace Common
                         $"FROM d_autoread\r\n" +
                         $"WHERE idfiders = {fiderId} AND dt = {MainVar.DateToDateFormat(date.Date)} AND dr in ({string.Join(",", drs.Select(dr => dr.ToString()))})\r\n" +
                     $") g\r\n" +
-                    $"group by idfiders, dr, rcode"
+                    $"group by idfiders, dr"
                     ;
                 rec = MainVar.localDM.ExecQryNE(qry);
                 if (rec == null)
@@ -643,7 +643,7 @@ namespace Common
                         $"\tWHERE idfiders = {fiderId} AND dr in (2) AND dt >= {MainVar.DateToDateFormat(date.Date)} AND dt < {MainVar.DateToDateFormat(date.Date.AddMonths(1))} AND rcode NOT IN ({dbManager.NotAcceptableRcodeList})\r\n" +
 
                     $") a\r\n" +
-                    $"GROUP BY dr, idfiders, ind, h25\r\n" +
+                    $"GROUP BY idfiders\r\n" +
                     $"ORDER BY dr, ind"
                     ;
 
