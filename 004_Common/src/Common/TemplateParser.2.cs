@@ -57,7 +57,7 @@ WHERE {0} AND t.idnode = p.idnode AND s.paramdenom = p.paramdenom
          if (valueDenoms.Contains("Name"))
           { 
             
-            qry = string.Format("SELECT CASE t.typedenom WHEN 'CALCDATA' THEN 'FIDER' ELSE t.typedenom END as typedenom, t.nodename\r\nFROM t_conftree t\r\nWHERE t.typedenom in ({0}) AND t.idnode in ({1})", string.Join(",", nodeDenoms.Select(k => k.Qt())), sql);
+            qry = string.Format("SELECT CASE t.typedenom WHEN 'CALCDATA' THEN 'FIDER' ELSE t.typedenom END as typedenom, t.nodename\r\nFROM t_conftree t\r\nWHERE {0} AND t.idnode in ({1})", nodeDenoms.Count == 0 ? "1 = 1" : string.Format("t.typedenom in ({0})", string.Join(",", nodeDenoms.Select(k => k.Qt()))), sql);
             var d = MainVar.localDM.ExecQryNE(qry);
             adds.AddRange(d.Rows.Cast<DataRow>().Select(r => new AddParam(r["typedenom"].ToString(), "Name", r["nodename"].ToString(), parDate, 0)));
           }
@@ -176,10 +176,10 @@ WHERE {0} AND t.idnode = p.idnode AND s.paramdenom = p.paramdenom
          if (list == null)
             list = new List<AddParam>();
          var adds = list;
-         if (valueDenoms.Contains("Name"))
+         if (valueDenoms.Contains("Name") && !String.IsNullOrEmpty(nodesq))
          { 
 
-            qry = string.Format("SELECT t.idnode,CASE t.typedenom WHEN 'CALCDATA' THEN 'FIDER' ELSE t.typedenom END as typedenom, t.nodename\r\nFROM t_conftree t\r\nWHERE t.typedenom in ({0}) AND t.idnode in ({1})", string.Join(",", nodeDenoms.Select(k => k.Qt())), nodesq);
+            qry = string.Format("SELECT t.idnode,CASE t.typedenom WHEN 'CALCDATA' THEN 'FIDER' ELSE t.typedenom END as typedenom, t.nodename\r\nFROM t_conftree t\r\nWHERE {0} AND t.idnode in ({1})", nodeDenoms.Count == 0 ? "1 = 1" : string.Format("t.typedenom in ({0})", string.Join(",", nodeDenoms.Select(k => k.Qt()))), nodesq);
             tbl = MainVar.localDM.ExecQryNE(qry);
             // Keep idnode as NodeId so each element can later pick out only its own nodes.
             adds.AddRange(tbl.Rows.Cast<DataRow>().Select(r => new AddParam(r["typedenom"].ToString(), "Name", r["nodename"].ToString(), parDate, Convert.ToInt32(r[0]))));
@@ -189,7 +189,7 @@ WHERE {0} AND t.idnode = p.idnode AND s.paramdenom = p.paramdenom
             string q = string.Format("select * from nodeparams(array[{0}],array[{1}],{2})", nodesq, string.Join(",", valueDenoms.Select(k => k.Qt())), MainVar.DateToDateTimeFormat(parDate));
             tbl = MainVar.localDM.ExecQryNE(q);
             if (tbl != null)
-               adds.AddRange(tbl.Rows.Cast<DataRow>().Where(r => !adds.Any(a => a.Grouping == "FIDER" && a.ValueDenom == r["out_idnode"].ToString())).Select(r => new AddParam("FIDER", r["out_denom"].ToString(), r["out_idnode"], parDate, Convert.ToInt32(r[0]))));
+               adds.AddRange(tbl.Rows.Cast<DataRow>().Where(r => !adds.Any(a => a.Grouping == "FIDER" && a.ValueDenom == r["out_denom"].ToString())).Select(r => new AddParam("FIDER", r["out_denom"].ToString(), r["out_idnode"], parDate, Convert.ToInt32(r[0]))));
             for (int i = 0; i < elems.Count; i++)
             {
                var fid = elems[i].IdFider;
