@@ -178,6 +178,7 @@ namespace Common
             SerialNumber = serial;
             SerialBilNumber = serialBil;
             Koef = koef;
+            SortNum = sortNum;
             UseSufix = useSufix;
 
             MeterType = meterType;
