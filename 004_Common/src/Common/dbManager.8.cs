@@ -100,7 +100,7 @@ DELETE FROM ms_archivedata WHERE idarc_ref in ({0});", ids);
           }
         }
 
-        var filesForDelete = Directory.Exists(incomingLogDir) ? Directory.GetFileSystemEntries(incomingLogDir).Where(f => File.GetCreationTime(f) < dt).ToList() : new List<string>();
+        var filesForDelete = Directory.Exists(incomingLogDir) ? Directory.GetFiles(incomingLogDir).Where(f => File.GetCreationTime(f) < dt).ToList() : new List<string>();
         // Moved inbox files are deleted against dt itself, not dt minus the depth.
         var filesInboxForDelete = inboxDirs.Where(i => Directory.Exists(Path.Combine(i, "Arc"))).SelectMany(i => Directory.GetFiles(Path.Combine(i, "Arc"))).Where(f => File.GetCreationTime(f) < dt).ToList();
         if (filesForDelete.Count > 0 || filesInboxForDelete.Count > 0)
@@ -501,7 +501,7 @@ string.Join(", ", new ConfigRemoteCmd[] { ConfigRemoteCmd.TaskReqByIDTask, Confi
             curGrData = new FiderGrInfo(0, 50) { FiderId = Idfid, Dr = Dr, CodeInMaket = row["codeinmaket"].ToString() };
             //попробуем скопировать данные разового снятия, если оно есть
             foreach (FiderGrInfo cgrd in originalGraphData)
-              if (cgrd.FiderId == curGrData.FiderId && cgrd.Dr == curGrData.Dr)
+              if (cgrd.FiderId == curGrData.FiderId && cgrd.Dr == (curGrData.Dr == -1 ? 0 : curGrData.Dr))
               {
                 curGrData.FiderTypeCalc = cgrd.FiderTypeCalc;
                 curGrData.FiderType = cgrd.FiderType;
