@@ -187,6 +187,48 @@ namespace Tests
             }
         }
 
+        // C11: the SQL texts of a node parameter type are stored as typed, an empty string literal included.
+        [Fact]
+        public void NodeParameterTypeKeepsTheQuotesOfItsSqlTexts()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("delete from sp_typenodeparam where paramdenom = 'TEST_C11Q'");
+            clean();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = new ConfMain())
+                    {
+                        MainVar.mainForm = m;
+                        typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
+                        Ui.ShowWithoutLoad(m, "ConfMain_Load");
+                        Ui.Call(m, "mnConfNodeParam_Click", m, EventArgs.Empty);
+                        var v = m.MdiChildren.OfType<VocTypeNodeParam>().Single();
+                        var table = v.VocDS.Tables[v.TblName];
+
+                        v.NewRow();
+                        v.VocGrd.CancelEdit();
+                        System.Data.DataRow row = table.Rows[table.Rows.Count - 1];
+                        row["paramdenom"] = "TEST_C11Q";
+                        row["paramtype"] = "VOC";
+                        row["nameparam"] = "Test C11 list";
+                        row["vocsql"] = "select val, name_param from sp_list where name_param <> ''";
+                        row["valsql"] = "select name_param from sp_list where denom = 'A''B'";
+                        row["defval"] = "";
+                        row["withhistory"] = false;
+                        v.PostEdit();
+                        Assert.Equal("select val, name_param from sp_list where name_param <> ''", Jobs.Sql("select vocsql from sp_typenodeparam where paramdenom = 'TEST_C11Q'"));
+                        Assert.Equal("select name_param from sp_list where denom = 'A''B'", Jobs.Sql("select valsql from sp_typenodeparam where paramdenom = 'TEST_C11Q'"));
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // C: system parameters (Setup), a reference book shown as a dialog, lists t_sysparam.
         [Fact]
         public void SystemParametersDialogListsTheParameters()
