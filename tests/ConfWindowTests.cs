@@ -239,6 +239,44 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
+        // C32: the details of a day whose archive data holds only the overall code 0 are shown by hours.
+        [Fact]
+        public void MaketSendAnalysisShowsTheDetailsOfADayWithOnlyTheOverallCode()
+        {
+            var dm = Ui.ConfLogin();
+            var day = new DateTime(2031, 7, 10);
+            Action clean = () => Jobs.Sql("delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where filelink = 'Test C32 code 0'); delete from ms_archive where filelink = 'Test C32 code 0'");
+            clean();
+            Jobs.Sql("insert into ms_archive (idtask, dt, dtdata, filelink, result, ismanual, isdel) values (1, @p0, @p0, 'Test C32 code 0', '1:100%:Ok', 0, 0)", day.AddHours(1));
+            Jobs.Sql("insert into ms_archivedata (idarc_ref, fidersid, dr, data_code, data_val, rcode) select idarc, 1, 1, '0', 5, 0 from ms_archive where filelink = 'Test C32 code 0'");
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var sa = Open<SendedAnalysis>(m, "mnSendedAnalysis_Click");
+                        var tree = Ui.Field<TreeView>(sa, "tvMaketsTree");
+                        tree.SelectedNode = All(tree.Nodes).Single(n => n.Text.Contains("Daily profile"));
+                        Ui.Field<ComboBox>(sa, "cbbDateType").SelectedIndex = 0;
+                        Ui.Field<DateTimePicker>(sa, "EdDtStart").Value = day;
+                        Ui.Field<DateTimePicker>(sa, "EdDtEnd").Value = day;
+                        Ui.Call(sa, "btnRefresh_Click", sa, EventArgs.Empty);
+                        var grid = Ui.Field<DataGridView>(sa, "gridMakets");
+                        grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single().Cells[day.ToString("dd.MM.yyyy")];
+                        Ui.Field<RadioButton>(sa, "rbtHalfHour").Checked = true;
+                        Ui.Call(sa, "btnHideDiffs_Click", sa, EventArgs.Empty);
+                        Ui.Call(sa, "btnShowDiffs_Click", sa, EventArgs.Empty);
+                        Assert.True(Ui.Field<RadioButton>(sa, "rbtHour").Checked);
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // C50: the mail tasks window (ConfForm's Makets button, Mailer.Makets): the seeded task is renamed and renumbered
         // through AddTask (a cleared decimal separator is stored empty), gets two points through ChooseObjects, one point's
         // code through EditMailFider, and a new task is added.
@@ -321,6 +359,41 @@ delete from t_mailertree where objref in (select idtask from ms_tasks where task
 delete from ms_tasks where idtask = 1; insert into ms_tasks select * from test_c50_tasks; delete from t_mailertree where objref = 1; insert into t_mailertree select * from test_c50_tree;
 delete from ms_tasksparam where idtask = 1; insert into ms_tasksparam select * from test_c50_param; delete from ms_mailfiders where idtask = 1; insert into ms_mailfiders select * from test_c50_fiders;
 drop table test_c50_tasks, test_c50_tree, test_c50_param, test_c50_fiders");
+            }
+        }
+
+        // C50: a point of a mail task with two channels needs the suffix: EditMailFider shows it forced on and OK stores it,
+        // whatever the stored flag said.
+        [Fact]
+        public void MailPointWithTwoChannelsIsSavedWithTheSuffix()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("update ms_mailfiders set draminus = 0, usesufix = 0 where idtask = 1 and subelement_id = 1");
+            Jobs.Sql("update ms_mailfiders set draminus = 2, usesufix = 0 where idtask = 1 and subelement_id = 1");
+            Action<Form> answer = null;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var cf = Open<ConfForm>(m, "mnConf_Click");
+                        Ui.Field<ToolStripButton>(cf, "btMakets").PerformClick();
+                        Form mk = m.ActiveMdiChild;
+                        var tree = Ui.Field<TreeView>(mk, "tree");
+                        tree.SelectedNode = All(tree.Nodes).Single(n => n.Text == "Daily profile");
+                        var points = Ui.Field<DataGridView>(mk, "grdPoints");
+                        var row = points.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells["idfiders"].Value) == 1);
+                        points.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);
+                        answer = Answer<conf::Mailer.EditMailFider>(f => Ui.Call(f, "btnOK_Click", f, EventArgs.Empty));
+                        Ui.Field<ToolStripButton>(mk, "btPoint").PerformClick();
+                        Assert.Equal(1, Jobs.Sql("select usesufix from ms_mailfiders where idtask = 1 and subelement_id = 1"));
+                    }
+                }, 60, f => answer?.Invoke(f));
+            }
+            finally
+            {
+                clean();
             }
         }
 
