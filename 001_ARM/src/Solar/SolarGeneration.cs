@@ -808,7 +808,7 @@ namespace Solar
                             double cc = clouds;
                             double co2 = 0;
                             // Cloud cover is taken as a percentage in bands of ten. Some bands
-                            // also depend on the entry index j or on visibility. A value above 100
+                            // also depend on the entry's hour or on visibility. A value above 100
                             // matches no band and leaves co2 at 0, so the entry becomes 0.
                             if (cc == 0)
                                 co2 = 1;
@@ -835,19 +835,19 @@ namespace Solar
                                 co2 = 0.8;
                             else
                             if (cc < 80)
-                                if (j == 10 || j == 11)
+                                if (d1.Hour == 10 || d1.Hour == 11)
                                     co2 = 0.91;
                                 else
                                     co2 = 0.76;
                             else
                             if (cc < 90)
-                                if (j >= 13)
+                                if (d1.Hour >= 13)
                                     co2 = 0.615;
-                                else if (j == 12)
+                                else if (d1.Hour == 12)
                                     co2 = 0.89;
-                                else if (j == 11)
+                                else if (d1.Hour == 11)
                                     co2 = 0.94;
-                                else if (j == 10)
+                                else if (d1.Hour == 10)
                                     co2 = 0.9;
                                 else if (vis >= 4)
                                     co2 = 0.85;
