@@ -140,6 +140,8 @@ ORDER BY dr, ind",
                             // contiguous run; localIndWithH25 is kept between directions so the
                             // next one starts where this one stopped. A direction with no rows at
                             // that point gets an empty body.
+                            while (localIndWithH25 < rowsAll.Count && fider.FiderType == MainVar.FiderAccTypes.Calculated && !fider.Drs.Contains(Convert.ToInt32(rowsAll[localIndWithH25]["dr"])))
+                                localIndWithH25++;
                             for (int i = localIndWithH25; i < rowsAll.Count && dr == Convert.ToInt32(rowsAll[i]["dr"]); i++, localIndWithH25++)
                             {
                                 #region Заполняем данные по разностям
