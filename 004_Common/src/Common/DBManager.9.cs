@@ -105,16 +105,16 @@ FROM
 	LEFT JOIN ibs_pay p ON p.noderef = bl.noderef AND p.month_index = bl.b_num AND p.dt BETWEEN bl.b_d1 - interval '1 month' AND bl.b_d1 + interval '2 month'
 	LEFT JOIN ibs_bill_sub bs ON bs.id = bl.id AND bs.par = 'ALLPAY'
 	LEFT JOIN (SELECT idnode, paramval as email FROM t_nodeparam np WHERE paramdenom = 'IBS_EMAIL' AND dateval = COALESCE(
-		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EMAIL' AND nph.idnode = np.idnode AND np.dateval <= {0}),
+		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EMAIL' AND nph.idnode = np.idnode AND nph.dateval <= {0}),
 		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EMAIL' AND nph.idnode = np.idnode))) em ON em.idnode = bl.noderef
 	LEFT JOIN (SELECT idnode, {1} as dt FROM t_nodeparam np WHERE paramdenom = 'IBS_DBEG_DOG' AND dateval = COALESCE(
-		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DBEG_DOG' AND nph.idnode = np.idnode AND np.dateval <= {0}),
+		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DBEG_DOG' AND nph.idnode = np.idnode AND nph.dateval <= {0}),
 		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DBEG_DOG' AND nph.idnode = np.idnode))) dbeg ON dbeg.idnode = bl.noderef
 	LEFT JOIN (SELECT idnode, {1} as dt FROM t_nodeparam np WHERE paramdenom = 'IBS_DEND_DOG' AND dateval = COALESCE(
-		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DEND_DOG' AND nph.idnode = np.idnode AND np.dateval <= {0}),
+		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DEND_DOG' AND nph.idnode = np.idnode AND nph.dateval <= {0}),
 		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DEND_DOG' AND nph.idnode = np.idnode))) dend ON dend.idnode = bl.noderef
 	LEFT JOIN (SELECT idnode, paramval as enabled FROM t_nodeparam np WHERE paramdenom = 'IBS_SENDMES' AND dateval = COALESCE(
-		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_SENDMES' AND nph.idnode = np.idnode AND np.dateval <= {0}),
+		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_SENDMES' AND nph.idnode = np.idnode AND nph.dateval <= {0}),
 		(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_SENDMES' AND nph.idnode = np.idnode))) en ON en.idnode = bl.noderef
 	WHERE cast(bs.val as double precision) > 0 AND em.email <> '' AND em.email is not null AND bl.d_pay is not null AND {2} <= {3} AND en.enabled = '1'
 	GROUP BY bl.noderef, dbeg.dt, dend.dt, bl.d_pay, bl.id, bl.b_d1, bl.b_type, em.email, bl.b_num, bs.val
@@ -123,13 +123,11 @@ WHERE suma is null OR val > suma
 ORDER BY d_pay", MainVar.SqlNow(), MainVar.FieldNameToDateFormat("paramval"), MainVar.cDB_TYPE == "MS" ? MainVar.FieldNameToDateFormat("CONVERT(varchar(10), bl.d_pay, 104)") : "date(bl.d_pay)", MainVar.DateToDateFormat(DateTime.Now.Date));
             var result = dm.ExecQryNE(qry);
             // Null from ExecQryNE is passed on as null rather than as an empty list.
-            // Convert.ToDateTime throws on a DBNull dbeg or dend, so a customer with no
-            // IBS_DBEG_DOG or IBS_DEND_DOG value makes the whole call fail.
             return result?.Rows.Cast<DataRow>().Select(r => new CompanyMailingInfo
             {
                 Id = Convert.ToInt32(r["noderef"]),
-                DBeg = Convert.ToDateTime(r["dbeg"]),
-                DEnd = Convert.ToDateTime(r["dend"]),
+                DBeg = Convert.ToDateTime(r.IsNull("dbeg") ? null : r["dbeg"]),
+                DEnd = Convert.ToDateTime(r.IsNull("dend") ? null : r["dend"]),
                 PayTo = Convert.ToDateTime(r["d_pay"]),
                 BillId = Convert.ToInt32(r["id"]),
                 BillMonth = Convert.ToDateTime(r["b_d1"]),
@@ -250,7 +248,7 @@ SELECT em.idnode, em.email FROM
 	WHERE ct.idnode in (SELECT mf.subelement_id FROM ms_mailfiders mf WHERE mf.idtask = {2} AND mf.subelement_type = 'N')
 ) n
 LEFT JOIN (SELECT idnode, paramval as email FROM t_nodeparam np WHERE paramdenom = '{3}' AND dateval = COALESCE(
-	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{3}' AND nph.idnode = np.idnode AND np.dateval <= {4}),
+	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{3}' AND nph.idnode = np.idnode AND nph.dateval <= {4}),
 	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{3}' AND nph.idnode = np.idnode))) em ON em.idnode = n.id
 WHERE em.email is not null AND {5} <> ''", MainVar.FuncPrefix, task.SendingNodeDenom?.Replace("'", "''"), task.TaskId, denom.Replace("'", "''"), MainVar.SqlNow(), MainVar.cDB_TYPE == "MS" ? "RTRIM(LTRIM(em.email))" : "trim(em.email)", MainVar.CrossApply);
             // ToDictionary throws if the same node turns up under two attached roots.
