@@ -175,7 +175,7 @@ namespace Common
                     ndog = localDM.GetNumberNE(@"
 SELECT ct.idnode FROM t_conftree ct
 LEFT JOIN (SELECT idnode, paramval as ndog FROM t_nodeparam np WHERE paramdenom = 'IBS_NLIC' AND dateval = COALESCE(
-	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_NLIC' AND nph.idnode = np.idnode AND np.dateval <= {0}),
+	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_NLIC' AND nph.idnode = np.idnode AND nph.dateval <= {0}),
 	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_NLIC' AND nph.idnode = np.idnode))) d ON d.idnode = ct.idnode
 WHERE typedenom = (select val FROM t_sysparam WHERE paramname = 'MIN_TREE_LEVEL') AND d.ndog = '{1}'", SqlNow(), acc[0]);
                 }
@@ -189,7 +189,7 @@ WHERE typedenom = (select val FROM t_sysparam WHERE paramname = 'MIN_TREE_LEVEL'
                         ndog = localDM.GetNumberNE(@"
 SELECT ct.idnode FROM t_conftree ct
 LEFT JOIN (SELECT idnode, paramval as ndog FROM t_nodeparam np WHERE paramdenom = 'IBS_NDOG' AND dateval = COALESCE(
-	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_NDOG' AND nph.idnode = np.idnode AND np.dateval <= {0}),
+	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_NDOG' AND nph.idnode = np.idnode AND nph.dateval <= {0}),
 	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_NDOG' AND nph.idnode = np.idnode))) d ON d.idnode = ct.idnode
 WHERE typedenom = (select val FROM t_sysparam WHERE paramname = 'MIN_TREE_LEVEL') AND d.ndog = '{1}'", SqlNow(), contr.Replace("'", "''"));
                     }
@@ -203,7 +203,7 @@ WHERE typedenom = (select val FROM t_sysparam WHERE paramname = 'MIN_TREE_LEVEL'
                     ndog = localDM.GetNumberNE(@"
 SELECT ct.idnode FROM t_conftree ct
 LEFT JOIN (SELECT idnode, paramval as ndog FROM t_nodeparam np WHERE paramdenom = 'IBS_EDRPOU' AND dateval = COALESCE(
-	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EDRPOU' AND nph.idnode = np.idnode AND np.dateval <= {0}),
+	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EDRPOU' AND nph.idnode = np.idnode AND nph.dateval <= {0}),
 	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EDRPOU' AND nph.idnode = np.idnode))) d ON d.idnode = ct.idnode
 WHERE typedenom = (select val FROM t_sysparam WHERE paramname = 'MIN_TREE_LEVEL') AND d.ndog = '{1}'", SqlNow(), edrpou.Replace("'", "''"));
                 }
