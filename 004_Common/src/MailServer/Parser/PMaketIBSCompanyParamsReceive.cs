@@ -123,7 +123,7 @@ SELECT {{0}}, 'IBS_NLIC', '{{1}}', CASE WHEN count(*) > 0 THEN {sqlNow} ELSE {sq
 				var sqlFindCompany = $@"
 SELECT ct.idnode FROM t_conftree ct
 LEFT JOIN (SELECT idnode, paramval as edrpou FROM t_nodeparam np WHERE paramdenom = 'IBS_EDRPOU' AND dateval = COALESCE(
-	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EDRPOU' AND nph.idnode = np.idnode AND np.dateval <= {MainVar.SqlNow()}),
+	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EDRPOU' AND nph.idnode = np.idnode AND nph.dateval <= {MainVar.SqlNow()}),
 	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_EDRPOU' AND nph.idnode = np.idnode))) d ON d.idnode = ct.idnode
 WHERE typedenom = (SELECT val FROM t_sysparam WHERE paramname = 'MIN_TREE_LEVEL') AND d.edrpou = '{sqlEdrpou}'";
 				int idNode = MainVar.localDM.GetNumberNE(sqlFindCompany);
