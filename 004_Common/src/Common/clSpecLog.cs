@@ -201,7 +201,7 @@ namespace Common
 
         public bool DeleteOldFromDB()
         {
-            return DeleteOldFromDB(taskType, TaskId, null);
+            return DeleteOldFromDB(taskType, TaskId, dm);
         }
 
         private List<LogRecord> GetRecords(DateTime dt)
