@@ -727,7 +727,7 @@ ORDER BY r.isdone, r.idrequest",
                     : (MainVar.cDB_TYPE == "MS"
                         ? MainVar.localDM.GetNumberNE(
                             string.IsNullOrEmpty(field)
-                                ? "SELECT OBJECT_ID('{0}.{1}', 'U')"
+                                ? "SELECT OBJECT_ID('{0}{1}', 'U')"
                                 : "SELECT COL_LENGTH('{0}{1}', '{2}')", MainVar.FuncPrefix, table?.Replace("'", "''"), field?.Replace("'", "''")) > 0
                         : MainVar.localDM.GetNumberNE(
                             @"SELECT count(*) FROM user_tab_cols WHERE upper(table_name) = '{0}'{1}",
