@@ -96,7 +96,7 @@ DELETE FROM ms_archivedata WHERE idarc_ref in ({0});", sessListId);
 
 				// Entries in the log Arc directory and inbox Arc folders are compared with dt
 				// itself, not with dt minus the depth used for database records.
-				List<string> arcFles = Directory.Exists(logDir) ? Directory.GetFileSystemEntries(logDir).Where(f => File.GetCreationTime(f) < dt).ToList() : new List<string>();
+				List<string> arcFles = Directory.Exists(logDir) ? Directory.GetFiles(logDir).Where(f => File.GetCreationTime(f) < dt).ToList() : new List<string>();
 				var fromTransportsArc = transportsInbox.Where(i => Directory.Exists(Path.Combine(i, "Arc")))
 					.SelectMany(i => Directory.GetFiles(Path.Combine(i, "Arc")))
 					.Where(f => File.GetCreationTime(f) < dt).ToList();
