@@ -740,6 +740,7 @@ and idnode = (select idnode from t_conftree where objref = {0} and typedenom = '
                     nn++;
                 }
             }
+            if (dMin == Double.MaxValue) { dMin = 0; dMax = 0; }
             switch (GetGraphType())
             {
                 case GraphType.Lines:
