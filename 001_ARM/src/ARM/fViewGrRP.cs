@@ -906,6 +906,7 @@ namespace ARM
             }
             #endregion
 
+            if (f_ymin == Double.MaxValue) { f_ymin = 0; f_ymax = 0; }
             switch (GetGraphType())
             {
                 case GraphType.Lines:
