@@ -523,7 +523,7 @@ namespace ARM
 
             // The zoom factor is kept in the button tag. The decrease handlers write to the
             // increase button's tag, so both directions share one stored value per graph.
-            btLineIncreasePotr.Tag = zoomFactor.ToString();
+            btLineIncreasePotr.Tag = zoomFactor.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void btLineIncreasePotr2_Click(object sender, EventArgs e)
@@ -537,7 +537,7 @@ namespace ARM
         {
             LineIncreaseDecrease(zedGrPotreb, false, true, out float zoomFactor);
 
-            btLineIncreasePotr.Tag = zoomFactor.ToString();
+            btLineIncreasePotr.Tag = zoomFactor.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void btLineDecreasePotr2_Click(object sender, EventArgs e)
