@@ -527,7 +527,7 @@ ORDER BY tf.idfiders, dr", MainVar.FuncPrefix, MainVar.cDB_TYPE == "MS" ? string
                 {
                     // The line width is kept as text in the Tag of the increase button; a Tag that
                     // does not parse as a float throws here.
-                    li.Line.Width = float.Parse((string)btLineIncreasePotr.Tag);
+                    li.Line.Width = float.Parse((string)btLineIncreasePotr.Tag, System.Globalization.CultureInfo.InvariantCulture);
                     li.Line.IsSmooth = mnGraphLineSmoothing.Checked;
                     if (mnGraphLineHisto.Checked)
                     {
