@@ -57,14 +57,14 @@ namespace ARM
             LineIncreaseDecrease(zedGrPotreb, true, true, out newwidth);
             // Both buttons write the new width to the increase button's Tag, which is the single
             // place the width is stored.
-            btLineIncreasePotr.Tag = newwidth.ToString();
+            btLineIncreasePotr.Tag = newwidth.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void btLineDecreasePotr_Click(object sender, EventArgs e)
         {
             float newwidth;
             LineIncreaseDecrease(zedGrPotreb, false, true, out newwidth);
-            btLineIncreasePotr.Tag = newwidth.ToString();
+            btLineIncreasePotr.Tag = newwidth.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void btCharsTriggerPotr_Click(object sender, EventArgs e) { CharsTrigger(zedGrPotreb, (ToolStripButton)sender, true); }
@@ -82,7 +82,7 @@ namespace ARM
                 {
                     // The current width is kept as text in the Tag of the increase button; it must
                     // always parse as a float, since it is read back here and on close.
-                    li.Line.Width = float.Parse((string)btLineIncreasePotr.Tag);
+                    li.Line.Width = float.Parse((string)btLineIncreasePotr.Tag, System.Globalization.CultureInfo.InvariantCulture);
                     li.Line.IsSmooth = mnGraphLineSmoothing.Checked;
 
                     if (mnGraphLineHisto.Checked)
@@ -467,7 +467,7 @@ namespace ARM
                 #region Загрузка последних настроек
                 // A saved width of zero is skipped, so the designer's default Tag is kept.
                 if (Config.Instance.saveWins && Config.Instance.Gr1LineWidth != 0)
-                    btLineIncreasePotr.Tag = Config.Instance.Gr1LineWidth.ToString();
+                    btLineIncreasePotr.Tag = Config.Instance.Gr1LineWidth.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 if (Config.Instance.saveWins)
                 {
                     mnGraphLineStandart.Checked = Config.Instance.ConsumpGrLineType == "standart";
@@ -531,7 +531,7 @@ namespace ARM
         {
             detNewForm.Close();
             // Saved on close and read back on load when saveWins is on.
-            Config.Instance.Gr1LineWidth = float.Parse((string)btLineIncreasePotr.Tag);
+            Config.Instance.Gr1LineWidth = float.Parse((string)btLineIncreasePotr.Tag, System.Globalization.CultureInfo.InvariantCulture);
             if (mnGraphLineStandart.Checked) Config.Instance.ConsumpGrLineType = "standart";
             if (mnGraphLineSmoothing.Checked) Config.Instance.ConsumpGrLineType = "smoothing";
             if (mnGraphLineHisto.Checked) Config.Instance.ConsumpGrLineType = "histo";
