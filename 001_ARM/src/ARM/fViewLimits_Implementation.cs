@@ -489,7 +489,7 @@ ORDER BY gr.idfiders, gr.idzone, gr.day_val",
                 prbProgress.Value++;
             });
             // Line width comes from the Tag of the width button, so it survives a reload.
-            zedPM2.GraphPane.CurveList.Where(x => x is LineItem).Cast<LineItem>().ToList().ForEach(l => l.Line.Width = Convert.ToSingle(btLineIncreasePotr.Tag));
+            zedPM2.GraphPane.CurveList.Where(x => x is LineItem).Cast<LineItem>().ToList().ForEach(l => l.Line.Width = Convert.ToSingle(btLineIncreasePotr.Tag, System.Globalization.CultureInfo.InvariantCulture));
 
             // Called directly to reapply the zone selection to the newly built curves.
             cbbGraphZones_SelectedIndexChanged(null, null);
