@@ -202,6 +202,60 @@ namespace Tests
             }
         }
 
+        // RP balance by dates («По датам») in the incomplete-data view: each day's column of a member shows that day's sum.
+        [Fact]
+        public void RpBalanceByDatesShowsEachDaysSumOfAMember()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 3, 8);
+            int formula = Convert.ToInt32(Jobs.Sql("insert into t_formula (idformula, nameformula) select coalesce(max(idformula), 0) + 1, 'Test RP' from t_formula returning idformula"));
+            int rp = Convert.ToInt32(Jobs.Sql("insert into t_fiders (namefider, idformula) values ('Test RP', @p0) returning idfiders", formula));
+            Jobs.Sql("insert into t_formula_member (idformula, idfiders, dr, sign) values (@p0, 1, 1, '+'), (@p0, 2, 1, '-')", formula);
+            int node = Convert.ToInt32(Jobs.Sql("insert into t_conftree (typedenom, nodename, objref) values ('CALCDATA', 'Test RP', @p0) returning idnode", rp));
+            Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(2));
+            // point 1: 1.0 a half-hour on the first day (48), 2.0 on the second (96); point 2: a quarter of that
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select p, @p0 + (i - 1) * interval '30 minutes', (i - 1) % 48 + 1, 1, ((i - 1) / 48 + 1) / (p * p)::numeric, ((i - 1) / 48 + 1) / (p * p)::numeric, ((i - 1) / 48 + 1) / (p * p)::numeric, 100, 0 from generate_series(1, 96) i, generate_series(1, 2) p", day);
+            bool refreshOnly = Config.Instance.btRefreshOnly;
+            Config.Instance.btRefreshOnly = true;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU"); // the day columns are matched by their dd.MM.yyyy text, as in the program's locale
+                    using (var w = new MainW())
+                    {
+                        MainVar.mainForm = w;
+                        Ui.ShowWithoutLoad(w, "MainW_Load");
+                        Ui.Call(w, "mnBalRP_Click", w, EventArgs.Empty);
+                        Application.DoEvents();
+                        var vf = w.MdiChildren.OfType<ViewFormRP>().Single();
+                        var tree = vf.trvCalcData;
+                        tree.ClearSelNodes();
+                        tree.SelectNode(Flat<TreeNode>(tree.Nodes).Single(n => n.Name == node.ToString()), true);
+                        var f = (fViewBalanceRP)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+                        Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 2;
+                        Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
+                        Ui.Field<DateTimePicker>(f, "dtPotrEnd").Value = day.AddDays(1);
+                        Ui.Field<ComboBox>(f, "cbFullD").SelectedIndex = 1;
+                        Ui.Field<CheckBox>(f, "cbUseDt").Checked = true;
+                        Ui.Call(f, "btnRefresh_Click_1", f, EventArgs.Empty);
+                        for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                        var grid = Ui.Field<DataGridView>(f, "grdBalance");
+                        Func<string, string> days = name => string.Join(" ", grid.Rows.Cast<DataGridViewRow>().Where(r => r.Cells.Cast<DataGridViewCell>().Any(c => Convert.ToString(c.Value) == name))
+                            .SelectMany(r => new[] { day, day.AddDays(1) }.Select(d => Num(r.Cells[d.ToString("dd.MM.yyyy") + "_val"].Value))));
+                        Assert.Equal("48 96", days("Feeder 1"));
+                        Assert.Equal("12 24", days("Feeder 2"));
+                    }
+                });
+            }
+            finally
+            {
+                Config.Instance.btRefreshOnly = refreshOnly;
+                Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(2));
+                Jobs.Sql("delete from t_conftree where idnode = @p0; delete from t_formula_member where idformula = @p1; delete from t_fiders where idfiders = @p2; delete from t_formula where idformula = @p1", node, formula, rp);
+            }
+        }
+
         // Print on the limits window (two exceedances listed) goes to the default printer, here the
         // cups-pdf queue that .ci/run sets up, which writes the pages as a PDF into ~/PDF: its text
         // holds every visible cell of both rows.
