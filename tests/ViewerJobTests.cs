@@ -133,6 +133,41 @@ namespace Tests
             }
         }
 
+        // A3: with forecasts on, the consumption graph draws the point's curve and its forecast curve.
+        [Fact]
+        public void ConsumptionGraphWithForecastsDrawsThePointAndItsForecast()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 2, 6);
+            Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, pr_val, rcode, h25) select 1, @p0 + (i - 1) * interval '30 minutes', i, 1, i * 0.5, i * 0.5, i * 0.5, i, 100, 0 from generate_series(1, 48) i", day);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var vf = OpenScheme(w);
+                        var tree = Ui.Field<TreeControl>(vf, "Tree");
+                        tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == 1), true);
+                        var f = (fViewConsumption)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+                        Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 0;
+                        Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
+                        Ui.Field<CheckBox>(f, "cbUsePred").Checked = true;
+                        Ui.Field<KryptonNavigator>(f, "TCPotr").SelectedPage = Ui.Field<KryptonPage>(f, "tabPotrGr");
+                        Ui.Call(f, "timRefresh_Tick", f, EventArgs.Empty);
+                        var curves = Ui.Field<ZedGraph.ZedGraphControl>(f, "zedGrPotreb").GraphPane.CurveList;
+                        // the day's sum of the values (588) and of the forecasts (1176)
+                        Assert.Equal(new[] { 588.0, 1176.0 }, curves.Select(c => Enumerable.Range(0, c.Points.Count).Sum(i => c.Points[i].Y)).ToArray());
+                    }
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+            }
+        }
+
         // A5: the readings tab (start of day) lists the point's zone readings of each day of the period.
         [Fact]
         public void ReadingsAtTheStartOfEachDayOfThePeriod()
