@@ -2066,6 +2066,12 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
             {
                 isErr = true;
                 cbPokaz.SelectedIndex = 0;
+                dtPokazBeg.ValueChanged -= dtPokazBeg_ValueChanged;
+                dtPokazEnd.ValueChanged -= dtPokazBeg_ValueChanged;
+                cbPokaz.SelectedIndexChanged -= cbPokaz_SelectedIndexChanged;
+                dtPokazBeg.ValueChanged += dtPokazBeg_ValueChanged;
+                dtPokazEnd.ValueChanged += dtPokazBeg_ValueChanged;
+                cbPokaz.SelectedIndexChanged += cbPokaz_SelectedIndexChanged;
             }
         }
 
