@@ -265,41 +265,44 @@ namespace ARM
                     }
                 }
                 int j = 5 + j2;
-                // The array covers every row and column. Hidden cells stay null and are still
-                // written.
+                // The array takes the visible rows only, packed from the top; every column keeps
+                // its slot, and hidden cells stay null and are still written.
                 var data = new object[gridSut.RowCount, cols];
+                int r = -1;
                 for (int i = 0; i < gridSut.RowCount; i++)
                 {
+                    if (!gridSut.Rows[i].Visible) continue;
+                    r++;
                     for (int c = 0; c < gridSut.Columns.Count; c++)
                     {
                         if (gridSut.Columns[c].Visible)
                         {
                             // Column 0 holds the row label text and is copied without rounding.
                             if (c == 0)
-                                data[i, c] = gridSut.Rows[i].Cells[c].Value;
+                                data[r, c] = gridSut.Rows[i].Cells[c].Value;
                             else
                             {
                                 // Reading view (rbPokaz) rounds to PrecisionAutoread, and every
                                 // other view rounds to PrecisionGR. The number format uses the
                                 // same precision so the shown digits match.
                                 if (gridSut.Rows[i].Cells[c].Value != null && gridSut.Rows[i].Cells[c].Value != DBNull.Value)
-                                    data[i, c] =
+                                    data[r, c] =
                                         Math.Round(Convert.ToDouble(gridSut.Rows[i].Cells[c].Value),
                                             rbPokaz.Checked
                                                 ? Config.Instance.PrecisionAutoread
                                                 : Config.Instance.PrecisionGR);
-                                a.SetCellNumberFormat(j + i, 1 + c,
+                                a.SetCellNumberFormat(j + r, 1 + c,
                                     rbPokaz.Checked ? Config.Instance.PrecisionAutoread : Config.Instance.PrecisionGR);
                             }
                             // For the "ots" template type, null cells are written as empty
                             // strings.
-                            if (a.GetDefaultTemplateExt() == "ots" && data[i, c] is null)
-                                data[i, c] = String.Empty;
+                            if (a.GetDefaultTemplateExt() == "ots" && data[r, c] is null)
+                                data[r, c] = String.Empty;
                         }
                     }
                 }
-                // The row count of the range uses only visible rows, while data holds all rows.
-                // The columns run from 1 to cols.
+                // The row count of the range is the visible row count, as in data. The columns run
+                // from 1 to cols.
                 a.SetRangeValue(j, 1, j + gridSut.Rows.GetRowCount(DataGridViewElementStates.Visible) - 1, 1 + cols - 1, data);
                 a.Show();
                 // The document is shown first and then released.
