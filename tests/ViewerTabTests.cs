@@ -202,6 +202,56 @@ namespace Tests
             }
         }
 
+        // RP balance of two calculated points whose formulas hold each other: the refresh ends and lists the members' sums.
+        [Fact]
+        public void RpBalanceOfTwoPointsHoldingEachOtherEnds()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 3, 10);
+            int fa = Convert.ToInt32(Jobs.Sql("insert into t_formula (idformula, nameformula) select coalesce(max(idformula), 0) + 1, 'Test RP A' from t_formula returning idformula"));
+            int fb = Convert.ToInt32(Jobs.Sql("insert into t_formula (idformula, nameformula) select coalesce(max(idformula), 0) + 1, 'Test RP B' from t_formula returning idformula"));
+            int a = Convert.ToInt32(Jobs.Sql("insert into t_fiders (namefider, idformula) values ('Test RP A', @p0) returning idfiders", fa));
+            int b = Convert.ToInt32(Jobs.Sql("insert into t_fiders (namefider, idformula) values ('Test RP B', @p0) returning idfiders", fb));
+            Jobs.Sql("insert into t_formula_member (idformula, idfiders, dr, sign) values (@p0, 1, 1, '+'), (@p0, @p3, 1, '+'), (@p1, 2, 1, '+'), (@p1, @p2, 1, '+')", fa, fb, a, b);
+            int node = Convert.ToInt32(Jobs.Sql("insert into t_conftree (typedenom, nodename, objref) values ('CALCDATA', 'Test RP A', @p0) returning idnode", a));
+            Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select p, @p0 + (i - 1) * interval '30 minutes', i, 1, 1.0 / p, 1.0 / p, 1.0 / p, 100, 0 from generate_series(1, 48) i, generate_series(1, 2) p", day);
+            bool refreshOnly = Config.Instance.btRefreshOnly;
+            Config.Instance.btRefreshOnly = true;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        MainVar.mainForm = w;
+                        Ui.ShowWithoutLoad(w, "MainW_Load");
+                        Ui.Call(w, "mnBalRP_Click", w, EventArgs.Empty);
+                        Application.DoEvents();
+                        var vf = w.MdiChildren.OfType<ViewFormRP>().Single();
+                        var tree = vf.trvCalcData;
+                        tree.ClearSelNodes();
+                        tree.SelectNode(Flat<TreeNode>(tree.Nodes).Single(n => n.Name == node.ToString()), true);
+                        var f = (fViewBalanceRP)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+                        Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 0;
+                        Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
+                        Ui.Call(f, "btnRefresh_Click_1", f, EventArgs.Empty);
+                        for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                        var grid = Ui.Field<DataGridView>(f, "grdBalance");
+                        // the members one level deeper each time, down to the level limit
+                        var rows = grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value, CultureInfo.InvariantCulture)).Where(v => v != ""))).ToArray();
+                        Assert.Equal(new[] { "Test RP A|(+) Отдача", "Feeder 1|(+) A+|48", "Test RP B|(+) Отдача", "Feeder 2|(+) A+|24" }, rows.Take(4).ToArray());
+                    }
+                });
+            }
+            finally
+            {
+                Config.Instance.btRefreshOnly = refreshOnly;
+                Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(1));
+                Jobs.Sql("delete from t_conftree where idnode = @p0; delete from t_formula_member where idformula in (@p1, @p2); delete from t_fiders where idfiders in (@p3, @p4); delete from t_formula where idformula in (@p1, @p2)", node, fa, fb, a, b);
+            }
+        }
+
         // RP balance by dates («По датам») in the incomplete-data view: each day's column of a member shows that day's sum.
         [Fact]
         public void RpBalanceByDatesShowsEachDaysSumOfAMember()
