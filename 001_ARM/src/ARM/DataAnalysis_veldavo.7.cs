@@ -314,9 +314,9 @@ namespace ARM
                         {
                             drSqlMain += string.Format(@"select f.idfiders,f.idtypefider, s.drmeter, {0} drds, case when f.idtypefider = -2 then coalesce(sdr.dr,0) else
 		                    case when s.drmeter = 0 then 1 else sdr.dr end end dr
-                        FROM t_fiders f, t_schet s left join lateral(select* from channels_get_all() ch where ch.dr > 0 and ch.idfiders = f.idfiders order by dr limit 2) sdr on true
+                        FROM t_fiders f, t_schet s left join lateral(select* from channels_get_all() ch where ch.dr > 0 and ch.idfiders = f.idfiders order by dr limit 1) sdr on true
                         WHERE f.idfiders = s.idfiders AND s.dt_end is null AND idtypefider<> 0 AND idtypecalc<> 0 AND f.idfiders in ({1})", typeSource, idfiders);
-                            if (i < this.selSource.Count - 1) drSqlMain += @"
+                            if (this.selSource.Skip(i + 1).Any(s => s != -1)) drSqlMain += @"
  union all 
 ";
                         }
