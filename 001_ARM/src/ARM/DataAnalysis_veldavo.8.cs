@@ -573,10 +573,11 @@ namespace ARM
                 {
                     foreach (var cell in top.Cells.Cast<DataGridViewCell>().Where(c => c.Tag != null))
                     {
-                        // Selecting a tagged cell is expected to reload GrdDetail for that cell,
-                        // so the rows read next belong to it. This is why the filters are cleared
-                        // beforehand.
-                        cell.Selected = true;
+                        // Making a tagged cell current and running the selection handler reloads
+                        // GrdDetail for that cell, so the rows read next belong to it. This is why
+                        // the filters are cleared beforehand.
+                        GrdEvent.CurrentCell = cell;
+                        GrdEvent_SelectionChanged(GrdEvent, EventArgs.Empty);
                         foreach (DataGridViewRow row in GrdDetail.Rows)
                         {
                             var data = new object[visibleCols.Count];
