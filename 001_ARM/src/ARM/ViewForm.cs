@@ -1680,10 +1680,9 @@ namespace ARM
                             if (int.TryParse(o.ToString(), out n))
                             {
                                 arr[i, currCol] = n;
-                                // Number formats are placed at row 4 + i and column j, using the
-                                // grid column index rather than currCol. The two differ once a
-                                // hidden column comes before j.
-                                atd.SetCellNumberFormat(4 + i, 1 + j - 1, 0);
+                                // Number formats are placed at row 4 + i and the 1-based output
+                                // column 1 + currCol, where the value is written.
+                                atd.SetCellNumberFormat(4 + i, 1 + currCol, 0);
                             }
                             else
                             {
@@ -1692,7 +1691,7 @@ namespace ARM
                                     double.TryParse(o.ToString().Replace(" ", string.Empty), out n1))
                                 {
                                     arr[i, currCol] = n1;
-                                    atd.SetCellNumberFormat(4 + i, 1 + j - 1, Config.Instance.PrecisionAutoread);
+                                    atd.SetCellNumberFormat(4 + i, 1 + currCol, Config.Instance.PrecisionAutoread);
                                 }
                                 else
                                 {
