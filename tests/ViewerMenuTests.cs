@@ -312,6 +312,32 @@ namespace Tests
             }
         }
 
+        // A12: saving a point's properties keeps a text parameter's comma (it was written back with a dot).
+        [Fact]
+        public void NodePropertiesKeepATextParametersComma()
+        {
+            Jobs.Sql("insert into sp_typenodeparam (paramdenom, nameparam) values ('TEST_ADDR', 'Address A12'); insert into sp_typenodeparamset (typedenom, paramdenom) values ('FIDER', 'TEST_ADDR'); insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (3, 'TEST_ADDR', 'Kyiv, Main st 1', '2024-01-01')");
+            try
+            {
+                Viewer(w =>
+                {
+                    var vf = OpenScheme(w);
+                    var tree = Ui.Field<TreeControl>(vf, "Tree");
+                    tree.MWSchemeTree.SelNode = Nodes(tree.SchemeTree.Nodes).Single(n => n.Name == "3");
+                    Ui.Call(vf, "toolStripMenuItem1_Click", vf, EventArgs.Empty);
+                }, f =>
+                {
+                    if (f is FiderMeterNode) Ui.Call(f, "btnSave_Click", f, EventArgs.Empty);
+                    else f.Close();
+                });
+                Assert.Equal("Kyiv, Main st 1", Jobs.Sql("select paramval from t_nodeparam where idnode = 3 and paramdenom = 'TEST_ADDR'"));
+            }
+            finally
+            {
+                Jobs.Sql("delete from t_nodeparam where paramdenom = 'TEST_ADDR'; delete from sp_typenodeparamset where paramdenom = 'TEST_ADDR'; delete from sp_typenodeparam where paramdenom = 'TEST_ADDR'");
+            }
+        }
+
         static T Tab<T>(ViewForm vf, string page)
         {
             vf.TC.SelectedPage = Ui.Field<KryptonPage>(vf, page);
