@@ -433,7 +433,7 @@ WHERE l.idmaster = s.idfiders AND s.dt_end is null AND idslave = {0}", idFiders)
                                 // Records expected by now. For example, at 10:30 with period 30:
                                 // 630 / 30 = 21. In monthly mode it adds whole days before today;
                                 // on the 5th that adds 1440 × 4 minutes.
-                                int actualRow = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute + (Config.Instance.DataAnalysisMonthly ? (1440 * (DateTime.Now.Date.AddDays(-1).Day)) : 0))
+                                int actualRow = ((DateTime.Now.Hour * 60) + DateTime.Now.Minute + (Config.Instance.DataAnalysisMonthly ? (1440 * (DateTime.Now.Day - 1)) : 0))
                                     / fiderPeriod;
                                 if (Convert.ToInt32(dsDataRows[0]["cnt"].ToString()) == actualRow)
                                 {
