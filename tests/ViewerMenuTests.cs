@@ -268,6 +268,42 @@ namespace Tests
             }
         }
 
+        // A2: a saved yes/no filter whose value no point has any more opens for editing with the values there are now.
+        [Fact]
+        public void TreeFilterOnAValueNoPointHasAnyMoreIsEdited()
+        {
+            Jobs.Sql("insert into sp_typenodeparam (paramdenom, nameparam, paramtype) values ('TEST_YN', 'Yes-no A2', 'YESNO'); insert into sp_typenodeparamset (typedenom, paramdenom) values ('FIDER', 'TEST_YN'); insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (3, 'TEST_YN', '1', '2024-01-01')");
+            string tick = viewer::ARM.Properties.CommonResource.cYes;
+            string[] offered = null;
+            try
+            {
+                Viewer(w =>
+                {
+                    var vf = OpenScheme(w);
+                    Ui.Call(vf, "btAddFilter_Click", vf, EventArgs.Empty);
+                    Assert.Equal(new[] { 1 }, Points(vf));
+                    Jobs.Sql("update t_nodeparam set paramval = '0' where idnode = 3 and paramdenom = 'TEST_YN'");
+                    tick = viewer::ARM.Properties.CommonResource.cNo;
+                    Ui.Call(vf, "btEditFilter_Click", vf, EventArgs.Empty);
+                    Assert.Equal(new[] { tick }, offered);
+                }, f =>
+                {
+                    var tf = (TreeFilter)f;
+                    var values = Ui.Field<CheckedListBox>(tf, "lbVal");
+                    offered = values.Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                    Ui.Field<ComboBox>(tf, "cbType").SelectedValue = "FIDER";
+                    Ui.Field<ComboBox>(tf, "cbParam").SelectedValue = "TEST_YN";
+                    for (int i = 0; i < values.Items.Count; i++)
+                        values.SetItemChecked(i, values.Items[i].ToString() == tick);
+                    Ui.Call(tf, "BtOK_Click", tf, EventArgs.Empty);
+                });
+            }
+            finally
+            {
+                Jobs.Sql("delete from t_nodeparam where paramdenom = 'TEST_YN'; delete from sp_typenodeparamset where paramdenom = 'TEST_YN'; delete from sp_typenodeparam where paramdenom = 'TEST_YN'");
+            }
+        }
+
         // A12: «Свойства» saves a point's name (FiderMeterNode) and another node's name (addNode); an empty name is refused.
         [Fact]
         public void NodePropertiesSaveTheName()
