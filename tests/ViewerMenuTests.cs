@@ -751,5 +751,31 @@ namespace Tests
                 Jobs.Sql("delete from t_portdescr where idports = 90; delete from t_ports where idports = 90");
             }
         }
+
+        // B8: «Только активные» leaves in the tree the points polled through an active port.
+        [Fact]
+        public void DataCompletenessTreeShowsOnlyThePointsOfActivePorts()
+        {
+            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport, active) values (91, 'Port B8a', 1, 1); insert into t_reqtree (idnode, namenode, typenode, objref, parentref, sortnum) values (991, 'Port B8a', 'PORT', 91, 0, 1), (992, 'Feeder 1', 'FIDER', 1, 991, 1)");
+            bool onlyActive = Config.Instance.DataAnalysisOnlyActive;
+            Config.Instance.DataAnalysisOnlyActive = false;
+            try
+            {
+                Viewer(w =>
+                {
+                    var f = Window<DataAnalysis_veldavo>(w, "mnDataAnalysis_Click");
+                    var tree = Ui.Field<TreeControl>(f, "TreeFiders");
+                    Func<int[]> points = () => Nodes(tree.SchemeTree.Nodes).OfType<ViewTreeNode>().Where(n => n.TypeDenom == "FIDER").Select(n => n.IdReal).OrderBy(i => i).ToArray();
+                    Assert.Equal(new[] { 1, 2, 3 }, points());
+                    Ui.Field<CheckBox>(f, "chbOnlyActive").Checked = true;
+                    Assert.Equal(new[] { 1 }, points());
+                });
+            }
+            finally
+            {
+                Config.Instance.DataAnalysisOnlyActive = onlyActive;
+                Jobs.Sql("delete from t_reqtree where idnode in (991, 992); delete from t_ports where idports = 91");
+            }
+        }
     }
 }
