@@ -678,6 +678,11 @@ namespace ARM
             // every call.
             if ((LastFiderId == FiderId) && (LastDt == dt) && !string.IsNullOrEmpty(LastMeterTypeName)) return LastMeterTypeName;
             string res = dm.GetString(false, "select nametypeschet from sp_typeschet where idtypeschet=(select idtypeschet from t_schet where idschet={0}fgetidschet({1},'{2}'))", MainVar.FuncPrefix, FiderId, dt.ToString(MainVar.cDTime));
+            if ((LastFiderId != FiderId) || (LastDt != dt))
+            {
+                LastMeterTypeId = double.NaN;
+                LastMeterSerial = double.NaN;
+            }
             LastFiderId = FiderId;
             LastDt = dt;
             LastMeterTypeName = res;
@@ -708,6 +713,11 @@ namespace ARM
             // next call queries again.
             if (long.TryParse(dm.GetString(false, "select serial from t_schet where idschet={0}fgetidschet({1},'{2}')", MainVar.FuncPrefix, FiderId, dt.ToString(MainVar.cDTime)), out l))
             {
+                if ((LastFiderId != FiderId) || (LastDt != dt))
+                {
+                    LastMeterTypeId = double.NaN;
+                    LastMeterTypeName = String.Empty;
+                }
                 LastFiderId = FiderId;
                 LastDt = dt;
                 LastMeterSerial = l;
