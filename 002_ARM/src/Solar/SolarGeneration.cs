@@ -616,12 +616,12 @@ namespace Solar
                             else if (vis >= 1 && vis < 2)
                             {
                                 visScale = 0.6;
-                                if (i > 10) visScale -= (i - 10) * 0.065;
+                                if (dt2.Hour > 10) visScale -= (dt2.Hour - 10) * 0.065;
                             }
                             else if (vis < 1 && vis > 0)
                             {
                                 visScale = 0.4;
-                                if (i > 10) visScale -= (i - 10) * 0.08;
+                                if (dt2.Hour > 10) visScale -= (dt2.Hour - 10) * 0.08;
                             }
                             double cc = clouds;
                             double cloudsScale = 0;
