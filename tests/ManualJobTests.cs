@@ -127,6 +127,49 @@ namespace Tests
             }
         }
 
+        // M8 with «Копія в осн.» of the half-hour page: the value typed is also saved on the point's main source (MAINSOURCE
+        // 10 + the page's channel 1 = 11), not on channel 0 and not by the hour page's channel.
+        [Fact]
+        public void HalfHourValueIsCopiedToTheMainSource()
+        {
+            using (Jobs.Lock())
+            {
+                var day = new DateTime(2030, 6, 11);
+                Jobs.ClearDay(3, day, 1);
+                Jobs.Sql("insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (8, 'MAINSOURCE', '10', '2024-01-01')");
+                try
+                {
+                    using (var w = Main())
+                    {
+                        var hours = Jobs.Field<ChannelListControl>(w, "clcDr");
+                        hours.LoadChannels(MainVar.localDM, 1, false);
+                        hours.SetChannelsStr = "2";
+                        var channels = Jobs.Field<ChannelListControl>(w, "clcDr30");
+                        channels.LoadChannels(MainVar.localDM, 1, false);
+                        channels.SetChannelsStr = "1";
+                        Jobs.Set(w, "dtGr30", "Value", day);
+                        Jobs.Set(w, "cbCopyMain30", "Checked", true);
+                        var grid = Jobs.Field<DataGridView>(w, "gridGr30");
+                        int r = grid.Rows.Add();
+                        grid[0, r].Value = "Consumer 3";
+                        grid["idFid", r].Value = 3;
+                        grid["koef30", r].Value = 1;
+                        grid[4, r].Value = "6.5";
+                        grid[4, r].Tag = 1;
+                        Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
+                    }
+                    Assert.Equal(6.5, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
+                    Assert.Equal(6.5, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 11 and dt = @p0", day.AddHours(1)));
+                    Assert.Equal(0L, Jobs.Sql("select count(*) from d_gr30 where idfiders = 3 and dr not in (1, 11) and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from t_nodeparam where idnode = 8 and paramdenom = 'MAINSOURCE'");
+                    Jobs.ClearDay(3, day, 1);
+                }
+            }
+        }
+
         // M6: an hourly value typed for 14:00-15:00 is split over the meter's two half-hours of the profile.
         [Fact]
         public void HourValueIsSplitIntoHalfHours()
