@@ -154,6 +154,28 @@ namespace Tests
             }
         }
 
+        // Report tabs (mnMaketTypeXML): a new tab's show-time, show-channel and active cells are stored in their own columns.
+        [Fact]
+        public void ReportTabKeepsItsShowFlags()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("delete from t_report_tabs where tab_name = 'Test tab flags'");
+            clean();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                        Add(Open<DetailVocReportTabs>(m, "mnMaketTypeXML_Click"), "Test tab flags", "0", "0", "1", "0", "1");
+                });
+                Assert.Equal("(1,0,1)", Table("select tab_show_time, tab_show_dr, tab_active from t_report_tabs where tab_name = 'Test tab flags'"));
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // Report tabs (mnMaketTypeXML): Delete on a tab that is not the last row removes it from the DB and the grid, and the
         // detail grid shows the template of the tab current then (under Mono, Delete failed on the next row, entered before the
         // deleted one was gone). The tabs get the seed's templates in the DB: the book binds only makets beyond the seed's.
