@@ -67,6 +67,11 @@ namespace ARM
         }
 
 
+        public override bool UpdateRecord(DataRow Row)
+        {
+            return VocDM.ExecCommand(UpdStr, null, Row[1].ToString().Replace("'", "''"), Row[KeyField].ToString());
+        }
+
         public override void DeletelRow()
         {
             if (VocGrd.CurrentRow == null) return;
