@@ -89,6 +89,34 @@ namespace Tests
             }
         }
 
+        // Sectors (mVocSectors): a sector named with an apostrophe is added through New and renamed through its cell.
+        [Fact]
+        public void SectorWithAnApostropheIsAddedAndRenamed()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("delete from t_sysparam where paramname = 'VOC_SECTOR' and paramdescr like 'Sector O''Hara%'");
+            clean();
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var v = Open<VocSectors>(m, "mVocSectors_Click");
+                        Add(v, "Sector O'Hara");
+                        Assert.Equal(1L, Jobs.Sql("select count(*) from t_sysparam where paramname = 'VOC_SECTOR' and paramdescr = 'Sector O''Hara'"));
+                        Type(v.VocGrd, 1, "Sector O'Hara 2");
+                        Press(v, "btSave_Click");
+                    }
+                });
+                Assert.Equal("Sector O'Hara 2", Jobs.Sql("select string_agg(paramdescr, ';') from t_sysparam where paramname = 'VOC_SECTOR' and paramdescr like 'Sector O''Hara%'"));
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         /// <summary>New, the cells typed one after the other, Save.</summary>
         static void Add(Vocab v, params string[] cells)
         {
