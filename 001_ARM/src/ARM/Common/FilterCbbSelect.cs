@@ -37,7 +37,7 @@ namespace ARM.Common
         /// The getter returns int.MinValue when the value cannot convert to an int. The setter
         /// falls back to value 0, and then to index 1 when there are at least two items.
         /// </summary>
-        public int SelectedValue { get { try { return Convert.ToInt32(cbFilter.SelectedValue); } catch { return int.MinValue; } } set { cbFilter.TextChanged -= cbFilter_TextChanged; try { cbFilter.SelectedValue = value; } catch { cbFilter.SelectedValue = 0; } if (SelectedIndex == -1) { cbFilter.SelectedValue = 0; if (SelectedIndex == -1 && ItemsCount >= 2) { SelectedIndex = 1; } } cbFilter.TextChanged += cbFilter_TextChanged; } }
+        public int SelectedValue { get { try { return Convert.ToInt32(cbFilter.SelectedValue); } catch { return int.MinValue; } } set { cbFilter.TextChanged -= cbFilter_TextChanged; try { cbFilter.SelectedValue = value; } catch { cbFilter.SelectedValue = 0; } if (SelectedIndex == -1) { cbFilter.SelectedValue = 0; if (SelectedIndex == -1 && ItemsCount >= 2) { cbFilter.SelectedIndex = 1; } } cbFilter.TextChanged += cbFilter_TextChanged; } }
         /// <summary>
         /// TextChanged is detached so that setting the index from code does not run the filter.
         /// </summary>
@@ -169,10 +169,12 @@ namespace ARM.Common
         {
             if (cbFilter.Text.Trim().Length > 0 && cbFilter.SelectedIndex == -1)
             {
+                cbFilter.TextChanged -= cbFilter_TextChanged;
                 cbFilter.DisplayMember = strDisplayMember;
                 cbFilter.ValueMember = strValueMember;
                 cbFilter.DataSource = tblInit;
                 cbFilter.Text = string.Empty;
+                cbFilter.TextChanged += cbFilter_TextChanged;
             }
         }
 
