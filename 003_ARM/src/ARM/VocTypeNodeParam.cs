@@ -27,10 +27,9 @@ namespace ARM
       Fields[5] = ARM.Properties.CommonResource.lblDefault;
       Fields[6] = ARM.Properties.CommonResource.lblTimeInterval;
       if (useGroupDenome) Fields[7] = ARM.Properties.CommonResource.cGroup;
-      // New entries always get eType 0 and idGroup 0; a group is set only through the update,
-      // which looks it up by its GROUPVOCSP name.
+      // New entries always get eType 0; the group is looked up by its GROUPVOCSP name, 0 when none is chosen.
       if (useGroupDenome) InsStr = "insert into sp_TypeNodeParam (idParam, ParamDenom, ParamType, NameParam, vocsql, valsql, defval, eType, withHistory, idGroup) values "+
-          "({0}, '{1}', '{2}', '{3}', '{4}', '{5}','{6}', 0, {7}, 0)";
+          "({0}, '{1}', '{2}', '{3}', '{4}', '{5}','{6}', 0, {7}, coalesce((select val from sp_list where denom = 'GROUPVOCSP' and name_param = '{8}'), '0'))";
       else InsStr = "insert into sp_TypeNodeParam (idParam, ParamDenom, ParamType, NameParam, vocsql, valsql, defval, eType, withHistory) values "+
           "({0}, '{1}', '{2}', '{3}', '{4}', '{5}', '{6}', 0, {7})";
       if (useGroupDenome) UpdStr = "update sp_TypeNodeParam set ParamDenom='{1}', ParamType='{2}', NameParam='{3}', vocsql='{4}', valsql='{5}', defval='{6}', " +
