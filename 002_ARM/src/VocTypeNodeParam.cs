@@ -136,8 +136,7 @@ namespace ARM
             string[] result = (string[])values.Clone();
             for (int i = 0; i < VocGrd.ColumnCount && i < result.Length; ++i)
             {
-                string name = VocGrd.Columns[i].Name.ToLower();
-                if (result[i] != null && name != "vocsql" && name != "valsql")
+                if (result[i] != null)
                     result[i] = result[i].Replace("'", "''");
             }
             return result;
@@ -242,10 +241,6 @@ namespace ARM
         public override void PostEdit()
         {
             VocGrd.EndEdit();
-            DataRow row = (VocGrd.CurrentRow.DataBoundItem as DataRowView).Row;
-            row["vocsql"] = row["vocsql"].ToString().Replace("''", "'").Replace("'", "''");
-            row["valsql"] = row["valsql"].ToString().Replace("''", "'").Replace("'", "''");
-
             if (CheckFields())
                 base.PostEdit();
         }
