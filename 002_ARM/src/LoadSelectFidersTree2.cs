@@ -945,7 +945,7 @@ where paramname = 'BILLING_SERIAL') b on (t.objref = b.idfiders) where 1=1 {0} "
             string fidersNode = dm.GetStrObjectList("select id from " + MainVar.FuncPrefix + "fgetnodenodesid(" + idNode + ", 'FIDER')");
             string linksNode = useLink ? dm.GetStrObjectList("select id from " + MainVar.FuncPrefix + "fgetnodenodesid(" + idNode + ", 'LINK')") : string.Empty;
             string calcNode = useCalc ? dm.GetStrObjectList("select id from " + MainVar.FuncPrefix + "fgetnodenodesid(" + idNode + ", 'CALCDATA')") : string.Empty;
-            var nodeFiders = fidersNode + (!string.IsNullOrEmpty(linksNode) ? "," + linksNode : "") + (!string.IsNullOrEmpty(calcNode) ? "," + calcNode : "");
+            var nodeFiders = string.Join(",", new[] { fidersNode, linksNode, calcNode }.Where(s => !string.IsNullOrEmpty(s)));
 
 
             if (!MainVar.UserInfo.useEcRole) return nodeFiders;
