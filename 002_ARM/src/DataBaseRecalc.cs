@@ -283,9 +283,8 @@ select c.idfiders, min(dtbegin) as dtbegin, max(dtend) as dtend, {0}fgetfiderpat
                                         if (row["calcmode"].ToString() == "0" && !string.IsNullOrEmpty(row["idFiders"].ToString()) &&
                                             delIds.Contains(int.Parse(row["idFiders"].ToString())))
                                             continue;
-                                        // Only a positive sector reaches CalcItem. -1 becomes 0
-                                        // here.
-                                        CalcItem ci = new CalcItem(LocalDM, row, useScriptAndRPSector && idSector > 0 ? idSector : 0);
+                                        // A set sector (or -1) reaches CalcItem; otherwise 0.
+                                        CalcItem ci = new CalcItem(LocalDM, row, useScriptAndRPSector && idSector != 0 ? idSector : 0);
 
                                         logger.ToLog(ci + ". " + CommonResource.logRun);
                                         // After a successful standard recalculation, that feeder's
