@@ -117,7 +117,7 @@ namespace ARM
                 try
                 {
                     sp.Open();
-                    overTcp = false;
+                    OverTcp = false;
                 }
                 catch (Exception e)
                 {
@@ -146,7 +146,7 @@ namespace ARM
                 tcp = new TcpClient();
                 tcp.ReceiveTimeout = 500;
                 tcp.SendTimeout = 500;
-                overTcp = true;
+                OverTcp = true;
             }
             if (!tcpConnect)
             {
