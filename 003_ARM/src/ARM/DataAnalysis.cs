@@ -93,10 +93,11 @@ namespace ARM
                 foreach (DataGridViewRow row in GrdEvent.Rows)
                     foreach (DataGridViewCell cel in row.Cells.Cast<DataGridViewCell>().Where(c => c.Tag != null))
                     {
-                        // Selecting each tagged event cell fires GrdEvent_SelectionChanged, which
-                        // refills GrdDetail from that cell's Tag; the detail rows read next belong
-                        // to this cell.
-                        cel.Selected = true;
+                        // Each tagged event cell is made current and GrdEvent_SelectionChanged is
+                        // run, which refills GrdDetail from that cell's Tag; the detail rows read
+                        // next belong to this cell.
+                        GrdEvent.CurrentCell = cel;
+                        GrdEvent_SelectionChanged(GrdEvent, EventArgs.Empty);
                         if (GrdDetail.Rows.Count == 0)
                             continue;
 
@@ -197,10 +198,9 @@ namespace ARM
                                 {
                                     if (val != DBNull.Value)
                                         DATA[p, j] = Convert.ToInt32(grd[jc, i].Value);
-                                    // The column argument 1 + j - 1 equals j, one less than the
-                                    // 1-based column the value lands in; the format goes to the
-                                    // cell left of the value.
-                                    doc.SetCellNumberFormat(2 + p, 1 + j - 1, 0);
+                                    // The column argument 1 + j is the 1-based column the value
+                                    // lands in.
+                                    doc.SetCellNumberFormat(2 + p, 1 + j, 0);
                                 }
 
                                 if (val is double)
@@ -208,7 +208,7 @@ namespace ARM
                                     if (val != DBNull.Value)
                                         DATA[p, j] = Math.Round(Convert.ToDouble(val), 5);
 
-                                    doc.SetCellNumberFormat(2 + p, 1 + j - 1, 5);
+                                    doc.SetCellNumberFormat(2 + p, 1 + j, 5);
                                 }
                                 else if (val is DateTime)
                                 {
@@ -354,7 +354,7 @@ namespace ARM
 
         private void GrdGr30_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < 0)
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
             var curCell = GrdGr30.Rows[e.RowIndex].Cells[e.ColumnIndex];
 
