@@ -837,7 +837,7 @@ select idfilter as Key, filtername as Value from t_userfilter order by Value ";
             cbFilter.TextChanged -= new EventHandler(this.cbFilter_TextChanged);
             cbFilter.SelectedValueChanged -= new EventHandler(this.cbFilter_SelectedValueChanged);
 
-            filterTextStart = cbFilter.Text.Trim();
+            filterTextStart = cbFilter.Text;
             filterText = cbFilter.Text.Replace("'", "''").Trim();
             string expr = "";
             if (string.IsNullOrEmpty(filterText)) { expr = ""; }
@@ -851,7 +851,7 @@ select idfilter as Key, filtername as Value from t_userfilter order by Value ";
                 cbFilter.DataSource = tblFilter;
                 cbFilter.DroppedDown = true;
                 cbFilter.Text = filterTextStart;
-                cbFilter.SelectionStart = filterText.Length;
+                cbFilter.SelectionStart = filterTextStart.Length;
                 cbFilter.SelectionLength = 0;
                 Cursor.Current = Cursors.Default;
             }
