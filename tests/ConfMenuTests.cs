@@ -346,6 +346,39 @@ namespace Tests
             }
         }
 
+        // C18: a double-click on the row header of a point's row in data completeness (column index -1) is ignored.
+        [Fact]
+        public void DataCompletenessIgnoresADoubleClickOnARowHeader()
+        {
+            var day = new DateTime(2031, 7, 1);
+            Action clean = () => Jobs.ClearDay(1, day, 1);
+            clean();
+            Jobs.Sql("insert into d_gr30 (idfiders, dr, dt, val, real_val, rcode) select 1, 1, @p0 + interval '30 minutes' * g, 1, 1, 0 from generate_series(1, 5) g", day);
+            Form shown = null;
+            try
+            {
+                Main(m =>
+                {
+                    Ui.Call(m, "mnDataAnalysis_Click", m, EventArgs.Empty);
+                    var da = Child<DataAnalysis>(m);
+                    var tree = Ui.Field<TreeControl>(da, "TreeFiders").SchemeTree;
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(Flat).First(n => n.Text.StartsWith("Feeder 1"));
+                    Ui.Field<ComponentFactory.Krypton.Navigator.KryptonNavigator>(da, "TC").SelectedPage = Ui.Field<ComponentFactory.Krypton.Navigator.KryptonPage>(da, "tabGr30");
+                    Ui.Field<DateTimePicker>(da, "EdDtStart").Value = day;
+                    Ui.Field<DateTimePicker>(da, "EdDtEnd").Value = day;
+                    Ui.Call(da, "BtRefresh_Click", da, EventArgs.Empty);
+                    var g = Ui.Field<DataGridView>(da, "GrdGr30");
+                    var row = g.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["nameobject"].Value) == "Feeder 1");
+                    Ui.Call(da, "GrdGr30_CellDoubleClick", g, new DataGridViewCellEventArgs(-1, row.Index)); // as .NET's grid raises it (Mono's own grid fails first)
+                }, f => { shown = f; f.DialogResult = DialogResult.Cancel; });
+                Assert.Null(shown);
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // C13: close day (generation, compensation, fixation) fixes the day chosen for each point marked IS_FIXED.
         [Fact]
         public void CloseDayFixesTheChosenDayOfFixedPoints()
