@@ -26,6 +26,20 @@ namespace Tests
             return cf;
         }
 
+        /// <summary>ConfMain shown (without its start-up), then mnConfNodeParam_Click's reference book (VocTypeNodeParam) with a new row for the test to fill.</summary>
+        static System.Data.DataRow NewNodeParam(ConfMain m, DM dm, out VocTypeNodeParam v)
+        {
+            MainVar.mainForm = m;
+            typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
+            Ui.ShowWithoutLoad(m, "ConfMain_Load");
+            Ui.Call(m, "mnConfNodeParam_Click", m, EventArgs.Empty);
+            v = m.MdiChildren.OfType<VocTypeNodeParam>().Single();
+            var table = v.VocDS.Tables[v.TblName];
+            v.NewRow();
+            v.VocGrd.CancelEdit(); // closes the new row's cell New opens, before the test writes the row
+            return table.Rows[table.Rows.Count - 1];
+        }
+
         static IEnumerable<ConfTreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (ConfTreeNode n in nodes)
@@ -157,16 +171,7 @@ namespace Tests
                 {
                     using (var m = new ConfMain())
                     {
-                        MainVar.mainForm = m;
-                        typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
-                        Ui.ShowWithoutLoad(m, "ConfMain_Load");
-                        Ui.Call(m, "mnConfNodeParam_Click", m, EventArgs.Empty);
-                        var v = m.MdiChildren.OfType<VocTypeNodeParam>().Single();
-                        var table = v.VocDS.Tables[v.TblName];
-
-                        v.NewRow();
-                        v.VocGrd.CancelEdit(); // closes the new row's cell New opens, before the test writes the row
-                        System.Data.DataRow row = table.Rows[table.Rows.Count - 1];
+                        System.Data.DataRow row = NewNodeParam(m, dm, out var v);
                         row["paramdenom"] = "TEST_C11";
                         row["paramtype"] = "STR";
                         row["nameparam"] = "Operator's note";
@@ -175,7 +180,7 @@ namespace Tests
                         v.PostEdit();
                         Assert.Equal("Operator's note", Jobs.Sql("select nameparam from sp_typenodeparam where paramdenom = 'TEST_C11'"));
 
-                        v.VocGrd.CurrentCell = v.VocGrd[1, table.Rows.IndexOf(row)];
+                        v.VocGrd.CurrentCell = v.VocGrd[1, row.Table.Rows.IndexOf(row)];
                         v.DeletelRow();
                         Assert.Equal(0L, Jobs.Sql("select count(*) from sp_typenodeparam where paramdenom = 'TEST_C11'"));
                     }
@@ -200,16 +205,7 @@ namespace Tests
                 {
                     using (var m = new ConfMain())
                     {
-                        MainVar.mainForm = m;
-                        typeof(ConfMain).GetField("dm", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(m, dm);
-                        Ui.ShowWithoutLoad(m, "ConfMain_Load");
-                        Ui.Call(m, "mnConfNodeParam_Click", m, EventArgs.Empty);
-                        var v = m.MdiChildren.OfType<VocTypeNodeParam>().Single();
-                        var table = v.VocDS.Tables[v.TblName];
-
-                        v.NewRow();
-                        v.VocGrd.CancelEdit();
-                        System.Data.DataRow row = table.Rows[table.Rows.Count - 1];
+                        System.Data.DataRow row = NewNodeParam(m, dm, out var v);
                         row["paramdenom"] = "TEST_C11Q";
                         row["paramtype"] = "VOC";
                         row["nameparam"] = "Test C11 list";

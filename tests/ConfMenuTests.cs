@@ -279,6 +279,19 @@ namespace Tests
 
         static System.Collections.Generic.IEnumerable<TreeNode> Flat(TreeNode n) => new[] { n }.Concat(n.Nodes.Cast<TreeNode>().SelectMany(Flat));
 
+        /// <summary>Data completeness (mnDataAnalysis) on its half-hour page for Feeder 1 and the one day, not refreshed yet.</summary>
+        static DataAnalysis OpenDataAnalysis(ConfMain m, DateTime day)
+        {
+            Ui.Call(m, "mnDataAnalysis_Click", m, EventArgs.Empty);
+            var da = Child<DataAnalysis>(m);
+            var tree = Ui.Field<TreeControl>(da, "TreeFiders").SchemeTree;
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(Flat).First(n => n.Text.StartsWith("Feeder 1"));
+            Ui.Field<ComponentFactory.Krypton.Navigator.KryptonNavigator>(da, "TC").SelectedPage = Ui.Field<ComponentFactory.Krypton.Navigator.KryptonPage>(da, "tabGr30");
+            Ui.Field<DateTimePicker>(da, "EdDtStart").Value = day;
+            Ui.Field<DateTimePicker>(da, "EdDtEnd").Value = day;
+            return da;
+        }
+
         // C8: a table ticked in the list is written to a CSV file in the chosen folder.
         [Fact]
         public void TableIsExportedToCsv()
@@ -326,13 +339,7 @@ namespace Tests
             {
                 Main(m =>
                 {
-                    Ui.Call(m, "mnDataAnalysis_Click", m, EventArgs.Empty);
-                    var da = Child<DataAnalysis>(m);
-                    var tree = Ui.Field<TreeControl>(da, "TreeFiders").SchemeTree;
-                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(Flat).First(n => n.Text.StartsWith("Feeder 1"));
-                    Ui.Field<ComponentFactory.Krypton.Navigator.KryptonNavigator>(da, "TC").SelectedPage = Ui.Field<ComponentFactory.Krypton.Navigator.KryptonPage>(da, "tabGr30");
-                    Ui.Field<DateTimePicker>(da, "EdDtStart").Value = day;
-                    Ui.Field<DateTimePicker>(da, "EdDtEnd").Value = day;
+                    var da = OpenDataAnalysis(m, day);
                     Config.Instance.DataAnalysisCbGridChecked = true; // its options: show the values
                     Ui.Call(da, "BtRefresh_Click", da, EventArgs.Empty);
                     var g = Ui.Field<DataGridView>(da, "GrdGr30");
@@ -359,13 +366,7 @@ namespace Tests
             {
                 Main(m =>
                 {
-                    Ui.Call(m, "mnDataAnalysis_Click", m, EventArgs.Empty);
-                    var da = Child<DataAnalysis>(m);
-                    var tree = Ui.Field<TreeControl>(da, "TreeFiders").SchemeTree;
-                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(Flat).First(n => n.Text.StartsWith("Feeder 1"));
-                    Ui.Field<ComponentFactory.Krypton.Navigator.KryptonNavigator>(da, "TC").SelectedPage = Ui.Field<ComponentFactory.Krypton.Navigator.KryptonPage>(da, "tabGr30");
-                    Ui.Field<DateTimePicker>(da, "EdDtStart").Value = day;
-                    Ui.Field<DateTimePicker>(da, "EdDtEnd").Value = day;
+                    var da = OpenDataAnalysis(m, day);
                     Ui.Call(da, "BtRefresh_Click", da, EventArgs.Empty);
                     var g = Ui.Field<DataGridView>(da, "GrdGr30");
                     var row = g.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["nameobject"].Value) == "Feeder 1");

@@ -25,6 +25,30 @@ namespace Tests
 
         static IEnumerable<TreeNode> All(TreeNodeCollection ns) => ns.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(All(n.Nodes)));
 
+        /// <summary>The maket send analysis (mnSendedAnalysis) of the task «Daily profile» by days from <paramref name="day"/> to <paramref name="end"/>, refreshed.</summary>
+        static SendedAnalysis SendAnalysis(ConfMain m, DateTime day, DateTime end)
+        {
+            var sa = Open<SendedAnalysis>(m, "mnSendedAnalysis_Click");
+            var tree = Ui.Field<TreeView>(sa, "tvMaketsTree");
+            tree.SelectedNode = All(tree.Nodes).Single(n => n.Text.Contains("Daily profile"));
+            Ui.Field<ComboBox>(sa, "cbbDateType").SelectedIndex = 0;
+            Ui.Field<DateTimePicker>(sa, "EdDtStart").Value = day;
+            Ui.Field<DateTimePicker>(sa, "EdDtEnd").Value = end;
+            Ui.Call(sa, "btnRefresh_Click", sa, EventArgs.Empty);
+            return sa;
+        }
+
+        /// <summary>The mail tasks window (ConfForm's Makets button, Mailer.Makets) with the task «Daily profile» selected.</summary>
+        static Form Makets(ConfMain m)
+        {
+            var cf = Open<ConfForm>(m, "mnConf_Click");
+            Ui.Field<ToolStripButton>(cf, "btMakets").PerformClick();
+            Form mk = m.ActiveMdiChild;
+            var tree = Ui.Field<TreeView>(mk, "tree");
+            tree.SelectedNode = All(tree.Nodes).Single(n => n.Text == "Daily profile");
+            return mk;
+        }
+
         /// <summary>Answers the modal forms of a run: the form of type T once through <paramref name="fill"/>, any other (a question) with OK.</summary>
         static Action<Form> Answer<T>(Action<T> fill) where T : Form
         {
@@ -221,13 +245,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
                 {
                     using (var m = Main(dm))
                     {
-                        var sa = Open<SendedAnalysis>(m, "mnSendedAnalysis_Click");
-                        var tree = Ui.Field<TreeView>(sa, "tvMaketsTree");
-                        tree.SelectedNode = All(tree.Nodes).Single(n => n.Text.Contains("Daily profile"));
-                        Ui.Field<ComboBox>(sa, "cbbDateType").SelectedIndex = 0;
-                        Ui.Field<DateTimePicker>(sa, "EdDtStart").Value = day;
-                        Ui.Field<DateTimePicker>(sa, "EdDtEnd").Value = day.AddDays(2);
-                        Ui.Call(sa, "btnRefresh_Click", sa, EventArgs.Empty);
+                        var sa = SendAnalysis(m, day, day.AddDays(2));
                         var row = Ui.Field<DataGridView>(sa, "gridMakets").Rows.Cast<DataGridViewRow>().Single();
                         Assert.Equal("1/2/0", string.Join("/", Enumerable.Range(0, 3).Select(i => row.Cells[day.AddDays(i).ToString("dd.MM.yyyy")].Value)));
                     }
@@ -255,13 +273,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
                 {
                     using (var m = Main(dm))
                     {
-                        var sa = Open<SendedAnalysis>(m, "mnSendedAnalysis_Click");
-                        var tree = Ui.Field<TreeView>(sa, "tvMaketsTree");
-                        tree.SelectedNode = All(tree.Nodes).Single(n => n.Text.Contains("Daily profile"));
-                        Ui.Field<ComboBox>(sa, "cbbDateType").SelectedIndex = 0;
-                        Ui.Field<DateTimePicker>(sa, "EdDtStart").Value = day;
-                        Ui.Field<DateTimePicker>(sa, "EdDtEnd").Value = day;
-                        Ui.Call(sa, "btnRefresh_Click", sa, EventArgs.Empty);
+                        var sa = SendAnalysis(m, day, day);
                         var grid = Ui.Field<DataGridView>(sa, "gridMakets");
                         grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single().Cells[day.ToString("dd.MM.yyyy")];
                         Ui.Field<RadioButton>(sa, "rbtHalfHour").Checked = true;
@@ -295,12 +307,8 @@ delete from ms_mailfiders where idtask = 1");
                 {
                     using (var m = Main(dm))
                     {
-                        var cf = Open<ConfForm>(m, "mnConf_Click");
-                        Ui.Field<ToolStripButton>(cf, "btMakets").PerformClick();
-                        Form mk = m.ActiveMdiChild;
-                        var tree = Ui.Field<TreeView>(mk, "tree");
+                        Form mk = Makets(m);
                         Action<string> press = b => Ui.Field<ToolStripButton>(mk, b).PerformClick();
-                        tree.SelectedNode = All(tree.Nodes).Single(n => n.Text == "Daily profile");
 
                         answer = Answer<conf::Mailer.AddTask>(f =>
                         {
@@ -377,11 +385,7 @@ drop table test_c50_tasks, test_c50_tree, test_c50_param, test_c50_fiders");
                 {
                     using (var m = Main(dm))
                     {
-                        var cf = Open<ConfForm>(m, "mnConf_Click");
-                        Ui.Field<ToolStripButton>(cf, "btMakets").PerformClick();
-                        Form mk = m.ActiveMdiChild;
-                        var tree = Ui.Field<TreeView>(mk, "tree");
-                        tree.SelectedNode = All(tree.Nodes).Single(n => n.Text == "Daily profile");
+                        Form mk = Makets(m);
                         var points = Ui.Field<DataGridView>(mk, "grdPoints");
                         var row = points.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells["idfiders"].Value) == 1);
                         points.CurrentCell = row.Cells.Cast<DataGridViewCell>().First(c => c.Visible);

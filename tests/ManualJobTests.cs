@@ -67,6 +67,23 @@ namespace Tests
             return w;
         }
 
+        /// <summary>6.5 typed into the half-hour page (channel 1, the day) for point 3 at 01:00-01:30, and posted.</summary>
+        static void PostHalfHour(MainW w, DateTime day)
+        {
+            var channels = Jobs.Field<ChannelListControl>(w, "clcDr30");
+            channels.LoadChannels(MainVar.localDM, 1, false);
+            channels.SetChannelsStr = "1";
+            Jobs.Set(w, "dtGr30", "Value", day);
+            var grid = Jobs.Field<DataGridView>(w, "gridGr30");
+            int r = grid.Rows.Add();
+            grid[0, r].Value = "Consumer 3";
+            grid["idFid", r].Value = 3;
+            grid["koef30", r].Value = 1;
+            grid[4, r].Value = "6.5";
+            grid[4, r].Tag = 1;
+            Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
+        }
+
         // M3: a reading below the previous day's fixed one is refused without asking, and nothing is written.
         [Fact]
         public void ReadingBelowAFixedPreviousDayIsRefused()
@@ -104,18 +121,7 @@ namespace Tests
                 {
                     using (var w = Main())
                     {
-                        var channels = Jobs.Field<ChannelListControl>(w, "clcDr30");
-                        channels.LoadChannels(MainVar.localDM, 1, false);
-                        channels.SetChannelsStr = "1";
-                        Jobs.Set(w, "dtGr30", "Value", day);
-                        var grid = Jobs.Field<DataGridView>(w, "gridGr30");
-                        int r = grid.Rows.Add();
-                        grid[0, r].Value = "Consumer 3";
-                        grid["idFid", r].Value = 3;
-                        grid["koef30", r].Value = 1;
-                        grid[4, r].Value = "6.5";
-                        grid[4, r].Tag = 1;
-                        Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
+                        PostHalfHour(w, day);
                     }
                     Assert.Equal(6.5, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
                     Assert.Equal(107, Jobs.Sql("select rcode from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
@@ -144,19 +150,8 @@ namespace Tests
                         var hours = Jobs.Field<ChannelListControl>(w, "clcDr");
                         hours.LoadChannels(MainVar.localDM, 1, false);
                         hours.SetChannelsStr = "2";
-                        var channels = Jobs.Field<ChannelListControl>(w, "clcDr30");
-                        channels.LoadChannels(MainVar.localDM, 1, false);
-                        channels.SetChannelsStr = "1";
-                        Jobs.Set(w, "dtGr30", "Value", day);
                         Jobs.Set(w, "cbCopyMain30", "Checked", true);
-                        var grid = Jobs.Field<DataGridView>(w, "gridGr30");
-                        int r = grid.Rows.Add();
-                        grid[0, r].Value = "Consumer 3";
-                        grid["idFid", r].Value = 3;
-                        grid["koef30", r].Value = 1;
-                        grid[4, r].Value = "6.5";
-                        grid[4, r].Tag = 1;
-                        Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
+                        PostHalfHour(w, day);
                     }
                     Assert.Equal(6.5, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
                     Assert.Equal(6.5, Jobs.Sql("select val from d_gr30 where idfiders = 3 and dr = 11 and dt = @p0", day.AddHours(1)));

@@ -27,6 +27,18 @@ namespace Tests
             return vf;
         }
 
+        /// <summary>The scheme window with point 1 selected: its consumption tab, set to the one day.</summary>
+        static fViewConsumption OpenConsumption(MainW w, DateTime day)
+        {
+            var vf = OpenScheme(w);
+            var tree = Ui.Field<TreeControl>(vf, "Tree");
+            tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == 1), true);
+            var f = (fViewConsumption)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+            Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 0;
+            Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
+            return f;
+        }
+
         static IEnumerable<ViewTreeNode> Nodes(TreeNodeCollection nodes)
         {
             foreach (ViewTreeNode n in nodes)
@@ -113,12 +125,7 @@ namespace Tests
                 {
                     using (var w = new MainW())
                     {
-                        var vf = OpenScheme(w);
-                        var tree = Ui.Field<TreeControl>(vf, "Tree");
-                        tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == 1), true);
-                        var f = (fViewConsumption)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
-                        Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 0;
-                        Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
+                        var f = OpenConsumption(w, day);
                         Ui.Call(f, "timRefresh_Tick", f, EventArgs.Empty);
                         // one row: the point's A+ (drs2 holds the channel number)
                         var row = Ui.Field<DataGridView>(f, "gridPotr").Rows.Cast<DataGridViewRow>().Single();
@@ -147,12 +154,7 @@ namespace Tests
                 {
                     using (var w = new MainW())
                     {
-                        var vf = OpenScheme(w);
-                        var tree = Ui.Field<TreeControl>(vf, "Tree");
-                        tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == 1), true);
-                        var f = (fViewConsumption)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
-                        Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 0;
-                        Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
+                        var f = OpenConsumption(w, day);
                         Ui.Field<CheckBox>(f, "cbUsePred").Checked = true;
                         Ui.Field<KryptonNavigator>(f, "TCPotr").SelectedPage = Ui.Field<KryptonPage>(f, "tabPotrGr");
                         Ui.Call(f, "timRefresh_Tick", f, EventArgs.Empty);

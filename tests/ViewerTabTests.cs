@@ -38,6 +38,29 @@ namespace Tests
                 tree.MWSchemeTree.SelectNode(nodes.Single(n => n.IdReal == id), id == ids.Last());
         }
 
+        /// <summary>A calculated point «Test RP» = point 1 A+ minus point 2 A+ (its formula and point) in the calculated-data tree: its node.</summary>
+        static int AddTestRP(out int formula, out int rp)
+        {
+            formula = Convert.ToInt32(Jobs.Sql("insert into t_formula (idformula, nameformula) select coalesce(max(idformula), 0) + 1, 'Test RP' from t_formula returning idformula"));
+            rp = Convert.ToInt32(Jobs.Sql("insert into t_fiders (namefider, idformula) values ('Test RP', @p0) returning idfiders", formula));
+            Jobs.Sql("insert into t_formula_member (idformula, idfiders, dr, sign) values (@p0, 1, 1, '+'), (@p0, 2, 1, '-')", formula);
+            return Convert.ToInt32(Jobs.Sql("insert into t_conftree (typedenom, nodename, objref) values ('CALCDATA', 'Test RP', @p0) returning idnode", rp));
+        }
+
+        /// <summary>MainW shown (without its start-up), then «Анализ РП» opens the RP balance window with the calculated point's tree node selected; its balance tab.</summary>
+        static fViewBalanceRP OpenBalanceRP(MainW w, int node)
+        {
+            MainVar.mainForm = w;
+            Ui.ShowWithoutLoad(w, "MainW_Load");
+            Ui.Call(w, "mnBalRP_Click", w, EventArgs.Empty);
+            Application.DoEvents();
+            var vf = w.MdiChildren.OfType<ViewFormRP>().Single();
+            var tree = vf.trvCalcData;
+            tree.ClearSelNodes();
+            tree.SelectNode(Flat<TreeNode>(tree.Nodes).Single(n => n.Name == node.ToString()), true);
+            return (fViewBalanceRP)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+        }
+
         static System.Collections.Generic.IEnumerable<T> Flat<T>(TreeNodeCollection nodes) where T : TreeNode
         {
             foreach (T n in nodes)
@@ -150,10 +173,7 @@ namespace Tests
         {
             Ui.ViewerLogin();
             var day = new DateTime(2031, 3, 4);
-            int formula = Convert.ToInt32(Jobs.Sql("insert into t_formula (idformula, nameformula) select coalesce(max(idformula), 0) + 1, 'Test RP' from t_formula returning idformula"));
-            int rp = Convert.ToInt32(Jobs.Sql("insert into t_fiders (namefider, idformula) values ('Test RP', @p0) returning idfiders", formula));
-            Jobs.Sql("insert into t_formula_member (idformula, idfiders, dr, sign) values (@p0, 1, 1, '+'), (@p0, 2, 1, '-')", formula);
-            int node = Convert.ToInt32(Jobs.Sql("insert into t_conftree (typedenom, nodename, objref) values ('CALCDATA', 'Test RP', @p0) returning idnode", rp));
+            int node = AddTestRP(out int formula, out int rp);
             Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(2));
             // point 1: 1.0 a half-hour (96 over two days), point 2: 0.25 (24)
             Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select p, @p0 + (i - 1) * interval '30 minutes', (i - 1) % 48 + 1, 1, 1.0 / (p * p), 1.0 / (p * p), 1.0 / (p * p), 100, 0 from generate_series(1, 96) i, generate_series(1, 2) p", day);
@@ -165,15 +185,8 @@ namespace Tests
                 {
                     using (var w = new MainW())
                     {
-                        MainVar.mainForm = w;
-                        Ui.ShowWithoutLoad(w, "MainW_Load");
-                        Ui.Call(w, "mnBalRP_Click", w, EventArgs.Empty);
-                        Application.DoEvents();
+                        var f = OpenBalanceRP(w, node);
                         var vf = w.MdiChildren.OfType<ViewFormRP>().Single();
-                        var tree = vf.trvCalcData;
-                        tree.ClearSelNodes();
-                        tree.SelectNode(Flat<TreeNode>(tree.Nodes).Single(n => n.Name == node.ToString()), true);
-                        var f = (fViewBalanceRP)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
                         Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 2;
                         Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
                         Ui.Field<DateTimePicker>(f, "dtPotrEnd").Value = day.AddDays(1);
@@ -224,15 +237,7 @@ namespace Tests
                 {
                     using (var w = new MainW())
                     {
-                        MainVar.mainForm = w;
-                        Ui.ShowWithoutLoad(w, "MainW_Load");
-                        Ui.Call(w, "mnBalRP_Click", w, EventArgs.Empty);
-                        Application.DoEvents();
-                        var vf = w.MdiChildren.OfType<ViewFormRP>().Single();
-                        var tree = vf.trvCalcData;
-                        tree.ClearSelNodes();
-                        tree.SelectNode(Flat<TreeNode>(tree.Nodes).Single(n => n.Name == node.ToString()), true);
-                        var f = (fViewBalanceRP)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+                        var f = OpenBalanceRP(w, node);
                         Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 0;
                         Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
                         Ui.Call(f, "btnRefresh_Click_1", f, EventArgs.Empty);
@@ -258,10 +263,7 @@ namespace Tests
         {
             Ui.ViewerLogin();
             var day = new DateTime(2031, 3, 8);
-            int formula = Convert.ToInt32(Jobs.Sql("insert into t_formula (idformula, nameformula) select coalesce(max(idformula), 0) + 1, 'Test RP' from t_formula returning idformula"));
-            int rp = Convert.ToInt32(Jobs.Sql("insert into t_fiders (namefider, idformula) values ('Test RP', @p0) returning idfiders", formula));
-            Jobs.Sql("insert into t_formula_member (idformula, idfiders, dr, sign) values (@p0, 1, 1, '+'), (@p0, 2, 1, '-')", formula);
-            int node = Convert.ToInt32(Jobs.Sql("insert into t_conftree (typedenom, nodename, objref) values ('CALCDATA', 'Test RP', @p0) returning idnode", rp));
+            int node = AddTestRP(out int formula, out int rp);
             Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(2));
             // point 1: 1.0 a half-hour on the first day (48), 2.0 on the second (96); point 2: a quarter of that
             Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select p, @p0 + (i - 1) * interval '30 minutes', (i - 1) % 48 + 1, 1, ((i - 1) / 48 + 1) / (p * p)::numeric, ((i - 1) / 48 + 1) / (p * p)::numeric, ((i - 1) / 48 + 1) / (p * p)::numeric, 100, 0 from generate_series(1, 96) i, generate_series(1, 2) p", day);
@@ -274,15 +276,7 @@ namespace Tests
                     Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU"); // the day columns are matched by their dd.MM.yyyy text, as in the program's locale
                     using (var w = new MainW())
                     {
-                        MainVar.mainForm = w;
-                        Ui.ShowWithoutLoad(w, "MainW_Load");
-                        Ui.Call(w, "mnBalRP_Click", w, EventArgs.Empty);
-                        Application.DoEvents();
-                        var vf = w.MdiChildren.OfType<ViewFormRP>().Single();
-                        var tree = vf.trvCalcData;
-                        tree.ClearSelNodes();
-                        tree.SelectNode(Flat<TreeNode>(tree.Nodes).Single(n => n.Name == node.ToString()), true);
-                        var f = (fViewBalanceRP)Ui.Field<KryptonNavigator>(vf, "TC").SelectedPage.Tag;
+                        var f = OpenBalanceRP(w, node);
                         Ui.Field<ComboBox>(f, "cbPeriodPotr").SelectedIndex = 2;
                         Ui.Field<DateTimePicker>(f, "dtPotrBeg").Value = day;
                         Ui.Field<DateTimePicker>(f, "dtPotrEnd").Value = day.AddDays(1);
