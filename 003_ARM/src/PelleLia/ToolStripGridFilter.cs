@@ -137,10 +137,10 @@ namespace PelleLia
         /// </summary>
         private bool Filter(string text)
         {
+            List<DataGridViewRow> rows = null;
             try
             {
                 text = text.ToLower();
-                List<DataGridViewRow> rows = null;
 
                 if (onSelectionChanged != null)
                 {
@@ -223,7 +223,11 @@ namespace PelleLia
                 // selected so keyboard navigation still works.
                 if (gridView.CurrentCell == null && gridView.Rows.GetRowCount(DataGridViewElementStates.Visible) > 0)
                 {
-                    gridView.CurrentCell = gridView[gridView.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly).Index, gridView.Rows.GetFirstRow(DataGridViewElementStates.Visible)];
+                    DataGridViewColumn firstColumn = gridView.Columns.GetFirstColumn(DataGridViewElementStates.Visible, DataGridViewElementStates.ReadOnly) ?? gridView.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+                    if (firstColumn != null)
+                    {
+                        gridView.CurrentCell = gridView[firstColumn.Index, gridView.Rows.GetFirstRow(DataGridViewElementStates.Visible)];
+                    }
                 }
 
                 if (funcAfterFilter != null)
@@ -233,6 +237,16 @@ namespace PelleLia
             }
             catch (Exception)
             {
+                if (gridView.DataSource == null && rows != null)
+                {
+                    gridView.Rows.AddRange(rows.Where(r => r.DataGridView == null).ToArray());
+                }
+
+                if (onSelectionChanged != null)
+                {
+                    gridView.SelectionChanged -= onSelectionChanged;
+                    gridView.SelectionChanged += onSelectionChanged;
+                }
             }
 
             return true;
