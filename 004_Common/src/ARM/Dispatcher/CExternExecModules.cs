@@ -62,6 +62,7 @@ namespace ARM.Dispatcher
                 return false;
             }
             // Waits with no timeout, so the transport session stays blocked until the script ends.
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
             // Only exit code 1 means success. Exit 0 and every other code fail, which is the
             // reverse of the usual process convention and matches the template text.
@@ -114,6 +115,7 @@ namespace ARM.Dispatcher
                 global::Common.WWErrors.ToConsole(1, inTransport, string.Format(CommonResource.logErrRunFile, ModulePathName));
                 return false;
             }
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
             // Same rule as the start script: any exit code other than 1 is a failure.
             if (proc.ExitCode != 1)
@@ -146,6 +148,7 @@ namespace ARM.Dispatcher
                 global::Common.WWErrors.ToConsole(1, inTransport, string.Format(CommonResource.logErrRunConnModule, inCommand));
                 return;
             }
+            proc.StandardOutput.ReadToEnd();
             proc.WaitForExit();
         }
     }
