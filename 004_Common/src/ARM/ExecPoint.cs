@@ -111,7 +111,7 @@ namespace ARM
                     if (Params == null)
                         Params = new Dictionary<string, string>();
                     var v = configReader["val"];
-                    if (v != null && !(v is DBNull) && v.ToString() != String.Empty)
+                    if (v != null && !(v is DBNull) && v.ToString() != String.Empty && !Params.ContainsKey(configReader["param"].ToString()))
                         Params.Add(configReader["param"].ToString(), v.ToString());
                 }
                 configReader.Close();
