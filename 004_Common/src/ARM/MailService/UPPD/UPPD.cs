@@ -82,10 +82,10 @@ namespace ARM.MailService.UPPD
                     // indexed.
                     month_ptr = Month = Month - 1;
 
-                    if ((Month - 1) <= 2)
+                    if (Month <= 2)
                         temp = 0;
 
-                    day_ptr = days - month_tot[Month - 1] - temp;
+                    day_ptr = days - month_tot[Month] - temp;
                     return (0);
                 }
             }
