@@ -396,7 +396,7 @@ namespace ARM.MailService.UPPD2
                 return;
             }
             int count = fidersList.Count;
-            structure.prio = 100;
+            structure.prio = TD(100);
             structure.lifetime = TD(600000000);
             structure.data_id = TD(1);
             structure.group_id = TD(100);
@@ -465,7 +465,7 @@ namespace ARM.MailService.UPPD2
 			TUPPDTitle structure2;
 			TEnergyTitle structure3;
 			THasptype hkey = new THasptype();
-			structure.prio = 100;
+			structure.prio = TD(100);
 			structure.lifetime = TD(600000000);
 			structure.data_id = TD(3);
 			structure.group_id = TD(101);
@@ -713,7 +713,16 @@ namespace ARM.MailService.UPPD2
             {
                 // EndReceive is called only on a live socket. Otherwise num stays 0, no new
                 // receive is posted, and the loop stops.
-                num = Client.EndReceive(ar);
+                try
+                {
+                    num = Client.EndReceive(ar);
+                }
+                catch (Exception ex)
+                {
+                    DrawLog(LOG_LEVEL_ERROR, TransportID, string.Format(CommonResource.logErrGetData, ex));
+                    if (Client.Connected)
+                        Client.Close();
+                }
             }
             if (num > 0)
             {
