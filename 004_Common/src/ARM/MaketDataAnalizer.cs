@@ -53,9 +53,8 @@ namespace ARM
         }
 
         /// <summary>
-        /// Returns the summed signed difference template − database over every slot for interval
-        /// types. A zero sum can therefore hide differences that cancel out, e.g. +1 in one slot
-        /// and −1 in another gives 0.
+        /// Returns the summed absolute difference between template and database over every slot
+        /// for interval types, so differences in separate slots cannot cancel out.
         /// </summary>
         private static double CheckRows(DataRow maketRow, DataRow dataRow, MaketDataType type)
         {
@@ -70,7 +69,7 @@ namespace ARM
                         var colName = string.Format("colHalf_{0}", ind);
                         var maketVal = maketRow[colName];
                         var dataVal = dataRow[colName];
-                        res += Compare(maketVal, dataVal);
+                        res += Math.Abs(Compare(maketVal, dataVal));
                     }
                     break;
                 case MaketDataType.Hours:
@@ -80,7 +79,7 @@ namespace ARM
                         var colName = string.Format("colHour_{0}", ind);
                         var maketVal = maketRow[colName];
                         var dataVal = dataRow[colName];
-                        res += Compare(maketVal, dataVal);
+                        res += Math.Abs(Compare(maketVal, dataVal));
                     }
                     break;
                 case MaketDataType.Metrages:
@@ -1136,6 +1135,9 @@ GROUP BY idfiders, dr";
             var arcIds = MainVar.localDM.GetStrObjectList(diffArcQuery, MainVar.DateToDateFormat(beginDt), MainVar.DateToDateFormat(endDt));
 
             var res = new List<int>();
+
+            if (string.IsNullOrEmpty(arcIds))
+                return res;
 
             // Merges the archives that differ in either half-hour or hour data into one list
             // without duplicates. Grid is null, so only the DataTable comparison runs.
