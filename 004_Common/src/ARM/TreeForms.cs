@@ -450,8 +450,10 @@ namespace ARM
                 // under a root node.
                 loadTreeFromPoint(ConfTree, pMenu, ds, ilTree, parent, parentIdx, sort);
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
 
             if (FindNode != "")
             {
@@ -468,7 +470,7 @@ namespace ARM
         //Загрузка дерева с __точки
         private static void loadTreeFromPoint(TreeView confTree, ContextMenuStrip pMenu, DataSet ds, ImageList ilConfTree, TreeNode parentNode, int parentIndex, TreeSortOrder sort)
         {
-            // A node Name that is not a number throws here, and the caller's empty catch stops
+            // A node Name that is not a number throws here, and the caller's catch stops
             // loading the rest.
             int parentref = parentNode == null ? 0 : int.Parse(parentNode.Name);
             string ord = string.Empty;
