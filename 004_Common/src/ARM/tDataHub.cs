@@ -204,7 +204,7 @@ namespace ARM
                     // "status" and a property named after the data file name, for example
                     // "data.xml". That property's value is the id appended to "/result/" when
                     // polling.
-                    if (res[0][apiStatus] != null)
+                    if (res is Newtonsoft.Json.Linq.JArray && res[0][apiStatus] != null)
                     {
                         var file = res[0][Path.GetFileName(fileOriginal)];
                         if (file == null)
@@ -223,7 +223,7 @@ namespace ARM
                     }
                     else
                     {
-                        if (res["detail"] != null)
+                        if (res is Newtonsoft.Json.Linq.JObject && res["detail"] != null)
                             err = res["detail"];
                         else
                             err = "Incorrect answer";
@@ -245,7 +245,15 @@ namespace ARM
                         {
                             if (useDump) WWErrors.ToConsole(eErrorLevels.Info.AsInt(), mailerTranspId, "R<- " + stId);
 
-                            res = Newtonsoft.Json.JsonConvert.DeserializeObject(stId);
+                            try
+                            {
+                                res = Newtonsoft.Json.JsonConvert.DeserializeObject(stId);
+                            }
+                            catch
+                            {
+                                err = "Incorrect answer";
+                                return false;
+                            }
                             if (res[apiStatus] != null)
                             {
                                 var statusValue = res[apiStatus].ToString();
