@@ -234,7 +234,7 @@ namespace Common
               // An advance schedule is built only when IBS_AVANSDT1 is set. It then always fills
               // exactly five slots, empty ones included, which is what the Count >= 5 check
               // further down relies on.
-              if (dm.GetStringNE("select paramval from t_nodeparam where idnode={0} and paramdenom ='IBS_AVANSDT1' AND \r\ndateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AVANSDT1' AND nph.idnode = {0}) OR dateVal is null ", (object) nodeId) != "")
+              if (dm.GetStringNE("select paramval from t_nodeparam where idnode={0} and paramdenom ='IBS_AVANSDT1' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AVANSDT1' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId) != "")
               {
                 double avansVolume = 0.0;
                 string avansDate = "";
@@ -246,7 +246,7 @@ namespace Common
                 {
                   avansVolume = 0.0;
                   string avansDateParam = "IBS_AVANSDT" + index.ToString();
-                  sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\ndateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null ", (object) nodeId, (object) avansDateParam, (object) dtVol);
+                  sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId, (object) avansDateParam, (object) dtVol);
                   dayValue = dm.GetStringNE(sql);
                   // IBS_AVANSDTn reads as "day", "day-months" or "day+months". For example, "10-1"
                   // in March gives 10.3 of the same year.
@@ -294,7 +294,7 @@ namespace Common
                     avansDate = day + "." + month + "." + year;
                     avansDates.Add(avansDate);
                     paramName = "IBS_AVANS" + index.ToString();
-                    sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\ndateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null ", (object) nodeId, (object) paramName, (object) dtVol);
+                    sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId, (object) paramName, (object) dtVol);
                     percent = dm.GetNumberNE(sql);
                     // Each advance slot is a percent of the declared volume. For example, 1000 at
                     // 30 gives 300. The line volume itself stays the full declared volume for type
@@ -317,7 +317,7 @@ namespace Common
               // Types "1".."5" bill only their own share of the declared volume, read from
               // IBS_AVANS1..5. For example, 1000 at 40 gives 400.
               paramName = "IBS_AVANS" + typebill.ToString();
-              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\ndateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null ", (object) nodeId, (object) paramName, (object) dtVol);
+              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId, (object) paramName, (object) dtVol);
               percent = dm.GetNumberNE(sql);
               volume = volume * (double) percent / 100.0;
             }
@@ -425,8 +425,8 @@ namespace Common
             catch (Exception)
             {
             }
-            // sumAllTotal adds each feeder's running sumAll, not only that feeder's own line.
-            sumAllTotal += sumAll;
+            // sumAllTotal takes the running sumAll, which already includes every feeder so far.
+            sumAllTotal = sumAll;
           }
           payCur = 0.0;
           overpayment = 0.0;
@@ -489,13 +489,13 @@ namespace Common
         {
           // The first character of the type ("1".."5") selects the IBS_RASPRED1..5 share percent.
           paramName = "IBS_RASPRED" + typebill[0].ToString();
-          sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND\r\n    dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null ", (object) nodeId, (object) paramName, (object) dtVol);
+          sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND\r\n    (dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId, (object) paramName, (object) dtVol);
           int share = dm.GetNumberNE(sql);
           // A negative share from the first lookup triggers a second lookup, this time limited to
           // values dated up to the day after the period end.
           if (share < 0)
           {
-            sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n    dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2}), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null ", (object) nodeId, (object) paramName, (object) dtPlusOneEndTimeFormat);
+            sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n    (dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2}), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", (object) nodeId, (object) paramName, (object) dtPlusOneEndTimeFormat);
             share = dm.GetNumberNE(sql);
           }
           fiderId = "0";
@@ -510,7 +510,7 @@ namespace Common
               volume = 0.0;
               paramName = "IBS_OPERATOR";
               nowTimeFormat = MainVar.DateToDateTimeFormat(DateTime.Now);
-              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\ndateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as float) > 0), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null ", (object) nodeId, (object) paramName, (object) nowTimeFormat);
+              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as float) > 0), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", (object) nodeId, (object) paramName, (object) nowTimeFormat);
               string companyId = dm.GetStringNE(sql);
               sql = string.Format("select val from ibs_tarif where comp_ref={0} and class_ref={1} and dt = {2}", (object) companyId, (object) classRef, (object) dtVol);
               tariff = dm.GetDoubleNE(sql);
@@ -648,7 +648,7 @@ namespace Common
               volume = 0.0;
               paramName = "IBS_OPERATOR";
               nowTimeFormat = MainVar.DateToDateTimeFormat(DateTime.Now);
-              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\ndateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null ", (object) nodeId, (object) paramName, (object) nowTimeFormat);
+              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", (object) nodeId, (object) paramName, (object) nowTimeFormat);
               string companyId = dm.GetStringNE(sql);
               sql = string.Format("select val from ibs_tarif where comp_ref={0} and class_ref={1} and dt = {2}", (object) companyId, (object) classRef, (object) dtVol);
               tariff = dm.GetDoubleNE(sql);
@@ -870,7 +870,7 @@ namespace Common
             catch (Exception)
             {
             }
-            sumAllTotal += sumAll;
+            sumAllTotal = sumAll;
           }
           string format1 = "dd.MM.yyyy";
           CultureInfo invariantCulture2 = CultureInfo.InvariantCulture;
