@@ -584,6 +584,7 @@ and dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '
             foreach (var item in ds.Tables["tblFiders"].Rows)
             {
                 str = ((DataRow)item)["idfiders"].ToString();
+                volsum = 0; balsum = 0; COBAL = 0;
 
                 dttarbalchilds = GetHourGraphForNode(dm, nodeid, dBeg, sD2.AddSeconds(-1), str);
 
@@ -628,9 +629,8 @@ order by date_trunc('hour', dt)", time1, time2, qDBeg);
                             Vtbc[i] = 0;
                         }
                     }
-                    // volsum, balsum and COBAL are declared outside the loop and are not reset. A
-                    // feeder with no data can therefore report or test the previous feeder's
-                    // values.
+                    // volsum, balsum and COBAL are declared outside the loop and are reset for
+                    // each feeder, so a feeder with no data reports zeros.
                     volsum = Vtbc.Sum();
                 }
 
