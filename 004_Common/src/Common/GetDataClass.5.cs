@@ -158,9 +158,9 @@ where t.paramdenom = 'IBS_LIABILITY' and last_val.paramval = '1' )";
                         cost = dm.GetDoubleNE(sqry);
                     }
 
-                    // This volume query filters by idnode, not by noderef and idfiders as in the
-                    // liability branch.
-                    sqry = $" select vol_fact  from ibs_volumes  where idnode = {nodeid} AND dt_period >= {DtSD1} AND dt_period < {DtSD2} ";
+                    // This volume query filters by noderef and idfiders, as in the liability
+                    // branch.
+                    sqry = $" select vol_fact  from ibs_volumes  where noderef = {nodeid} and  idfiders = {rx} AND dt_period >= {DtSD1} AND dt_period < {DtSD2} ";
                     vol_fact = dm.GetDoubleNE(sqry);
 
                     if (vol_fact != 0)
@@ -199,7 +199,7 @@ where t.paramdenom = 'IBS_LIABILITY' and last_val.paramval = '1' )";
 
                     // Formatted with the configured tariff precision, e.g. precision 4 turns
                     // 5.123456 into "5.1235".
-                    string tar_cost = tar.ToString("F" + ARM.Config.Instance.PrecisionTAR.ToString());
+                    string tar_cost = tar.ToString("F" + ARM.Config.Instance.PrecisionTAR.ToString(), provider);
 
                     double tar_bill_old = dm.GetDoubleNE($"select tar_withoutbal from ibs_volumes where noderef = {nodeid} and idfiders = {rx} and dt_period = {dd1} ");
 
@@ -207,7 +207,7 @@ where t.paramdenom = 'IBS_LIABILITY' and last_val.paramval = '1' )";
                     // tariff, e.g. 2.1 + 5 gives 7.1; a missing record reads as 0.
                     tar_bill_old += tar;
 
-                    string tar_bill = tar_bill_old.ToString("F" + ARM.Config.Instance.PrecisionTAR.ToString());
+                    string tar_bill = tar_bill_old.ToString("F" + ARM.Config.Instance.PrecisionTAR.ToString(), provider);
 
                     sqry =
                         $"update ibs_volumes set tar_bill = {tar_bill}, tar_bal={tar_cost}, edit_user = {ARM.MainVar.UserInfo.userId}, dateedit = {szl_now}, id_zn = 1001 where noderef = {nodeid} and idfiders = {rx} and dt_period = {dd1} ";
