@@ -346,7 +346,7 @@ and d_pay > CURRENT_TIMESTAMP and b_type in ('1Р', '2Р', '3Р', '4Р', '5Р', 
             qry=string.Format( @"delete from t_nodeparam where idnode = {0} and paramdenom = 'IBS_DOLG' ", nodeid);
             dm.ExecCommandNE(qry, new object[] { });
             // The amount is written with two decimals, e.g. -1234.5 becomes "-1234.50".
-            qry = string.Format(@"insert into t_nodeparam values ({0},'IBS_DOLG', {1}, {2}) ", nodeid, dlg.ToString("F2"),
+            qry = string.Format(@"insert into t_nodeparam values ({0},'IBS_DOLG', {1}, {2}) ", nodeid, dlg.ToString("F2", CultureInfo.InvariantCulture),
                 MainVar.DateToDateTimeFormat(DateTime.Now));
             dm.ExecCommandNE(qry, new object[] { });
 
@@ -362,7 +362,7 @@ and d_pay > CURRENT_TIMESTAMP and b_type in ('1Р', '2Р', '3Р', '4Р', '5Р', 
             qry = string.Format(@"delete from t_nodeparam where idnode = {0} and paramdenom = 'IBS_DOLG_REAL' ", nodeid);
             dm.ExecCommandNE(qry, new object[] { });
             qry = string.Format(@"insert into t_nodeparam values ({0},'IBS_DOLG_REAL', {1}, {2}) ", nodeid,
-                dlg.ToString("F2"), MainVar.DateToDateTimeFormat(DateTime.Now));
+                dlg.ToString("F2", CultureInfo.InvariantCulture), MainVar.DateToDateTimeFormat(DateTime.Now));
             dm.ExecCommandNE(qry, new object[] { });
 
         }
