@@ -67,6 +67,7 @@ namespace Common
                 // ending before sD1 gives no charges.
                 for (DateTime pd = sD1; pd <= sD2; pd = pd.AddMonths(1))
                 {
+                    v1 = 0;
                     // Builds the first day of pd's month, for example March 2023 gives
                     // "01.03.2023", which matches the monthly dateval rows.
                     string a = ARM.MainVar.DateToDateFormat(Convert.ToDateTime("01." + (pd.Month < 10 ? ("0" + pd.Month.ToString()) : pd.Month.ToString()) + "." + pd.Year.ToString()));
@@ -119,6 +120,7 @@ and  reverse(substring(reverse(month_index) for (position('-' in reverse(month_i
             {
                 for (DateTime pd = sD1; pd <= sD2; pd = pd.AddMonths(1))
                 {
+                    v1 = 0;
                     string a = ARM.MainVar.DateToDateFormat(Convert.ToDateTime("01." + (pd.Month < 10 ? ("0" + pd.Month.ToString()) : pd.Month.ToString()) + "." + pd.Year.ToString()));
                     for (int i = 1; i < 3; i++)
                     {
