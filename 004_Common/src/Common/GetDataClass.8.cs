@@ -250,12 +250,12 @@ where idnode = {0} and paramdenom = 'IBS_OPERATOR'  and dateVal = COALESCE(
                         dm.ExecCommand(false, sQuery);
 
                         // Node tariff: the latest positive value dated up to the first day of the
-                        // previous month, or else the latest positive value at any date. The
-                        // trailing OR also matches undated rows.
+                        // previous month, or else the latest positive value at any date. An
+                        // undated row of the node's tariff also matches.
                         sQuery = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
                 (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND paramval<>'0.00' AND cast(paramval as float) > 0  AND nph.idnode = {0}))
-                OR dateVal is null "
+                OR dateVal is null) "
                             , nodeId, vlz, MainVar.DateToDateFormat(dtBegB.AddMonths(-1)));
 
 
@@ -338,7 +338,7 @@ and dateVal = COALESCE(
                             // division keeps its fraction.
                             vlz = "IBS_AVANS" + sBillTypeSaldo.ToString();
                             sQuery = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null "
+(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) "
                                 , nodeId, vlz, d1);
                             int p2 = dm.GetNumberNE(sQuery);
                             volM = volM * p2 / 100;
@@ -411,7 +411,7 @@ dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}'
                         //баланс
                         sQuery = string.Format(@"select val from ibs_bill_sub where par = 'BALCUR' and id = (
   select id from ibs_bill where noderef = {0} and b_date = (select max(b_date) from ibs_bill where noderef = {0} and id <> {1} 
-and b_type in ('1','2','3','4','5','1К','2К','3К','4К','5К','1П') ) )", nodeId, idNewDoc);
+and b_type in ('1','2','3','4','5','1К','2К','3К','4К','5К','1П') ) and b_type in ('1','2','3','4','5','1К','2К','3К','4К','5К','1П') and id <> {1} order by id desc limit 1 )", nodeId, idNewDoc);
                         // Previous balance: BALCUR of this node's latest other bill in the 1–5,
                         // 1К–5К or 1П family. No payments are counted for these types, so PAYCUR
                         // is written as 0.
@@ -494,7 +494,7 @@ and b_type in ('1','2','3','4','5','1К','2К','3К','4К','5К','1П') ) )", no
                         vlz = "IBS_RASPRED" + sBillTypeSaldo[0];
 
                         sQuery = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND
-    dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null "
+    (dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) "
                         , nodeId, vlz, d1);
                         int percent = dm.GetNumberNE(sQuery);
                         // A negative share triggers a second lookup, limited to dates up to the
@@ -503,9 +503,9 @@ and b_type in ('1','2','3','4','5','1К','2К','3К','4К','5К','1П') ) )", no
                         {
 
                             sQuery = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-    dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2}), 
+    (dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2}), 
                     (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))
-                    OR dateVal is null "
+                    OR dateVal is null) "
                                                        , nodeId, vlz, SD4);
                             percent = dm.GetNumberNE(sQuery);
                         }
@@ -520,9 +520,9 @@ and b_type in ('1','2','3','4','5','1К','2К','3К','4К','5К','1П') ) )", no
                             // Operator as of now, with a positive value, or else the latest
                             // recorded one. It keys the tariff lookup.
                             sQuery = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as float) > 0), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as float) > 0), 
                     (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))
-                    OR dateVal is null "
+                    OR dateVal is null) "
                                 , nodeId, p1, dateN);
                             var IBS_OPERATOR = dm.GetStringNE(sQuery);
 
@@ -619,7 +619,7 @@ dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdeno
                         //баланс
                         sQuery = string.Format(@"select val from ibs_bill_sub where par = 'BALCUR' and id = (
   select id from ibs_bill where noderef = {0} and b_date = (select max(b_date) from ibs_bill where noderef = {0} and id <> {1} 
-and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) )", nodeId, idNewDoc);
+and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') and id <> {1} order by id desc limit 1 )", nodeId, idNewDoc);
                         // Previous balance is looked up only among the Р family bills, 1Р to 5Р
                         // and 1РП, so this family keeps a balance apart from types 1–5.
                         balanceOld = dm.GetDoubleNE(sQuery);
@@ -697,9 +697,9 @@ and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) )", nodeId, idNewDoc);
                             dateN = MainVar.DateToDateTimeFormat(DateTime.Now);
                             // Unlike the 1Р branch, this lookup casts the operator value to int.
                             sQuery = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), 
                     (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))
-                    OR dateVal is null "
+                    OR dateVal is null) "
                                 , nodeId, p1, dateN);
                             var IBS_OPERATOR = dm.GetStringNE(sQuery);
 
@@ -803,7 +803,7 @@ dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdeno
                         // Last balance among the Р family bills other than this one.
                         sQuery = string.Format(@"select val from ibs_bill_sub where par = 'BALCUR' and id = (
   select id from ibs_bill where noderef = {0} and b_date = (select max(b_date) from ibs_bill where noderef = {0} and id <> {1} 
-and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) )", nodeId, idNewDoc);
+and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') and id <> {1} order by id desc limit 1 )", nodeId, idNewDoc);
                         var balOld1 = dm.GetDoubleNE(sQuery);
 
                         // Total billed (SUMALL) and amount due (ALLPAY) for the 1Р–5Р bills of
@@ -980,9 +980,9 @@ where noderef= {0} and dt>={1}  and dt <={2} and substring(month_index from (pos
                         // than the previous month, and neither tariff nor volume is rounded before
                         // multiplying.
                         sQuery = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
                 (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND paramval<>'0.00' AND cast(paramval as float) > 0  AND nph.idnode = {0}))
-                OR dateVal is null "
+                OR dateVal is null) "
                             , nodeId, vlz, MainVar.DateToDateFormat(dtBegB));
                         costOld = dm.GetDoubleNE(sQuery);
 
