@@ -224,7 +224,7 @@ and b_num not in (select month_index from ibs_pay where noderef = {0} and dt >= 
 
             // For bills that are not yet due and do have a payment, BALCUR plus the payment amount
             // is also subtracted from dolgold.
-            zQ = string.Format(@" select((cast(val as float)) + suma) as sumPay
+            zQ = string.Format(@" select sum((cast(val as float)) + suma) as sumPay
 from(ibs_bill b inner join ibs_bill_sub bs  on b.id = bs.id)
    inner join ibs_pay p on b.noderef = p.noderef and b.b_num = p.month_index
 where b.noderef = {0} and dt >= {1}  and  p.month_index <> '' 
@@ -258,7 +258,7 @@ and b_num not in (select month_index from ibs_pay where noderef = {0} and dt >= 
             dbPostRab = dbPost - sbalcur;
 
 
-            zQ = string.Format(@" select((cast(val as float)) + suma) as sumPay
+            zQ = string.Format(@" select sum((cast(val as float)) + suma) as sumPay
 from(ibs_bill b inner join ibs_bill_sub bs  on b.id = bs.id)
    inner join ibs_pay p on b.noderef = p.noderef and b.b_num = p.month_index
 where b.noderef = {0} and dt >= {1} and bs.par = 'BALCUR'  and  p.month_index <> '' and cast(bs.val as float)< 0
@@ -289,7 +289,7 @@ and d_pay > CURRENT_TIMESTAMP and b_type in ('1Р', '2Р', '3Р', '4Р', '5Р', 
                 // exception is swallowed, so the balances are returned even when saving fails.
                 zQ = string.Format(@"delete from t_nodeparam where idnode = {0} and paramdenom = 'IBS_DOLG' ", nodeid);
                 dm.ExecCommandNE(zQ);
-                zQ = string.Format(@"insert into t_nodeparam values ({0},'IBS_DOLG', {1}, {2}) ", nodeid, RealDolg.ToString("F2"), MainVar.DateToDateTimeFormat(DateTime.Now));
+                zQ = string.Format(@"insert into t_nodeparam values ({0},'IBS_DOLG', {1}, {2}) ", nodeid, RealDolg.ToString("F2", System.Globalization.CultureInfo.InvariantCulture), MainVar.DateToDateTimeFormat(DateTime.Now));
                 dm.ExecCommandNE(zQ);
             }
             catch (Exception)
@@ -308,7 +308,7 @@ and d_pay > CURRENT_TIMESTAMP and b_type in ('1Р', '2Р', '3Р', '4Р', '5Р', 
 
                 zQ = string.Format(@"delete from t_nodeparam where idnode = {0} and paramdenom = 'IBS_DOLG_REAL' ", nodeid);
                 dm.ExecCommandNE(zQ);
-                zQ = string.Format(@"insert into t_nodeparam values ({0},'IBS_DOLG_REAL', {1}, {2}) ", nodeid, RealDolg.ToString("F2"), MainVar.DateToDateTimeFormat(DateTime.Now));
+                zQ = string.Format(@"insert into t_nodeparam values ({0},'IBS_DOLG_REAL', {1}, {2}) ", nodeid, RealDolg.ToString("F2", System.Globalization.CultureInfo.InvariantCulture), MainVar.DateToDateTimeFormat(DateTime.Now));
                 dm.ExecCommandNE(zQ);
             }
             catch (Exception)
