@@ -99,8 +99,8 @@ namespace Common {
 					bool.TryParse(tTemp.Options["current"], out autoreadCurrent);
 				}
 
-				// GRAutoreadCurDay is requested unless every autoread tag sets current=true.
-				bool isCurrent = !autoreadTags.All(t => t.Options.Get("current", false));
+				// GRAutoreadCurDay is requested when the first autoread tag with a current option sets it to true.
+				bool isCurrent = autoreadCurrent;
 
 				// "month" fetches the two month starts; any other func fetches every day.
 				var dtArr = autoreadFunc == "month" ? dtMonthArr : dtDayArr;
@@ -176,7 +176,7 @@ namespace Common {
 				// argument. ti is non-empty here because the Any above matched, so Max cannot
 				// throw.
 				int i = ti.Max(t => t.Key == "GRVal" && t.Options.Get("indshift", out int val) ? val : 0);
-				foreach (TagInfo info in forecastTags)
+				foreach (TagInfo info in forecastTags.Take(1))
 				{
 					foreach (DateTime dt in dtDayArr)
 					{
