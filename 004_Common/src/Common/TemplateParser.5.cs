@@ -19,13 +19,13 @@ namespace Common
         private static string GetFinalBody(List<DataElem> data, List<TemplateWorkingPart> workArr, TemplateWorkingPart workPart, int maketRevision, bool hideH25, bool useKoef, string zeroMask, string nullMask, string numberMask, char decSeparator, string dateMask)
         {
             var sb = new StringBuilder();
-            // FidersList elements never reach a group. Because of this sort, gr.First() is the
+            // Because of this sort, gr.First() is the
             // element with the lowest ND, NodeRef, NodeRef2, IdFider and Dt, and ToLookup keeps
             // that order inside each group. With ByParamIdent, all elements sharing an Ident form
             // one group; otherwise the elements sharing their value of the part's grouping (the
             // C_GROUP type: FIDER, Dt, Gr30, ... as SetAddParams stores it) form one block, and a
             // part without such a value (header, body, footer) takes them all in one block.
-            foreach (var gr in data.Where(d => d.Type != ElemType.FidersList).OrderBy(e => e.ND).ThenBy(e => e.NodeRef).ThenBy(e => e.NodeRef2).ThenBy(e => e.IdFider).ThenBy(d => d.Dt).ToList().ToLookup(e => workPart.GroupingOperator == GroupingOperatorType.ByParamIdent ? e.Ident : e.AddParams.GetAddParam(workPart.GroupingType, null)?.Value))
+            foreach (var gr in data.OrderBy(e => e.ND).ThenBy(e => e.NodeRef).ThenBy(e => e.NodeRef2).ThenBy(e => e.IdFider).ThenBy(d => d.Dt).ToList().ToLookup(e => workPart.GroupingOperator == GroupingOperatorType.ByParamIdent ? e.Ident : e.AddParams.GetAddParam(workPart.GroupingType, null)?.Value))
             {
                 var args = new List<object>();
                 foreach (var tag in workPart.ArgList)
@@ -1043,9 +1043,8 @@ namespace Common
                                         nodeprefix = value;
                                         // IBS_OPERATOR replaces the code with the company descr
                                         // from ibs_company. IBS_AVANS1 maps 100, 50 and 10 to
-                                        // "2.1", "2.2" and "2.3", and anything else to empty. A
-                                        // non-numeric value makes Convert.ToInt32 throw, and
-                                        // nothing here catches it.
+                                        // "2.1", "2.2" and "2.3", and anything else, including a
+                                        // non-numeric value, to empty.
                                         if (paramname == "IBS_OPERATOR" || paramname == "IBS_AVANS1")
                                         {
                                             value = ("-");
@@ -1055,11 +1054,12 @@ namespace Common
                                             if (paramname == "IBS_AVANS1")
                                             {
                                                 value = "";
-                                                if (Convert.ToInt32(nodeprefix) == 100)
+                                                int.TryParse(nodeprefix, out int avans);
+                                                if (avans == 100)
                                                     value = "2.1";
-                                                if (Convert.ToInt32(nodeprefix) == 50)
+                                                if (avans == 50)
                                                     value = "2.2";
-                                                if (Convert.ToInt32(nodeprefix) == 10)
+                                                if (avans == 10)
                                                     value = "2.3";
 
                                             }
