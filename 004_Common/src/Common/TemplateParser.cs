@@ -643,20 +643,19 @@ namespace Common
                                 break;
 
                             case "DataFullness":
-                                if (reader.GetAttr("integration", out intVal) || (intVal != 30 && intVal != 60))
+                                if (reader.GetAttr("integration", out intVal) && (intVal == 30 || intVal == 60))
                                     attrData.Add("integration", intVal.ToString());
                                 result.GetWorkingElem(currentTemplateType, startTag).ArgList.Add(new TagInfo(reader.LocalName, attrData));
                                 validArgumentsBuilder.AppendFormat("{{{0}}}", argsListCount.GetCount(startTag, 1));
                                 break;
 
                             case "DataAnalysis":
-                                // These defaults are passed as out arguments, so GetAttr sets them
-                                // whatever it finds. The initial values last only as far as
-                                // GetAttr keeps them on a miss.
+                                // These defaults are passed to GetAttr and are kept when an
+                                // attribute is missing.
                                 string full = "+", notfull = "+-", absent = "-";
-                                reader.GetAttr("full", out full);
-                                reader.GetAttr("notfull", out notfull);
-                                reader.GetAttr("absent", out absent);
+                                full = reader.GetAttr("full", full);
+                                notfull = reader.GetAttr("notfull", notfull);
+                                absent = reader.GetAttr("absent", absent);
                                 attrData.Add("full", full);
                                 attrData.Add("notfull", notfull);
                                 attrData.Add("absent", absent);
@@ -666,7 +665,7 @@ namespace Common
 
                             case "ReadingVal":
                                 typeProcessData = DBProcessTypeEnum.Autoread;
-                                if (reader.GetAttr("integration", out intVal) || (intVal != 30 && intVal != 60))
+                                if (reader.GetAttr("integration", out intVal) && (intVal == 30 || intVal == 60))
                                     attrData.Add("integration", intVal.ToString());
                                 result.GetWorkingElem(currentTemplateType, startTag).ArgList.Add(new TagInfo(reader.LocalName, attrData));
                                 validArgumentsBuilder.AppendFormat("{{{0}}}", argsListCount.GetCount(startTag, 1));
