@@ -563,7 +563,7 @@ GROUP BY {(ARM.Config.Instance.DB_TYPE == "MS" ? "dateadd(day, datediff(day, 0, 
 					{ 
 						// The channel key is the layout code followed by the direction. For
 						// example, code 12 with direction 1 gives "121".
-						hourResult.Append(string.Format(ARM.Program.dbManager.DataArchReq, inTask.IdSession, (item.CodeInMaket.ToString() + item.Dr.ToString()), (0), item.SumVal, 0, item.FiderId, item.Dr));
+						hourResult.Append(string.Format(ARM.Program.dbManager.DataArchReq, inTask.IdSession, (item.CodeInMaket.ToString() + item.Dr.ToString()), (0), item.SumVal.ToString().Replace(',', '.'), 0, item.FiderId, item.Dr));
 						for (int j = 0; j < inDataCnt; j++)
 						{
 							// The value slot is j + inDataCnt - 24, so 25 values fill slots 1..25
@@ -596,14 +596,14 @@ GROUP BY {(ARM.Config.Instance.DB_TYPE == "MS" ? "dateadd(day, datediff(day, 0, 
 						// A negative direction is stored as its absolute value, both in the key
 						// and in the dr column.
 						int dr = Math.Abs(item.Dr);
-						resultQuery.Append(string.Format(ARM.Program.dbManager.DataArchReq, inTask.IdSession, ((item.Channel.ToString() + dr.ToString())), (0), item.SumVal.ToString(), 0, item.FidersId, dr));
+						resultQuery.Append(string.Format(ARM.Program.dbManager.DataArchReq, inTask.IdSession, ((item.Channel.ToString() + dr.ToString())), (0), item.SumVal.ToString().Replace(',', '.'), 0, item.FidersId, dr));
 						for (int j = 0; j < inDataCnt; j++)
 						{
 							// Rows with a non-positive fider id are logged instead of appended.
 							// The sum row above is still appended for them.
 							if (item.FidersId > 0)
 							{
-								resultQuery.Append(string.Format(ARM.Program.dbManager.DataArchReq, inTask.IdSession, ((item.Channel.ToString() + dr.ToString())), (j + inDataCnt - 24), item.Val[j].ToString(), item.RCode[j], item.FidersId, dr));
+								resultQuery.Append(string.Format(ARM.Program.dbManager.DataArchReq, inTask.IdSession, ((item.Channel.ToString() + dr.ToString())), (j + inDataCnt - 24), item.Val[j].ToString().Replace(',', '.'), item.RCode[j], item.FidersId, dr));
 							}
 							else
 							{
