@@ -179,7 +179,7 @@ select comp.* from ms_compensation comp, ms_archive arch
 where comp.src_idarc_ref = arch.idarc and arch.idtask = {0} and arch.dtdata >= {1} and arch.dtdata < {2} and comp.dst_idarc_ref is null
 ";
 
-                var qryDt = dm.ExecQryNE (sqlSelCompensations);
+                var qryDt = dm.ExecQryNE (sqlSelCompensations, taskId, MainVar.DateToDateFormat (begDate), MainVar.DateToDateFormat (begDate.AddMonths (1)));
                 var bufSelDt = 22;
                 int biDtQuadrant = 379;
                 int taskDirection = 1;
@@ -275,7 +275,7 @@ FinishRounding(task.RoundingType, task.RoundingPlace), ARM.MainVar.FuncPrefix, N
 
                             // Repeated-hour values go after the regular slots, and only while the
                             // buffer has room.
-                            int idx25hour = digits;
+                            int idx25hour = integration == 15 ? digits / 2 : digits;
 
                             for (; nodeIdx < dr_arr.Count; ++nodeIdx)
                             {
@@ -330,7 +330,7 @@ FinishRounding(task.RoundingType, task.RoundingPlace), ARM.MainVar.FuncPrefix, N
                                         RoundProcessing(task.RoundingType, task.RoundingPlace, ref digitDalance, ref fiderGrInfo.Val[(hour * 2)].Val);
                                         RoundProcessing(task.RoundingType, task.RoundingPlace, ref digitDalance, ref fiderGrInfo.Val[(hour * 2) + 1].Val);
 
-                                        fiderGrInfo.SumVal += real_val;
+                                        fiderGrInfo.SumVal += fiderGrInfo.Val[(hour * 2)].Val + fiderGrInfo.Val[(hour * 2) + 1].Val;
                                         fiderGrInfo.Val[(hour * 2)].DataPresent = fiderGrInfo.Val[(hour * 2) + 1].DataPresent = true;
                                         fiderGrInfo.Val[(hour * 2)].RCode = fiderGrInfo.Val[(hour * 2) + 1].RCode = Convert.ToInt32(dr_arr[nodeIdx]["rcode"]);
                                     } else {
