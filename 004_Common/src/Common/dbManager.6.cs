@@ -51,7 +51,7 @@ namespace Common
             // meterSubtypeId may hold several ids. FormatIdList keeps only entries that parse as
             // integers before they go into the IN clause.
             string meterSubtypeFilterString = meterSubtypeId != "-1"
-                ? dm.GetStrObjectList("SELECT f.idfiders, FROM t_fiders f, t_schet s, sp_usertypeschet t WHERE f.idfiders = s.idfiders AND s.idsubtypeschet = t.idsubtype AND t.idsubtype in ({0})", FormatIdList(meterSubtypeId))
+                ? dm.GetStrObjectList("SELECT f.idfiders FROM t_fiders f, t_schet s, sp_usertypeschet t WHERE f.idfiders = s.idfiders AND s.idsubtypeschet = t.idsubtype AND t.idsubtype in ({0})", FormatIdList(meterSubtypeId))
                 : "-1";
             // pollType 0 filters on active meters (flag 1), -1 means no poll filter, and any other
             // value filters on inactive meters (flag 0).
