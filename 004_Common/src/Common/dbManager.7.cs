@@ -283,7 +283,7 @@ ORDER BY dr";
 									// missing value, is reported as DataAbsent.
 									if (num < 0.0)
 									{
-										fiders_AUTOREAD_info.DataIntegrity.DataPercentage = 100.0;
+										fiders_AUTOREAD_info.DataIntegrity.DataPercentage = 0.0;
 										fiders_AUTOREAD_info.DataIntegrity.ReturnCode = eMaketReturnCode.DataAbsent;
 									}
 									else
@@ -614,7 +614,7 @@ ORDER BY dr";
             // Any failure returns null rather than throwing; the timeout is 120 seconds.
             try
             {
-                return (IDataReader)command.ExecuteScalar();
+                return command.ExecuteReader();
             }
             catch
             {
