@@ -37,7 +37,7 @@ namespace Common
             int arrayLength = (60 / integration) * 25;
             int maxInd = ((60 / integration) * 24);
 
-            // The query shifts dr down by SourceType and selects dr in Drs1_4 minus SourceType, so
+            // The query shifts dr down by SourceType and selects dr in Drs1_4 plus SourceType, so
             // returned rows come back with Drs1_4 numbering. The coefficient multiplies the value
             // after rounding, outside the cast. Non-MS databases get an extra numeric cast for
             // rounding. The window is [date, date + 1 day).
@@ -50,10 +50,10 @@ ORDER BY idfiders, dr, ind",
                 task.SourceType, h25 ? ", h25" : string.Empty, StartRounding(task.RoundingType), ARM.Config.Instance.DB_TYPE == "MS" ? "" : "cast(",
                 (task.EnergyUnit == EnergyUnits.MWt) ? " / 1000" : string.Empty, ARM.Config.Instance.DB_TYPE == "MS" ? string.Empty : " as numeric)", FinishRounding(task.RoundingType, task.RoundingPlace),
                 task.UseKoef ? string.Format(" * {0}fgetfiderkoef(idfiders, {1})", ARM.MainVar.FuncPrefix, ARM.MainVar.DateToDateFormat(date)) : string.Empty, string.IsNullOrEmpty(strFiders) ? "0" : strFiders,
-                ARM.MainVar.DateToDateFormat(date), ARM.MainVar.DateToDateFormat(date.AddDays(1)), NotAcceptableRcodeList, string.Join(", ", Drs1_4.Select(d => (d - task.SourceType).ToString()))
+                ARM.MainVar.DateToDateFormat(date), ARM.MainVar.DateToDateFormat(date.AddDays(1)), NotAcceptableRcodeList, string.Join(", ", Drs1_4.Select(d => (d + task.SourceType).ToString()))
             );
             var dt = dm.ExecQry(qry);
-            var rows = dt?.Rows.Cast<DataRow>().Select(r => new { Ind = Convert.ToInt32(r["ind"]), Val = r["val"] == DBNull.Value ? (double?)null : Convert.ToDouble(r["val"]), Dr = Convert.ToInt32(r["dr"]), RCode = Convert.ToInt32(r["rcode"]) });
+            var rows = dt?.Rows.Cast<DataRow>().Select(r => new { FiderId = Convert.ToInt32(r["idfiders"]), Ind = Convert.ToInt32(r["ind"]), Val = r["val"] == DBNull.Value ? (double?)null : Convert.ToDouble(r["val"]), Dr = Convert.ToInt32(r["dr"]), RCode = Convert.ToInt32(r["rcode"]) });
             #endregion
 
             foreach (var fider in fiders)
@@ -120,21 +120,21 @@ ORDER BY idfiders, dr, ind",
                         if (fider.DonDr > 0 && fider.DonDr != dr)
                             newVal.DonDr = false;
                         
-                        var rowsFilter = rows.Where(r => r.Dr == dr);
+                        var rowsFilter = rows.Where(r => r.FiderId == fider.FiderId && r.Dr == dr);
                         // Rows are taken in ascending Ind because RoundProcessing carries
                         // newTailValue from slot to slot, so the tail must move in time order. Ind
                         // is 1-based here, hence Ind - 1.
-                        foreach (var row in rowsFilter.Where(r => r.Ind < maxInd).OrderBy(e => e.Ind))
+                        foreach (var row in rowsFilter.Where(r => r.Ind <= maxInd).OrderBy(e => e.Ind))
                         {
                             SetVal(row.Ind - 1, row.Val.Value, row.RCode);
                             RoundProcessing(task.RoundingType, task.RoundingPlace, ref newTailValue, ref newVal.Val[row.Ind - 1].Val);
                         }
                         int indVal = maxInd;
                         
-                        // Rows at or past maxInd are packed one after another from index maxInd,
+                        // Rows past maxInd are packed one after another from index maxInd,
                         // in Ind order, whatever gaps lie between their Ind values. These are the
                         // slots of the extra hour.
-                        foreach (var row in rowsFilter.Where(r => r.Ind >= maxInd).OrderBy(e => e.Ind))
+                        foreach (var row in rowsFilter.Where(r => r.Ind > maxInd).OrderBy(e => e.Ind))
                         {
                             SetVal(indVal, row.Val.Value, row.RCode);
                             RoundProcessing(task.RoundingType, task.RoundingPlace, ref newTailValue, ref newVal.Val[indVal].Val);
@@ -292,7 +292,7 @@ ORDER BY idfiders, dr, ind",
                                 DateTime changedDt = (DateTime)sd.Rows[0]["dt"];
                                 // This test uses type as updated from the previous-day query, when
                                 // that query returned a row.
-                                if (type == 1 && detectedIdschet == idschet && changedDt.Day < date.AddDays(1).Day)
+                                if (type == 1 && detectedIdschet == idschet && changedDt < date.AddDays(1))
                                     return;
                             }
                         }
