@@ -263,15 +263,15 @@ namespace MailServ.pop3
                             int NEnd = attach.Body.IndexOf(":", NStart);
                             if (NEnd > -1)
                             {
-                                // Only the first line of the block is split on ':'. Fewer than two
-                                // colons makes mail_parts[2] throw, which the catch turns into a
-                                // rethrown exception and ProcessMail then reports as -1.
+                                // Only the first line of the block is split on ':'. With fewer than
+                                // two colons the last field is used in place of the third.
                                 String[] mail_parts = attach.Body.Split(new char[] { '\n' })[0].Split(new char[] { '\r' })[0].Split(new char[] { ':' });
+                                string keyPart = mail_parts[Math.Min(2, mail_parts.Length - 1)];
                                 // Names longer than 29 characters in the third field are rejected,
                                 // leaving Name unset so the block is logged and not added.
-                                if(mail_parts[2].Length < 30)
+                                if(keyPart.Length < 30)
                                 {                           
-                                    var filename = attach.Body.Substring(NStart, NEnd - NStart) + "_" + mail_parts[2];
+                                    var filename = attach.Body.Substring(NStart, NEnd - NStart) + "_" + keyPart;
                                     attach.Name = filename;
                                 }
                             }
