@@ -392,6 +392,7 @@ namespace MailServer.Dispatcher
                         catch (Exception ex)
                         {
                             Common.WWErrors.ToConsole((int)Common.CodeOfErrors.FAIL, task.TransportId, "General exception on FTP-sending. Exception: " + ex?.ToString());
+                            transportOk = false;
                         }
                         break;
 
@@ -529,12 +530,18 @@ namespace MailServer.Dispatcher
                                     // The fail branch expects an XML body. A WebErrorTag given
                                     // with or without angle brackets matches the same element. If
                                     // no such element exists, the whole response is logged. A
-                                    // response that is not valid XML throws here, outside any
-                                    // handler in this method.
-                                    xDoc.LoadXml(webResult);
-                                    var xmlErrorTag = transport.WebErrorTag.TrimStart('<').TrimEnd('>');
-                                    List<XmlNode> xmlErrors = xDoc.GetElementsByTagName(xmlErrorTag).Cast<XmlNode>().ToList();
-                                    Common.WWErrors.ToConsole((int)Common.CodeOfErrors.FAIL, task.TransportId, xmlErrors.Count > 0 ? xmlErrors[0].Value : webResult);
+                                    // response that is not valid XML is also logged whole.
+                                    try
+                                    {
+                                        xDoc.LoadXml(webResult);
+                                        var xmlErrorTag = transport.WebErrorTag.TrimStart('<').TrimEnd('>');
+                                        List<XmlNode> xmlErrors = xDoc.GetElementsByTagName(xmlErrorTag).Cast<XmlNode>().ToList();
+                                        Common.WWErrors.ToConsole((int)Common.CodeOfErrors.FAIL, task.TransportId, xmlErrors.Count > 0 ? xmlErrors[0].Value : webResult);
+                                    }
+                                    catch (XmlException)
+                                    {
+                                        Common.WWErrors.ToConsole((int)Common.CodeOfErrors.FAIL, task.TransportId, webResult);
+                                    }
                                 }
                             }
                         }
@@ -754,9 +761,12 @@ namespace MailServer.Dispatcher
                 }
 
                 var result = req.BeginGetResponse(null, null);
-                // The asynchronous call is waited on without a timeout, so this blocks exactly
-                // like a synchronous request.
-                result.AsyncWaitHandle.WaitOne();
+                // The asynchronous call is waited on for at most the request timeout; the request
+                // is aborted if no reply arrives by then.
+                if (!result.AsyncWaitHandle.WaitOne(req.Timeout))
+                {
+                    req.Abort();
+                }
 
                 using (var getResponse = req.EndGetResponse(result))
                 using (StreamReader response_stream = new StreamReader(getResponse.GetResponseStream()))
