@@ -384,7 +384,8 @@ namespace MailServer.Dispatcher
                 {
                     // Returns true even when the task was not in the queue, because the result of
                     // List.Remove is ignored.
-                    tasksQueue.Remove(task);
+                    lock (lockFlag)
+                        tasksQueue.Remove(task);
                     // Deletes the task's assigned file, so the removed task is not reloaded.
                     task.RemoveAssignFile();
                     FireListenersListUpdate();
@@ -413,7 +414,8 @@ namespace MailServer.Dispatcher
             {
                 if (task != null)
                 {
-                    taskInProcessing.Remove(task);
+                    lock (lockFlag)
+                        taskInProcessing.Remove(task);
                     FireListenersListUpdate();
                     return true;
                 }
@@ -468,6 +470,12 @@ namespace MailServer.Dispatcher
             // 01:02:03.004 gives 3,723,004. The largest value, 86,399,999, fits in an int.
             return (time.Hour * 3600000 + time.Minute * 60000 + time.Second * 1000 + time.Millisecond);
         }
+
+        private double GetInterval(DateTime time)
+        {
+            double ms = (time - DateTime.Now).TotalMilliseconds;
+            return Math.Min(Math.Max(ms, 1), int.MaxValue);
+        }
         #endregion
 
         /// <summary>
@@ -477,10 +485,19 @@ namespace MailServer.Dispatcher
         /// <param name="e">-</param>
         private void StartCurTask(object sender, System.EventArgs e)
         {
+            // A timer tick that comes before the task's time only re-arms the timer.
+            if (sender != null && curTask.taskTime > DateTime.Now)
+            {
+                wh.Set();
+                return;
+            }
             // The task is added to the processing list before it leaves the queue, so at every
             // moment it is in at least one of the two lists.
-            taskInProcessing.Add(curTask);
-            tasksQueue.Remove(curTask);
+            lock (lockFlag)
+            {
+                taskInProcessing.Add(curTask);
+                tasksQueue.Remove(curTask);
+            }
             // Listeners hear TaskStarted before BeginTask can call back with a finish or a
             // failure.
             FireListenersTaskStarted(curTask.GetTaskUID());
@@ -508,7 +525,8 @@ namespace MailServer.Dispatcher
                         try
                         {
                             // The head of the sorted queue is the next task to run.
-                            curTask = tasksQueue.ToArray()[0];
+                            lock (lockFlag)
+                                curTask = tasksQueue.ToArray()[0];
                             dispatcherTime = curTask.taskTime;
                             // Если запланирован немедленный запуск таска
                             if (curTask.IsImmediate())
@@ -528,9 +546,9 @@ namespace MailServer.Dispatcher
                                 {
                                     if (!timer.Enabled)
                                     {
-                                        // Interval is the time-of-day difference in milliseconds.
+                                        // Interval is the time left until the task in milliseconds.
                                         // For example, 10:00:05.000 minus 10:00:00.000 gives 5000.
-                                        timer.Interval = (ToMiliseconds(dispatcherTime) - ToMiliseconds(DateTime.Now));
+                                        timer.Interval = GetInterval(dispatcherTime);
                                         timer.Start();
                                     }
                                     else
@@ -539,7 +557,7 @@ namespace MailServer.Dispatcher
                                         // stopped and restarted with the interval for the current
                                         // head.
                                         timer.Stop();
-                                        timer.Interval = (ToMiliseconds(dispatcherTime) - ToMiliseconds(DateTime.Now));
+                                        timer.Interval = GetInterval(dispatcherTime);
                                         timer.Start();
                                     }
                                 }
