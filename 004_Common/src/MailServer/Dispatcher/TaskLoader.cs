@@ -31,6 +31,8 @@ namespace MailServer.Dispatcher
                     // extension.
                     foreach (string fileName in Directory.GetFiles(Config.Instance.schedulerPath))
                     {
+                        try
+                        {
                         using (System.IO.FileStream fs = new System.IO.FileStream(fileName, System.IO.FileMode.Open))
                         {
                             currFile = fileName;
@@ -43,13 +45,18 @@ namespace MailServer.Dispatcher
                             ARM.Program.dispatcher.AddTask(new AbstractTask(newTaskInfo, fileName));
                             WWErrors.ToConsole(1, 0, string.Format(CommonResource.logLoadTaskSucc, newTaskInfo.simpleName, fileName));
                         }
+                        }
+                        catch (Exception ex)
+                        {
+                            WWErrors.ToConsole(1, 0, string.Format(CommonResource.cError + CommonResource.logLoadTaskFail, fileName), ex);
+                        }
                     }
                 }
             }
             catch (Exception e)
             {
-                // The catch is outside the loop, so the first file that fails ends loading of all
-                // remaining files; currFile names that file in the log.
+                // A file that fails is logged inside the loop and loading goes on with the rest;
+                // this catch covers other errors, and currFile names the last file touched.
                 WWErrors.ToConsole(1, 0, string.Format(CommonResource.cError + CommonResource.logLoadTaskFail, currFile), e);
             }
         }
@@ -85,8 +92,10 @@ namespace MailServer.Dispatcher
                     fs.Close();
                 }
             }
-            catch (Exception)
-            { }
+            catch (Exception e)
+            {
+                WWErrors.ToConsole(1, 0, CommonResource.cError + fileName, e);
+            }
         }
     }
 }
