@@ -240,7 +240,7 @@ namespace MailServer.Parser
                 transportId, "AddToDataBaseCommon() Start");
 
             var WaitingFidersList = Program.dbManager.GetWaitingFidersList(inTaskID, myIMaket.Maket.DrMask, myIMaket.Maket.Quadrants, inDBUpdateType, myIMaket.Maket.mDate);
-            if (isHeatGR)
+            if (isHeatGR && WaitingFidersList != null)
             {
                 // For heat, each expected fider is expanded into one entry per matching maket row,
                 // with the direction taken from that row's parameter code and the row's serial, so
