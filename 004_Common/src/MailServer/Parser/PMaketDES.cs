@@ -150,7 +150,7 @@ namespace MailServer.Parser
                             // Selling rows are rounded against the generation row of the same
                             // direction only when that generation row exists; otherwise the stored
                             // day sum is written unchanged.
-                            if (fdr.FiderTypeCalc == FiderAccCalcTypes.Selling && dir > 0 && n[dir - 1] >= 0)
+                            if (fdr.FiderTypeCalc == FiderAccCalcTypes.Selling && dir > 0 && n[fdr.Dr - 1] >= 0)
                             {
                                 double tail = 0;
                                 if (Task.RoundingType == ERoundType.TAILED_TRUNC || Task.RoundingType == ERoundType.TAILED_MATH || Task.RoundingType == ERoundType.TAILED_MATH_TRANSIT || Task.RoundingType == ERoundType.INVERTED_TMT)
@@ -167,7 +167,7 @@ namespace MailServer.Parser
                                     double cutted;
                                     // Assumes the generation row has at least as many hourly
                                     // values as this selling row, matched by position k.
-                                    double genValue = fidersList[n[dir - 1]].Val[k].Val;
+                                    double genValue = fidersList[n[fdr.Dr - 1]].Val[k].Val;
                                     if (Task.RoundingType == ERoundType.TAILED_TRUNC)
                                     {
                                         // The remainder of each hour rolls into the next, so the
