@@ -44,6 +44,8 @@ namespace MailServer.Parser
                 return null;
             }
             excelHelp.Create(file.Name, Office.ConstantFileNameFlags.Excel);
+            try
+            {
             ParamList = new System.Collections.ArrayList();
             var ColComm = excelHelp.GetRangeValues(1, 11, 1, 900);
             string HDate = ColComm[1, 1].ToString();
@@ -158,8 +160,12 @@ namespace MailServer.Parser
                 }
             }
 
-            excelHelp.Close();
-            excelHelp.Release();
+            }
+            finally
+            {
+                excelHelp.Close();
+                excelHelp.Release();
+            }
 
             // The result is built through PMaketMoldovaXLS.Clone, not by returning this instance.
             return new PMaketMoldovaXLS().Clone(this);
