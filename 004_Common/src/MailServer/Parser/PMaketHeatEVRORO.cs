@@ -117,9 +117,15 @@ namespace MailServer.Parser
                     {
                         i++;
 
-                        // Data rows are assumed to have at least 8 columns; a shorter row throws
-                        // an index error.
+                        // Data rows need at least 8 columns; a shorter row is skipped with a
+                        // warning.
                         list = line.Split(';');
+                        if (list.Length < 8)
+                        {
+                            WWErrors.ToConsole(1, transportId, "{0} {1}{2} - {3}", ARM.Properties.CommonResource.cWarning,
+                                ARM.Properties.CommonResource.cRowNumber, i, ARM.Properties.CommonResource.errWrongColumnsNumber);
+                            continue;
+                        }
 
                         int param_id;
                         if (!int.TryParse(list[5].Trim(), out param_id))
@@ -153,7 +159,7 @@ namespace MailServer.Parser
                         }
                     }
                     // Only the first header block in the file is processed.
-                    return new PMaketEastEnergy().Clone(this);
+                    return new PMaketHeatEVRORO().Clone(this);
                 }
             }
 
