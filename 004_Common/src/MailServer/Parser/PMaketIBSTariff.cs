@@ -76,7 +76,7 @@ namespace MailServer.Parser
 					throw new Exception();
 				}
 
-				IPMaket item = (new PMaketIBSPayment()).Clone(this);
+				IPMaket item = (new PMaketIBSTariff()).Clone(this);
 
 				return item;
 			}
