@@ -129,9 +129,9 @@ namespace MailServer.Parser
             // below.
             var taskData = maketItem.Maket.ParamList.Cast<TariffValue>().ToList();
             var nonNullData = taskData.Where(t => t != null).ToList();
-            // Min and Max throw if every row was rejected, because they run on an empty sequence.
-            string dtStr = $"{nonNullData.Min(t => t.Dt):dd.MM.yyyy} - {nonNullData.Max(t => t.Dt):dd.MM.yyyy}";
-            var zones = ARM.MainVar.localDM.GetStrObjectList(
+            // Min, Max and the zone query run only when at least one row was accepted: Min and Max throw on an empty sequence, and "in ()" is not valid SQL.
+            string dtStr = nonNullData.Count == 0 ? string.Empty : $"{nonNullData.Min(t => t.Dt):dd.MM.yyyy} - {nonNullData.Max(t => t.Dt):dd.MM.yyyy}";
+            var zones = nonNullData.Count == 0 ? string.Empty : ARM.MainVar.localDM.GetStrObjectList(
                 "SELECT name_param FROM sp_list WHERE denom = 'IBS_AREA' AND cast(val as integer) in ({0})", 
                 string.Join(",", nonNullData.Select(t => t.Zone).Distinct().Select(z => z.ToString()).ToArray()));
             WWErrors.ToConsole(1, ARM.Program.dbManager.GetTransportByTaskId(taskId), taskId, false, string.Format(ARM.Properties.CommonResource.logIBSUnbalanceMMSMaketStarted, dtStr, zones));
