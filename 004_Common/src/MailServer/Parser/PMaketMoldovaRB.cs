@@ -71,13 +71,19 @@ namespace MailServer.Parser
                     int tmp;
 
                     // Fields are pipe-separated: 0 serial, 3 data code, 4 subcode, 7 value. A line
-                    // with fewer than eight fields throws and ends parsing silently in the catch
-                    // below, keeping only the lines read so far.
+                    // with fewer than eight fields is logged and skipped.
                     string[] dataInputString = Line.Split(new[] { '|' });
+                    if (dataInputString.Length < 8)
+                    {
+                        WWErrors.ToConsole((int)ConstantFileNameFlags.SQLLog, transportId,
+                            "Неверное число полей в строке: " + Line, currentLineNumber, "");
+                        continue;
+                    }
 
-                    // Convert.ToInt32 throws on non-numeric text rather than returning
-                    // int.MinValue, so a bad serial also stops the loop through the catch.
-                    int Serial = Convert.ToInt32(dataInputString[0]);//серийник
+                    // Non-numeric text gives int.MinValue, so a bad serial is logged and skipped.
+                    int Serial;
+                    if (!int.TryParse(dataInputString[0], out Serial))
+                        Serial = int.MinValue;//серийник
 
                     if (Serial == int.MinValue)//если ошибка перевода в int
                     {
@@ -179,12 +185,13 @@ namespace MailServer.Parser
             }
             catch (System.Exception e)
             {
-                
+                WWErrors.ToConsole((int)ConstantFileNameFlags.FileLog, transportId,
+                    "Ошибка разбора строки: " + e.Message, currentLineNumber, "");
+                return null;
             }
 
-            // Only a file with no lines at all counts as empty; a file whose lines were all
-            // skipped still returns a result with an empty ParamList.
-            if (currentLineNumber == 0)//если пустой файл
+            // A file with no lines, or whose lines were all skipped, counts as empty.
+            if (currentLineNumber == 0 || ParamList.Count == 0)//если пустой файл
             {
                 WWErrors.ToConsole((int)ConstantFileNameFlags.FileLog, transportId, " Пустой файл!!!", 0, "");
                 return null;
@@ -218,6 +225,7 @@ namespace MailServer.Parser
             // Reads the first item, so an empty ParamList throws here.
             long prevFider = ((IPMaket.MaketData)myIMaket.Maket.ParamList[0]).mSerial;
             int itemNumber = 0;
+            bool recalc = false;
 
             foreach (IPMaket.MaketData data in myIMaket.Maket.ParamList)
             {
@@ -225,17 +233,22 @@ namespace MailServer.Parser
                 itemNumber++;
 
                 double koef = useKoef ? GetKoef(idFider, maketDate) : 1d;
-                // A zero factor is treated as 1 to avoid dividing by zero; the current and voltage
-                // factors get no such guard.
+                // A zero factor is treated as 1 to avoid dividing by zero; the same holds for the
+                // current and voltage factors.
                 if (koef == 0d)
                 {
                     koef = 1d;
                 }
                 double koefI = useKoef ? GetKoefi(idFider, maketDate) : 1d;
                 double koefU = useKoef ? GetKoefu(idFider, maketDate) : 1d;
-
-                if (data.mCodeParam == 0)
-                    continue;
+                if (koefI == 0d)
+                {
+                    koefI = 1d;
+                }
+                if (koefU == 0d)
+                {
+                    koefU = 1d;
+                }
 
                 int channel = 0;
                 int typeTz = 0;
@@ -268,6 +281,7 @@ namespace MailServer.Parser
                 {
                     typeTz = 31;
                 }
+                recalc |= typeTz == 30;
 
                 double dVal = data.mParam[0].Val;
                 if (data.mCodeParam > 10 && data.mCodeParam < 15)
@@ -291,29 +305,29 @@ namespace MailServer.Parser
                 // 825 / 15 + 1 = 56.
                 int interval = (maketDate.Hour * 60 + maketDate.Minute) / 15 + 1;
 
-                if (data.mCodeParam < 31)
+                if (data.mCodeParam > 0 && data.mCodeParam < 31)
                 {
                     SQLCollector.Append(MainVar.MakeExecSQL("addtodata",
-                        $"{idFider}, '{maketDate.ToString(MainVar.cDTime)}', {dVal}, 1, 1, {channel}, {typeTz}, {row}, 255, {WorkStatus}, {interval}") + ";");
+                        $"{idFider}, '{maketDate.ToString(MainVar.cDTime)}', {dVal.ToString(CultureInfo.InvariantCulture)}, 1, 1, {channel}, {typeTz}, {row}, 255, {WorkStatus}, {interval}") + ";");
                     // At exactly midnight the value is also written as type 8 with interval 0,
                     // formatted to five decimals.
                     if (maketDate.Minute == 0 && maketDate.Hour == 0)
                     {
                         SQLCollector.Append(MainVar.MakeExecSQL("addtodata",
-                            $"{idFider}, '{maketDate.ToString(MainVar.cDTime)}', {dVal.ToString("F5")}, 1, 1, {channel},8,0, 255, {WorkStatus}, 0") + ";");
+                            $"{idFider}, '{maketDate.ToString(MainVar.cDTime)}', {dVal.ToString("F5", CultureInfo.InvariantCulture)}, 1, 1, {channel},8,0, 255, {WorkStatus}, 0") + ";");
                     }
                 }
-                else
+                else if (data.mCodeParam > 30)
                 {
                     SQLCollector.Append(MainVar.MakeExecSQL("AddToQuality",
-                        $"{idFider}, '{maketDate.ToString(MainVar.cDTime)}', {channel}, {dVal}") + ";");
+                        $"{idFider}, '{maketDate.ToString(MainVar.cDTime)}', {channel}, {dVal.ToString(CultureInfo.InvariantCulture)}") + ";");
                 }
 
-                // The batch is flushed when the meter id changes or at the last item. The change
-                // is seen only once the new meter's first statement has been appended, so that
-                // statement is sent with the previous meter's batch, and the recalculation uses
-                // the new idFider and current typeTz.
-                if (prevFider != idFider || itemNumber == myIMaket.Maket.ParamList.Count)
+                // The batch is flushed after the last item of each meter, found by looking at the
+                // next item, so each batch and recalculation cover one meter; the graph is
+                // recalculated when any of the meter's items was energy (typeTz 30).
+                if (itemNumber == myIMaket.Maket.ParamList.Count ||
+                    ((IPMaket.MaketData)myIMaket.Maket.ParamList[itemNumber]).mSerial != idFider)
                 {
                     WWErrors.ToConsole((int)ConstantFileNameFlags.SQLLog, inTaskIDetData, "AddToDataBaseCommon() - ReactiveList done");
                     if (SQLCollector.Length > 0)
@@ -325,7 +339,7 @@ namespace MailServer.Parser
                             "AddToD_GR->dm.ExecCommand(TmpSQLCollector) Finish SQL request");
                     }
 
-                    if (typeTz == 30)
+                    if (recalc)
                     {
                         // Recalculation of the graph covers the 15 minutes ending at the file
                         // time.
@@ -357,6 +371,7 @@ namespace MailServer.Parser
                     }
 
                     SQLCollector.Clear();
+                    recalc = false;
                 }
 
                 prevFider = idFider;
