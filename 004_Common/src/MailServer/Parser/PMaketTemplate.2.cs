@@ -354,9 +354,8 @@ namespace MailServer.Parser
                         // everything before it is the feeder code. For "1234" followed by the
                         // separator, the code is "123" and the sign is 3.
                         thisMaketData.mCodeFider = sInputString.Substring(0, ifind - 1);
-                        // This reads the method-level attributes dictionary, which is cleared
-                        // after each template tag. It is not the item's own attributes.
-                        if (!attributes.ContainsKey("drfromsign") || !Convert.ToBoolean(attributes["drfromsign"]))
+                        // This reads the item's own attributes, copied from its template tag.
+                        if (!item.Attribut.ContainsKey("drfromsign") || !Convert.ToBoolean(item.Attribut["drfromsign"]))
                           if (!int.TryParse(sInputString.Substring(ifind - 1, 1), out thisMaketData.mCodeParam))
                           {
                             WWErrors.ToConsole(1, transportId, CommonResource.errWrongDrSign, sInputString.Substring(ifind - 1, 1), (ParamList.Count + 1).ToString());
@@ -366,7 +365,7 @@ namespace MailServer.Parser
                         break;
                       }
                       thisMaketData.mCodeFider = sInputString.Substring(0, sInputString.Length - 1);
-                      if (!attributes.ContainsKey("drfromsign") || !Convert.ToBoolean(attributes["drfromsign"]))
+                      if (!item.Attribut.ContainsKey("drfromsign") || !Convert.ToBoolean(item.Attribut["drfromsign"]))
                         if (!int.TryParse(sInputString.Substring(sInputString.Length - 1, 1), out thisMaketData.mCodeParam))
                         {
                           WWErrors.ToConsole(1, transportId, CommonResource.errWrongDrSign, sInputString.Substring(sInputString.Length - 1, 1), (ParamList.Count + 1).ToString());
@@ -375,7 +374,12 @@ namespace MailServer.Parser
                       sInputString = "";
                       break;
                     case "Dr":
-                      if (!attributes.ContainsKey("drfromsign") || !Convert.ToBoolean(attributes["drfromsign"]))
+                      if (sInputString.Length == 0)
+                      {
+                        bError = true;
+                        break;
+                      }
+                      if (!item.Attribut.ContainsKey("drfromsign") || !Convert.ToBoolean(item.Attribut["drfromsign"]))
                         if (!int.TryParse(sInputString[0].ToString(), out thisMaketData.mCodeParam))
                         {
                           WWErrors.ToConsole(1, transportId, CommonResource.errWrongDrSign, sInputString[0].ToString(), (ParamList.Count + 1).ToString());
@@ -506,10 +510,10 @@ namespace MailServer.Parser
                         {
                           if (item.Attribut.Get("allow_23_hours", false))
                           {
-                            // The insertion only happens when the row is more than one or two
-                            // values short of IntPeriod. A row exactly that short is left as it is
+                            // The insertion only happens when the row is exactly one or two
+                            // values short of IntPeriod. Any other short row is left as it is
                             // and then reported as too short.
-                            if (myValues.Length < (IntPeriod - (item.Text == "GR1_25" ? 1 : 2)))
+                            if (myValues.Length == (IntPeriod - (item.Text == "GR1_25" ? 1 : 2)))
                             {
                               // Where the previous day changed from winter to summer time and the
                               // tag allows 23 hours, a short row gets empty slots inserted after
