@@ -865,10 +865,9 @@ namespace MailServer.Parser
                             case "CurrentDateTime":
                                 var dtCurr = DateTime.Now;
                                 var dtFormat = "yyMMddHHmmss";
-                                // If the format attribute is missing, GetAttr supplies the value,
-                                // so "yyMMddHHmmss" holds only if GetAttr leaves the default in
-                                // place.
-                                r.GetAttr("format", out dtFormat);
+                                // If the format attribute is missing, "yyMMddHHmmss" is used.
+                                if (!r.GetAttr("format", out dtFormat))
+                                    dtFormat = "yyMMddHHmmss";
                                 if (r.GetAttr("UTC", out bool useUTC))
                                     if (useUTC)
                                         dtCurr = dtCurr.ToUniversalTime();
@@ -997,6 +996,7 @@ namespace MailServer.Parser
                                     // Если используется относительное смещение времени
                                     if (!r.GetAttr("shift_hours", out hours))
                                     {
+                                        hours = -1;
                                         if (r.GetAttr("shift_hours", out valStr))
                                         {
                                             if (valStr.Contains("current"))
@@ -1251,11 +1251,11 @@ namespace MailServer.Parser
                                     {
                                         var monthBegin = new DateTime(date.Year, date.Month, 1);
                                         // For "month", two readings are fetched: the day before
-                                        // the month starts and the month's second-to-last day (for
-                                        // March, 28 February or 29 February and 30 March). They
+                                        // the month starts and the month's last day (for
+                                        // March, 28 February or 29 February and 31 March). They
                                         // are sorted by date.
                                         fidersAutoList = ARM.Program.dbManager.GetFiderDataAUTOREAD(monthBegin.AddDays(-1), task, false, addParams, rcodeFltr, false, 0);
-                                        fidersAutoList.AddRange(ARM.Program.dbManager.GetFiderDataAUTOREAD(monthBegin.AddMonths(1).AddDays(-2), task,
+                                        fidersAutoList.AddRange(ARM.Program.dbManager.GetFiderDataAUTOREAD(monthBegin.AddMonths(1).AddDays(-1), task,
                                             false, addParams, rcodeFltr, false, 0));
                                         fidersAutoList.Sort((f1, f2) => f1.Dt.CompareTo(f2.Dt));
                                     }
