@@ -143,7 +143,9 @@ namespace MailServer.Parser
             // their extra slots here: GR1_50 writes 50 values, so 49 more are added.
             int dimArray = workTags.Count;
             // дополнительно увеличиваем размер массива в зависимости от тэгов
-            if (workTags.Any(a => a.Key == "GR1_50") || workTags.Any(a => a.Key == "Capacity1_50"))
+            if (workTags.Any(a => a.Key == "GR1_50"))
+              dimArray += 49;
+            if (workTags.Any(a => a.Key == "Capacity1_50"))
               dimArray += 49;
             if (workTags.Any(a => a.Key == "GR1_25"))
               dimArray += 24;
@@ -239,7 +241,7 @@ namespace MailServer.Parser
                   denom = string.IsNullOrEmpty(denom) ? "FIDER" : denom;
                   string param = tag.Options.Get("paramname", string.Empty);
                   // The parameter is looked up first under the "n" prefix and then under "v"; the
-                  // first one with a non-null value wins, and if neither has one no slot is
+                  // first one with a non-null value wins, and if neither has one an empty value is
                   // written.
                   AddParam ap = fider.AddParams.FirstOrDefault(p => p.ValueDenom == denom && p.NameDenom == "n" + param);
                   if (ap.Value != null)
@@ -252,6 +254,8 @@ namespace MailServer.Parser
                   {
                     str[ist++] = ap.Value.ToString();
                   }
+                  else
+                    str[ist++] = string.Empty;
                   break;
 
                 case "Dr":
@@ -378,7 +382,8 @@ namespace MailServer.Parser
           newFile.WriteLine("");
 
         // вывод footer, если он есть
-        newFile.WriteLine(inWorkingArray.FirstOrDefault(x => x.TemplateType == WPTemplateType.Footer).Template);
+        if (inWorkingArray.Any(x => x.TemplateType == WPTemplateType.Footer))
+          newFile.WriteLine(inWorkingArray.FirstOrDefault(x => x.TemplateType == WPTemplateType.Footer).Template);
 
       }
       catch (Exception ex)
