@@ -89,11 +89,11 @@ namespace MailServer.Parser
                     integr == 60 && currNum == 24 ? 4 :
                     integr == 30 && currNum == 48 ? 8 :
                     integr == 30 && currNum == 49 ? 9 :
-                    integr == 15 && currNum == 96 ? 13 :
-                    integr == 15 && currNum == 97 ? 14 :
-                    integr == 15 && currNum == 98 ? 15 :
-                    integr == 15 && currNum == 99 ? 16 :
-                    currNum > (integr == 30 ? 7 : integr == 60 ? 3 : 13) ? currNum + (integr == 30 ? 2 : (integr == 60) ? 1 : 4) : currNum :
+                    integr == 15 && currNum == 96 ? 16 :
+                    integr == 15 && currNum == 97 ? 17 :
+                    integr == 15 && currNum == 98 ? 18 :
+                    integr == 15 && currNum == 99 ? 19 :
+                    currNum > (integr == 30 ? 7 : integr == 60 ? 3 : 15) ? currNum + (integr == 30 ? 2 : (integr == 60) ? 1 : 4) : currNum :
                     currNum;
 
                 if (suppressEmptySummerHour)
@@ -142,7 +142,7 @@ namespace MailServer.Parser
                 if (!suppressEmptySummerHour ||
                     !(integr == 30 && (currNum == 7 || currNum == 8) ||
                     integr == 60 && currNum == 4 ||
-                    (integr == 15 && (currNum == 12 || currNum == 13 || currNum == 14 || currNum == 15)
+                    (integr == 15 && (currNum == 13 || currNum == 14 || currNum == 15 || currNum == 16)
                     ))
                 ) return ansic;
 
