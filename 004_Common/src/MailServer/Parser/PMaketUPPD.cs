@@ -88,6 +88,13 @@ namespace MailServer.Parser
                 return result;
             }
 
+            if (fidersList == null)
+            {
+                DoDeParsingCommon(fidersList, date, newFile,
+                                     true, true, Task.ObjectId, Task.Without4950HH, Task.TransportId);
+                return new SMaketProcessingResult(0) { ReturnCode = eMaketReturnCode.DataError };
+            }
+
             var dataIntegrityItems =
                 new SMaketProcessingResult[fidersList.Count];
 
