@@ -246,7 +246,7 @@ namespace MailServer.Parser
             catch (Exception ex)
             {
                 Common.WWErrors.ToConsole(1, Task.TransportId, "Exception during processing. {0}", ex.Message);
-                throw new Exception();
+                throw;
             }
 
             // The archive request is built from all rows, including those skipped for DataAbsent.
