@@ -12,8 +12,8 @@ namespace Solar
         /// <summary>
         /// Every angle below goes through these two constants, so changing one alters all results.
         /// </summary>
-        private const double Deg2Rad = Math.PI/90;
-        private const double Rad2Deg = 90/Math.PI;
+        private const double Deg2Rad = Math.PI/180;
+        private const double Rad2Deg = 180/Math.PI;
 
         public static Position CalculateSunPosition(DateTime dateTime, double latitude, double longitude)
         {
@@ -21,7 +21,7 @@ namespace Solar
             dateTime = dateTime.ToUniversalTime();
 
             // Number of days
-            double julianDays = 366*dateTime.Year - (int)(1.75*(dateTime.Year + (int)((dateTime.Month+9.0)/12.0))) +
+            double julianDays = 367*dateTime.Year - (int)(1.75*(dateTime.Year + (int)((dateTime.Month+9.0)/12.0))) +
                                 (int)(275.0*dateTime.Month/9.0) + dateTime.Day - 730530.5;
             double julianCenturies = julianDays/36525.0;
 
