@@ -68,7 +68,7 @@ namespace ARM
                 }
                 int portSpeed = param.Length > 1 ? int.Parse(param[1]) : 9600;
                 int bits = param.Length > 2 ? int.Parse(param[2].Substring(0, 1)) : 8;
-                Parity parity = param.Length > 2 ? param[2][1] == 'N' ? Parity.None : Parity.Even : Parity.None;
+                Parity parity = param.Length > 2 ? param[2][1] == 'N' ? Parity.None : param[2][1] == 'O' ? Parity.Odd : Parity.Even : Parity.None;
 
                 StopBits sbits = param.Length > 2 ? param[2][2] == '1' ? StopBits.One : StopBits.Two : StopBits.One;
 
@@ -152,8 +152,8 @@ namespace ARM
             {
                 try
                 {
-                    // BeginConnect is bounded by a 2 s wait. On timeout the pending connect is
-                    // left running and tcpConnect stays false.
+                    // BeginConnect is bounded by a 2 s wait. On timeout the client is
+                    // discarded and tcpConnect stays false.
                     if (!tcp.BeginConnect(Addr, port, null, null).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(2)))
                     {
                         throw new Exception("Failed to connect.");
@@ -164,9 +164,16 @@ namespace ARM
                 catch (Exception e)
                 {
                     ModbusStatus = "Error opening " + Addr + ":" + port + " " + e.Message;
+                    tcp.Close();
+                    tcp = null;
                     return false;
                 }
                 ModbusStatus = tcpConnect ? Addr + ":" + port + " opened successfully" : Addr + ":" + port + " open error";
+                if (!tcpConnect)
+                {
+                    tcp.Close();
+                    tcp = null;
+                }
                 return tcpConnect;
             }
             return true;
@@ -445,13 +452,15 @@ namespace ARM
                 if (CheckResponse(response, responseLen))
                 {
                     // A reply of address + function + count + N*2 data bytes + CRC gives (len-5)/2
-                    // registers. For example, len 9 gives 2. values must be at least that long,
+                    // registers; over TCP the 7-byte header, function and count come before the
+                    // data and there is no CRC, giving (len-9)/2. For example, len 9 gives 2 over
+                    // RTU. values must be at least that long,
                     // and the count comes from the reply, not from `registers`.
-                    for (int i = 0; i < (responseLen - 5) / 2; i++)
+                    for (int i = 0; i < (responseLen - (OverTcp ? 9 : 5)) / 2; i++)
                     {
-                        values[i] = (short)response[3 + 2 * i];
+                        values[i] = (short)response[(OverTcp ? 9 : 3) + 2 * i];
                         values[i] <<= 8;
-                        values[i] += (short)response[4 + 2 * i];
+                        values[i] += (short)response[(OverTcp ? 10 : 4) + 2 * i];
                     }
                     ModbusStatus = "Read successful";
                     return true;
