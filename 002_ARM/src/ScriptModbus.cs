@@ -57,9 +57,9 @@ namespace ARM
                         int speed = p.Length > 1 ? int.Parse(p[1]) : 9600;
                         int databits = p.Length > 2 ? int.Parse(p[2].Substring(0, 1)) : 8;
                         // The third field is upper-cased and must have at least three characters.
-                        // 'N' selects no parity and any other letter selects even parity. A
+                        // 'N' selects no parity, 'O' odd parity and any other letter even parity. A
                         // stop-bit digit other than '1' gives two stop bits.
-                        Parity parity = p.Length > 2 ? p[2][1] == 'N' ? Parity.None : Parity.Even : Parity.None;
+                        Parity parity = p.Length > 2 ? p[2][1] == 'N' ? Parity.None : p[2][1] == 'O' ? Parity.Odd : Parity.Even : Parity.None;
                         StopBits stopbits = p.Length > 2 ? (p[2][2] == '1' ? StopBits.One : StopBits.Two) : StopBits.One;
                         rss = this.Open(p[0], speed, databits, parity, stopbits);
                     }
@@ -131,8 +131,9 @@ namespace ARM
         }
 
         /// <summary>
-        /// The client is created once, with 500 ms send and receive timeouts. A call made while
-        /// already connected returns true without checking Addr or port.
+        /// The client is created once, and again after a failed connect, with 500 ms send and
+        /// receive timeouts. A call made while already connected returns true without checking
+        /// Addr or port.
         /// </summary>
         public bool OpenTcp(string Addr, int port)
         {
@@ -156,7 +157,7 @@ namespace ARM
                 {
                     IAsyncResult result = tcp.BeginConnect(Addr, port, null, null);
                     // BeginConnect with a wait gives the connect attempt a 2 s limit. On timeout
-                    // the exception is caught and tcpConnect stays false.
+                    // the exception is caught, the client is discarded and tcpConnect stays false.
                     if (!result.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(2)))
                         throw new Exception("Failed to connect.");
                     tcpConnect = tcp.Connected;
@@ -164,12 +165,18 @@ namespace ARM
                 catch (Exception e)
                 {
                     ModbusStatus = "Error opening " + Addr + ":" + port.ToString() + " " +  e.Message;
+                    tcp.Close();
+                    tcp = null;
                     return false;
                 }
                 if (tcpConnect)
                     ModbusStatus = Addr + ":" + port.ToString() + " opened successfully";
                 else
+                {
                     ModbusStatus = Addr + ":" + port.ToString() + " open error";
+                    tcp.Close();
+                    tcp = null;
+                }
                 return tcpConnect;
             }
             return true;
