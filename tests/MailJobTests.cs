@@ -150,6 +150,42 @@ namespace Tests
             }
         }
 
+        /// <summary>A DataHub stand-in on loopback (Url is its API root): it answers every request with <paramref name="json"/>.</summary>
+        sealed class Hub : IDisposable
+        {
+            readonly HttpListener listener = new HttpListener();
+            public readonly string Url;
+
+            public Hub(string json)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Url = "http://127.0.0.1:" + port + "/api/v1";
+                listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+                listener.Start();
+                new Thread(() =>
+                {
+                    try
+                    {
+                        for (;;)
+                        {
+                            var context = listener.GetContext();
+                            new StreamReader(context.Request.InputStream).ReadToEnd();
+                            var body = Encoding.UTF8.GetBytes(json);
+                            context.Response.ContentType = "application/json";
+                            context.Response.OutputStream.Write(body, 0, body.Length);
+                            context.Response.Close();
+                        }
+                    }
+                    catch (Exception) { }
+                }) { IsBackground = true }.Start();
+            }
+
+            public void Dispose() => listener.Close();
+        }
+
         /// <summary>Keeps MailServer.cfg beside the exe (and its backup) as it was; the settings handlers rewrite it.</summary>
         sealed class ConfigFile : IDisposable
         {
@@ -176,6 +212,22 @@ namespace Tests
             MailDb();
             using (var t = new M.GUI.BackgroundTask(M.GUI.BgTaskType.ByTaskId, 901, Day, true, mail::Common.UPPDManualStep.NONE))
                 return t.TasksProcessing();
+        }
+
+        /// <summary>Today's log of the test transport as the work log (tab «Журнал») shows it, checking its name in the list.</summary>
+        static string TransportLog(string name)
+        {
+            using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+            {
+                Jobs.Set(f, "dtJur", "Value", DateTime.Today);
+                f.RedrawLogsList(false);
+                var list = Jobs.Field<System.Windows.Forms.ListBox>(f, "klbLogFilesList");
+                var item = list.Items.Cast<object>().Single(i => i.GetType().GetProperty("TransportId")?.GetValue(i) as int? == 901);
+                Assert.Contains(name, (string)item.GetType().GetProperty("Name").GetValue(item));
+                list.SelectedItem = item;
+                Jobs.Call(f, "klbLogFilesList_SelectedIndexChanged", null, null);
+                return Jobs.Field<System.Windows.Forms.Control>(f, "edLog").Text;
+            }
         }
 
         // S3: a task run by hand builds the XML maket of its points' readings and e-mails it to the task's address.
@@ -228,17 +280,32 @@ namespace Tests
                         Task(smtp.Port);
                         Assert.Equal(mail::Common.ETaskResult.TransportError, Run());
                     }
-                    using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                    Assert.Contains("refused", TransportLog("Test e-mail"));
+                }
+                finally
+                {
+                    Clean();
+                }
+            }
+        }
+
+        // S3, S5 with a DataHub transport: a hub that refuses the upload with a JSON object ({"detail": …}) makes the run a
+        // transport error, and the transport's log gives the hub's reason.
+        [Fact]
+        public void DataHubRefusalIsLoggedWithTheHubsDetail()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    using (var hub = new Hub("{\"detail\": \"Invalid API key\"}"))
                     {
-                        Jobs.Set(f, "dtJur", "Value", DateTime.Today);
-                        f.RedrawLogsList(false);
-                        var list = Jobs.Field<System.Windows.Forms.ListBox>(f, "klbLogFilesList");
-                        var item = list.Items.Cast<object>().Single(i => i.GetType().GetProperty("TransportId")?.GetValue(i) as int? == 901);
-                        Assert.Contains("Test e-mail", (string)item.GetType().GetProperty("Name").GetValue(item));
-                        list.SelectedItem = item;
-                        Jobs.Call(f, "klbLogFilesList_SelectedIndexChanged", null, null);
-                        Assert.Contains("refused", Jobs.Field<System.Windows.Forms.Control>(f, "edLog").Text);
+                        Task(0);
+                        Jobs.Sql("update ms_transport set transportname = 'Test DataHub', combine_bitmap = 32768, web_url = @p0, web_password = 'key' where idtransport = 901", hub.Url);
+                        Assert.Equal(mail::Common.ETaskResult.TransportError, Run());
                     }
+                    var log = TransportLog("Test DataHub"); // the day's log: this run's lines come after its last start
+                    Assert.Contains("DataHub send error: Invalid API key", log.Substring(log.LastIndexOf("Starting DataHub sending...")));
                 }
                 finally
                 {
