@@ -477,12 +477,27 @@ namespace Tests
         [Fact]
         public void MaketReceivedByPop3IsLoaded()
         {
+            LoadByPop3("maket");
+        }
+
+        // A letter whose text carries a marker block in the alias:key form (one colon) beside the attached maket:
+        // the block is saved to the inbox too, and the attachment is still loaded and the letter deleted.
+        [Fact]
+        public void MarkerInLetterTextDoesNotStopItsAttachment()
+        {
+            LoadByPop3("((//Note:4427\r\n))");
+        }
+
+        /// <summary>Runs the receiving e-mail transport over a letter with this text and the 30817 maket of point 1
+        /// attached; checks the letter is deleted and the maket's values are in the profile.</summary>
+        static void LoadByPop3(string text)
+        {
             using (Jobs.Lock())
             {
                 DateTime day = new DateTime(2025, 8, 10);
                 string inbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailjob-inbox");
                 int sector = M.Config.Instance.MailerSector;
-                var letter = new MimeKit.BodyBuilder { TextBody = "maket" };
+                var letter = new MimeKit.BodyBuilder { TextBody = text };
                 letter.Attachments.Add("maket.txt", Encoding.ASCII.GetBytes("((//30817:10.08.2025:4427:++\r\n(0011):300:"
                     + string.Join(":", Enumerable.Range(1, 24)) + "\r\n==))\r\n"));
                 var message = new MimeKit.MimeMessage(new[] { new MimeKit.MailboxAddress("", "rdd@localhost") }, new[] { new MimeKit.MailboxAddress("", "arm@localhost") }, "30817", letter.ToMessageBody());
