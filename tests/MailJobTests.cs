@@ -315,6 +315,32 @@ namespace Tests
         }
     
 
+        // A web transport whose server answers with plain text holding the transport's fail marker: the run is a
+        // transport error and the attempt is archived.
+        [Fact]
+        public void PlainTextRefusalOfAWebTransportIsArchived()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    using (var http = new Hub("REJECTED: unknown sender"))
+                    {
+                        Task(0);
+                        Jobs.Sql("update ms_transport set combine_bitmap = 2, web_url = @p0, web_method = 'POST', web_content_type = 'text/xml', web_response_fail = 'REJECTED' where idtransport = 901",
+                            http.Url);
+                        Jobs.Sql("update ms_tasks set idmaket = 1 where idtask = 901");
+                        Assert.Equal(mail::Common.ETaskResult.TransportError, Run());
+                    }
+                    Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archive where idtask = 901"));
+                }
+                finally
+                {
+                    Clean();
+                }
+            }
+        }
+
         // S4: the automatic purge removes the archive records (and their data) older than the storage days plus the
         // maket log depth (MAKETS_LOG_DEPTH, 90 in the seed), and keeps the younger ones.
         [Fact]
