@@ -207,10 +207,10 @@ namespace Tests
             }
         }
 
-        static mail::Common.ETaskResult Run()
+        static mail::Common.ETaskResult Run(int task = 901)
         {
             MailDb();
-            using (var t = new M.GUI.BackgroundTask(M.GUI.BgTaskType.ByTaskId, 901, Day, true, mail::Common.UPPDManualStep.NONE))
+            using (var t = new M.GUI.BackgroundTask(M.GUI.BgTaskType.ByTaskId, task, Day, true, mail::Common.UPPDManualStep.NONE))
                 return t.TasksProcessing();
         }
 
@@ -550,6 +550,38 @@ namespace Tests
                     Jobs.Sql("delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where idtask = 902); delete from ms_archive where idtask = 902");
                     Jobs.Sql("delete from ms_mailfiders where idtask = 902; delete from ms_tasks where idtask = 902; delete from ms_transport where idtransport = 902");
                     Jobs.ClearDay(1, day, 1);
+                    if (Directory.Exists(inbox)) Directory.Delete(inbox, true);
+                }
+            }
+        }
+
+        // A receiving network-folder task loads a Moldova RB file of two meters into their profiles (d_gr): a line of
+        // fewer fields is skipped instead of ending the file, and the second meter's batch is written although its
+        // last line has a data code the loader does not store.
+        [Fact]
+        public void RbFileOfTwoMetersIsLoadedForBoth()
+        {
+            using (Jobs.Lock())
+            {
+                DateTime at = new DateTime(2025, 7, 10, 0, 30, 0);
+                string inbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailjob-rb");
+                try
+                {
+                    Directory.CreateDirectory(inbox);
+                    File.WriteAllText(Path.Combine(inbox, "RB" + at.ToString("yyyy-MM-dd-HH-mm") + ".txt"),
+                        "100001|0|0|1|8|0|0|12.5\r\n100001|0|0\r\n100002|0|0|1|8|0|0|7.5\r\n100002|0|0|9|0|0|0|1\r\n");
+                    Jobs.Sql("insert into ms_transport (idtransport, transportname, direction, idsector, periodity, week_schedule, retry_number, connection_start, connection_finish, combine_bitmap, inbox)"
+                        + " values (903, 'Test folder', 'I', 91, 0, 0, 1, '00:00', '00:00', 16384, @p0)", inbox);
+                    Jobs.Sql("insert into ms_tasks (idtask, taskname, idmaket, idtransport, combine_bitmap, draplus, draminus) values (903, 'Test RB', 1027, 903, 1, 1, 0)");
+                    Assert.Equal(mail::Common.ETaskResult.AllOk, Run(903));
+                    Assert.Equal("1:12.5 2:7.5", Jobs.Sql("select string_agg(idfiders || ':' || val, ' ' order by idfiders) from d_gr where idfiders in (1, 2) and dr = 1 and dt = @p0", at));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where idtask = 903); delete from ms_archive where idtask = 903");
+                    Jobs.Sql("delete from ms_tasks where idtask = 903; delete from ms_transport where idtransport = 903");
+                    Jobs.ClearDay(1, at.Date, 1);
+                    Jobs.ClearDay(2, at.Date, 1);
                     if (Directory.Exists(inbox)) Directory.Delete(inbox, true);
                 }
             }
