@@ -207,6 +207,25 @@ namespace Tests
             }
         }
 
+        static readonly string FolderInbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailjob-folder");
+
+        /// <summary>A receiving network-folder transport (903) whose inbox holds one file, and its task (903) of maket type maket.</summary>
+        static void FolderTask(int maket, string fileName, string text)
+        {
+            Directory.CreateDirectory(FolderInbox);
+            File.WriteAllText(Path.Combine(FolderInbox, fileName), text);
+            Jobs.Sql("insert into ms_transport (idtransport, transportname, direction, idsector, periodity, week_schedule, retry_number, connection_start, connection_finish, combine_bitmap, inbox)"
+                + " values (903, 'Test folder', 'I', 91, 0, 0, 1, '00:00', '00:00', 16384, @p0)", FolderInbox);
+            Jobs.Sql("insert into ms_tasks (idtask, taskname, idmaket, idtransport, combine_bitmap, draplus, draminus) values (903, 'Test folder', @p0, 903, 1, 1, 0)", maket);
+        }
+
+        static void ClearFolderTask()
+        {
+            Jobs.Sql("delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where idtask = 903); delete from ms_archive where idtask = 903");
+            Jobs.Sql("delete from ms_tasks where idtask = 903; delete from ms_transport where idtransport = 903");
+            if (Directory.Exists(FolderInbox)) Directory.Delete(FolderInbox, true);
+        }
+
         static mail::Common.ETaskResult Run(int task = 901)
         {
             MailDb();
@@ -564,25 +583,50 @@ namespace Tests
             using (Jobs.Lock())
             {
                 DateTime at = new DateTime(2025, 7, 10, 0, 30, 0);
-                string inbox = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailjob-rb");
                 try
                 {
-                    Directory.CreateDirectory(inbox);
-                    File.WriteAllText(Path.Combine(inbox, "RB" + at.ToString("yyyy-MM-dd-HH-mm") + ".txt"),
+                    FolderTask(1027, "RB" + at.ToString("yyyy-MM-dd-HH-mm") + ".txt",
                         "100001|0|0|1|8|0|0|12.5\r\n100001|0|0\r\n100002|0|0|1|8|0|0|7.5\r\n100002|0|0|9|0|0|0|1\r\n");
-                    Jobs.Sql("insert into ms_transport (idtransport, transportname, direction, idsector, periodity, week_schedule, retry_number, connection_start, connection_finish, combine_bitmap, inbox)"
-                        + " values (903, 'Test folder', 'I', 91, 0, 0, 1, '00:00', '00:00', 16384, @p0)", inbox);
-                    Jobs.Sql("insert into ms_tasks (idtask, taskname, idmaket, idtransport, combine_bitmap, draplus, draminus) values (903, 'Test RB', 1027, 903, 1, 1, 0)");
                     Assert.Equal(mail::Common.ETaskResult.AllOk, Run(903));
                     Assert.Equal("1:12.5 2:7.5", Jobs.Sql("select string_agg(idfiders || ':' || val, ' ' order by idfiders) from d_gr where idfiders in (1, 2) and dr = 1 and dt = @p0", at));
                 }
                 finally
                 {
-                    Jobs.Sql("delete from ms_archivedata where idarc_ref in (select idarc from ms_archive where idtask = 903); delete from ms_archive where idtask = 903");
-                    Jobs.Sql("delete from ms_tasks where idtask = 903; delete from ms_transport where idtransport = 903");
+                    ClearFolderTask();
                     Jobs.ClearDay(1, at.Date, 1);
                     Jobs.ClearDay(2, at.Date, 1);
-                    if (Directory.Exists(inbox)) Directory.Delete(inbox, true);
+                }
+            }
+        }
+
+        // A receiving network-folder task given a balancing-market file whose only row is of a zone the loader does
+        // not know reports a data error and archives the file, instead of failing the task as a transport error
+        // and leaving the file in the inbox.
+        [Fact]
+        public void UnbalanceFileWithNoAcceptedRowIsADataError()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    FolderTask(16, "unbalance.csv", "a;b;zone;day;time;dir;vol;c;d;price;e;f\r\n1;2;CA_XX;05.03.2025;14:15-14:30;Вниз;10;0;0;5;0;0\r\n");
+                    var form = typeof(M.MainVar).Assembly.GetType("ARM.Program").GetField("form"); // the started program's window, which the DB log reads
+                    using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                        try
+                        {
+                            form.SetValue(null, f);
+                            Assert.Equal(mail::Common.ETaskResult.DataError, Run(903));
+                        }
+                        finally
+                        {
+                            form.SetValue(null, null);
+                        }
+                    Assert.Empty(Directory.GetFiles(FolderInbox));
+                    Assert.Equal(1L, Jobs.Sql("select count(*) from ms_archive where idtask = 903"));
+                }
+                finally
+                {
+                    ClearFolderTask();
                 }
             }
         }
