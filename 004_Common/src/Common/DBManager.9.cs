@@ -251,8 +251,8 @@ LEFT JOIN (SELECT idnode, paramval as email FROM t_nodeparam np WHERE paramdenom
 	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{3}' AND nph.idnode = np.idnode AND nph.dateval <= {4}),
 	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{3}' AND nph.idnode = np.idnode))) em ON em.idnode = n.id
 WHERE em.email is not null AND {5} <> ''", MainVar.FuncPrefix, task.SendingNodeDenom?.Replace("'", "''"), task.TaskId, denom.Replace("'", "''"), MainVar.SqlNow(), MainVar.cDB_TYPE == "MS" ? "RTRIM(LTRIM(em.email))" : "trim(em.email)", MainVar.CrossApply);
-            // ToDictionary throws if the same node turns up under two attached roots.
-            return dm.ExecQryNE(qry).Rows.Cast<DataRow>().ToDictionary(r => Convert.ToInt32(r["idnode"]), r => r["email"].ToString());
+            // A node that turns up under two attached roots is kept once.
+            return dm.ExecQryNE(qry)?.Rows.Cast<DataRow>().GroupBy(r => Convert.ToInt32(r["idnode"])).ToDictionary(g => g.Key, g => g.First()["email"].ToString()) ?? new Dictionary<int, string>();
         }
 
         public struct FiderInfo
