@@ -582,7 +582,7 @@ namespace Common
             {
             }
           }
-          sql = string.Format("select val from ibs_bill_sub where par = 'BALCUR' and id = (\r\n  select id from ibs_bill where noderef = {0} and b_date = (select max(b_date) from ibs_bill where noderef = {0} and id <> {1} \r\nand b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) )", (object) nodeId, (object) billId);
+          sql = string.Format("select val from ibs_bill_sub where par = 'BALCUR' and id = (\r\n  select id from ibs_bill where noderef = {0} and b_date = (select max(b_date) from ibs_bill where noderef = {0} and id <> {1} \r\nand b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') and id <> {1} order by id desc limit 1 )", (object) nodeId, (object) billId);
           balCur = dm.GetDoubleNE(sql);
           balCur = (double) Math.Round((decimal) balCur, 2, MidpointRounding.AwayFromZero);
           payCur = 0.0;
