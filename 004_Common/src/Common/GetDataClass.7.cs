@@ -91,9 +91,9 @@ namespace Common
                     // Uses the latest positive tariff on or before the month. If there is none, it
                     // uses the latest positive tariff at any date.
                     qry = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
                 (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND paramval<>'0.00' AND cast(paramval as float) > 0  AND nph.idnode = {0}))
-                OR dateVal is null ", nodeid, tarif_bill, a);
+                OR dateVal is null) ", nodeid, tarif_bill, a);
 
                     v2 = dm.GetDoubleNE(qry) * v1;
                     // Rounding to cents goes through decimal with midpoint away from zero, so
@@ -143,9 +143,9 @@ and  reverse(substring(reverse(month_index) for (position('-' in reverse(month_i
                     // billed month.
                     string dt = ARM.MainVar.DateToDateTimeFormat(DateTime.Now);
                     qry = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), 
                     (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))
-                    OR dateVal is null ", nodeid, tarif_bill, dt);
+                    OR dateVal is null) ", nodeid, tarif_bill, dt);
                     dm.GetStringNE(qry);
 
                     // The tariff is divided by 1000 before pricing. For example, 4500 / 1000 * 200
