@@ -447,7 +447,7 @@ order by date_trunc('hour', dt)", time1, time2, qDBeg);
                 }
 
                 query = string.Format("insert into t_nodeparam values ({0},'{1}', {2}, {3}) "
-                    , nodeid, param, balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString()), MainVar.DateToDateTimeFormat(sD1));
+                    , nodeid, param, balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString(), CultureInfo.InvariantCulture), MainVar.DateToDateTimeFormat(sD1));
 
                 try
                 {
@@ -487,7 +487,7 @@ order by date_trunc('hour', dt)", time1, time2, qDBeg);
                 }
 
                 query = string.Format("insert into t_nodeparam values ({0},'{1}', {2}, {3}) "
-                    , nodeid, param, balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString()), MainVar.DateToDateTimeFormat(sD1));
+                    , nodeid, param, balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString(), CultureInfo.InvariantCulture), MainVar.DateToDateTimeFormat(sD1));
 
                 try
                 {
@@ -705,7 +705,7 @@ order by date_trunc('hour', dt)", time1, time2, qDBeg);
                         }
                     }
 
-                    string tariWithoutBalance = balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString());
+                    string tariWithoutBalance = balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString(), CultureInfo.InvariantCulture);
 
 
                     // tar_bill becomes the stored tar_bal plus this price. A missing tar_bal
@@ -715,7 +715,7 @@ order by date_trunc('hour', dt)", time1, time2, qDBeg);
 
                     TarBal = TarBal + balsum;
 
-                    string tariFac = TarBal.ToString("F" + Config.Instance.PrecisionTAR.ToString());
+                    string tariFac = TarBal.ToString("F" + Config.Instance.PrecisionTAR.ToString(), CultureInfo.InvariantCulture);
 
                     query = $@"update ibs_volumes set tar_bill = {tariFac}, tar_withoutbal={tariWithoutBalance}, edit_user = {MainVar.UserInfo.userId}, dateedit = {dateChange}, id_zn = 1001 where noderef = {nodeid} and idfiders = {str} and dt_period = {dat} ";
 
@@ -938,7 +938,7 @@ AND dateval >= {sD1d} AND dateval < {sD2d} ";
                 }
 
                 query = string.Format("insert into t_nodeparam values ({0},'{1}', {2}, {3}) "
-                    , nodeid, param, balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString()), MainVar.DateToDateTimeFormat(sD1));
+                    , nodeid, param, balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString(), CultureInfo.InvariantCulture), MainVar.DateToDateTimeFormat(sD1));
 
                 try
                 {
@@ -974,7 +974,7 @@ AND dateval >= {sD1d} AND dateval < {sD2d} ";
                 }
 
                 query = string.Format("insert into t_nodeparam values ({0},'{1}', {2}, {3}) "
-                    , nodeid, param, balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString()), MainVar.DateToDateTimeFormat(sD1));
+                    , nodeid, param, balsum.ToString("F" + Config.Instance.PrecisionTAR.ToString(), CultureInfo.InvariantCulture), MainVar.DateToDateTimeFormat(sD1));
 
                 try
                 {
