@@ -198,9 +198,9 @@ where idnode = {0} and paramdenom = 'IBS_OPERATOR'  and dateVal = COALESCE(
                     // Picks the positive tariff valid at the period start, or else the latest
                     // positive tariff of any date.
                     query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
                 (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND paramval<>'0.00' AND cast(paramval as float) > 0  AND nph.idnode = {0}))
-                OR dateVal is null ", nodeId, AName, MainVar.DateToDateFormat(dtBegB));
+                OR dateVal is null) ", nodeId, AName, MainVar.DateToDateFormat(dtBegB));
                     p1 = dm.GetDoubleNE(query);
 
                     AName = dm.GetStringNE(@"select paramval from t_nodeparam where idnode = {0} and paramdenom = 'IBS_AREA' 
@@ -277,7 +277,7 @@ and dateVal = COALESCE(
                     {
                         //Авансовые суммы должны быть фиксированными
                         query = dm.GetStringNE(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='IBS_AVANSDT1' AND 
-dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AVANSDT1' AND nph.idnode = {0}) OR dateVal is null ", nodeId);
+(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AVANSDT1' AND nph.idnode = {0}) OR dateVal is null) ", nodeId);
                         // Instalments are built only when IBS_AVANSDT1 holds a value. Then Dts and
                         // Pram always receive exactly five entries, indexes 0 to 4, even for empty
                         // slots.
@@ -290,7 +290,7 @@ dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_
                                 Avans = 0d;
                                 AName4 = "IBS_AVANSDT" + i.ToString();
                                 query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null ", nodeId, AName4, dateTime2String);
+(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", nodeId, AName4, dateTime2String);
                                 valDT = dm.GetStringNE(query);
                                 valDT = valDT.Replace(" ", "");
                                 // The instalment date text is "day-N" (N months back), "day+N" (N
@@ -349,7 +349,7 @@ dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}'
                                     AName = "IBS_AVANS" + i.ToString();
 
                                     query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null ", nodeId, AName, dateTime2String);
+(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", nodeId, AName, dateTime2String);
                                     avansPrz = dm.GetNumberNE(query);
                                     // The instalment volume is the month's Z volume times the
                                     // instalment percent. For example, 120 × 30 / 100 gives 36.
@@ -373,7 +373,7 @@ dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}'
                         // For example, 120 × 50 / 100 gives 60.
                         AName = "IBS_AVANS" + sTypeBill.ToString();
                         query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null ", nodeId, AName, dateTime2String);
+(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", nodeId, AName, dateTime2String);
                         avansPrz = dm.GetNumberNE(query);
                         mPrz = mPrz * avansPrz / 100d;
                     }
@@ -562,16 +562,16 @@ dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}'
                     // The first character of the type is its digit, so "3Р" reads IBS_RASPRED3.
                     AName = "IBS_RASPRED" + sTypeBill[0];
                     query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND
-    dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null ", nodeId, AName, dateTime2String);
+    (dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", nodeId, AName, dateTime2String);
                     avansPr = dm.GetNumberNE(query);
                     // When the latest value is negative, the lookup is repeated for the value
                     // valid on the day after the period end, or else the latest one.
                     if (avansPr < 0)
                     {
                         query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-    dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2}), 
+    (dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2}), 
                     (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))
-                    OR dateVal is null ", nodeId, AName, dtEndTimeStr);
+                    OR dateVal is null) ", nodeId, AName, dtEndTimeStr);
                         avansPr = dm.GetNumberNE(query);
                     }
 
@@ -583,9 +583,9 @@ dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}'
                         AName = "IBS_OPERATOR";
                         dates = MainVar.DateToDateTimeFormat(DateTime.Now);
                         query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as float) > 0), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as float) > 0), 
                     (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))
-                    OR dateVal is null ", nodeId, AName, dates);
+                    OR dateVal is null) ", nodeId, AName, dates);
                         AName = dm.GetStringNE(query);
 
                         // The tariff is keyed by the operator company, the class and the month
@@ -673,7 +673,7 @@ dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdeno
 
                     query = string.Format(@"select val from ibs_bill_sub where par = 'BALCUR' and id = (
   select id from ibs_bill where noderef = {0} and b_date = (select max(b_date) from ibs_bill where noderef = {0} and id <> {1} 
-and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) )", nodeId, bill_Num);
+and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') and id <> {1} order by id desc limit 1 )", nodeId, bill_Num);
                     p2 = dm.GetDoubleNE(query);
                     p2 = (double)Math.Round((decimal)p2, 2, MidpointRounding.AwayFromZero);
                     p1 = 0;
@@ -738,9 +738,9 @@ and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) )", nodeId, bill_Num);
                         AName = "IBS_OPERATOR";
                         dates = MainVar.DateToDateTimeFormat(DateTime.Now);
                         query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), 
                     (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))
-                    OR dateVal is null ", nodeId, AName, dates);
+                    OR dateVal is null) ", nodeId, AName, dates);
                         AName = dm.GetStringNE(query);
                         query = string.Format(@"select val from ibs_tarif where comp_ref={0} and class_ref={1} and dt = {2}", IdLiteral(AName), ii, dateTime2String);
                         p1 = dm.GetDoubleNE(query);
@@ -963,9 +963,9 @@ where noderef= {0} and dt>={1}  and dt <={2} and substring(month_index from (pos
                     query = string.Format("update t_nodeparam set paramval = replace(paramval, ',', '.') where idnode={0} and paramdenom ='IBS_TARIF_BILL'", nodeId);
                     dm.ExecCommand(false, query);
                     query = string.Format(@"select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND 
-dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
+(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND cast(paramval as float) > 0  AND dateval <= {2}), 
                 (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND paramval<>'0.00' AND cast(paramval as float) > 0  AND nph.idnode = {0}))
-                OR dateVal is null ", nodeId, AName, MainVar.DateToDateFormat(dtBegB));
+                OR dateVal is null) ", nodeId, AName, MainVar.DateToDateFormat(dtBegB));
                     // The tariff is used as stored, without the 5-place rounding the other types
                     // apply.
                     p1 = dm.GetDoubleNE(query);
