@@ -135,7 +135,7 @@ namespace ARM.GUI
 
             ResultList.Clear();
 
-            if (TasksList == null) {
+            if (TasksList == null || TasksList.Count == 0) {
                 return last_result;
             }
 
@@ -313,9 +313,9 @@ namespace ARM.GUI
                                             // Slave lines are appended to the master file in slave
                                             // order, and then the slave's temporary file and its
                                             // archive record are removed.
-                                            using (StreamWriter w = new StreamWriter(deParser.FileName, append: true, encoding: Encoding.Default))
+                                            using (StreamWriter w = new StreamWriter(deParser.FileName, append: true, encoding: Encoding.GetEncoding(1251)))
                                             {
-                                                foreach (string l in File.ReadAllLines(masterFile, Encoding.Default))
+                                                foreach (string l in File.ReadAllLines(masterFile, Encoding.GetEncoding(1251)))
                                                 {
                                                     w.WriteLine(l);
                                                 }
@@ -355,6 +355,10 @@ namespace ARM.GUI
                                 if ((bool)MainVar.GetConfigValue("UseParallelProcessing", false))
                                 {
                                     last_result = ETaskResult.ParallelProcessing;
+                                    lock (parallelTasks)
+                                    {
+                                        parallelTasks[parser] = ETaskResult.ParallelProcessing;
+                                    }
                                     Thread t = new Thread(() => RunParallelTask(parser));
                                     t.Start();
                                 }
@@ -369,8 +373,8 @@ namespace ARM.GUI
                             }
                         }
 
-                        // Company sends already added their own result rows above.
-                        if (!isIbsWarning)
+                        // Company and node sends already added their own result rows above.
+                        if (!isIbsWarning && string.IsNullOrEmpty(taskDescription.SendingNodeDenom))
                             ResultList.Add(new TResultList() { FileName = session_id.ToString(), Result = last_result == ETaskResult.AllOk });
                         switch (last_result)
                         {
@@ -411,7 +415,7 @@ namespace ARM.GUI
 
                     // Partial results count as finished unless the task demands full data only.
                     // Transport errors never count as finished.
-                    if (last_result == ETaskResult.AllOk || (last_result != ETaskResult.TransportError && !taskDescription.SendFullDataOnly))
+                    if (last_result == ETaskResult.AllOk || (last_result != ETaskResult.TransportError && last_result != ETaskResult.ParallelProcessing && !taskDescription.SendFullDataOnly))
                     {
                         WWErrors.ToConsole(WWErrorLevels.eError, taskDescription.TransportId, ARM.Properties.CommonResource.logTaskFinishSuc + (last_result != ETaskResult.AllOk ? ARM.Properties.CommonResource.logTaskResult : ""), taskDescription.TaskName);
                         if (ShowDialogs)
@@ -547,7 +551,7 @@ namespace ARM.GUI
             ETaskResult value = ETaskResult.ParallelProcessing;
             lock (parallelTasks)
             {
-                parallelTasks.Add(task, value);
+                parallelTasks[task] = value;
             }
             try
             {
