@@ -110,7 +110,7 @@ namespace ARM.GUI
 			ETaskResult fTaskResult = ETaskResult.DataError;
 			var Result = ETaskResult.AllOk;
 			ResultList.Clear();
-			if (TasksList == null)
+			if (TasksList == null || TasksList.Count == 0)
 			{
 				return fTaskResult;
 			}
@@ -352,9 +352,9 @@ GROUP by df.idfiders",
 
 									string filePath = Path.GetDirectoryName(fDeParsingTask.FileName) + "\\" + record.TmpFileName;
 
-									using (StreamWriter streamWriterMerge = new StreamWriter(fDeParsingTask.FileName, true, System.Text.Encoding.Default))
+									using (StreamWriter streamWriterMerge = new StreamWriter(fDeParsingTask.FileName, true, System.Text.Encoding.GetEncoding(1251)))
 									{
-										foreach (var val in System.IO.File.ReadAllLines(filePath, System.Text.Encoding.Default))
+										foreach (var val in System.IO.File.ReadAllLines(filePath, System.Text.Encoding.GetEncoding(1251)))
 										{
 											streamWriterMerge.WriteLine(val);
 										}
@@ -364,8 +364,8 @@ GROUP by df.idfiders",
 									Program.dbManager.DelFromArchiveReally(pSlaveSessionID);
 								}
 
-								// The merged file is read back as code page 1251, while the lines
-								// were appended with Encoding.Default.
+								// The merged file is read back as code page 1251, in which the lines
+								// were appended.
 								string resultArchMergeStr = System.IO.File.ReadAllText(fDeParsingTask.FileName, System.Text.Encoding.GetEncoding(1251));
 								Program.dbManager.UpdateArchive(SessionID, resultArchMergeStr);
 							}
@@ -413,8 +413,8 @@ GROUP by df.idfiders",
 						SessionID = 0;
 					}
 
-					// Company mailings have already added one entry per company above.
-					if (!companyMailingList)
+					// Company and node mailings have already added one entry per company or node above.
+					if (!companyMailingList && string.IsNullOrEmpty(ft.SendingNodeDenom))
 					{
 						ResultList.Add(new TResultList(SessionID.ToString(), fTaskResult == ETaskResult.AllOk));
 					}
@@ -454,7 +454,7 @@ GROUP by df.idfiders",
 
 				// A partial result is still logged as finished when SendFullDataOnly is off. Only
 				// when it is on does a non-AllOk result count as a failure.
-				if ((fTaskResult == ETaskResult.AllOk) || ((fTaskResult != ETaskResult.AllOk) && !ft.SendFullDataOnly))
+				if ((fTaskResult == ETaskResult.AllOk) || ((fTaskResult != ETaskResult.AllOk) && fTaskResult != ETaskResult.ParallelProcessing && !ft.SendFullDataOnly))
 				{
 					log.ToConsole(1, ft.TransportId, ARM.Properties.CommonResource.logTaskFinishSuc + (fTaskResult != ETaskResult.AllOk ? ARM.Properties.CommonResource.logTaskResult : ""), new object[] { ft.TaskName });
 					if (ShowDialogs)
