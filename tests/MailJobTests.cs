@@ -774,6 +774,53 @@ namespace Tests
             Assert.Contains((string)Jobs.Sql("select val from t_sysparam where paramname = 'DB_VERSION'"), text);
         }
 
+        // S3: a queued task that sends per node (sending node type OBJECT) mails a node that lies under two of its
+        // attached nodes once, and the request is marked done with that one session.
+        [Fact]
+        public void QueuedNodeSendMailsANodeUnderTwoAttachedNodesOnce()
+        {
+            using (Jobs.Lock())
+            {
+                int days = M.Config.Instance.DataStorageDays;
+                try
+                {
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Jobs.Sql("update ms_tasks set sending_node_denom = 'OBJECT' where idtask = 901");
+                        Jobs.Sql("insert into ms_mailfiders (idtask, subelement_id, subelement_type, sortnum) values (901, 1, 'N', 3), (901, 2, 'N', 4)");
+                        Jobs.Sql("insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (2, 'EMAIL', 'substation@localhost', '2024-01-01')");
+                        RunQueued();
+                        smtp.Dispose();
+                        Assert.Contains("RCPT TO:<substation@localhost>", smtp.Received.ToString());
+                    }
+                    Assert.Equal(1, Jobs.Sql("select isdone from ms_remoterequest where idrequest = 90101"));
+                    Assert.Equal(Jobs.Sql("select idarc::text from ms_archive where idtask = 901"), Jobs.Sql("select addinfo from ms_remoterequest where idrequest = 90101"));
+                }
+                finally
+                {
+                    M.Config.Instance.DataStorageDays = days;
+                    Jobs.Sql("delete from ms_remoterequest where idrequest = 90101; delete from t_nodeparam where idnode = 2 and paramdenom = 'EMAIL'");
+                    Clean();
+                }
+            }
+        }
+
+        /// <summary>Queues a run of task 901 in ms_remoterequest (task id, clear errors) and lets the server's
+        /// 1-second timer run it.</summary>
+        static void RunQueued()
+        {
+            Jobs.Sql("delete from ms_remoterequest where idrequest = 90101");
+            Jobs.Sql("insert into ms_remoterequest (idrequest, dtrequest, command, addinfo, dtdata, isdone) values (90101, now(), 0, '901|1|', @p0, 0)", Day);
+            MailDb();
+            M.Config.Instance.DataStorageDays = 0; // no purge on this tick
+            var program = typeof(M.MainVar).Assembly.GetType("ARM.Program");
+            program.GetField("ConfigTaskTimerStamp").SetValue(null, DateTime.MinValue);
+            program.GetField("ConfigTaskTimerLock1").SetValue(null, false);
+            using (var f = new mail::MailServer.GUI.MainF(new string[0]))
+                Jobs.Call(f, "timerStateWriter_Tick", f, EventArgs.Empty);
+        }
+
         // S3: a send request another program queues in ms_remoterequest (task id, clear errors) is run by the
         // server's 1-second timer and marked done with the maket's session.
         [Fact]
@@ -787,15 +834,7 @@ namespace Tests
                     using (var smtp = new Smtp(false))
                     {
                         Task(smtp.Port);
-                        Jobs.Sql("delete from ms_remoterequest where idrequest = 90101");
-                        Jobs.Sql("insert into ms_remoterequest (idrequest, dtrequest, command, addinfo, dtdata, isdone) values (90101, now(), 0, '901|1|', @p0, 0)", Day);
-                        MailDb();
-                        M.Config.Instance.DataStorageDays = 0; // no purge on this tick
-                        var program = typeof(M.MainVar).Assembly.GetType("ARM.Program");
-                        program.GetField("ConfigTaskTimerStamp").SetValue(null, DateTime.MinValue);
-                        program.GetField("ConfigTaskTimerLock1").SetValue(null, false);
-                        using (var f = new mail::MailServer.GUI.MainF(new string[0]))
-                            Jobs.Call(f, "timerStateWriter_Tick", f, EventArgs.Empty);
+                        RunQueued();
                         smtp.Dispose();
                         Assert.Contains("RCPT TO:<operator@localhost>", smtp.Received.ToString());
                     }
