@@ -202,7 +202,7 @@ and b_num not in (select month_index from ibs_pay where noderef = {0} and dt >= 
 
             // The bill balance plus its payment, for bills that were paid, is then also taken off
             // pSum2.
-            qry = string.Format(@" select((cast(val as float)) + suma) as sumPay
+            qry = string.Format(@" select sum((cast(val as float)) + suma) as sumPay
 from(ibs_bill b inner join ibs_bill_sub bs  on b.id = bs.id)
    inner join ibs_pay p on b.noderef = p.noderef and b.b_num = p.month_index
 where b.noderef = {0} and dt >= {1}  and dt <= {2}  and  b_d1< {2} 
@@ -315,7 +315,7 @@ and b_num not in (select month_index from ibs_pay where noderef = {0} and dt >= 
             pSum1 = dm.GetDoubleNE(qry, new object[] { });
             pSum3 = BalUP - pSum1;
 
-            qry = string.Format(@" select((cast(val as float)) + suma) as sumPay
+            qry = string.Format(@" select sum((cast(val as float)) + suma) as sumPay
 from(ibs_bill b inner join ibs_bill_sub bs  on b.id = bs.id)
    inner join ibs_pay p on b.noderef = p.noderef and b.b_num = p.month_index
 where b.noderef = {0} and dt >= {1}  and dt <= {2}  and  b_d1< {2}
