@@ -307,9 +307,8 @@ LEFT JOIN (SELECT idnode, paramval as email FROM t_nodeparam np WHERE paramdenom
 	(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{3}' AND nph.idnode = np.idnode))) em ON em.idnode = n.id
 WHERE em.email is not null AND {5} <> ''", FuncPrefix, task.SendingNodeDenom?.Replace("'", "''"), task.TaskId, search.Replace("'", "''"), MainVar.SqlNow(), MainVar.cDB_TYPE == "MS" ? "RTRIM(LTRIM(em.email))" : "trim(em.email)", CrossApply);
 
-            // ToDictionary throws on a repeated idnode, so one node reached through two task nodes
-            // fails the whole call; ExecQryNE returning null also throws here.
-            var res = dm.ExecQryNE(cmd1).Rows.Cast<DataRow>().ToDictionary(r => Convert.ToInt32(r["idnode"]), r => r["email"].ToString());
+            // A node reached through two task nodes is kept once.
+            var res = dm.ExecQryNE(cmd1)?.Rows.Cast<DataRow>().GroupBy(r => Convert.ToInt32(r["idnode"])).ToDictionary(g => g.Key, g => g.First()["email"].ToString()) ?? new Dictionary<int, string>();
             return res;
         }
     }
