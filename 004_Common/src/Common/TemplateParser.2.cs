@@ -49,7 +49,7 @@ WHERE {0} AND t.idnode = p.idnode AND s.paramdenom = p.paramdenom
        string.Join(", ", valueDenoms.Select(d => d.Qt())), sql, MainVar.DateToDateFormat(parDate.Date));
          // SelectMany lets getAddParam yield any number of entries per row. A null table leaves
          // the list null, and it is replaced below.
-         var list = MainVar.localDM.ExecQryNE(qry)?.Rows.Cast<DataRow>().SelectMany(r => getAddParam(r["typedenom"].ToString(), r["paramdenom"].ToString(), r["paramval"].ToString(), r["type"].ToString(), r["valsql"].ToString(), (DateTime?)r["dateval"])).ToList();
+         var list = MainVar.localDM.ExecQryNE(qry)?.Rows.Cast<DataRow>().SelectMany(r => getAddParam(r["typedenom"].ToString(), r["paramdenom"].ToString(), r["paramval"].ToString(), r["type"].ToString(), r["valsql"].ToString(), r["dateval"] as DateTime?)).ToList();
 
          if (list == null)
             list = new List<AddParam>();
@@ -171,7 +171,7 @@ WHERE {0} AND t.idnode = p.idnode AND s.paramdenom = p.paramdenom
          string.Join(", ", valueDenoms.Select(d => d.Qt())), nodesq, MainVar.DateToDateFormat(parDate.Date));
          var tbl = MainVar.localDM.ExecQryNE(qry);
 
-         var list = tbl?.Rows.Cast<DataRow>().SelectMany(r => getAddParam(r["typedenom"].ToString(), r["paramdenom"].ToString(), r["paramval"].ToString(), r["type"].ToString(), r["valsql"].ToString(), (DateTime?)r["dateval"])).ToList();
+         var list = tbl?.Rows.Cast<DataRow>().SelectMany(r => getAddParam(r["typedenom"].ToString(), r["paramdenom"].ToString(), r["paramval"].ToString(), r["type"].ToString(), r["valsql"].ToString(), r["dateval"] as DateTime?)).ToList();
 
          if (list == null)
             list = new List<AddParam>();
