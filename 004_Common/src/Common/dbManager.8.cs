@@ -631,7 +631,7 @@ string.Join(", ", new ConfigRemoteCmd[] { ConfigRemoteCmd.TaskReqByIDTask, Confi
       if (MainVar.cDB_TYPE == "PG")
         return MainVar.localDM.GetNumberNE($"SELECT count(*) FROM information_schema.columns WHERE table_name = '{table}'{(string.IsNullOrEmpty(field) ? string.Empty : $" AND column_name = '{field}'")}") > 0;
       if(MainVar.cDB_TYPE == "MS")
-        return MainVar.localDM.GetNumberNE(string.IsNullOrEmpty(field) ? $"SELECT OBJECT_ID('{MainVar.FuncPrefix}.{table}', 'U')" : $"SELECT COL_LENGTH('{MainVar.FuncPrefix}{table}', '{field}')") > 0;
+        return MainVar.localDM.GetNumberNE(string.IsNullOrEmpty(field) ? $"SELECT OBJECT_ID('{MainVar.FuncPrefix}{table}', 'U')" : $"SELECT COL_LENGTH('{MainVar.FuncPrefix}{table}', '{field}')") > 0;
       return MainVar.localDM.GetNumberNE($"SELECT count(*) FROM user_tab_cols WHERE upper(table_name) = '{table.ToUpper()}'{(string.IsNullOrEmpty(field) ? string.Empty : $" AND upper(column_name) = '{field.ToUpper()}'")}" ) > 0;
     }
 
