@@ -226,7 +226,7 @@ WHERE typedenom = (select val FROM t_sysparam WHERE paramname = 'MIN_TREE_LEVEL'
 
             DateTime retDt = dt.AddHours(tm.Hour).AddMinutes(tm.Minute).AddSeconds(tm.Second);
             return new Payment(ndog, retDt, edrpou, purpose, accMonthIndex, billId, sum, row, isError: !noerr, 
-                status: !noerr ? PaymentStatus.NotSaved : (res.ContainsKey(ParseResult.BillId) ? PaymentStatus.EmptyBill : PaymentStatus.OK));
+                status: res.ContainsKey(ParseResult.BillId) ? PaymentStatus.EmptyBill : (!noerr ? PaymentStatus.NotSaved : PaymentStatus.OK));
         }
 
         public static Payment Parse(string row, string strFormat, out Dictionary<ParseResult, string> res)
