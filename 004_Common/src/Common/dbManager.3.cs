@@ -26,10 +26,10 @@ namespace Common
 
             foreach (fiders_AUTOREAD_info fiderAUTOREADinfo in inFidersList) {
                 sBld.Append (string.Format (ARM.Program.dbManager.DataArchReq
-                    , inTask.IdSession, fiderAUTOREADinfo.SerialNumber + fiderAUTOREADinfo.Dr, 76, fiderAUTOREADinfo.Zn1.ToString (inTask.NumberMask), 0, fiderAUTOREADinfo.FiderId, fiderAUTOREADinfo.Dr));
-                sBld.Append (string.Format (ARM.Program.dbManager.DataArchReq, inTask.IdSession, fiderAUTOREADinfo.SerialNumber + fiderAUTOREADinfo.Dr, 77, fiderAUTOREADinfo.Zn2.ToString (inTask.NumberMask), 0, fiderAUTOREADinfo.FiderId, fiderAUTOREADinfo.Dr));
-                sBld.Append (string.Format (ARM.Program.dbManager.DataArchReq, inTask.IdSession, fiderAUTOREADinfo.SerialNumber + fiderAUTOREADinfo.Dr, 78, fiderAUTOREADinfo.Zn3.ToString (inTask.NumberMask), 0, fiderAUTOREADinfo.FiderId, fiderAUTOREADinfo.Dr));
-                sBld.Append (string.Format (ARM.Program.dbManager.DataArchReq, inTask.IdSession, fiderAUTOREADinfo.SerialNumber + fiderAUTOREADinfo.Dr, 79, fiderAUTOREADinfo.Zn4.ToString (inTask.NumberMask), 0, fiderAUTOREADinfo.FiderId, fiderAUTOREADinfo.Dr));
+                    , inTask.IdSession, fiderAUTOREADinfo.SerialNumber + fiderAUTOREADinfo.Dr, 76, fiderAUTOREADinfo.Zn1.ToString (inTask.NumberMask).Replace (',', '.'), 0, fiderAUTOREADinfo.FiderId, fiderAUTOREADinfo.Dr));
+                sBld.Append (string.Format (ARM.Program.dbManager.DataArchReq, inTask.IdSession, fiderAUTOREADinfo.SerialNumber + fiderAUTOREADinfo.Dr, 77, fiderAUTOREADinfo.Zn2.ToString (inTask.NumberMask).Replace (',', '.'), 0, fiderAUTOREADinfo.FiderId, fiderAUTOREADinfo.Dr));
+                sBld.Append (string.Format (ARM.Program.dbManager.DataArchReq, inTask.IdSession, fiderAUTOREADinfo.SerialNumber + fiderAUTOREADinfo.Dr, 78, fiderAUTOREADinfo.Zn3.ToString (inTask.NumberMask).Replace (',', '.'), 0, fiderAUTOREADinfo.FiderId, fiderAUTOREADinfo.Dr));
+                sBld.Append (string.Format (ARM.Program.dbManager.DataArchReq, inTask.IdSession, fiderAUTOREADinfo.SerialNumber + fiderAUTOREADinfo.Dr, 79, fiderAUTOREADinfo.Zn4.ToString (inTask.NumberMask).Replace (',', '.'), 0, fiderAUTOREADinfo.FiderId, fiderAUTOREADinfo.Dr));
             }
 
             return sBld.ToString ();
