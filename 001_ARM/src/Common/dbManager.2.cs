@@ -49,7 +49,7 @@ namespace Common
                                 inTask.IdSession,
                                 fider.CodeInMaket.ToString() + fider.Dr,
                                 0,
-                                fider.SumVal,
+                                fider.SumVal.ToString().Replace(',', '.'),
                                 0,
                                 fider.FiderId,
                                 fider.Dr
@@ -117,7 +117,7 @@ namespace Common
                                 inTask.IdSession,
                                 fider.Channel.ToString() + myDr.ToString(),
                                 0,
-                                fider.SumVal.ToString(),
+                                fider.SumVal.ToString().Replace(',', '.'),
                                 0,
                                 fider.FidersId,
                                 myDr
@@ -136,7 +136,7 @@ namespace Common
                                         inTask.IdSession,
                                         fider.Channel.ToString() + myDr.ToString(),
                                         i + inDataCnt - 24,
-                                        fider.Val[i].ToString(),
+                                        fider.Val[i].ToString().Replace(',', '.'),
                                         fider.RCode[i],
                                         fider.FidersId,
                                         myDr
@@ -198,7 +198,7 @@ namespace Common
                             inTask.IdSession,
                             fider.SerialNumber + fider.Dr,
                             (int)DataSource.ZN1,
-                            fider.Zn1.ToString(inTask.NumberMask),
+                            fider.Zn1.ToString(inTask.NumberMask).Replace(',', '.'),
                             0,
                             fider.FiderId,
                             fider.Dr
@@ -208,7 +208,7 @@ namespace Common
                             inTask.IdSession,
                             fider.SerialNumber + fider.Dr,
                             (int)DataSource.ZN2,
-                            fider.Zn2.ToString(inTask.NumberMask),
+                            fider.Zn2.ToString(inTask.NumberMask).Replace(',', '.'),
                             0,
                             fider.FiderId,
                             fider.Dr
@@ -218,7 +218,7 @@ namespace Common
                             inTask.IdSession,
                             fider.SerialNumber + fider.Dr,
                             (int)DataSource.ZN3,
-                            fider.Zn3.ToString(inTask.NumberMask),
+                            fider.Zn3.ToString(inTask.NumberMask).Replace(',', '.'),
                             0,
                             fider.FiderId,
                             fider.Dr
@@ -228,7 +228,7 @@ namespace Common
                             inTask.IdSession,
                             fider.SerialNumber + fider.Dr,
                             (int)DataSource.ZN4,
-                            fider.Zn4.ToString(inTask.NumberMask),
+                            fider.Zn4.ToString(inTask.NumberMask).Replace(',', '.'),
                             0,
                             fider.FiderId,
                             fider.Dr
