@@ -229,11 +229,11 @@ namespace Common
 								{
 									double num4 = double.Parse(dataRow["zn1"].ToString());
 									// A null zn1 is stored as -1 by the query's coalesce. A
-									// negative value therefore means no reading. It is still
-									// reported at 100 percent, with the DataAbsent code.
+									// negative value therefore means no reading. It is
+									// reported at 0 percent, with the DataAbsent code.
 									if (num4 < 0.0)
 									{
-										fiders_AUTOREAD_info.DataIntegrity.DataPercentage = 100.0;
+										fiders_AUTOREAD_info.DataIntegrity.DataPercentage = 0.0;
 										fiders_AUTOREAD_info.DataIntegrity.ReturnCode = eMaketReturnCode.DataAbsent;
 									}
 									else
