@@ -1051,7 +1051,7 @@ namespace Common
 
                                     // IBS_OPERATOR is replaced by the descr of the ibs_company
                                     // whose namecomp equals the stored value. IBS_AVANS1 maps 100,
-                                    // 50 and 10 to "2.1", "2.2" and "2.3", and any other number to
+                                    // 50 and 10 to "2.1", "2.2" and "2.3", and any other value to
                                     // empty text. Every other name prints as stored, and a missing
                                     // one gives nullMask.
                                     if (fuller != "IBS_OPERATOR" && fuller != "IBS_AVANS1") args.Add(res_str); else
@@ -1062,9 +1062,10 @@ namespace Common
                                         else if (fuller == "IBS_AVANS1")
                                         {
                                             result = "";
-                                            if (Convert.ToInt32(res_str) == 100) { result = "2.1"; }
-                                            if (Convert.ToInt32(res_str) == 50) { result = "2.2"; }
-                                            if (Convert.ToInt32(res_str) == 10) { result = "2.3"; }
+                                            int.TryParse(res_str, out int avans);
+                                            if (avans == 100) { result = "2.1"; }
+                                            if (avans == 50) { result = "2.2"; }
+                                            if (avans == 10) { result = "2.3"; }
                                         }
 
                                             args.Add(result);
