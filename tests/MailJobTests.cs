@@ -285,6 +285,46 @@ namespace Tests
             }
         }
 
+        // S3, issue 24: a template maket with a TechGR tag mails each point's own interval values (d_gr), the day's
+        // last half-hour in the 48th slot.
+        [Fact]
+        public void TechGraphMaketHasEachPointsOwnValues()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    string mailText;
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Jobs.Sql("insert into ms_maket (idmaket, maketname, idclass, is_sql) select 7, 'Tech graph', '4', 0 where not exists (select 1 from ms_maket where idmaket = 7)");
+                        Jobs.Sql("delete from ms_template where idmaket = 7; insert into ms_template (idmaket, templatemaket) values (7, '<body><EIC/>;<TechGR devider=\";\"/><CRLF/></body>')");
+                        Jobs.Sql("update ms_tasks set idmaket = 7, filemask = 'tech.txt', number_mask = '0', decimal_separator = '.' where idtask = 901");
+                        Jobs.Sql("insert into d_gr (idfiders, dt, ind, val, rcode, dr, h25) select f, @p0 + (i - 1) * interval '30 minutes', i, f * 100 + i, 100, 1, 0 from generate_series(1, 2) f, generate_series(1, 48) i", Day);
+                        // the profile too, so the day counts as complete
+                        Jobs.Sql("insert into d_gr30 (val, real_val, real_val2, rcode, idfiders, dt, ind, dr, h25, integrity) select val, val, val, rcode, idfiders, dt, ind, dr, h25, 100 from d_gr where idfiders in (1, 2) and dt >= @p0 and dt < @p1", Day, Day.AddDays(1));
+                        Assert.Equal(mail::Common.ETaskResult.AllOk, Run());
+                        smtp.Dispose();
+                        mailText = smtp.Received.ToString();
+                    }
+                    var message = MimeKit.MimeMessage.Load(new MemoryStream(Encoding.ASCII.GetBytes(mailText.Substring(mailText.IndexOf('\n') + 1))));
+                    var data = new MemoryStream();
+                    message.Attachments.OfType<MimeKit.MimePart>().Single(a => a.FileName == "tech.txt").Content.DecodeTo(data);
+                    string maket = Encoding.UTF8.GetString(data.ToArray());
+                    foreach (var point in new[] { Tuple.Create(1, "62Z0000000000011"), Tuple.Create(2, "62Z0000000000022") })
+                    {
+                        var values = maket.Split('\n').Single(l => l.StartsWith(point.Item2)).TrimEnd('\r').Split(';').Skip(1).ToArray();
+                        Assert.Equal(Enumerable.Range(1, 48).Select(i => (point.Item1 * 100 + i).ToString()), values.Take(48));
+                    }
+                }
+                finally
+                {
+                    Clean();
+                }
+            }
+        }
+
         // S3, S5: a server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]
