@@ -134,7 +134,41 @@ namespace Tests
         public void ReportTabWritesALinePerPointWithItsHalfHours()
         {
             Ui.ViewerLogin();
-            var day = new DateTime(2031, 3, 2);
+            Assert.Equal(new[] { "Profile", HalfHoursLine(1), HalfHoursLine(2) }, ReportTabLines(new DateTime(2031, 3, 2)));
+        }
+
+        // Issue 24: a report tab whose template shows a node parameter (EC_CustomerIDP reads the point's
+        // CustomerID) shows a value stored without a date, and the rest of the report.
+        [Fact]
+        public void ReportTabShowsAnUndatedNodeParameter()
+        {
+            Ui.ViewerLogin();
+            Action clean = () => Jobs.Sql("delete from t_nodeparam where paramdenom = 'CustomerID'; delete from sp_typenodeparam where paramdenom = 'CustomerID'; update ms_template set templatemaket = replace(templatemaket, '<EC_CustomerIDP/>;', '') where idmaket = 2");
+            clean();
+            Jobs.Sql("insert into sp_typenodeparam (paramdenom, nameparam, paramtype) values ('CustomerID', 'Customer', 'STR'); insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (3, 'CustomerID', 'A1', null)");
+            Jobs.Sql("update ms_template set templatemaket = replace(templatemaket, '<EIC/>;', '<EIC/>;<EC_CustomerIDP/>;') where idmaket = 2");
+            try
+            {
+                var lines = ReportTabLines(new DateTime(2031, 3, 3));
+                Assert.Equal(new[] { "Profile", HalfHoursLine(1).Insert(17, "A1;"), HalfHoursLine(2).Insert(17, ";") }, lines);
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
+        /// <summary>The line of point p in the report tab: its code and the 48 half-hours of p * i, then the two empty ones.</summary>
+        static string HalfHoursLine(int p)
+        {
+            return string.Join(";", new[] { "62Z00000000000" + p + p }.Concat(Enumerable.Range(1, 48).Select(i => (i * p).ToString("0.00000", CultureInfo.InvariantCulture))).Concat(new[] { "-", "-" }));
+        }
+
+        /// <summary>Gives points 1 and 2 the half-hours p * i on the day, shows the seeded report tab 1 for them on the
+        /// day and returns its lines.</summary>
+        static string[] ReportTabLines(DateTime day)
+        {
+            string[] lines = null;
             Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(1));
             Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select p, @p0 + (i - 1) * interval '30 minutes', i, 1, i * p, i * p, i * p, 100, 0 from generate_series(1, 48) i, generate_series(1, 2) p", day);
             try
@@ -154,9 +188,7 @@ namespace Tests
                         Ui.Call(f, "btnRefresh_Click", refresh, EventArgs.Empty);
                         for (int i = 0; i < 600 && !refresh.Enabled; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                         Assert.True(refresh.Enabled);
-                        var lines = Ui.Field<object>(f, "result").ToString().Split(new[] { "<br />" }, StringSplitOptions.None).Select(l => l.Trim()).Where(l => l != "").ToArray();
-                        Func<int, string> line = p => string.Join(";", new[] { "62Z00000000000" + p + p }.Concat(Enumerable.Range(1, 48).Select(i => (i * p).ToString("0.00000", CultureInfo.InvariantCulture))).Concat(new[] { "-", "-" }));
-                        Assert.Equal(new[] { "Profile", line(1), line(2) }, lines);
+                        lines = Ui.Field<object>(f, "result").ToString().Split(new[] { "<br />" }, StringSplitOptions.None).Select(l => l.Trim()).Where(l => l != "").ToArray();
                     }
                 });
             }
@@ -164,6 +196,7 @@ namespace Tests
             {
                 Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(1));
             }
+            return lines;
         }
 
         // RP balance (Работа › Анализ РП): with refreshes only on a press, the tab's own Refresh shows
