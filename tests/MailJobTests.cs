@@ -285,6 +285,28 @@ namespace Tests
             }
         }
 
+        /// <summary>Runs task 901 with a template maket (7) of the given template, its day's data added by addData, and
+        /// returns the lines of the mailed file.</summary>
+        static string[] TemplateMaketLines(string template, Action addData)
+        {
+            string mailText;
+            using (var smtp = new Smtp(false))
+            {
+                Task(smtp.Port);
+                Jobs.Sql("insert into ms_maket (idmaket, maketname, idclass, is_sql) select 7, 'Template', '4', 0 where not exists (select 1 from ms_maket where idmaket = 7)");
+                Jobs.Sql("delete from ms_template where idmaket = 7; insert into ms_template (idmaket, templatemaket) values (7, @p0)", template);
+                Jobs.Sql("update ms_tasks set idmaket = 7, filemask = 'template.txt', number_mask = '0', decimal_separator = '.' where idtask = 901");
+                addData();
+                Assert.Equal(mail::Common.ETaskResult.AllOk, Run());
+                smtp.Dispose();
+                mailText = smtp.Received.ToString();
+            }
+            var message = MimeKit.MimeMessage.Load(new MemoryStream(Encoding.ASCII.GetBytes(mailText.Substring(mailText.IndexOf('\n') + 1))));
+            var data = new MemoryStream();
+            message.Attachments.OfType<MimeKit.MimePart>().Single(a => a.FileName == "template.txt").Content.DecodeTo(data);
+            return Encoding.UTF8.GetString(data.ToArray()).Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+        }
+
         // S3, issue 24: a template maket with a TechGR tag mails each point's own interval values (d_gr), the day's
         // last half-hour in the 48th slot.
         [Fact]
@@ -294,28 +316,41 @@ namespace Tests
             {
                 try
                 {
-                    string mailText;
-                    using (var smtp = new Smtp(false))
+                    var lines = TemplateMaketLines("<body><EIC/>;<TechGR devider=\";\"/><CRLF/></body>", () =>
                     {
-                        Task(smtp.Port);
-                        Jobs.Sql("insert into ms_maket (idmaket, maketname, idclass, is_sql) select 7, 'Tech graph', '4', 0 where not exists (select 1 from ms_maket where idmaket = 7)");
-                        Jobs.Sql("delete from ms_template where idmaket = 7; insert into ms_template (idmaket, templatemaket) values (7, '<body><EIC/>;<TechGR devider=\";\"/><CRLF/></body>')");
-                        Jobs.Sql("update ms_tasks set idmaket = 7, filemask = 'tech.txt', number_mask = '0', decimal_separator = '.' where idtask = 901");
                         Jobs.Sql("insert into d_gr (idfiders, dt, ind, val, rcode, dr, h25) select f, @p0 + (i - 1) * interval '30 minutes', i, f * 100 + i, 100, 1, 0 from generate_series(1, 2) f, generate_series(1, 48) i", Day);
                         // the profile too, so the day counts as complete
                         Jobs.Sql("insert into d_gr30 (val, real_val, real_val2, rcode, idfiders, dt, ind, dr, h25, integrity) select val, val, val, rcode, idfiders, dt, ind, dr, h25, 100 from d_gr where idfiders in (1, 2) and dt >= @p0 and dt < @p1", Day, Day.AddDays(1));
-                        Assert.Equal(mail::Common.ETaskResult.AllOk, Run());
-                        smtp.Dispose();
-                        mailText = smtp.Received.ToString();
-                    }
-                    var message = MimeKit.MimeMessage.Load(new MemoryStream(Encoding.ASCII.GetBytes(mailText.Substring(mailText.IndexOf('\n') + 1))));
-                    var data = new MemoryStream();
-                    message.Attachments.OfType<MimeKit.MimePart>().Single(a => a.FileName == "tech.txt").Content.DecodeTo(data);
-                    string maket = Encoding.UTF8.GetString(data.ToArray());
+                    });
                     foreach (var point in new[] { Tuple.Create(1, "62Z0000000000011"), Tuple.Create(2, "62Z0000000000022") })
                     {
-                        var values = maket.Split('\n').Single(l => l.StartsWith(point.Item2)).TrimEnd('\r').Split(';').Skip(1).ToArray();
+                        var values = lines.Single(l => l.StartsWith(point.Item2)).Split(';').Skip(1).ToArray();
                         Assert.Equal(Enumerable.Range(1, 48).Select(i => (point.Item1 * 100 + i).ToString()), values.Take(48));
+                    }
+                }
+                finally
+                {
+                    Clean();
+                }
+            }
+        }
+
+        // S3, issue 24: a 15-minute template maket (GR1_100) of a day with a repeated hour (half-hours 5 and 6 stored
+        // twice, the second time flagged h25) mails the day's 96 quarters, then the repeated hour's four.
+        [Fact]
+        public void QuarterHourMaketOfADayWithARepeatedHour()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    var lines = TemplateMaketLines("<body><EIC/>;<GR1_100 devider=\";\"/><CRLF/></body>", () =>
+                        Jobs.Sql("insert into d_gr30 (val, real_val, real_val2, rcode, idfiders, dt, ind, dr, h25, integrity) select v, v, v, 100, f, @p0 + (i - 1) * interval '30 minutes', i, 1, h, 100"
+                            + " from generate_series(1, 2) f, generate_series(1, 48) i, generate_series(0, 1) h, lateral (select 2 * (f * 100 + i + 50 * h) as v) x where h = 0 or i in (5, 6)", Day));
+                    foreach (var point in new[] { Tuple.Create(1, "62Z0000000000011"), Tuple.Create(2, "62Z0000000000022") })
+                    {
+                        var quarters = Enumerable.Range(1, 48).Concat(new[] { 55, 56 }).SelectMany(i => new[] { i, i }).Select(i => (point.Item1 * 100 + i).ToString());
+                        Assert.Equal(quarters, lines.Single(l => l.StartsWith(point.Item2)).Split(';').Skip(1));
                     }
                 }
                 finally
