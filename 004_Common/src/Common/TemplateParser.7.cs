@@ -1,6 +1,0 @@
-namespace Common
-{
-    public partial class TemplateParser
-    {
-    }
-}
