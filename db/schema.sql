@@ -447,7 +447,7 @@ CREATE TABLE rep_report (
 ------------------------------------------------------------------------------------------
 -- measured data
 ------------------------------------------------------------------------------------------
--- column order as the positional INSERT ... SELECT in MainW.8 / Recalc / fViewBalanceRP
+-- column order as the positional INSERT ... SELECT in MainW.DataTransfer / Recalc / fViewBalanceRP
 CREATE TABLE d_gr30 (
     val double precision,
     real_val double precision,

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace ARM
 {
-    // The form layout of fViewBalanceRP, moved here from fViewBalanceRP.7.cs, whose other
+    // The form layout of fViewBalanceRP, moved here from fViewBalanceRP.Projects.cs, whose other
     // members stay out of the build (see README).
     public partial class fViewBalanceRP
     {

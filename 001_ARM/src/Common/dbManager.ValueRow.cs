@@ -1,7 +1,7 @@
 namespace Common
 {
     /// <summary>
-    /// One value row read by dbManager.8 (ReadValueRow): feeder, interval index, value, rcode,
+    /// One value row read by dbManager.Scopes (ReadValueRow): feeder, interval index, value, rcode,
     /// direction and the extra-hour flag. It stands where the code had an anonymous type.
     /// </summary>
     internal sealed class u<TFiderId, TInd, TVal, TRcode, TDr, TIsH25>
