@@ -49,7 +49,7 @@ namespace Tests
 
         static string Table(string sql) => Convert.ToString(Jobs.Sql("select string_agg(t::text, ';' order by t::text) from (" + sql + ") t"));
 
-        // Issue 10 and the books' shared path (ConfVocab): the tree node types book (menu mnTypeConfNode) takes a
+        // Through the books' shared path (ConfVocab), the tree node types book (menu mnTypeConfNode) takes a
         // New row typed cell by cell, saves it as one new row and leaves the other rows as they were; a name typed
         // over is saved; Delete removes the row.
         [Fact]

@@ -51,7 +51,7 @@ namespace Tests
 
         static TreeControl Tree(ConfForm cf) => Ui.Field<TreeControl>(cf, "treeConf");
 
-        // C2: the configuration tree shows the seeded nodes under their parents, points with their meters.
+        // The configuration tree shows the seeded nodes under their parents, points with their meters.
         [Fact]
         public void ConfigurationTreeShowsTheNodesUnderTheirParents()
         {
@@ -68,7 +68,7 @@ namespace Tests
             });
         }
 
-        // C42: the graph-type reference book (menu mnSPGraph, VocGrCom) inserts, renames and deletes its rows
+        // The graph-type reference book (menu mnSPGraph, VocGrCom) inserts, renames and deletes its rows
         // through the ExecProc dispatcher (sqlqry 110-112).
         [Fact]
         public void GraphTypeIsAddedRenamedAndDeletedThroughTheReferenceBook()
@@ -115,7 +115,7 @@ namespace Tests
             }
         }
 
-        // C19: the poll-quality analysis (menu mnRequestAnalysis, RequestAnalysis) shows per poll point and day
+        // The poll-quality analysis (menu mnRequestAnalysis, RequestAnalysis) shows per poll point and day
         // the runs, successful runs, errors and minutes of its poll log (d_log through sqlqry 63).
         [Fact]
         public void PollAnalysisCountsThePollLogOfADay()
@@ -157,7 +157,7 @@ namespace Tests
             }
         }
 
-        // C11: the node-parameter reference book (menu mnConfNodeParam, VocTypeNodeParam) writes through its own
+        // The node-parameter reference book (menu mnConfNodeParam, VocTypeNodeParam) writes through its own
         // SQL texts: a name with a quote is stored as typed, and the row is deleted again.
         [Fact]
         public void NodeParameterTypeIsAddedWithAQuoteAndDeleted()
@@ -192,7 +192,7 @@ namespace Tests
             }
         }
 
-        // C11: the SQL texts of a node parameter type are stored as typed, an empty string literal included.
+        // The SQL texts of a node parameter type are stored as typed, an empty string literal included.
         [Fact]
         public void NodeParameterTypeKeepsTheQuotesOfItsSqlTexts()
         {

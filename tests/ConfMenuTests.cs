@@ -85,7 +85,7 @@ namespace Tests
 
         static string[] Sheet(string file) { using (var p = new OfficeOpenXml.ExcelPackage(new FileInfo(file))) return p.Workbook.Worksheets.First().Cells.Select(c => c.Text.Trim()).ToArray(); }
 
-        // C4: without a running requester (no live REQSTATE) remote polling says so and opens nothing.
+        // Without a running requester (no live REQSTATE) remote polling says so and opens nothing.
         [Fact]
         public void RemotePollingIsRefusedWithoutTheRequester()
         {
@@ -100,7 +100,7 @@ namespace Tests
             Assert.Equal("ErrForm", shown);
         }
 
-        // C5: a local setting ticked in its grid is written to the program's config file.
+        // A local setting ticked in its grid is written to the program's config file.
         [Fact]
         public void LocalSettingIsStoredInTheConfigFile()
         {
@@ -126,7 +126,7 @@ namespace Tests
             }
         }
 
-        // C15: Ctrl+Shift+Q opens the SQL console; a select fills its grid, another statement is executed.
+        // Ctrl+Shift+Q opens the SQL console; a select fills its grid, another statement is executed.
         [Fact]
         public void SqlConsoleShowsASelectAndRunsAStatement()
         {
@@ -153,7 +153,7 @@ namespace Tests
             }
         }
 
-        // C22-C28: each journal or analysis lists the rows of its own query for the period of its window.
+        // Each journal or analysis lists the rows of its own query for the period of its window.
         [Theory]
         [InlineData("mnPortScheduleAnalyse_Click", "insert into t_ports (idports, nameports, idtypeport, period) values (9922, 'Test C22', 1, 15); insert into t_portschedule (idports, alltime, dayofweek) values (9922, 0, 3)",
             "delete from t_portschedule where idports = 9922; delete from t_ports where idports = 9922", "nameports", "Test C22", "dayofweek", "3")]
@@ -188,7 +188,7 @@ namespace Tests
             }
         }
 
-        // C29-C40: each settings book adds a row, changes it and deletes it through its own statements.
+        // Each settings book adds a row, changes it and deletes it through its own statements.
         [Theory]
         [InlineData("mnLimits_Click", "t_limits", "idnode=9929;idzonekind=1;idzone=1;limittype=1;startdt=2031-01-01;val=5", "val=7", "idnode = 9929", "val")]
         [InlineData("mnSchemes_Click", "t_tree", "nametree=Test C34;etype=1", "nametree=Test C34b", "nametree like 'Test C34%'", "nametree")]
@@ -233,7 +233,7 @@ namespace Tests
             }
         }
 
-        // C6/C7: the points chosen in the tree are exported to a sheet; a name changed in that sheet is imported back.
+        // The points chosen in the tree are exported to a sheet; a name changed in that sheet is imported back.
         [Fact]
         public void ConfigurationIsExportedAndImportedBack()
         {
@@ -292,7 +292,7 @@ namespace Tests
             return da;
         }
 
-        // C8: a table ticked in the list is written to a CSV file in the chosen folder.
+        // A table ticked in the list is written to a CSV file in the chosen folder.
         [Fact]
         public void TableIsExportedToCsv()
         {
@@ -309,7 +309,7 @@ namespace Tests
             Assert.Equal(new[] { "idtree;nametree;etype", "1;Main scheme;1" }, File.ReadAllLines(Path.Combine(dir, "t_tree.csv")));
         }
 
-        // C9: «Save to Excel» writes the configuration window's tree to a sheet.
+        // «Save to Excel» writes the configuration window's tree to a sheet.
         [Fact]
         public void ConfigurationTreeIsSavedToExcel()
         {
@@ -327,7 +327,7 @@ namespace Tests
             Assert.Contains("Consumer 3", cells);
         }
 
-        // C18: data completeness counts a point's half-hours per day of the period.
+        // Data completeness counts a point's half-hours per day of the period.
         [Fact]
         public void DataCompletenessCountsTheHalfHoursOfADay()
         {
@@ -353,7 +353,7 @@ namespace Tests
             }
         }
 
-        // C18: a double-click on the row header of a point's row in data completeness (column index -1) is ignored.
+        // A double-click on the row header of a point's row in data completeness (column index -1) is ignored.
         [Fact]
         public void DataCompletenessIgnoresADoubleClickOnARowHeader()
         {
@@ -380,7 +380,7 @@ namespace Tests
             }
         }
 
-        // C13: close day (generation, compensation, fixation) fixes the day chosen for each point marked IS_FIXED.
+        // Close day (generation, compensation, fixation) fixes the day chosen for each point marked IS_FIXED.
         [Fact]
         public void CloseDayFixesTheChosenDayOfFixedPoints()
         {
@@ -406,7 +406,7 @@ namespace Tests
                 clean();
             }
         }
-        // C31: a script written in the script wizard is stored with its type; deleting it (answered OK) removes it.
+        // A script written in the script wizard is stored with its type; deleting it (answered OK) removes it.
         [Fact]
         public void ScriptIsAddedThroughTheWizardAndDeleted()
         {
@@ -440,7 +440,7 @@ namespace Tests
             }
         }
 
-        // C60: a plug-in DLL registered for Conf in t_userdll and put in UserDll gets a menu item that opens its form.
+        // A plug-in DLL registered for Conf in t_userdll and put in UserDll gets a menu item that opens its form.
         [Fact]
         public void PlugInReportOpensFromItsMenuItem()
         {

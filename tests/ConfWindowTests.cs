@@ -66,7 +66,7 @@ namespace Tests
             };
         }
 
-        // C1: the point dialog from the configuration tree shows its own OK: a point renamed through Edit, and a new point
+        // The point dialog from the configuration tree shows its own OK: a point renamed through Edit, and a new point
         // added under Substation 1 through New, are stored in t_fiders and t_conftree.
         [Fact]
         public void PointDialogFromTheTreeSavesARenameAndANewPoint()
@@ -113,7 +113,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
-        // C31: the event journal (menu mnLog, LogForm) lists the user events of its period and, on its second tab, the
+        // The event journal (menu mnLog, LogForm) lists the user events of its period and, on its second tab, the
         // poll records of the chosen poll point, with the type column hidden.
         [Fact]
         public void EventJournalListsUserEventsAndThePollRecordsOfAPort()
@@ -160,7 +160,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
-        // C33: the data-receipt analysis (menu mnReqAnalysis, ReqAnalysis) lists the d_work_event rows of the chosen period
+        // The data-receipt analysis (menu mnReqAnalysis, ReqAnalysis) lists the d_work_event rows of the chosen period
         // with the event's name, the poll point and the meter.
         [Fact]
         public void DataReceiptAnalysisListsTheWorkEventsOfTheMetersInThePeriod()
@@ -195,7 +195,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
-        // C30: the maket journal (menu mnMailerLog, MailerLog) lists the ms_archive rows of the period with their task.
+        // The maket journal (menu mnMailerLog, MailerLog) lists the ms_archive rows of the period with their task.
         [Fact]
         public void MaketJournalListsTheArchiveOfThePeriod()
         {
@@ -227,7 +227,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
-        // C32: the maket send/receive analysis (menu mnSendedAnalysis, SendedAnalysis) shows per task and day the number of
+        // The maket send/receive analysis (menu mnSendedAnalysis, SendedAnalysis) shows per task and day the number of
         // archive rows of a sending task: one successful send, two attempts, none.
         [Fact]
         public void MaketSendAnalysisCountsTheSendsOfEachDay()
@@ -257,7 +257,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
-        // C32: the details of a day whose archive data holds only the overall code 0 are shown by hours.
+        // The details of a day whose archive data holds only the overall code 0 are shown by hours.
         [Fact]
         public void MaketSendAnalysisShowsTheDetailsOfADayWithOnlyTheOverallCode()
         {
@@ -289,7 +289,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
-        // C50: the mail tasks window (ConfForm's Makets button, Mailer.Makets): the seeded task is renamed and renumbered
+        // The mail tasks window (ConfForm's Makets button, Mailer.Makets): the seeded task is renamed and renumbered
         // through AddTask (a cleared decimal separator is stored empty), gets two points through ChooseObjects, one point's
         // code through EditMailFider, and a new task is added.
         [Fact]
@@ -370,7 +370,7 @@ drop table test_c50_tasks, test_c50_tree, test_c50_param, test_c50_fiders");
             }
         }
 
-        // C50: a point of a mail task with two channels needs the suffix: EditMailFider shows it forced on and OK stores it,
+        // A point of a mail task with two channels needs the suffix: EditMailFider shows it forced on and OK stores it,
         // whatever the stored flag said.
         [Fact]
         public void MailPointWithTwoChannelsIsSavedWithTheSuffix()
@@ -401,7 +401,7 @@ drop table test_c50_tasks, test_c50_tree, test_c50_param, test_c50_fiders");
             }
         }
 
-        // C49: a window opened from the menus is the active MDI child, also when it was open already behind another
+        // A window opened from the menus is the active MDI child, also when it was open already behind another
         // (ShowSingleWindow); the about box shows the program's database and user.
         [Fact]
         public void WindowsOpenedFromTheMenusBecomeActiveAndAboutShowsTheDatabase()

@@ -249,7 +249,7 @@ namespace Tests
             }
         }
 
-        // S3: a task run by hand builds the XML maket of its points' readings and e-mails it to the task's address.
+        // A task run by hand builds the XML maket of its points' readings and e-mails it to the task's address.
         [Fact]
         public void TaskMaketIsMailed()
         {
@@ -307,7 +307,7 @@ namespace Tests
             return Encoding.UTF8.GetString(data.ToArray()).Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
         }
 
-        // S3, issue 24: a template maket with a TechGR tag mails each point's own interval values (d_gr), the day's
+        // A template maket with a TechGR tag mails each point's own interval values (d_gr), the day's
         // last half-hour in the 48th slot.
         [Fact]
         public void TechGraphMaketHasEachPointsOwnValues()
@@ -335,7 +335,7 @@ namespace Tests
             }
         }
 
-        // S3, issue 24: a 15-minute template maket (GR1_100) of a day with a repeated hour (half-hours 5 and 6 stored
+        // A 15-minute template maket (GR1_100) of a day with a repeated hour (half-hours 5 and 6 stored
         // twice, the second time flagged h25) mails the day's 96 quarters, then the repeated hour's four.
         [Fact]
         public void QuarterHourMaketOfADayWithARepeatedHour()
@@ -360,7 +360,7 @@ namespace Tests
             }
         }
 
-        // S3, S5: a server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
+        // A server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]
         public void RefusedMailIsATransportErrorInTheTransportLog()
@@ -383,7 +383,7 @@ namespace Tests
             }
         }
 
-        // S3, S5 with a DataHub transport: a hub that refuses the upload with a JSON object ({"detail": …}) makes the run a
+        // With a DataHub transport, a hub that refuses the upload with a JSON object ({"detail": …}) makes the run a
         // transport error, and the transport's log gives the hub's reason.
         [Fact]
         public void DataHubRefusalIsLoggedWithTheHubsDetail()
@@ -435,7 +435,7 @@ namespace Tests
             }
         }
 
-        // S4: the automatic purge removes the archive records (and their data) older than the storage days plus the
+        // The automatic purge removes the archive records (and their data) older than the storage days plus the
         // maket log depth (MAKETS_LOG_DEPTH, 90 in the seed), and keeps the younger ones.
         [Fact]
         public void OldArchiveIsPurged()
@@ -466,7 +466,7 @@ namespace Tests
         }
     
 
-        // S2: a scheduler pass runs the active task of a transport of this mailer's sector whose time window holds
+        // A scheduler pass runs the active task of a transport of this mailer's sector whose time window holds
         // the current moment, and records the success; a second pass in the same window sends nothing more.
         [Fact]
         public void SchedulerSendsOncePerWindow()
@@ -505,7 +505,7 @@ namespace Tests
         }
     
 
-        // Issue 14, 1: the seeded e-mail transport, given a window around now and this test's SMTP server, mails its
+        // The seeded e-mail transport, given a window around now and this test's SMTP server, mails its
         // task's maket from the outbox on a scheduler pass: yesterday's profile with both points' codes and values.
         // A second pass in the same window sends nothing.
         [Fact]
@@ -552,7 +552,7 @@ namespace Tests
             }
         }
 
-        // Issue 14, 2: a queued request whose addinfo has no '|' is marked done with an error and frees the queue:
+        // A queued request whose addinfo has no '|' is marked done with an error and frees the queue:
         // the next tick runs the request queued after it and sends its mail.
         [Fact]
         public void MalformedRequestDoesNotStopTheQueue()
@@ -849,7 +849,7 @@ namespace Tests
             Assert.Contains((string)Jobs.Sql("select val from t_sysparam where paramname = 'DB_VERSION'"), text);
         }
 
-        // S3: a queued task that sends per node (sending node type OBJECT) mails a node that lies under two of its
+        // A queued task that sends per node (sending node type OBJECT) mails a node that lies under two of its
         // attached nodes once, and the request is marked done with that one session.
         [Fact]
         public void QueuedNodeSendMailsANodeUnderTwoAttachedNodesOnce()
@@ -896,7 +896,7 @@ namespace Tests
                 Jobs.Call(f, "timerStateWriter_Tick", f, EventArgs.Empty);
         }
 
-        // S3: a send request another program queues in ms_remoterequest (task id, clear errors) is run by the
+        // A send request another program queues in ms_remoterequest (task id, clear errors) is run by the
         // server's 1-second timer and marked done with the maket's session.
         [Fact]
         public void QueuedRequestIsRun()

@@ -11,7 +11,7 @@ namespace Tests
     [Collection("programs")]
     public class ManualJobTests
     {
-        // M11: fixing a day marks the point's profile ManualFixed, unfixing gives back Manual.
+        // Fixing a day marks the point's profile ManualFixed, unfixing gives back Manual.
         [Fact]
         public void FixAndUnfixADay()
         {
@@ -84,7 +84,7 @@ namespace Tests
             Jobs.Call(w, "btPostGr30_Click", w, EventArgs.Empty);
         }
 
-        // M3: a reading below the previous day's fixed one is refused without asking, and nothing is written.
+        // A reading below the previous day's fixed one is refused without asking, and nothing is written.
         [Fact]
         public void ReadingBelowAFixedPreviousDayIsRefused()
         {
@@ -109,7 +109,7 @@ namespace Tests
             }
         }
     
-        // M8: a half-hour value typed for 01:00-01:30 is saved into the profile as a manual value of that interval.
+        // A half-hour value typed for 01:00-01:30 is saved into the profile as a manual value of that interval.
         [Fact]
         public void HalfHourValueIsSaved()
         {
@@ -133,7 +133,7 @@ namespace Tests
             }
         }
 
-        // M8 with «Копія в осн.» of the half-hour page: the value typed is also saved on the point's main source (MAINSOURCE
+        // With «Копія в осн.» of the half-hour page, the value typed is also saved on the point's main source (MAINSOURCE
         // 10 + the page's channel 1 = 11), not on channel 0 and not by the hour page's channel.
         [Fact]
         public void HalfHourValueIsCopiedToTheMainSource()
@@ -165,7 +165,7 @@ namespace Tests
             }
         }
 
-        // M6: an hourly value typed for 14:00-15:00 is split over the meter's two half-hours of the profile.
+        // An hourly value typed for 14:00-15:00 is split over the meter's two half-hours of the profile.
         [Fact]
         public void HourValueIsSplitIntoHalfHours()
         {
@@ -201,7 +201,7 @@ namespace Tests
             }
         }
 
-        // M9: a consumption typed for a day is spread evenly ("Равномерно") over the day's half-hours as manual values.
+        // A consumption typed for a day is spread evenly ("Равномерно") over the day's half-hours as manual values.
         [Fact]
         public void ConsumptionIsSpreadEvenly()
         {
@@ -236,7 +236,7 @@ namespace Tests
             }
         }
 
-        // M10: unmetered consumption for a period is spread evenly over its intervals as manual values.
+        // Unmetered consumption for a period is spread evenly over its intervals as manual values.
         [Fact]
         public void UnmeteredConsumptionIsSpread()
         {
@@ -281,7 +281,7 @@ namespace Tests
             return null;
         }
 
-        // M15: reading the relay state queues the command for the point's meter on its port in remotetasks;
+        // Reading the relay state queues the command for the point's meter on its port in remotetasks;
         // the state the requester writes back is shown (and can be toggled), an error answer leaves it unknown.
         [Theory]
         [InlineData("1", 1)]
@@ -328,7 +328,7 @@ namespace Tests
             }
         }
     
-        // M13: the manual-only choice (Работа › Конфигурация › Только ручной ввод) opens the point tree with the
+        // The manual-only choice (Работа › Конфигурация › Только ручной ввод) opens the point tree with the
         // manual points checked; what is checked on OK becomes the set of manual points.
         [Fact]
         public void ManualPointsAreChosenInTheTree()
@@ -391,7 +391,7 @@ namespace Tests
             Jobs.Sql("delete from t_massfiders where idtask in (select idtask from t_masstasks where name = @p0); delete from t_masstasks where name = @p0", name);
         }
 
-        // M16: a new mass task is stored with its type, relay setting and EIC list, and each code becomes a task
+        // A new mass task is stored with its type, relay setting and EIC list, and each code becomes a task
         // point: a known one with its point id, an unknown one with the error.
         [Fact]
         public void MassTaskIsCreatedWithItsPoints()
@@ -416,7 +416,7 @@ namespace Tests
             }
         }
 
-        // M16: codes with warnings (unknown code, no DCU) keep the task from being stored unless they are ignored.
+        // Codes with warnings (unknown code, no DCU) keep the task from being stored unless they are ignored.
         [Fact]
         public void MassTaskWithWarningsIsNotStored()
         {
@@ -436,7 +436,7 @@ namespace Tests
             }
         }
 
-        // M3: a typed reading is saved through AddToData as the point's day-start reading.
+        // A typed reading is saved through AddToData as the point's day-start reading.
         [Fact]
         public void ReadingIsSaved()
         {
@@ -533,7 +533,7 @@ namespace Tests
             }
         }
 
-        // M4: «>>» shows with the DB's data sources; «Перенести» copies two days of the point's readings
+        // «>>» shows with the DB's data sources; «Перенести» copies two days of the point's readings
         // from the main source to the backup one (channel + 100).
         [Fact]
         public void ReadingsAreTransferredToTheBackupSource()
@@ -564,7 +564,7 @@ namespace Tests
             }
         }
 
-        // M11/M4: the data-fixation tab's «Перенести» copies two days of the point's half-hours from the main
+        // The data-fixation tab's «Перенести» copies two days of the point's half-hours from the main
         // source to the backup one.
         [Fact]
         public void HalfHoursAreTransferredToTheBackupSource()
@@ -597,7 +597,7 @@ namespace Tests
             }
         }
 
-        // M10: «Искать» lists two gaps of the point's day in d_gr; values typed into them enable «Сохранить»,
+        // «Искать» lists two gaps of the point's day in d_gr; values typed into them enable «Сохранить»,
         // which spreads each over its gap's intervals.
         [Fact]
         public void UnbalanceGapsAreFilledAndSaved()
@@ -634,7 +634,7 @@ namespace Tests
             }
         }
 
-        // M7: the forecast correction raises the day's forecast by 10 % from 08:00 to 12:00 and leaves the other
+        // The forecast correction raises the day's forecast by 10 % from 08:00 to 12:00 and leaves the other
         // hours; undo gives back the forecast.
         [Fact]
         public void ForecastIsCorrectedAndUndone()
@@ -699,7 +699,7 @@ namespace Tests
             }
         }
 
-        // M16: with the seeded data concentrator (meter type 143), Работа › Масові операції is enabled and opens
+        // With the seeded data concentrator (meter type 143), Работа › Масові операції is enabled and opens
         // the mass tasks.
         [Fact]
         public void MassOperationsOpen()
@@ -761,7 +761,7 @@ namespace Tests
             }
         }
 
-        // M8: four half-hour values copied from one day's row and pasted into the next day's show there and
+        // Four half-hour values copied from one day's row and pasted into the next day's show there and
         // are saved; a text that is no number is not pasted and is counted for the code's own message.
         [Fact]
         public void HalfHoursAreCopiedAndPasted()

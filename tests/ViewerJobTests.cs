@@ -53,7 +53,7 @@ namespace Tests
             return Nodes(Ui.Field<TreeControl>(vf, "Tree").SchemeTree.Nodes).Where(n => n.TypeDenom == "FIDER").Select(n => n.IdReal).OrderBy(i => i).ToArray();
         }
 
-        // A1: the scheme window's tree holds the configured points; choosing a scheme leaves only its members.
+        // The scheme window's tree holds the configured points; choosing a scheme leaves only its members.
         [Fact]
         public void SchemeTreeShowsThePointsOfTheChosenScheme()
         {
@@ -81,7 +81,7 @@ namespace Tests
             }
         }
 
-        // A13: the node menu offers a point the schemes of its resource that lack it; choosing one adds it there.
+        // The node menu offers a point the schemes of its resource that lack it; choosing one adds it there.
         [Fact]
         public void PointIsAddedToAnotherScheme()
         {
@@ -110,7 +110,7 @@ namespace Tests
             }
         }
 
-        // A3: the consumption tab sums the point's half-hour values of the chosen day.
+        // The consumption tab sums the point's half-hour values of the chosen day.
         [Fact]
         public void ConsumptionOfADayIsTheSumOfItsHalfHours()
         {
@@ -140,7 +140,7 @@ namespace Tests
             }
         }
 
-        // A3: with forecasts on, the consumption graph draws the point's curve and its forecast curve.
+        // With forecasts on, the consumption graph draws the point's curve and its forecast curve.
         [Fact]
         public void ConsumptionGraphWithForecastsDrawsThePointAndItsForecast()
         {
@@ -170,7 +170,7 @@ namespace Tests
             }
         }
 
-        // A5: the readings tab (start of day) lists the point's zone readings of each day of the period.
+        // The readings tab (start of day) lists the point's zone readings of each day of the period.
         [Fact]
         public void ReadingsAtTheStartOfEachDayOfThePeriod()
         {
@@ -206,7 +206,7 @@ namespace Tests
             }
         }
 
-        // A4: the daily graph (text view) lists the point's half-hour values of the day, slot by slot.
+        // The daily graph (text view) lists the point's half-hour values of the day, slot by slot.
         [Fact]
         public void DailyGraphListsTheHalfHoursOfTheDay()
         {

@@ -89,7 +89,7 @@ namespace Tests
             }
         }
 
-        // B20, B19: «О программе» shows the program, the DB version and the user; «Скада» the last half-hour of each point.
+        // «О программе» shows the program, the DB version and the user; «Скада» the last half-hour of each point.
         [Fact]
         public void AboutAndScadaShowTheirData()
         {
@@ -125,7 +125,7 @@ namespace Tests
             }
         }
 
-        // B17: the legend button of a scheme window shows the colour of each data kind.
+        // The legend button of a scheme window shows the colour of each data kind.
         [Fact]
         public void ColourLegendShowsTheDataKinds()
         {
@@ -140,7 +140,7 @@ namespace Tests
             });
         }
 
-        // B11: «Конфигурация АРМ» writes the changed setting into Arm.cfg.
+        // «Конфигурация АРМ» writes the changed setting into Arm.cfg.
         [Fact]
         public void SettingsAreWrittenToTheConfigFile()
         {
@@ -163,7 +163,7 @@ namespace Tests
             }
         }
 
-        // B13: a language chosen in «Язык программы» is kept and the windows opened after it speak it.
+        // A language chosen in «Язык программы» is kept and the windows opened after it speak it.
         [Fact]
         public void LanguageChosenInTheMenuIsUsed()
         {
@@ -189,7 +189,7 @@ namespace Tests
             }
         }
 
-        // A15, B14: «Обновить данные» reads the active window's data again; «Циклическое обновление» moves it to
+        // «Обновить данные» reads the active window's data again; «Циклическое обновление» moves it to
         // today and refreshes it at once and then by the timer.
         [Fact]
         public void RefreshAndCyclicRefreshReadTheDataAgain()
@@ -232,7 +232,7 @@ namespace Tests
             }
         }
 
-        // A2: a tree filter on a node parameter leaves the points that have the ticked value; editing it
+        // A tree filter on a node parameter leaves the points that have the ticked value; editing it
         // changes the value, deleting it brings the whole tree back.
         [Fact]
         public void TreeFilterIsAddedEditedAndDeleted()
@@ -268,7 +268,7 @@ namespace Tests
             }
         }
 
-        // A2: a saved yes/no filter whose value no point has any more opens for editing with the values there are now.
+        // A saved yes/no filter whose value no point has any more opens for editing with the values there are now.
         [Fact]
         public void TreeFilterOnAValueNoPointHasAnyMoreIsEdited()
         {
@@ -304,7 +304,7 @@ namespace Tests
             }
         }
 
-        // A12: «Свойства» saves a point's name (FiderMeterNode) and another node's name (addNode); an empty name is refused.
+        // «Свойства» saves a point's name (FiderMeterNode) and another node's name (addNode); an empty name is refused.
         [Fact]
         public void NodePropertiesSaveTheName()
         {
@@ -348,7 +348,7 @@ namespace Tests
             }
         }
 
-        // A12: saving a point's properties keeps a text parameter's comma (it was written back with a dot).
+        // Saving a point's properties keeps a text parameter's comma (it was written back with a dot).
         [Fact]
         public void NodePropertiesKeepATextParametersComma()
         {
@@ -380,7 +380,7 @@ namespace Tests
             return (T)vf.TC.SelectedPage.Tag;
         }
 
-        // A8, A9: the event journal lists the point's events of the period; the up-time tab counts its
+        // The event journal lists the point's events of the period; the up-time tab counts its
         // non-zero half-hours (48 + 12 of two days: 30 h up, 18 h down).
         [Fact]
         public void EventJournalAndUpTimeOfAPoint()
@@ -422,7 +422,7 @@ namespace Tests
             }
         }
 
-        // A10: the reports tab (water, gas and heat points) lists a point's stored reports of the period and shows the chosen one.
+        // The reports tab (water, gas and heat points) lists a point's stored reports of the period and shows the chosen one.
         [Fact]
         public void StoredReportOfAPointIsShown()
         {
@@ -470,7 +470,7 @@ namespace Tests
 
         static string Cells(DataGridViewRow r, params string[] cols) => string.Join(" ", cols.Select(c => Convert.ToString(r.Cells[c].Value, CultureInfo.InvariantCulture)));
 
-        // B2: «Превышения» lists the half-hours whose power (twice the half-hour value) is over the point's peak-zone limit.
+        // «Превышения» lists the half-hours whose power (twice the half-hour value) is over the point's peak-zone limit.
         [Fact]
         public void LimitExceedancesOfAPoint()
         {
@@ -498,7 +498,7 @@ namespace Tests
             }
         }
 
-        // B5: «Анализ пиковых нагрузок» shows a point's daily peak power per day zone and the day's total.
+        // «Анализ пиковых нагрузок» shows a point's daily peak power per day zone and the day's total.
         [Fact]
         public void PeakLoadPerZoneOfAPoint()
         {
@@ -528,7 +528,7 @@ namespace Tests
             }
         }
 
-        // B3: «Выполнить отчет» runs the stored report for the period: A+ of each point per day.
+        // «Выполнить отчет» runs the stored report for the period: A+ of each point per day.
         [Fact]
         public void ExecutedReportListsThePointsDays()
         {
@@ -555,7 +555,7 @@ namespace Tests
             }
         }
 
-        // B4: «Анализ небаланса» of a node, refreshed from the toolbar: what its incoming points brought in against what its outgoing points gave out.
+        // «Анализ небаланса» of a node, refreshed from the toolbar: what its incoming points brought in against what its outgoing points gave out.
         [Fact]
         public void UnbalanceOfANode()
         {
@@ -587,7 +587,7 @@ namespace Tests
             }
         }
 
-        // B6: «Анализ скриптов» lists the script results and the meter events of the recent days, newest first.
+        // «Анализ скриптов» lists the script results and the meter events of the recent days, newest first.
         [Fact]
         public void ScriptResultsAndEventsAreListed()
         {
@@ -610,7 +610,7 @@ namespace Tests
             }
         }
 
-        // B6: with the script analysis window active, the toolbar's Excel exports its grid: here (no COM) the program says no spreadsheet program is found.
+        // With the script analysis window active, the toolbar's Excel exports its grid: here (no COM) the program says no spreadsheet program is found.
         [Fact]
         public void ToolbarExcelReachesTheScriptAnalysis()
         {
@@ -626,7 +626,7 @@ namespace Tests
             Assert.Equal(viewer::ARM.Properties.CommonResource.mTableEditorErr, shown);
         }
 
-        // B12: «Расчетные группы» shows a group's points; a group is added by name and deleted.
+        // «Расчетные группы» shows a group's points; a group is added by name and deleted.
         [Fact]
         public void CalculatedGroupIsAddedAndDeleted()
         {
@@ -655,7 +655,7 @@ namespace Tests
             }
         }
 
-        // B18: a DLL in the UserDll folder registered in t_userdll (module 101) is offered under «Отчеты пользователей»
+        // A DLL in the UserDll folder registered in t_userdll (module 101) is offered under «Отчеты пользователей»
         // by its menu text; choosing it opens the form the DLL's ecEntryPoint makes on the program's connection.
         [Fact]
         public void UserPluginReportIsOfferedAndOpened()
@@ -689,7 +689,7 @@ namespace Tests
             }
         }
 
-        // B21: the windows open when the viewer closes are written to Arm.cfg and opened again when it is shown next time.
+        // The windows open when the viewer closes are written to Arm.cfg and opened again when it is shown next time.
         [Fact]
         public void OpenWindowsAreStoredAndRestored()
         {
@@ -720,7 +720,7 @@ namespace Tests
             }
         }
 
-        // B8: «Анализ полноты данных» colours each day of a point by how many of its half-hours are there.
+        // «Анализ полноты данных» colours each day of a point by how many of its half-hours are there.
         [Fact]
         public void DataCompletenessOfAPointPerDay()
         {
@@ -752,7 +752,7 @@ namespace Tests
             }
         }
 
-        // B8: «Только активные» leaves in the tree the points polled through an active port.
+        // «Только активные» leaves in the tree the points polled through an active port.
         [Fact]
         public void DataCompletenessTreeShowsOnlyThePointsOfActivePorts()
         {

@@ -137,7 +137,7 @@ namespace Tests
             Assert.Equal(new[] { "Profile", HalfHoursLine(1), HalfHoursLine(2) }, ReportTabLines(new DateTime(2031, 3, 2)));
         }
 
-        // Issue 24: a report tab whose template shows a node parameter (EC_CustomerIDP reads the point's
+        // A report tab whose template shows a node parameter (EC_CustomerIDP reads the point's
         // CustomerID) shows a value stored without a date, and the rest of the report.
         [Fact]
         public void ReportTabShowsAnUndatedNodeParameter()
