@@ -26,7 +26,7 @@ namespace ARM
             get { return MainVar.localDM != null && MainVar.localDM.IsFieldExists("t_formula_member", "loss_mode"); }
         }
 
-        const int eType = 1;
+        const int eType = (int)MainVar.eTYPE.Electro;
         readonly DM dm;
         readonly ListBox lbGroups = new ListBox { Dock = DockStyle.Fill, DisplayMember = "namegr", ValueMember = "idgr" };
         readonly DataGridView grid = new DataGridView();
