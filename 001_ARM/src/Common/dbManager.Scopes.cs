@@ -49,9 +49,9 @@ namespace Common
 
 		#region privates
 
-		private sealed partial class bi
+		private sealed partial class TaskScope
 		{
-			public bi()
+			public TaskScope()
 			{
 			}
 
@@ -60,7 +60,7 @@ namespace Common
 				return (d + this.task.SourceType).ToString();
 			}
 
-			internal u<int, int, double?, int, int, bool> ReadValueRow(DataRow r)
+			internal ValueRow<int, int, double?, int, int, bool> ReadValueRow(DataRow r)
 			{
 				int fiderId = Convert.ToInt32(r["idfiders"]);
 				int ind = Convert.ToInt32(r["ind"]);
@@ -75,14 +75,14 @@ namespace Common
 				}
 				// The h25 flag is true only when extra-hour handling is on for this owner and the
 				// row's h25 column equals 1; otherwise the column is ignored.
-				return new u<int, int, double?, int, int, bool>(fiderId, ind, val, Convert.ToInt32(r["rcode"]), Convert.ToInt32(r["dr"]), this.h25 && Convert.ToInt32(r["h25"]) == 1);
+				return new ValueRow<int, int, double?, int, int, bool>(fiderId, ind, val, Convert.ToInt32(r["rcode"]), Convert.ToInt32(r["dr"]), this.h25 && Convert.ToInt32(r["h25"]) == 1);
 			}
 
 			/// <summary>
 			/// A regular value needs a non-extra-hour row, Ind in the range 1..maxInd and a
 			/// non-null value; Ind 0 or above maxInd is dropped.
 			/// </summary>
-			internal bool IsRegularValue(u<int, int, double?, int, int, bool> e)
+			internal bool IsRegularValue(ValueRow<int, int, double?, int, int, bool> e)
 			{
 				bool result;
 				if (!e.IsH25)
@@ -100,7 +100,7 @@ namespace Common
 			/// <summary>
 			/// Extra-hour values count only while h25 is enabled and the row holds a value.
 			/// </summary>
-			internal bool IsH25Value(u<int, int, double?, int, int, bool> e)
+			internal bool IsH25Value(ValueRow<int, int, double?, int, int, bool> e)
 			{
 				bool result;
 				if (this.h25)
@@ -117,7 +117,7 @@ namespace Common
 
 			internal bool IsGroupingAllowed(KeyValuePair<string, int> g)
 			{
-				return !this.ada.NotGetGroupings.Contains(g.Key);
+				return !this.manager.NotGetGroupings.Contains(g.Key);
 			}
 
 			/// <summary>
@@ -134,7 +134,7 @@ namespace Common
         {
             public FiderInfo fider;
 
-			public dbManager.bi owner;
+			public dbManager.TaskScope owner;
 
 			public FiderScope()
 			{
@@ -152,7 +152,7 @@ namespace Common
 			{
 			}
 	
-			internal bool MatchesFiderAndDr(u<int, int, double?, int, int, bool> e)
+			internal bool MatchesFiderAndDr(ValueRow<int, int, double?, int, int, bool> e)
 			{
 				return e.FiderId == this.fiderScope.fider.FiderId && e.Dr == this.dr;
 			}

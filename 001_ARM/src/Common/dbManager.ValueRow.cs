@@ -4,7 +4,7 @@ namespace Common
     /// One value row read by dbManager.Scopes (ReadValueRow): feeder, interval index, value, rcode,
     /// direction and the extra-hour flag. It stands where the code had an anonymous type.
     /// </summary>
-    internal sealed class u<TFiderId, TInd, TVal, TRcode, TDr, TIsH25>
+    internal sealed class ValueRow<TFiderId, TInd, TVal, TRcode, TDr, TIsH25>
     {
         public TFiderId FiderId { get; }
         public TInd Ind { get; }
@@ -13,7 +13,7 @@ namespace Common
         public TDr Dr { get; }
         public TIsH25 IsH25 { get; }
 
-        public u(TFiderId fiderId, TInd ind, TVal val, TRcode rcode, TDr dr, TIsH25 isH25)
+        public ValueRow(TFiderId fiderId, TInd ind, TVal val, TRcode rcode, TDr dr, TIsH25 isH25)
         {
             FiderId = fiderId;
             Ind = ind;
@@ -30,15 +30,15 @@ namespace Common
     partial class dbManager
     {
         /// <summary>
-        /// The state that bi's helpers read: the task, the extra-hour handling, the number of
+        /// The state that TaskScope's helpers read: the task, the extra-hour handling, the number of
         /// values a day, the dbManager they belong to, the interval and the value factor.
         /// </summary>
-        private sealed partial class bi
+        private sealed partial class TaskScope
         {
             public MailTaskRecord task;
             public bool h25;
             public int maxInd;
-            public dbManager ada;
+            public dbManager manager;
             public int integration;
             public double dataKoef;
         }
