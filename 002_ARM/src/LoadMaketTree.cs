@@ -503,9 +503,9 @@ ORDER BY {orderby}";
                     {
                         // Direction is matched case-insensitively. Text longer than one character
                         // makes char.Parse throw, and the catch below rewraps the error.
-                        if ((char)char.ToUpper(char.Parse(tr["transport_direction"].ToString())) == 'O')
+                        if (char.ToUpper(char.Parse(tr["transport_direction"].ToString())) == 'O')
                             t.Direction = TrDirs.SENDING;
-                        else if ((char)char.ToUpper(char.Parse(tr["transport_direction"].ToString())) == 'I')
+                        else if (char.ToUpper(char.Parse(tr["transport_direction"].ToString())) == 'I')
                             t.Direction = TrDirs.RECEIVING;
                         else
                             t.Direction = TrDirs.UNKNOWN;

@@ -87,8 +87,8 @@ namespace ARM
                                 // spreadsheet from reformatting them.
                                 alst.Add(dr.Cells.Cast<DataGridViewCell>().Where(c => c.Visible).Select(
                                     c => (c.Value is DateTime) ?
-                                    (((DateTime)Convert.ToDateTime(c.Value)).Day.ToString("D2") + "." + ((DateTime)Convert.ToDateTime(c.Value)).Month.ToString("D2") + "." + ((DateTime)Convert.ToDateTime(c.Value)).Year.ToString("D4")
-                                    + " " + ((DateTime)Convert.ToDateTime(c.Value)).Hour.ToString("D2") + ":" + ((DateTime)Convert.ToDateTime(c.Value)).Minute.ToString("D2"))
+                                    (Convert.ToDateTime(c.Value).Day.ToString("D2") + "." + Convert.ToDateTime(c.Value).Month.ToString("D2") + "." + Convert.ToDateTime(c.Value).Year.ToString("D4")
+                                    + " " + Convert.ToDateTime(c.Value).Hour.ToString("D2") + ":" + Convert.ToDateTime(c.Value).Minute.ToString("D2"))
                                     : c.Value).ToArray());
                             }
                     }

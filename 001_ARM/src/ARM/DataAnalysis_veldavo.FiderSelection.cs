@@ -147,7 +147,7 @@ namespace ARM
             // Returns null at the root.
             if (node.Parent != null)
             {
-                if (((ViewTreeNode)((ViewTreeNode)node.Parent)).TypeDenom == nodeTypeSelect.SelectedValue)
+                if (((ViewTreeNode)node.Parent).TypeDenom == nodeTypeSelect.SelectedValue)
                 {
                     return (ViewTreeNode)node.Parent;
                 }

@@ -200,7 +200,7 @@ namespace ARM
             
             // The count is inclusive of both ends, so one day gives 1. With the paired mode on it
             // doubles because each date has two columns.
-            datesCount = (int)(dtPotrEnd.Value.Date - dtPotrBeg.Value.Date).Days + 1;
+            datesCount = (dtPotrEnd.Value.Date - dtPotrBeg.Value.Date).Days + 1;
             if (cbUsePred.Checked) datesCount = datesCount * 2;
             RefreshDataRP();
         }

@@ -53,7 +53,7 @@ namespace Common
 			// A missing or unreadable idtask becomes 0.
 			this.TaskId = dbManager.GetInt(row["idtask"], 0);
 			this.ParamDenom = row["paramname"].ToString();
-			this.Value = (string)(row["val"]).ToString();
+			this.Value = row["val"].ToString();
 		}
 
 		/// <summary>

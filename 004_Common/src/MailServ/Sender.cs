@@ -405,11 +405,11 @@ namespace MailServ
                                     // enum numbering. Only option 2 connects to the resolved host
                                     // name instead of the configured address, which lets a
                                     // certificate issued for the canonical name match.
-                                    smtpClient.Connect(hostName, transport.EmailSMTPPort, (SecureSocketOptions)(SecureSocketOptions)transport.EmailSMTPSecureOptions);
+                                    smtpClient.Connect(hostName, transport.EmailSMTPPort, (SecureSocketOptions)transport.EmailSMTPSecureOptions);
                                  }
                                  else
                                  {
-                                    smtpClient.Connect(transport.EmailSMTPAddress, transport.EmailSMTPPort, (SecureSocketOptions)(SecureSocketOptions)transport.EmailSMTPSecureOptions);
+                                    smtpClient.Connect(transport.EmailSMTPAddress, transport.EmailSMTPPort, (SecureSocketOptions)transport.EmailSMTPSecureOptions);
                                  }
 
                                  if (!string.IsNullOrEmpty(transport.EmailSMTPPassword?.Trim()))
