@@ -2319,7 +2319,7 @@ UPDATE d_gr30 set val=null, real_val=null, real_val2=null, rcode={6} WHERE idfid
             if (isFixed)
             {
                 CopyGrToGr30(false, dm, idFider, dtStart, dtVal);
-                res = RecalcArchiveData(dm, idMeter, idFider, drMeter, dtStart, 109, 1);
+                res = RecalcArchiveData(dm, idMeter, idFider, drMeter, dtStart, (int)MainVar.Rcode.CalculatedData, 1);
                 if (res != null)
                 {
                     if (res is string)
@@ -2331,7 +2331,7 @@ UPDATE d_gr30 set val=null, real_val=null, real_val2=null, rcode={6} WHERE idfid
                             string.Join(";", ((ArrayList)res).Cast<string>().ToArray()) + MainVar.OraEnd);
                 }
 
-                res = RecalcArchiveData(dm, idMeter, idFider, drMeter, dtStart, 109, 2);
+                res = RecalcArchiveData(dm, idMeter, idFider, drMeter, dtStart, (int)MainVar.Rcode.CalculatedData, 2);
                 if (res != null)
                 {
                     if (res is string)
@@ -2362,7 +2362,7 @@ UPDATE d_gr30 set val=null, real_val=null, real_val2=null, rcode={6} WHERE idfid
             }
             else
             {
-                res = RecalcArchiveData(dm,  idMeter, idFider, drMeter, dtStart, 109, 0);
+                res = RecalcArchiveData(dm,  idMeter, idFider, drMeter, dtStart, (int)MainVar.Rcode.CalculatedData, 0);
                 if (res != null)
                 {
                     if (res is string)

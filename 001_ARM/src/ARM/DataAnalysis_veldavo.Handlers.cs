@@ -371,7 +371,7 @@ namespace ARM
                     string idapp = "";
                     if (idPort != "")
                     {
-                        idapp = $"and l.idapp={103} ";
+                        idapp = $"and l.idapp={(int)AppList.REQUESTER} ";
                     }
                     // The window runs from the tag date to the same time on the next day, with
                     // both ends inclusive. Single quotes in the serial are doubled for the LIKE

@@ -390,7 +390,7 @@ namespace ARM
                     string filterappcode = "";
                     if (portcode != "")
                     {
-                        filterappcode = $"and l.idapp={103} ";
+                        filterappcode = $"and l.idapp={(int)AppList.REQUESTER} ";
                     }
                     // The log window covers the reading day up to the same time on the next day,
                     // inclusive at both ends.
