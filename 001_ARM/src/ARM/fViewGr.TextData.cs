@@ -1221,7 +1221,7 @@ ORDER BY {9}
 
                 #endregion
 
-                int mthty = rbPokaz.Checked ? Config.Instance.PrecisionAutoread : Config.Instance.PrecisionGR;
+                int precision = rbPokaz.Checked ? Config.Instance.PrecisionAutoread : Config.Instance.PrecisionGR;
                 // tblH25 exists only if the 25th hour was loaded during this or an earlier refresh
                 // of the same DataSet.
                 if (ds.Tables["tblH25"] != null)
@@ -1265,7 +1265,7 @@ ORDER BY {9}
                             if (idnode != -1)
                             {
                                 if (gridSut.Columns.Contains(string.Format("{0}_{1}_{2}", idnode, dr, dateHour.ToString(MainVar.cDT))))
-                                    gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}", idnode, dr, dateHour.ToString(MainVar.cDT))].Value = MainVar.Compute(gridSut.GetColumns(false, "_{0}_", dr), MainVar.Operations.Plus, mthty);
+                                    gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 1].Cells[string.Format("{0}_{1}_{2}", idnode, dr, dateHour.ToString(MainVar.cDT))].Value = MainVar.Compute(gridSut.GetColumns(false, "_{0}_", dr), MainVar.Operations.Plus, precision);
                             }
                         }
                         else
@@ -1278,11 +1278,11 @@ ORDER BY {9}
                             // missing column sum counts as 0.
                             for (DateTime dayDate = dtSutBeg.Value.Date; dayDate <= dtSutEnd.Value.Date; dayDate = dayDate.AddDays(1))
                             {
-                                subSubPred = MainVar.Compute(gridSut.GetColumns(false, "_{0}_{1}_{2}", dr, dayDate.ToString(MainVar.cDT), "v"), MainVar.Operations.Plus, mthty);
+                                subSubPred = MainVar.Compute(gridSut.GetColumns(false, "_{0}_{1}_{2}", dr, dayDate.ToString(MainVar.cDT), "v"), MainVar.Operations.Plus, precision);
                                 subSubPred = subSubPred == null ? 0 : subSubPred;
                                 subPred_Pred = vsr;
                                 vsr = subPred_Pred + subSubPred;
-                                subPred_Pred = MainVar.Compute(gridSut.GetColumns(false, "_{0}_{1}_{2}", dr, dayDate.ToString(MainVar.cDT), "p"), MainVar.Operations.Plus, mthty);
+                                subPred_Pred = MainVar.Compute(gridSut.GetColumns(false, "_{0}_{1}_{2}", dr, dayDate.ToString(MainVar.cDT), "p"), MainVar.Operations.Plus, precision);
                                 subPred_Pred = subPred_Pred == null ? 0 : subPred_Pred;
                                 subSubPred = pr_vsr;
                                 pr_vsr = subSubPred + subPred_Pred;
@@ -1328,13 +1328,13 @@ ORDER BY {9}
                                     // The per-column total sums the data rows of that column,
                                     // which the first argument of GetColumns selects.
                                     gridSut.Rows[shouldShowTotal ? 0 : gridSut.Rows.Count - 2].Cells[string.Format("{0}_{1}_{2}", id.idnode, dr, das.ToString(MainVar.cDT))].Value =
-                                            MainVar.Compute(gridSut.GetColumns(true, "{0}_{1}_{2}", id.idnode, dr, das.ToString(MainVar.cDT)), MainVar.Operations.Plus, mthty);
+                                            MainVar.Compute(gridSut.GetColumns(true, "{0}_{1}_{2}", id.idnode, dr, das.ToString(MainVar.cDT)), MainVar.Operations.Plus, precision);
                                 }
                                 else
                                 {
-                                    var calcs = MainVar.Compute(gridSut.GetColumns(true, "{0}_{1}_{2}_{3}", id.idnode, dr, das.ToString(MainVar.cDT), "v"), MainVar.Operations.Plus, mthty);
+                                    var calcs = MainVar.Compute(gridSut.GetColumns(true, "{0}_{1}_{2}_{3}", id.idnode, dr, das.ToString(MainVar.cDT), "v"), MainVar.Operations.Plus, precision);
                                     gridSut.Rows[shouldShowTotal ? 0 : gridSut.Rows.Count - 2].Cells[string.Format("{0}_{1}_{2}_{3}", id.idnode, dr, das.ToString(MainVar.cDT), "v")].Value = calcs;
-                                    var calcs2 = MainVar.Compute(gridSut.GetColumns(true, "{0}_{1}_{2}_{3}", id.idnode, dr, das.ToString(MainVar.cDT), "p"), MainVar.Operations.Plus, mthty);
+                                    var calcs2 = MainVar.Compute(gridSut.GetColumns(true, "{0}_{1}_{2}_{3}", id.idnode, dr, das.ToString(MainVar.cDT), "p"), MainVar.Operations.Plus, precision);
                                     gridSut.Rows[shouldShowTotal ? 0 : gridSut.Rows.Count - 2].Cells[string.Format("{0}_{1}_{2}_{3}", id.idnode, dr, das.ToString(MainVar.cDT), "p")].Value = calcs2;
                                     if (showPred)
                                     {
@@ -1377,9 +1377,9 @@ ORDER BY {9}
                             // forecasts only the "_v" value columns count.
                             var cols = cbUsePred.Checked ? gridSut.Columns.Cast<DataGridViewColumn>().ToList().Where(c => c.Name.Contains(strFltAll) && c.Name.EndsWith("_v")).ToList() : gridSut.Columns.Cast<DataGridViewColumn>().ToList().Where(c => c.Name.Contains(strFltAll)).ToList();
 
-                            gridSut.Rows[shouldShowTotal ? 3 : gridSut.Rows.Count - 3].Cells[nameColumn].Value = MainVar.Compute(cols, MainVar.Operations.Min, mthty);
-                            gridSut.Rows[shouldShowTotal ? 4 : gridSut.Rows.Count - 2].Cells[nameColumn].Value = MainVar.Compute(cols, MainVar.Operations.Avg, mthty);
-                            gridSut.Rows[shouldShowTotal ? 5 : gridSut.Rows.Count - 1].Cells[nameColumn].Value = MainVar.Compute(cols, MainVar.Operations.Max, mthty);
+                            gridSut.Rows[shouldShowTotal ? 3 : gridSut.Rows.Count - 3].Cells[nameColumn].Value = MainVar.Compute(cols, MainVar.Operations.Min, precision);
+                            gridSut.Rows[shouldShowTotal ? 4 : gridSut.Rows.Count - 2].Cells[nameColumn].Value = MainVar.Compute(cols, MainVar.Operations.Avg, precision);
+                            gridSut.Rows[shouldShowTotal ? 5 : gridSut.Rows.Count - 1].Cells[nameColumn].Value = MainVar.Compute(cols, MainVar.Operations.Max, precision);
                         }
                     }
                     foreach (FiderNameSortNum id in dtsFider)
@@ -1397,15 +1397,15 @@ ORDER BY {9}
 
                                 // Per-column min/avg/max skip the total rows themselves, since
                                 // they are computed before being written.
-                                gridSut.Rows[shouldShowTotal ? 0 : gridSut.Rows.Count - 6].Cells[getRes].Value = MainVar.Compute(gridSut.GetColumns(true, getRes), MainVar.Operations.Min, mthty);
-                                gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 5].Cells[getRes].Value = MainVar.Compute(gridSut.GetColumns(true, getRes), MainVar.Operations.Avg, mthty);
-                                gridSut.Rows[shouldShowTotal ? 2 : gridSut.Rows.Count - 4].Cells[getRes].Value = MainVar.Compute(gridSut.GetColumns(true, getRes), MainVar.Operations.Max, mthty);
+                                gridSut.Rows[shouldShowTotal ? 0 : gridSut.Rows.Count - 6].Cells[getRes].Value = MainVar.Compute(gridSut.GetColumns(true, getRes), MainVar.Operations.Min, precision);
+                                gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 5].Cells[getRes].Value = MainVar.Compute(gridSut.GetColumns(true, getRes), MainVar.Operations.Avg, precision);
+                                gridSut.Rows[shouldShowTotal ? 2 : gridSut.Rows.Count - 4].Cells[getRes].Value = MainVar.Compute(gridSut.GetColumns(true, getRes), MainVar.Operations.Max, precision);
                                 if (cbUsePred.Checked)
                                 {
                                     string getRes1 = string.Format("{0}_{1}_{2}_{3}", id.idnode, dr, date.ToString(MainVar.cDT), "p");
-                                    gridSut.Rows[shouldShowTotal ? 0 : gridSut.Rows.Count - 6].Cells[getRes1].Value = MainVar.Compute(gridSut.GetColumns(true, getRes1), MainVar.Operations.Min, mthty);
-                                    gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 5].Cells[getRes1].Value = MainVar.Compute(gridSut.GetColumns(true, getRes1), MainVar.Operations.Avg, mthty);
-                                    gridSut.Rows[shouldShowTotal ? 2 : gridSut.Rows.Count - 4].Cells[getRes1].Value = MainVar.Compute(gridSut.GetColumns(true, getRes1), MainVar.Operations.Max, mthty);
+                                    gridSut.Rows[shouldShowTotal ? 0 : gridSut.Rows.Count - 6].Cells[getRes1].Value = MainVar.Compute(gridSut.GetColumns(true, getRes1), MainVar.Operations.Min, precision);
+                                    gridSut.Rows[shouldShowTotal ? 1 : gridSut.Rows.Count - 5].Cells[getRes1].Value = MainVar.Compute(gridSut.GetColumns(true, getRes1), MainVar.Operations.Avg, precision);
+                                    gridSut.Rows[shouldShowTotal ? 2 : gridSut.Rows.Count - 4].Cells[getRes1].Value = MainVar.Compute(gridSut.GetColumns(true, getRes1), MainVar.Operations.Max, precision);
                                 }
                             }
                         }
