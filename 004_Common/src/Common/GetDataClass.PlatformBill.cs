@@ -71,7 +71,7 @@ namespace Common
         "5Р"
       }.Contains(sTypeBill))
       {
-        sql = string.Format("select sum(vol_decl) from ibs_volumes where noderef={0} and dt_period = {1}", (object) nodeId, (object) dtVol);
+        sql = string.Format("select sum(vol_decl) from ibs_volumes where noderef={0} and dt_period = {1}", nodeId, dtVol);
         volume = dm.GetDoubleNE(sql);
         // A zero or negative declared total for the whole node means there is nothing to bill, so
         // no bill row is created or deleted.
@@ -82,7 +82,7 @@ namespace Common
       volume = 0.0;
       try
       {
-        b_num = dm.GetStringNE("select {4}fgetnumbillstr({0}, '{1}', '{2}', '{3}')", (object) nodeId, (object) typebillText, (object) typenode, (object) dtBegB, (object) MainVar.FuncPrefix);
+        b_num = dm.GetStringNE("select {4}fgetnumbillstr({0}, '{1}', '{2}', '{3}')", nodeId, typebillText, typenode, dtBegB, MainVar.FuncPrefix);
       }
       catch (Exception)
       {
@@ -104,9 +104,9 @@ namespace Common
       // Any existing bill with the same node, type and exact period is removed before the new one
       // is inserted. Re-running for the same period therefore replaces that bill rather than
       // duplicating it.
-      query = string.Format("select id from ibs_bill where noderef={0} and b_type='{1}' AND b_d1 = {2} AND b_d2 = {3}  ", (object) nodeId, (object) typebillText, (object) dtBegFormat, (object) dtEndFormat);
+      query = string.Format("select id from ibs_bill where noderef={0} and b_type='{1}' AND b_d1 = {2} AND b_d2 = {3}  ", nodeId, typebillText, dtBegFormat, dtEndFormat);
       int oldBillId = dm.GetNumberNE(query);
-      query = string.Format("delete from ibs_bill where id = {0}", (object) oldBillId);
+      query = string.Format("delete from ibs_bill where id = {0}", oldBillId);
       try
       {
         dm.ExecCommand(query);
@@ -133,7 +133,7 @@ namespace Common
       // gives 15.04 15:00.
       dateTime = dateTime.AddDays((double) numDays);
       string dayPayTimeFormat = MainVar.DateToDateTimeFormat(dateTime.AddHours(15.0));
-      query = string.Format("insert into ibs_bill (id, noderef, b_d1, b_d2, b_type, b_num, b_date, b_user, d_pay, dateedit) \r\n                                           values({6}, {0},{1},{2},'{3}', '{4}', {7}, {5}, {8}, {7} )", (object) nodeId, (object) dtBegFormat, (object) dtEndFormat, (object) typebillText, (object) (b_num ?? "").Replace("'", "''"), (object) MainVar.UserInfo.userId, (object) billId, (object) timeFormat, (object) dayPayTimeFormat);
+      query = string.Format("insert into ibs_bill (id, noderef, b_d1, b_d2, b_type, b_num, b_date, b_user, d_pay, dateedit) \r\n                                           values({6}, {0},{1},{2},'{3}', '{4}', {7}, {5}, {8}, {7} )", nodeId, dtBegFormat, dtEndFormat, typebillText, (b_num ?? "").Replace("'", "''"), MainVar.UserInfo.userId, billId, timeFormat, dayPayTimeFormat);
       try
       {
         dm.ExecCommand(query);
@@ -153,9 +153,9 @@ namespace Common
       string nowTimeFormat = MainVar.DateToDateTimeFormat(DateTime.Now);
       // The operator is the latest non-empty IBS_OPERATOR dated on or before now. If there is
       // none, the latest one of any date is used.
-      string operatorid = dm.GetStringNE("select paramval from t_nodeparam \r\nwhere idnode = {0} and paramdenom = 'IBS_OPERATOR'  and dateVal = COALESCE(  \r\n(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_OPERATOR' AND nph.idnode = {0} AND paramval <> '' AND dateval <= {1}),  \r\n (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_OPERATOR'  AND paramval <> '' AND nph.idnode = {0}))  ", (object) nodeId, (object) nowTimeFormat);
-      string opername = dm.GetStringNE("select namecomp from ibs_company where idcomp = {0} ", (object) operatorid);
-      query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OPERATORNAME',{1},'{2}')", (object) billId, (object) 0, (object) (opername ?? "").Replace("'", "''"));
+      string operatorid = dm.GetStringNE("select paramval from t_nodeparam \r\nwhere idnode = {0} and paramdenom = 'IBS_OPERATOR'  and dateVal = COALESCE(  \r\n(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_OPERATOR' AND nph.idnode = {0} AND paramval <> '' AND dateval <= {1}),  \r\n (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_OPERATOR'  AND paramval <> '' AND nph.idnode = {0}))  ", nodeId, nowTimeFormat);
+      string opername = dm.GetStringNE("select namecomp from ibs_company where idcomp = {0} ", operatorid);
+      query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OPERATORNAME',{1},'{2}')", billId, 0, (opername ?? "").Replace("'", "''"));
       try
       {
         dm.ExecCommand(query);
@@ -179,16 +179,16 @@ namespace Common
         {
           // Rewrites decimal commas to dots in the stored tariff parameter so that later numeric
           // reads parse it.
-          sql = string.Format("update t_nodeparam set paramval = replace(paramval, ',', '.') where idnode={0} and paramdenom ='IBS_TARIF_BILL'", (object) nodeId);
+          sql = string.Format("update t_nodeparam set paramval = replace(paramval, ',', '.') where idnode={0} and paramdenom ='IBS_TARIF_BILL'", nodeId);
           dm.ExecCommand(false, sql);
           // The area is the latest non-empty IBS_AREA on or before the period start, falling back
           // to the latest overall. Area "1" selects base tariff type 11; anything else selects 12.
-          string area = dm.GetStringNE("select paramval from t_nodeparam where idnode = {0} and paramdenom = 'IBS_AREA' \r\nand dateVal = COALESCE(  \r\n(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AREA' AND nph.idnode = {0} AND paramval <> '' AND dateval <= {1}),  \r\n (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AREA'  AND paramval <> '' AND nph.idnode = {0})) ", (object) nodeId, (object) dtBegFormat);
-          sql = string.Format("select val from ibs_tarif where comp_ref= 0 and class_ref= 0 and typetarif = {1} AND dt = {0} order by dt", (object) dtBegFormat, area == "1" ? (object) 11 : (object) 12);
+          string area = dm.GetStringNE("select paramval from t_nodeparam where idnode = {0} and paramdenom = 'IBS_AREA' \r\nand dateVal = COALESCE(  \r\n(SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AREA' AND nph.idnode = {0} AND paramval <> '' AND dateval <= {1}),  \r\n (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AREA'  AND paramval <> '' AND nph.idnode = {0})) ", nodeId, dtBegFormat);
+          sql = string.Format("select val from ibs_tarif where comp_ref= 0 and class_ref= 0 and typetarif = {1} AND dt = {0} order by dt", dtBegFormat, area == "1" ? 11 : 12);
           double baseTariff = dm.GetDoubleNE(sql);
           fiderId = "0";
           sumAllTotal = 0.0;
-          sql = string.Format(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", (object) nodeId, (object) dtBegFormat);
+          sql = string.Format(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", nodeId, dtBegFormat);
           foreach (DataRow row in dm.ExecQryNE(sql).Rows)
           {
             avansDates.Clear();
@@ -197,19 +197,19 @@ namespace Common
             // The feeder surcharge comes from the latest period up to the bill start that has a
             // positive tar_bill. It is added to the base tariff, so a feeder with no such row
             // bills at the base tariff alone.
-            sql = string.Format(" select tar_bill from ibs_volumes where noderef = {0} and idfiders = {1} \r\nand dt_period = (SELECT MAX(dt_period) FROM ibs_volumes  where noderef = {0} and idfiders = {1} and tar_bill > 0 and dt_period <= {2}) ", (object) nodeId, (object) fiderId, (object) dtBegFormat);
+            sql = string.Format(" select tar_bill from ibs_volumes where noderef = {0} and idfiders = {1} \r\nand dt_period = (SELECT MAX(dt_period) FROM ibs_volumes  where noderef = {0} and idfiders = {1} and tar_bill > 0 and dt_period <= {2}) ", nodeId, fiderId, dtBegFormat);
             tariff = dm.GetDoubleNE(sql);
             tariff = baseTariff + tariff;
-            sql = string.Format("select vol_decl from ibs_volumes where noderef={0} and idfiders = {1} and dt_period = {2}", (object) nodeId, (object) fiderId, (object) dtVol);
+            sql = string.Format("select vol_decl from ibs_volumes where noderef={0} and idfiders = {1} and dt_period = {2}", nodeId, fiderId, dtVol);
             volume = dm.GetDoubleNE(sql);
             if (volume < 0.0)
               volume = 0.0;
             double volDecl = volume;
-            sql = string.Format("select vol_corr_cur from ibs_volumes where noderef={0} and idfiders = {1} and dt_period = {2}", (object) nodeId, (object) fiderId, (object) dtVol);
+            sql = string.Format("select vol_corr_cur from ibs_volumes where noderef={0} and idfiders = {1} and dt_period = {2}", nodeId, fiderId, dtVol);
             double volCorrCur = dm.GetDoubleNE(sql);
             if (volCorrCur < 0.0)
               volCorrCur = 0.0;
-            sql = string.Format("select vol_corr_prev from ibs_volumes where noderef={0} and idfiders = {1} and dt_period = {2}", (object) nodeId, (object) fiderId, (object) dtVol);
+            sql = string.Format("select vol_corr_prev from ibs_volumes where noderef={0} and idfiders = {1} and dt_period = {2}", nodeId, fiderId, dtVol);
             double volCorrPrev = dm.GetDoubleNE(sql);
             if (volCorrPrev < 0.0)
               volCorrPrev = 0.0;
@@ -234,7 +234,7 @@ namespace Common
               // An advance schedule is built only when IBS_AVANSDT1 is set. It then always fills
               // exactly five slots, empty ones included, which is what the Count >= 5 check
               // further down relies on.
-              if (dm.GetStringNE("select paramval from t_nodeparam where idnode={0} and paramdenom ='IBS_AVANSDT1' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AVANSDT1' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId) != "")
+              if (dm.GetStringNE("select paramval from t_nodeparam where idnode={0} and paramdenom ='IBS_AVANSDT1' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_AVANSDT1' AND nph.idnode = {0}) OR dateVal is null) ", nodeId) != "")
               {
                 double avansVolume = 0.0;
                 string avansDate = "";
@@ -246,7 +246,7 @@ namespace Common
                 {
                   avansVolume = 0.0;
                   string avansDateParam = "IBS_AVANSDT" + index.ToString();
-                  sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId, (object) avansDateParam, (object) dtVol);
+                  sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", nodeId, avansDateParam, dtVol);
                   dayValue = dm.GetStringNE(sql);
                   // IBS_AVANSDTn reads as "day", "day-months" or "day+months". For example, "10-1"
                   // in March gives 10.3 of the same year.
@@ -294,7 +294,7 @@ namespace Common
                     avansDate = day + "." + month + "." + year;
                     avansDates.Add(avansDate);
                     paramName = "IBS_AVANS" + index.ToString();
-                    sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId, (object) paramName, (object) dtVol);
+                    sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", nodeId, paramName, dtVol);
                     percent = dm.GetNumberNE(sql);
                     // Each advance slot is a percent of the declared volume. For example, 1000 at
                     // 30 gives 300. The line volume itself stays the full declared volume for type
@@ -317,7 +317,7 @@ namespace Common
               // Types "1".."5" bill only their own share of the declared volume, read from
               // IBS_AVANS1..5. For example, 1000 at 40 gives 400.
               paramName = "IBS_AVANS" + typebill.ToString();
-              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId, (object) paramName, (object) dtVol);
+              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", nodeId, paramName, dtVol);
               percent = dm.GetNumberNE(sql);
               volume = volume * (double) percent / 100.0;
             }
@@ -347,7 +347,7 @@ namespace Common
                 avansNds = (double) Math.Round((decimal) avansNds, 2, MidpointRounding.AwayFromZero);
                 double avansAll = avansSum + avansNds;
                 string parName = "DATEDT" + index.ToString();
-                query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},'{2}',{4})", (object) billId, (object) 0, (object) avansDates[index - 1].ToString(), (object) parName, (object) fiderId);
+                query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},'{2}',{4})", billId, 0, avansDates[index - 1].ToString(), parName, fiderId);
                 try
                 {
                   dm.ExecCommand(query);
@@ -357,7 +357,7 @@ namespace Common
                 }
                 parName = "VALDT" + index.ToString();
                 // The advance volume is written unrounded, unlike the VAL row.
-                query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", (object) billId, (object) 0, (object) avansVolumes[index - 1].ToString(), (object) parName, (object) fiderId);
+                query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", billId, 0, avansVolumes[index - 1].ToString(), parName, fiderId);
                 try
                 {
                   dm.ExecCommand(query);
@@ -366,7 +366,7 @@ namespace Common
                 {
                 }
                 parName = "SUMDT" + index.ToString();
-                query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", (object) billId, (object) 0, (object) avansAll.ToString(), (object) parName, (object) fiderId);
+                query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", billId, 0, avansAll.ToString(), parName, fiderId);
                 try
                 {
                   dm.ExecCommand(query);
@@ -375,7 +375,7 @@ namespace Common
                 {
                 }
                 parName = "SUMNDSDT" + index.ToString();
-                query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", (object) billId, (object) 0, (object) avansNds.ToString(), (object) parName, (object) fiderId);
+                query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", billId, 0, avansNds.ToString(), parName, fiderId);
                 try
                 {
                   dm.ExecCommand(query);
@@ -385,7 +385,7 @@ namespace Common
                 }
               }
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'VAL',{1},{2},{3})", (object) billId, (object) 0, (object) volume.ToString(), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'VAL',{1},{2},{3})", billId, 0, volume.ToString(), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -393,7 +393,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'COST',{1},{2},{3})", (object) billId, (object) 0, (object) tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'COST',{1},{2},{3})", billId, 0, tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -401,7 +401,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',0,{1},{2})", (object) billId, (object) sumTotal.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',0,{1},{2})", billId, sumTotal.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -409,7 +409,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMNDS',0,{1},{2})", (object) billId, (object) sumNds.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMNDS',0,{1},{2})", billId, sumNds.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -417,7 +417,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMALL',0,{1},{2})", (object) billId, (object) sumAll.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMALL',0,{1},{2})", billId, sumAll.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -439,7 +439,7 @@ namespace Common
           // / 1.2 = 200.
           allPayNds = allPay * ndsRate / (1.0 + ndsRate);
           allPayNds = (double) Math.Round((decimal) allPayNds, 2, MidpointRounding.AwayFromZero);
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", (object) billId, (object) 0, (object) overpayment.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", billId, 0, overpayment.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -447,7 +447,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", (object) billId, (object) 0, (object) payCur.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", billId, 0, payCur.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -455,7 +455,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", (object) billId, (object) 0, (object) balCur.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", billId, 0, balCur.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -463,7 +463,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", (object) billId, (object) 0, (object) allPay.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", billId, 0, allPay.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -471,7 +471,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", (object) billId, (object) 0, (object) allPayNds.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", billId, 0, allPayNds.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -489,17 +489,17 @@ namespace Common
         {
           // The first character of the type ("1".."5") selects the IBS_RASPRED1..5 share percent.
           paramName = "IBS_RASPRED" + typebill[0].ToString();
-          sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND\r\n    (dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", (object) nodeId, (object) paramName, (object) dtVol);
+          sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND\r\n    (dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}) OR dateVal is null) ", nodeId, paramName, dtVol);
           int share = dm.GetNumberNE(sql);
           // A negative share from the first lookup triggers a second lookup, this time limited to
           // values dated up to the day after the period end.
           if (share < 0)
           {
-            sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n    (dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2}), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", (object) nodeId, (object) paramName, (object) dtPlusOneEndTimeFormat);
+            sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n    (dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2}), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", nodeId, paramName, dtPlusOneEndTimeFormat);
             share = dm.GetNumberNE(sql);
           }
           fiderId = "0";
-          sql = string.Format(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", (object) nodeId, (object) dtBegFormat);
+          sql = string.Format(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", nodeId, dtBegFormat);
           foreach (DataRow row in dm.ExecQryNE(sql).Rows)
           {
             fiderId = row["idfiders"].ToString();
@@ -510,14 +510,14 @@ namespace Common
               volume = 0.0;
               paramName = "IBS_OPERATOR";
               nowTimeFormat = MainVar.DateToDateTimeFormat(DateTime.Now);
-              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as float) > 0), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", (object) nodeId, (object) paramName, (object) nowTimeFormat);
+              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as float) > 0), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", nodeId, paramName, nowTimeFormat);
               string companyId = dm.GetStringNE(sql);
-              sql = string.Format("select val from ibs_tarif where comp_ref={0} and class_ref={1} and dt = {2}", (object) companyId, (object) classRef, (object) dtVol);
+              sql = string.Format("select val from ibs_tarif where comp_ref={0} and class_ref={1} and dt = {2}", companyId, classRef, dtVol);
               tariff = dm.GetDoubleNE(sql);
               // The company tariff is stored per thousand units. For example, 1500 becomes 1.5 per
               // unit.
               tariff /= 1000.0;
-              sql = string.Format("select vol_decl from ibs_volumes where noderef={0} and dt_period = {1} and idfiders = {2} ", (object) nodeId, (object) dtVol, (object) fiderId);
+              sql = string.Format("select vol_decl from ibs_volumes where noderef={0} and dt_period = {1} and idfiders = {2} ", nodeId, dtVol, fiderId);
               volume = dm.GetDoubleNE(sql);
               // The declared volume is scaled by the share percent. For example, 800 at 25 gives
               // 200.
@@ -532,7 +532,7 @@ namespace Common
               sumNds = ndsRate * sumTotal;
               sumNds = (double) Math.Round((decimal) sumNds, 2, MidpointRounding.AwayFromZero);
               sumAll = sumTotal + sumNds;
-              query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'VAL',{1},{2},{3})", (object) billId, (object) classRef, (object) volume.ToString(), (object) fiderId);
+              query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'VAL',{1},{2},{3})", billId, classRef, volume.ToString(), fiderId);
               try
               {
                 dm.ExecCommand(query);
@@ -540,7 +540,7 @@ namespace Common
               catch (Exception)
               {
               }
-              query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'COST',{1},{2},{3})", (object) billId, (object) classRef, (object) tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), (object) fiderId);
+              query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'COST',{1},{2},{3})", billId, classRef, tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), fiderId);
               try
               {
                 dm.ExecCommand(query);
@@ -548,7 +548,7 @@ namespace Common
               catch (Exception)
               {
               }
-              query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',{1},{2},{3})", (object) billId, (object) classRef, (object) lineSum.ToString("F2"), (object) fiderId);
+              query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',{1},{2},{3})", billId, classRef, lineSum.ToString("F2"), fiderId);
               try
               {
                 dm.ExecCommand(query);
@@ -557,7 +557,7 @@ namespace Common
               {
               }
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',0,{1},{2})", (object) billId, (object) sumTotal.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',0,{1},{2})", billId, sumTotal.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -565,7 +565,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMNDS',0,{1},{2})", (object) billId, (object) sumNds.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMNDS',0,{1},{2})", billId, sumNds.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -573,7 +573,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMALL',0,{1},{2})", (object) billId, (object) sumAll.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMALL',0,{1},{2})", billId, sumAll.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -582,7 +582,7 @@ namespace Common
             {
             }
           }
-          sql = string.Format("select val from ibs_bill_sub where par = 'BALCUR' and id = (\r\n  select id from ibs_bill where noderef = {0} and b_date = (select max(b_date) from ibs_bill where noderef = {0} and id <> {1} \r\nand b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') and id <> {1} order by id desc limit 1 )", (object) nodeId, (object) billId);
+          sql = string.Format("select val from ibs_bill_sub where par = 'BALCUR' and id = (\r\n  select id from ibs_bill where noderef = {0} and b_date = (select max(b_date) from ibs_bill where noderef = {0} and id <> {1} \r\nand b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') ) and b_type in ('1Р','2Р','3Р','4Р','5Р','1РП') and id <> {1} order by id desc limit 1 )", nodeId, billId);
           balCur = dm.GetDoubleNE(sql);
           balCur = (double) Math.Round((decimal) balCur, 2, MidpointRounding.AwayFromZero);
           payCur = 0.0;
@@ -594,7 +594,7 @@ namespace Common
           allPay = balCur > 0.0 ? 0.0 : balCur * -1.0;
           allPayNds = allPay * ndsRate / (1.0 + ndsRate);
           allPayNds = (double) Math.Round((decimal) allPayNds, 2, MidpointRounding.AwayFromZero);
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", (object) billId, (object) 0, (object) overpayment.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", billId, 0, overpayment.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -602,7 +602,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", (object) billId, (object) 0, (object) payCur.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", billId, 0, payCur.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -610,7 +610,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", (object) billId, (object) 0, (object) balCur.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", billId, 0, balCur.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -618,7 +618,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", (object) billId, (object) 0, (object) allPay.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", billId, 0, allPay.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -626,7 +626,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", (object) billId, (object) 0, (object) allPayNds.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", billId, 0, allPayNds.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -639,7 +639,7 @@ namespace Common
         case "1РП":
         {
           fiderId = "0";
-          sql = string.Format(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", (object) nodeId, (object) dtBegFormat);
+          sql = string.Format(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", nodeId, dtBegFormat);
           foreach (DataRow row in dm.ExecQryNE(sql).Rows)
           {
             fiderId = row["idfiders"].ToString();
@@ -648,9 +648,9 @@ namespace Common
               volume = 0.0;
               paramName = "IBS_OPERATOR";
               nowTimeFormat = MainVar.DateToDateTimeFormat(DateTime.Now);
-              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", (object) nodeId, (object) paramName, (object) nowTimeFormat);
+              sql = string.Format("select paramval from t_nodeparam where idnode={0} and paramdenom ='{1}' AND \r\n(dateVal = COALESCE((SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0} AND dateval <= {2} AND cast(paramval as int) > 0), \r\n                    (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = '{1}' AND nph.idnode = {0}))\r\n                    OR dateVal is null) ", nodeId, paramName, nowTimeFormat);
               string companyId = dm.GetStringNE(sql);
-              sql = string.Format("select val from ibs_tarif where comp_ref={0} and class_ref={1} and dt = {2}", (object) companyId, (object) classRef, (object) dtVol);
+              sql = string.Format("select val from ibs_tarif where comp_ref={0} and class_ref={1} and dt = {2}", companyId, classRef, dtVol);
               tariff = dm.GetDoubleNE(sql);
               tariff /= 1000.0;
               List<string> nodeList = new List<string>();
@@ -658,7 +658,7 @@ namespace Common
               // Reloads actual volumes for this node before vol_fact is read. This happens once
               // per class and feeder.
               loadVolumeP(dm, nodeList, dtBegB);
-              sql = string.Format("select vol_fact from ibs_volumes where noderef={0} and dt_period = {1} and idfiders = {2}", (object) nodeId, (object) dtVol, (object) fiderId);
+              sql = string.Format("select vol_fact from ibs_volumes where noderef={0} and dt_period = {1} and idfiders = {2}", nodeId, dtVol, fiderId);
               volume = dm.GetDoubleNE(sql);
               // The actual volume is not rounded to whole units here, unlike in the
               // declared-volume branches.
@@ -675,7 +675,7 @@ namespace Common
               sumNds *= sumTotal;
               sumNds = (double) Math.Round((decimal) sumNds, 2, MidpointRounding.AwayFromZero);
               sumAll = sumTotal + sumNds;
-              query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'VAL',{1},{2},{3})", (object) billId, (object) classRef, (object) volume.ToString(), (object) fiderId);
+              query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'VAL',{1},{2},{3})", billId, classRef, volume.ToString(), fiderId);
               try
               {
                 dm.ExecCommand(query);
@@ -683,7 +683,7 @@ namespace Common
               catch (Exception)
               {
               }
-              query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'COST',{1},{2},{3})", (object) billId, (object) classRef, (object) tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), (object) fiderId);
+              query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'COST',{1},{2},{3})", billId, classRef, tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), fiderId);
               try
               {
                 dm.ExecCommand(query);
@@ -691,7 +691,7 @@ namespace Common
               catch (Exception)
               {
               }
-              query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',{1},{2},{3})", (object) billId, (object) classRef, (object) lineSum.ToString("F2"), (object) fiderId);
+              query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',{1},{2},{3})", billId, classRef, lineSum.ToString("F2"), fiderId);
               try
               {
                 dm.ExecCommand(query);
@@ -700,7 +700,7 @@ namespace Common
               {
               }
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',0,{1},{2})", (object) billId, (object) sumTotal.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',0,{1},{2})", billId, sumTotal.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -708,7 +708,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMNDS',0,{1},{2})", (object) billId, (object) sumNds.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMNDS',0,{1},{2})", billId, sumNds.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -716,7 +716,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMALL',0,{1},{2})", (object) billId, (object) sumAll.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMALL',0,{1},{2})", billId, sumAll.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -729,7 +729,7 @@ namespace Common
           string prevMonthBegFormat = MainVar.DateToDateFormat(dtBegB.AddMonths(-1));
           string format = "dd.MM.yyyy";
           CultureInfo invariantCulture = CultureInfo.InvariantCulture;
-          string contractBeginText = dm.GetStringNE("select paramval from t_nodeparam where idnode = {0} and paramdenom = 'IBS_DBEG_DOG'    \r\nand dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DBEG_DOG' AND nph.idnode = {0})", (object) nodeId);
+          string contractBeginText = dm.GetStringNE("select paramval from t_nodeparam where idnode = {0} and paramdenom = 'IBS_DBEG_DOG'    \r\nand dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DBEG_DOG' AND nph.idnode = {0})", nodeId);
           // IBS_DBEG_DOG must be dd.MM.yyyy. Empty or "0" falls back to the period start; any
           // other format makes ParseExact throw.
           DateTime contractBegin = contractBeginText == "" || contractBeginText == "0" ? dtBegB : DateTime.ParseExact(contractBeginText, format, (IFormatProvider) invariantCulture);
@@ -749,7 +749,7 @@ namespace Common
           string monthList = "'" + monthIndex + "-1Р', '" + monthIndex + "-2Р', '" + monthIndex + "-3Р', '" + monthIndex + "-4Р', '" + monthIndex + "-5Р'";
           // Payments are counted up to now once the day after the period end has passed, otherwise
           // up to that day.
-          query = string.Format(" select sum(suma) sp  from ibs_pay \r\nwhere noderef= {0} and dt>={1}  and dt <={2} and substring(month_index from (position('/' in month_index)+1 ))  in ({3})  ", (object) nodeId, (object) prevMonthBegFormat, DateTime.Now > dtEndB.AddDays(1.0) ? (object) nowTimeFormat : (object) dtPlusOneEndFormat, (object) monthList);
+          query = string.Format(" select sum(suma) sp  from ibs_pay \r\nwhere noderef= {0} and dt>={1}  and dt <={2} and substring(month_index from (position('/' in month_index)+1 ))  in ({3})  ", nodeId, prevMonthBegFormat, DateTime.Now > dtEndB.AddDays(1.0) ? nowTimeFormat : dtPlusOneEndFormat, monthList);
           payCur = dm.GetDoubleNE(query);
           payCur = (double) Math.Round((decimal) payCur, 2, MidpointRounding.AwayFromZero);
           overpayment = (double) Math.Round((decimal) overpayment, 2, MidpointRounding.AwayFromZero);
@@ -760,7 +760,7 @@ namespace Common
           allPay = balCur >= 0.0 ? 0.0 : balCur * -1.0;
           allPayNds = allPay * ndsRate / (1.0 + ndsRate);
           allPayNds = (double) Math.Round((decimal) allPayNds, 2, MidpointRounding.AwayFromZero);
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", (object) billId, (object) 0, (object) payCur.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", billId, 0, payCur.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -768,7 +768,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", (object) billId, (object) 0, (object) balCur.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", billId, 0, balCur.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -776,7 +776,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", (object) billId, (object) 0, (object) allPay.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", billId, 0, allPay.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -784,7 +784,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", (object) billId, (object) 0, (object) allPayNds.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", billId, 0, allPayNds.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -792,7 +792,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", (object) billId, (object) 0, (object) overpayment.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", billId, 0, overpayment.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -808,19 +808,19 @@ namespace Common
           stringList1.Add(nodeId.ToString());
           // Actual volumes are reloaded once before the feeder loop.
           loadVolumeP(dm, stringList1, dtBegB);
-          sql = string.Format("update t_nodeparam set paramval = replace(paramval, ',', '.') where idnode={0} and paramdenom ='IBS_TARIF_BILL'", (object) nodeId);
+          sql = string.Format("update t_nodeparam set paramval = replace(paramval, ',', '.') where idnode={0} and paramdenom ='IBS_TARIF_BILL'", nodeId);
           dm.ExecCommand(false, sql);
           fiderId = "0";
           sumAllTotal = 0.0;
-          sql = string.Format(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", (object) nodeId, (object) dtBegFormat);
+          sql = string.Format(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", nodeId, dtBegFormat);
           foreach (DataRow row in dm.ExecQryNE(sql).Rows)
           {
             fiderId = row["idfiders"].ToString();
-            sql = string.Format("select sum(vol_fact) from ibs_volumes where noderef={0} and dt_period = {1} and idfiders = {2}", (object) nodeId, (object) dtVol, (object) fiderId);
+            sql = string.Format("select sum(vol_fact) from ibs_volumes where noderef={0} and dt_period = {1} and idfiders = {2}", nodeId, dtVol, fiderId);
             volume = dm.GetDoubleNE(sql);
             if (volume < 0.0)
               volume = 0.0;
-            sql = string.Format(" select tar_bill from ibs_volumes where noderef = {0} and idfiders = {1} \r\nand dt_period = (SELECT MAX(dt_period) FROM ibs_volumes  where noderef = {0} and idfiders = {1} and tar_bill > 0 and dt_period <= {2}) ", (object) nodeId, (object) fiderId, (object) dtBegFormat);
+            sql = string.Format(" select tar_bill from ibs_volumes where noderef = {0} and idfiders = {1} \r\nand dt_period = (SELECT MAX(dt_period) FROM ibs_volumes  where noderef = {0} and idfiders = {1} and tar_bill > 0 and dt_period <= {2}) ", nodeId, fiderId, dtBegFormat);
             // Here the tariff is tar_bill alone, with no base tariff, no division by 1000 and no
             // tariff or volume rounding before multiplying.
             tariff = dm.GetDoubleNE(sql);
@@ -830,7 +830,7 @@ namespace Common
             sumNds = ndsRate * sumTotal;
             sumNds = (double) Math.Round((decimal) sumNds, 2, MidpointRounding.AwayFromZero);
             sumAll = sumTotal + sumNds;
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'VAL',{1},{2},{3})", (object) billId, (object) 0, (object) volume.ToString(), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'VAL',{1},{2},{3})", billId, 0, volume.ToString(), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -838,7 +838,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'COST',{1},{2},{3})", (object) billId, (object) 0, (object) tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'COST',{1},{2},{3})", billId, 0, tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -846,7 +846,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',0,{1},{2})", (object) billId, (object) sumTotal.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',0,{1},{2})", billId, sumTotal.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -854,7 +854,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMNDS',0,{1},{2})", (object) billId, (object) sumNds.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMNDS',0,{1},{2})", billId, sumNds.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -862,7 +862,7 @@ namespace Common
             catch (Exception)
             {
             }
-            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMALL',0,{1},{2})", (object) billId, (object) sumAll.ToString("F2"), (object) fiderId);
+            query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMALL',0,{1},{2})", billId, sumAll.ToString("F2"), fiderId);
             try
             {
               dm.ExecCommand(query);
@@ -874,7 +874,7 @@ namespace Common
           }
           string format1 = "dd.MM.yyyy";
           CultureInfo invariantCulture2 = CultureInfo.InvariantCulture;
-          string contractBeginText = dm.GetStringNE("select paramval from t_nodeparam where idnode = {0} and paramdenom = 'IBS_DBEG_DOG'    \r\nand dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DBEG_DOG' AND nph.idnode = {0})", (object) nodeId);
+          string contractBeginText = dm.GetStringNE("select paramval from t_nodeparam where idnode = {0} and paramdenom = 'IBS_DBEG_DOG'    \r\nand dateVal = (SELECT MAX(dateval) FROM t_nodeparam nph WHERE nph.paramdenom = 'IBS_DBEG_DOG' AND nph.idnode = {0})", nodeId);
           DateTime contractBegin = contractBeginText == "" || contractBeginText == "0" ? dtBegB : DateTime.ParseExact(contractBeginText, format1, (IFormatProvider) invariantCulture2);
           DateTime periodEnd = dtBegB.AddDays(-1.0);
           if (periodEnd <= contractBegin)
@@ -889,7 +889,7 @@ namespace Common
           // count toward "1П".
           string monthList = "'" + monthIndex + "-1', '" + monthIndex + "-2', '" + monthIndex + "-3', '" + monthIndex + "-4', '" + monthIndex + "-5', '" + monthIndex + "-0', '" + monthIndex + "-1К', '" + monthIndex + "-2К', '" + monthIndex + "-3К', '" + monthIndex + "-4К', '" + monthIndex + "-5К'";
           string fromDateFormat1 = MainVar.DateToDateFormat(dtBegB.AddMonths(-1));
-          query = string.Format(" select sum(suma) sp  from ibs_pay \r\nwhere noderef= {0} and dt>={1}  and dt <={2} and substring(month_index from (position('/' in month_index)+1 ))  in ({3})  ", (object) nodeId, (object) fromDateFormat1, DateTime.Now > dtEndB.AddDays(1.0) ? (object) nowTimeFormat : (object) dtPlusOneEndFormat, (object) monthList);
+          query = string.Format(" select sum(suma) sp  from ibs_pay \r\nwhere noderef= {0} and dt>={1}  and dt <={2} and substring(month_index from (position('/' in month_index)+1 ))  in ({3})  ", nodeId, fromDateFormat1, DateTime.Now > dtEndB.AddDays(1.0) ? nowTimeFormat : dtPlusOneEndFormat, monthList);
           payCur = dm.GetDoubleNE(query);
           payCur = (double) Math.Round((decimal) payCur, 2, MidpointRounding.AwayFromZero);
           overpayment = (double) Math.Round((decimal) overpayment, 2, MidpointRounding.AwayFromZero);
@@ -901,7 +901,7 @@ namespace Common
           allPay = (double) Math.Round((decimal) allPay, 2, MidpointRounding.AwayFromZero);
           allPayNds = allPay * ndsRate / (1.0 + ndsRate);
           allPayNds = (double) Math.Round((decimal) allPayNds, 2, MidpointRounding.AwayFromZero);
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", (object) billId, (object) 0, (object) payCur.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", billId, 0, payCur.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -909,7 +909,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", (object) billId, (object) 0, (object) balCur.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", billId, 0, balCur.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -917,7 +917,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", (object) billId, (object) 0, (object) allPay.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", billId, 0, allPay.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -925,7 +925,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", (object) billId, (object) 0, (object) allPayNds.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", billId, 0, allPayNds.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -933,7 +933,7 @@ namespace Common
           catch (Exception)
           {
           }
-          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", (object) billId, (object) 0, (object) overpayment.ToString("F2"));
+          query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", billId, 0, overpayment.ToString("F2"));
           try
           {
             dm.ExecCommand(query);
@@ -962,14 +962,14 @@ namespace Common
       foreach (string nodeRef in nodeRefs)
       {
         int nodeId = Convert.ToInt32(nodeRef);
-        foreach (DataRow row in dm.ExecQryNE(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", (object) nodeId, (object) monthBegFormat).Rows)
+        foreach (DataRow row in dm.ExecQryNE(" select distinct idfiders  from ibs_platform  where  (d2 is null or d2 > {1}) and noderef ={0} ", nodeId, monthBegFormat).Rows)
         {
           int fiderId = Convert.ToInt32(row["idfiders"]);
           string volume = FiderMonthVolume(dm, nodeId, fiderId.ToString(), monthBeg).ToString(CultureInfo.InvariantCulture);
-          if (dm.GetNumberNE("select count (*) from ibs_volumes  where noderef={0} and idfiders = {1} AND dt_period = {2} ", (object) nodeId, (object) fiderId, (object) monthBegFormat) < 1)
-            dm.ExecCommandNE("insert into ibs_volumes (noderef, idfiders, dt_period, vol_decl, vol_corr_prev, vol_corr_cur, vol_fact, edit_user, dateedit, id_zn) values({0},{1},{2},0,0,0,{3},{4},{5}, 1001) ", (object) nodeId, (object) fiderId, (object) monthBegFormat, (object) volume, (object) MainVar.UserInfo.userId, (object) nowFormat);
+          if (dm.GetNumberNE("select count (*) from ibs_volumes  where noderef={0} and idfiders = {1} AND dt_period = {2} ", nodeId, fiderId, monthBegFormat) < 1)
+            dm.ExecCommandNE("insert into ibs_volumes (noderef, idfiders, dt_period, vol_decl, vol_corr_prev, vol_corr_cur, vol_fact, edit_user, dateedit, id_zn) values({0},{1},{2},0,0,0,{3},{4},{5}, 1001) ", nodeId, fiderId, monthBegFormat, volume, MainVar.UserInfo.userId, nowFormat);
           else
-            dm.ExecCommandNE("update ibs_volumes set vol_fact = {3}, edit_user = {4}, dateedit = {5} where noderef = {0} and idfiders = {1} and dt_period = {2} ", (object) nodeId, (object) fiderId, (object) monthBegFormat, (object) volume, (object) MainVar.UserInfo.userId, (object) nowFormat);
+            dm.ExecCommandNE("update ibs_volumes set vol_fact = {3}, edit_user = {4}, dateedit = {5} where noderef = {0} and idfiders = {1} and dt_period = {2} ", nodeId, fiderId, monthBegFormat, volume, MainVar.UserInfo.userId, nowFormat);
         }
       }
     }
