@@ -1,7 +1,7 @@
 namespace ARM
 {
     /// <summary>
-    /// Mode of the feeder, meter and mail-task editors (ARM's copy is in 001 Constants.cs).
+    /// Mode of the feeder, meter and mail-task editors (ARM's copy is in ARM/src/ARM/Constants.cs).
     /// </summary>
     public enum addMode
     {

@@ -8,7 +8,7 @@ namespace Common
 {
     /// <summary>
     /// Value helpers that the viewer's dbManager pieces call; the same ones as in the mail
-    /// server's dbManager (004_Common/src/Common/dbManager.TaskFiders.cs).
+    /// server's dbManager (MailServer/src/Common/dbManager.TaskFiders.cs).
     /// </summary>
     partial class dbManager
     {
