@@ -71,7 +71,7 @@ namespace Common
 				}
 				else
 				{
-					val = new double?(Convert.ToDouble(r["val"]));
+					val = Convert.ToDouble(r["val"]);
 				}
 				// The h25 flag is true only when extra-hour handling is on for this owner and the
 				// row's h25 column equals 1; otherwise the column is ignored.
@@ -84,17 +84,14 @@ namespace Common
 			/// </summary>
 			internal bool IsRegularValue(ValueRow<int, int, double?, int, int, bool> e)
 			{
-				bool result;
 				if (!e.IsH25)
 				{
 					if (e.Ind > 0 && e.Ind <= this.maxInd)
 					{
-						result = e.Val.HasValue;
-						return result;
+						return e.Val.HasValue;
 					}
 				}
-				result = false;
-				return result;
+				return false;
 			}
 
 			/// <summary>
@@ -102,14 +99,11 @@ namespace Common
 			/// </summary>
 			internal bool IsH25Value(ValueRow<int, int, double?, int, int, bool> e)
 			{
-				bool result;
 				if (this.h25)
 				{
-					result = e.IsH25;
-					if (result)
+					if (e.IsH25)
 					{
-						result = e.Val.HasValue;
-						return result;
+						return e.Val.HasValue;
 					}
 				}
 				return false;
