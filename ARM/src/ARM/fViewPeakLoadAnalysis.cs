@@ -357,9 +357,9 @@ namespace ARM
             {
                 return list;
             }
-            foreach (object obj2 in this.trvFiders.SelNodes.Values)
+            foreach (object selNode in this.trvFiders.SelNodes.Values)
             {
-                list.AddRange(this.GetObjects((ViewTreeNode) ((MWTreeNodeWrapper) obj2).Node));
+                list.AddRange(this.GetObjects((ViewTreeNode) ((MWTreeNodeWrapper) selNode).Node));
             }
             return list;
         }
@@ -402,7 +402,7 @@ namespace ARM
         /// </summary>
         private void RefreshGrid()
         {
-            int num;
+            int addedIndex;
             this.grdPeakLoad.Rows.Clear();
             // Columns 0–6 are the fixed designer columns. Everything after them is a date column
             // from the last refresh, so those are removed before rebuilding.
@@ -427,30 +427,30 @@ namespace ARM
                     // 2 objects over 3 days with 4 zones gives 2 × 3 × 4 × 4 = 96. The bar
                     // advances once per day on each zone-and-direction row.
                     this.prbProgress.Maximum = ((selectedObjects.Count * ((this.dtpEnd.Value.Date - this.dtpStart.Value.Date).Days + 1)) * table.Rows.Count) * 4;
-                    string str2 = MainVar.DateToDateFormat(this.dtpStart.Value.Date);
+                    string startDateSql = MainVar.DateToDateFormat(this.dtpStart.Value.Date);
                     // The upper bound is the day after the end date, used with a strict "<", so
                     // the whole end day is included.
-                    DateTime time2 = this.dtpEnd.Value.Date.AddDays(1.0);
-                    string str3 = MainVar.DateToDateFormat(time2);
-                    for (DateTime time3 = this.dtpStart.Value.Date; time3 <= this.dtpEnd.Value.Date; time3 = time3.AddDays(1.0))
+                    DateTime dayAfterEnd = this.dtpEnd.Value.Date.AddDays(1.0);
+                    string endDateSql = MainVar.DateToDateFormat(dayAfterEnd);
+                    for (DateTime columnDay = this.dtpStart.Value.Date; columnDay <= this.dtpEnd.Value.Date; columnDay = columnDay.AddDays(1.0))
                     {
                         // A date column is named "col" + ddMMyyyy. The cell lookups below build
                         // the same name, so both formats must change together.
-                        num = this.grdPeakLoad.Columns.Add(string.Format("col{0}", time3.ToString("ddMMyyyy")), time3.ToString("dd.MM.yyyy"));
-                        this.grdPeakLoad.Columns[num].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                        this.grdPeakLoad.Columns[num].Width = 0x4b;
+                        addedIndex = this.grdPeakLoad.Columns.Add(string.Format("col{0}", columnDay.ToString("ddMMyyyy")), columnDay.ToString("dd.MM.yyyy"));
+                        this.grdPeakLoad.Columns[addedIndex].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+                        this.grdPeakLoad.Columns[addedIndex].Width = 0x4b;
                     }
                     foreach (ViewTreeNode node in selectedObjects)
                     {
-                        string str4 = "";
+                        string serialSuffix = "";
                         if (node.TypeDenom == "FIDER")
                         {
                             // For a FIDER node, the meter serial that is valid on the start date
                             // is looked up. If one is found, it is appended to the object name in
                             // parentheses.
-                            string str5 = string.Concat(new object[] { "\r\nSELECT ts.serial\r\nFROM t_fiders tf, t_schet ts\r\nWHERE tf.idfiders = ", this.nodeFiders[node], " AND ts.idschet = ", MainVar.FuncPrefix, "fgetidschet(tf.idfiders, ", MainVar.DateToDateFormat(this.dtpStart.Value.Date), ")" });
-                            str4 = MainVar.localDM.GetStringNE(str5, new object[0]);
-                            str4 = (str4 != "") ? (" (" + str4 + ")") : "";
+                            string serialQuery = string.Concat(new object[] { "\r\nSELECT ts.serial\r\nFROM t_fiders tf, t_schet ts\r\nWHERE tf.idfiders = ", this.nodeFiders[node], " AND ts.idschet = ", MainVar.FuncPrefix, "fgetidschet(tf.idfiders, ", MainVar.DateToDateFormat(this.dtpStart.Value.Date), ")" });
+                            serialSuffix = MainVar.localDM.GetStringNE(serialQuery, new object[0]);
+                            serialSuffix = (serialSuffix != "") ? (" (" + serialSuffix + ")") : "";
                         }
                         // Per half-hour group, cnt_koef is 1 / count(*), so duplicate rows for the
                         // same feeder, time, direction and slot are averaged rather than added.
@@ -459,7 +459,7 @@ namespace ARM
                         // month extraction are written out for each of the three database types
                         // that cDB_TYPE selects.
                         q = string.Concat(new object[] { 
-                            "\r\nSELECT ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), " as dt, g.ind, g.dr, z.idzone, ", (MainVar.cDB_TYPE == "MS") ? "sum(cast(str(g.real_val * cnt_koef * 2, 15, 5) as float))" : "sum(cast(round(g.real_val * cnt_koef * 2, 5) as float))", " as real_val\r\nFROM\r\n(\r\n\tSELECT 1.0 as koef, sum(real_val) as real_val, tg.idfiders, min(dt) as dt, max(ind - 1) + 1 as ind, dr, 1 / count(*) as cnt_koef\r\n\tFROM d_gr30 tg, t_fiders tf\r\n\tWHERE tg.idfiders = tf.idfiders AND dt >= ", str2, " AND dt < ", str3, " AND tg.idfiders IN (", this.nodeFiders[node], ") \r\n    AND dr IN (SELECT val FROM t_fidersparam WHERE idfiders IN (", this.nodeFiders[node], ")", " AND paramname in ('CALC_DR_IN', 'CALC_DR_OUT'))\r\n\tGROUP BY tg.idfiders, dt, dr, (ind - 1)\r\n) g\r\nLEFT JOIN\r\n(\r\n\tSELECT v.*, m.idmonth\r\n\tFROM v_zones v, t_seasonsmonth m\r\n\tWHERE v.idsTree = ", this.cbbZoneSut.SelectedValue, " AND v.idseason = m.idseason\r\n) z\r\nON ( (g.ind - 1) >= (z.startw - 1) AND g.ind <= z.endw AND z.idmonth = ", (MainVar.cDB_TYPE == "ORA") ? "extract(month from g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "month(g.dt)" : "DATE_PART('MONTH', g.dt)"), " )\r\nGROUP BY ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), ", g.ind, g.dr, z.idzone"
+                            "\r\nSELECT ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), " as dt, g.ind, g.dr, z.idzone, ", (MainVar.cDB_TYPE == "MS") ? "sum(cast(str(g.real_val * cnt_koef * 2, 15, 5) as float))" : "sum(cast(round(g.real_val * cnt_koef * 2, 5) as float))", " as real_val\r\nFROM\r\n(\r\n\tSELECT 1.0 as koef, sum(real_val) as real_val, tg.idfiders, min(dt) as dt, max(ind - 1) + 1 as ind, dr, 1 / count(*) as cnt_koef\r\n\tFROM d_gr30 tg, t_fiders tf\r\n\tWHERE tg.idfiders = tf.idfiders AND dt >= ", startDateSql, " AND dt < ", endDateSql, " AND tg.idfiders IN (", this.nodeFiders[node], ") \r\n    AND dr IN (SELECT val FROM t_fidersparam WHERE idfiders IN (", this.nodeFiders[node], ")", " AND paramname in ('CALC_DR_IN', 'CALC_DR_OUT'))\r\n\tGROUP BY tg.idfiders, dt, dr, (ind - 1)\r\n) g\r\nLEFT JOIN\r\n(\r\n\tSELECT v.*, m.idmonth\r\n\tFROM v_zones v, t_seasonsmonth m\r\n\tWHERE v.idsTree = ", this.cbbZoneSut.SelectedValue, " AND v.idseason = m.idseason\r\n) z\r\nON ( (g.ind - 1) >= (z.startw - 1) AND g.ind <= z.endw AND z.idmonth = ", (MainVar.cDB_TYPE == "ORA") ? "extract(month from g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "month(g.dt)" : "DATE_PART('MONTH', g.dt)"), " )\r\nGROUP BY ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), ", g.ind, g.dr, z.idzone"
                          });
                         DataTable table3 = this.dm.ExecQryNE(q, new object[0]);
                         if (table3 != null)
@@ -473,17 +473,17 @@ namespace ARM
                             {
                                 foreach (DataRow row in table.Rows)
                                 {
-                                    foreach (DataRow row3 in table2.Rows)
+                                    foreach (DataRow directionRow in table2.Rows)
                                     {
                                         // colId holds the node's Name and colZoneId holds the zone
                                         // id. Total rows put 0 in colZoneId.
-                                        num = this.grdPeakLoad.Rows.Add(new object[] { node.Name, row["idzone"], ((node.Parent == null) ? string.Empty : this.GetNodePath((ViewTreeNode)node.Parent)), node.Text + str4, row["namezone"], row3["valname"] });
+                                        addedIndex = this.grdPeakLoad.Rows.Add(new object[] { node.Name, row["idzone"], ((node.Parent == null) ? string.Empty : this.GetNodePath((ViewTreeNode)node.Parent)), node.Text + serialSuffix, row["namezone"], directionRow["valname"] });
                                         // The zone colour comes from the database as an int ARGB
                                         // value and tints every cell of the row except the hidden
                                         // and path columns.
                                         Color color = Color.FromArgb(Convert.ToInt32(row["color"]));
-                                        this.grdPeakLoad.Rows[num].Cells["colZoneSut"].Style.BackColor = color;
-                                        this.grdPeakLoad.Rows[num].Cells["colDr"].Style.BackColor = color;
+                                        this.grdPeakLoad.Rows[addedIndex].Cells["colZoneSut"].Style.BackColor = color;
+                                        this.grdPeakLoad.Rows[addedIndex].Cells["colDr"].Style.BackColor = color;
                                         
                                         var dateValue = this.dtpStart.Value.Date;
                                         while (dateValue <= this.dtpEnd.Value.Date)
@@ -493,23 +493,23 @@ namespace ARM
                                             // direction. The #yyyy/MM/dd# literal is the date
                                             // syntax DataTable.Compute expects, whatever the
                                             // culture.
-                                            object obj3 = table3.Compute("MAX(real_val)", string.Format("dt = #{0}# AND idzone = {1} AND dr = {2}", dateValue.ToString("yyyy/MM/dd"), row["idzone"], row3["val"]));
-                                            if (obj3 != DBNull.Value)
+                                            object dayPeak = table3.Compute("MAX(real_val)", string.Format("dt = #{0}# AND idzone = {1} AND dr = {2}", dateValue.ToString("yyyy/MM/dd"), row["idzone"], directionRow["val"]));
+                                            if (dayPeak != DBNull.Value)
                                             {
-                                                this.grdPeakLoad.Rows[num].Cells[string.Format("col{0}", dateValue.ToString("ddMMyyyy"))].Value = Math.Round(Convert.ToDouble(obj3), Config.Instance.PrecisionGR);
+                                                this.grdPeakLoad.Rows[addedIndex].Cells[string.Format("col{0}", dateValue.ToString("ddMMyyyy"))].Value = Math.Round(Convert.ToDouble(dayPeak), Config.Instance.PrecisionGR);
                                             }
-                                            this.grdPeakLoad.Rows[num].Cells[string.Format("col{0}", dateValue.ToString("ddMMyyyy"))].Style.BackColor = color;
+                                            this.grdPeakLoad.Rows[addedIndex].Cells[string.Format("col{0}", dateValue.ToString("ddMMyyyy"))].Style.BackColor = color;
                                             this.prbProgress.Value++;
                                             dateValue = dateValue.AddDays(1.0);
                                         }
                                         // colItog holds the peak over the whole period for this
                                         // zone and direction.
-                                        object obj4 = table3.Compute("MAX(real_val)", string.Format(" idzone = {0} AND dr = {1}", row["idzone"], row3["val"]));
-                                        if (obj4 != DBNull.Value)
+                                        object periodPeak = table3.Compute("MAX(real_val)", string.Format(" idzone = {0} AND dr = {1}", row["idzone"], directionRow["val"]));
+                                        if (periodPeak != DBNull.Value)
                                         {
-                                            this.grdPeakLoad.Rows[num].Cells["colItog"].Value = Math.Round(Convert.ToDouble(obj4), Config.Instance.PrecisionGR);
+                                            this.grdPeakLoad.Rows[addedIndex].Cells["colItog"].Value = Math.Round(Convert.ToDouble(periodPeak), Config.Instance.PrecisionGR);
                                         }
-                                        this.grdPeakLoad.Rows[num].Cells["colItog"].Style.BackColor = color;
+                                        this.grdPeakLoad.Rows[addedIndex].Cells["colItog"].Style.BackColor = color;
                                     }
                                 }
                                 // A per-direction subtotal is added only when the node has more
@@ -518,48 +518,48 @@ namespace ARM
                                 {
                                     foreach (DataRow row in table2.Rows)
                                     {
-                                        num = this.grdPeakLoad.Rows.Add(new object[] { node.Name, 0, this.GetNodePath(node), node.Text, CommonResource.txtGrdItog, row["valname"] });
-                                        this.grdPeakLoad.Rows[num].DefaultCellStyle.BackColor = Color.Khaki;
-                                        DateTime time3 = this.dtpStart.Value.Date;
-                                        while (time3 <= this.dtpEnd.Value.Date)
+                                        addedIndex = this.grdPeakLoad.Rows.Add(new object[] { node.Name, 0, this.GetNodePath(node), node.Text, CommonResource.txtGrdItog, row["valname"] });
+                                        this.grdPeakLoad.Rows[addedIndex].DefaultCellStyle.BackColor = Color.Khaki;
+                                        DateTime subtotalDay = this.dtpStart.Value.Date;
+                                        while (subtotalDay <= this.dtpEnd.Value.Date)
                                         {
                                             // Subtotal rows SUM the doubled values and then halve
                                             // them. For example, half-hours of 10 and 12 are
                                             // stored as 20 and 24, so the result is 44 / 2 = 22.
-                                            object obj5 = table3.Compute("SUM(real_val)", string.Format("dt = #{0}#  AND dr = {1}", time3.ToString("yyyy/MM/dd"), row["val"]));
-                                            if (obj5 != DBNull.Value)
+                                            object daySum = table3.Compute("SUM(real_val)", string.Format("dt = #{0}#  AND dr = {1}", subtotalDay.ToString("yyyy/MM/dd"), row["val"]));
+                                            if (daySum != DBNull.Value)
                                             {
-                                                this.grdPeakLoad.Rows[num].Cells[string.Format("col{0}", time3.ToString("ddMMyyyy"))].Value = Math.Round((double) (Convert.ToDouble(obj5) / 2.0), Config.Instance.PrecisionGR);
+                                                this.grdPeakLoad.Rows[addedIndex].Cells[string.Format("col{0}", subtotalDay.ToString("ddMMyyyy"))].Value = Math.Round((double) (Convert.ToDouble(daySum) / 2.0), Config.Instance.PrecisionGR);
                                             }
-                                            time3 = time3.AddDays(1.0);
+                                            subtotalDay = subtotalDay.AddDays(1.0);
                                         }
-                                        object obj6 = table3.Compute("SUM(real_val)", string.Format("dr = {0}", row["val"]));
-                                        if (obj6 != DBNull.Value)
+                                        object periodSum = table3.Compute("SUM(real_val)", string.Format("dr = {0}", row["val"]));
+                                        if (periodSum != DBNull.Value)
                                         {
-                                            this.grdPeakLoad.Rows[num].Cells["colItog"].Value = Math.Round((double) (Convert.ToDouble(obj6) / 2.0), Config.Instance.PrecisionGR);
+                                            this.grdPeakLoad.Rows[addedIndex].Cells["colItog"].Value = Math.Round((double) (Convert.ToDouble(periodSum) / 2.0), Config.Instance.PrecisionGR);
                                         }
-                                        this.grdPeakLoad.Rows[num].Cells["colItog"].Style.BackColor = Color.Khaki;
+                                        this.grdPeakLoad.Rows[addedIndex].Cells["colItog"].Style.BackColor = Color.Khaki;
                                     }
                                 }
-                                num = this.grdPeakLoad.Rows.Add(new object[] { node.Name, 0, this.GetNodePath(node), node.Text, "", CommonResource.txtGrdItog });
-                                this.grdPeakLoad.Rows[num].DefaultCellStyle.BackColor = Color.Khaki;
+                                addedIndex = this.grdPeakLoad.Rows.Add(new object[] { node.Name, 0, this.GetNodePath(node), node.Text, "", CommonResource.txtGrdItog });
+                                this.grdPeakLoad.Rows[addedIndex].DefaultCellStyle.BackColor = Color.Khaki;
                                 
-                                var dateValue2 = this.dtpStart.Value.Date;
-                                while (dateValue2 <= this.dtpEnd.Value.Date)
+                                var totalDay = this.dtpStart.Value.Date;
+                                while (totalDay <= this.dtpEnd.Value.Date)
                                 {
-                                    object obj7 = table3.Compute("SUM(real_val)", string.Format("dt = #{0}#", dateValue2.ToString("yyyy/MM/dd")));
-                                    if (obj7 != DBNull.Value)
+                                    object totalDaySum = table3.Compute("SUM(real_val)", string.Format("dt = #{0}#", totalDay.ToString("yyyy/MM/dd")));
+                                    if (totalDaySum != DBNull.Value)
                                     {
-                                        this.grdPeakLoad.Rows[num].Cells[string.Format("col{0}", dateValue2.ToString("ddMMyyyy"))].Value = Math.Round((double) (Convert.ToDouble(obj7) / 2.0), Config.Instance.PrecisionGR);
+                                        this.grdPeakLoad.Rows[addedIndex].Cells[string.Format("col{0}", totalDay.ToString("ddMMyyyy"))].Value = Math.Round((double) (Convert.ToDouble(totalDaySum) / 2.0), Config.Instance.PrecisionGR);
                                     }
-                                    dateValue2 = dateValue2.AddDays(1.0);
+                                    totalDay = totalDay.AddDays(1.0);
                                 }
                                 // An empty filter makes Compute sum every row, across all zones
                                 // and directions.
-                                object obj8 = table3.Compute("SUM(real_val)", "");
-                                if (obj8 != DBNull.Value)
+                                object totalSum = table3.Compute("SUM(real_val)", "");
+                                if (totalSum != DBNull.Value)
                                 {
-                                    this.grdPeakLoad.Rows[num].Cells["colItog"].Value = Math.Round((double) (Convert.ToDouble(obj8) / 2.0), Config.Instance.PrecisionGR);
+                                    this.grdPeakLoad.Rows[addedIndex].Cells["colItog"].Value = Math.Round((double) (Convert.ToDouble(totalSum) / 2.0), Config.Instance.PrecisionGR);
                                 }
                             }
                         }
@@ -616,12 +616,12 @@ namespace ARM
                         }
                     }
                     instance.Create(filename, 1);
-                    int num = 0;
+                    int visibleColumns = 0;
                     foreach (DataGridViewColumn column in this.grdPeakLoad.Columns)
                     {
                         if (column.Visible)
                         {
-                            num++;
+                            visibleColumns++;
                         }
                     }
                     int columnIndex = 1;
@@ -635,10 +635,10 @@ namespace ARM
                     }
                     // The array is sized by the total row count. Row.Index addresses it, and it is
                     // written starting at sheet row 4, below the header in row 1.
-                    object[,] rangeValue = new object[this.grdPeakLoad.RowCount, num];
+                    object[,] rangeValue = new object[this.grdPeakLoad.RowCount, visibleColumns];
                     foreach (DataGridViewRow row in (IEnumerable) this.grdPeakLoad.Rows)
                     {
-                        int num4 = 0;
+                        int rangeColumn = 0;
                         foreach (DataGridViewColumn column3 in this.grdPeakLoad.Columns)
                         {
                             if (column3.Visible)
@@ -647,19 +647,19 @@ namespace ARM
                                 // under their own headers.
                                 if (row.Cells[column3.Index].Value == null)
                                 {
-                                    num4++;
+                                    rangeColumn++;
                                 }
                                 else
                                 {
-                                    rangeValue[row.Index, num4] = row.Cells[column3.Index].Value;
-                                    num4++;
+                                    rangeValue[row.Index, rangeColumn] = row.Cells[column3.Index].Value;
+                                    rangeColumn++;
                                 }
                             }
                         }
                     }
                     // The last row is 4 + visible rows − 1, and the last column is the number of
                     // visible columns.
-                    instance.SetRangeValue(4, 1, (4 + this.grdPeakLoad.Rows.GetRowCount(DataGridViewElementStates.Visible)) - 1, (1 + num) - 1, rangeValue);
+                    instance.SetRangeValue(4, 1, (4 + this.grdPeakLoad.Rows.GetRowCount(DataGridViewElementStates.Visible)) - 1, (1 + visibleColumns) - 1, rangeValue);
                     instance.Show();
                     // Release is called after Show, once the data has been written.
                     instance.Release();
