@@ -131,22 +131,22 @@ namespace Common
 		/// </summary>
 		private bool IsDrQdUsed(int fiderId, DateTime date, DirectionMask drMask, QuadrantMask qrMask, int dr, ushort drMeter = 0)
 		{
-			int num = dr;
-			bool flag = (dr > 0) ? this.MaskDirection(drMask, ref num) : this.MaskQuadrant(qrMask, ref num);
+			int maskedDr = dr;
+			bool maskAllows = (dr > 0) ? this.MaskDirection(drMask, ref maskedDr) : this.MaskQuadrant(qrMask, ref maskedDr);
 			if (dr <= 0)
 			{
-				return flag;
+				return maskAllows;
 			}
 			// If drMeter is 0, the meter's bit set is read from the database for the meter active
 			// on that date.
-			int num2;
+			int meterDrBits;
 			if (drMeter > 0)
 			{
-				num2 = (int)drMeter;
+				meterDrBits = (int)drMeter;
 			}
 			else
 			{
-				num2 = dbManager.dm.GetNumberNE("SELECT drmeter FROM t_schet WHERE idschet = {0}fgetidschet({1}, {2})", new object[]
+				meterDrBits = dbManager.dm.GetNumberNE("SELECT drmeter FROM t_schet WHERE idschet = {0}fgetidschet({1}, {2})", new object[]
 				{
 					MainVar.FuncPrefix,
 					fiderId,
@@ -156,7 +156,7 @@ namespace Common
 			// Bit n-1 of drmeter enables direction n: 1 is A+, 2 is A-, 4 is R+, 8 is R-. For
 			// example, drmeter = 5 enables directions 1 and 3 only. The mask result must also be
 			// true.
-			return ((((num2 & 1) != 0 && dr == 1) || ((num2 & 2) != 0 && dr == 2) || ((num2 & 4) != 0 && dr == 3) || ((num2 & 8) != 0 && dr == 4)) & flag);
+			return ((((meterDrBits & 1) != 0 && dr == 1) || ((meterDrBits & 2) != 0 && dr == 2) || ((meterDrBits & 4) != 0 && dr == 3) || ((meterDrBits & 8) != 0 && dr == 4)) & maskAllows);
 		}
 		/// <summary>
 		/// Builds one row per feeder and direction for the report task. Returns null when the task
@@ -191,10 +191,10 @@ namespace Common
 					// walked alongside ds.
 					string cmdText = string.Format(isMax ? "\r\nSELECT a.idfiders, mx.max_dt as dt, {0} as request_dt, coalesce(a.zn1, -1) as zn1,\r\n\tcoalesce(a.zn2, -1) as zn2, coalesce(a.zn3, -1) as zn3, coalesce(a.zn4, -1) as zn4, a.dr - {1} as dr, s.serial, a.rcode\r\nFROM (SELECT max(dt) as max_dt FROM d_autoread WHERE idfiders = {2} AND dt <= {0}) mx, d_autoread a, t_schet s\r\nWHERE a.idfiders = {2} AND mx.max_dt >= {3} AND a.dt = mx.max_dt AND s.idschet = {4}fgetidschet(a.idfiders, a.dt) AND a.dr in ({5}){6}\r\nORDER BY dr" : "\r\nSELECT a.idfiders, a.dt, coalesce(a.zn1, -1) as zn1, coalesce(a.zn2, -1) as zn2, coalesce(a.zn3, -1) as zn3, coalesce(a.zn4, -1) as zn4, a.dr - {1} as dr, s.serial, a.rcode\r\nFROM d_autoread a, t_schet s\r\nWHERE a.idfiders = {2} AND a.dt = {0} AND s.idschet = {4}fgetidschet(a.idfiders, a.dt) AND a.dr in ({5}){6}\r\nORDER BY dr", MainVar.DateToDateFormat(date.AddDays(1.0)), task.SourceType, di.FiderId, MainVar.DateToDateFormat(date.AddDays(1.0).AddDays((double)(-(double)shiftDays))), MainVar.FuncPrefix, string.Join(", ", from d in ds
 					select(d + task.SourceType).ToString()), (rCodes == null || rCodes.Count == 0) ? string.Empty : string.Format(" AND a.rcode in ({0})", string.Join(", ", rCodes)));
-					List<DataRow> list2 = dbManager.dm.ExecQryNE(cmdText, new object[0]).Rows.Cast<DataRow>().ToList<DataRow>();
-					// num is a cursor into the sorted rows. It moves forward only when a row's dr
+					List<DataRow> readingRows = dbManager.dm.ExecQryNE(cmdText, new object[0]).Rows.Cast<DataRow>().ToList<DataRow>();
+					// rowIndex is a cursor into the sorted rows. It moves forward only when a row's dr
 					// matches the current code, which makes this a merge of two ascending lists.
-					int num = 0;
+					int rowIndex = 0;
 					// Calculated feeders list only their own directions. Any gap then shows up as
 					// DataAbsent when the merge meets a row for a different code.
 					foreach (int current in (di.FiderType == MainVar.FiderAccTypes.Calculated) ? di.Drs : ds.ToList<int>())
@@ -214,32 +214,32 @@ namespace Common
 							UseSufix = di.UseSufix,
 							Koef = di.Koef
 						};
-						while (num < list2.Count && di.FiderType == MainVar.FiderAccTypes.Calculated && !di.Drs.Contains(Convert.ToInt32(list2[num]["dr"].ToString())))
+						while (rowIndex < readingRows.Count && di.FiderType == MainVar.FiderAccTypes.Calculated && !di.Drs.Contains(Convert.ToInt32(readingRows[rowIndex]["dr"].ToString())))
 						{
-							num++;
+							rowIndex++;
 						}
-						if (num < list2.Count)
+						if (rowIndex < readingRows.Count)
 						{
-							DataRow dataRow = list2[num];
+							DataRow dataRow = readingRows[rowIndex];
 							int num2 = Convert.ToInt32(dataRow["dr"].ToString());
-							double num3 = 0.0;
+							double stepTail = 0.0;
 							if (num2 == fiders_AUTOREAD_info.Dr)
 							{
 								if (!(dataRow["zn1"] is DBNull))
 								{
-									double num4 = double.Parse(dataRow["zn1"].ToString());
+									double zn1 = double.Parse(dataRow["zn1"].ToString());
 									// A null zn1 is stored as -1 by the query's coalesce. A
 									// negative value therefore means no reading. It is
 									// reported at 0 percent, with the DataAbsent code.
-									if (num4 < 0.0)
+									if (zn1 < 0.0)
 									{
 										fiders_AUTOREAD_info.DataIntegrity.DataPercentage = 0.0;
 										fiders_AUTOREAD_info.DataIntegrity.ReturnCode = eMaketReturnCode.DataAbsent;
 									}
 									else
 									{
-										fiders_AUTOREAD_info.Zn1 = num4;
-										this.RoundProcessing(task.RoundingType, task.RoundingPlace, ref num3, ref fiders_AUTOREAD_info.Zn1);
+										fiders_AUTOREAD_info.Zn1 = zn1;
+										this.RoundProcessing(task.RoundingType, task.RoundingPlace, ref stepTail, ref fiders_AUTOREAD_info.Zn1);
 										fiders_AUTOREAD_info.DataIntegrity.ReturnCode = eMaketReturnCode.DataOk;
 										fiders_AUTOREAD_info.DataIntegrity.DataPercentage = 100.0;
 									}
@@ -252,22 +252,22 @@ namespace Common
 								if (!(dataRow["zn2"] is DBNull))
 								{
 									fiders_AUTOREAD_info.Zn2 = double.Parse(dataRow["zn2"].ToString());
-									num3 = 0.0;
-									this.RoundProcessing(task.RoundingType, task.RoundingPlace, ref num3, ref fiders_AUTOREAD_info.Zn2);
+									stepTail = 0.0;
+									this.RoundProcessing(task.RoundingType, task.RoundingPlace, ref stepTail, ref fiders_AUTOREAD_info.Zn2);
 								}
 								if (!(dataRow["zn3"] is DBNull))
 								{
 									fiders_AUTOREAD_info.Zn3 = double.Parse(dataRow["zn3"].ToString());
-									num3 = 0.0;
-									this.RoundProcessing(task.RoundingType, task.RoundingPlace, ref num3, ref fiders_AUTOREAD_info.Zn3);
+									stepTail = 0.0;
+									this.RoundProcessing(task.RoundingType, task.RoundingPlace, ref stepTail, ref fiders_AUTOREAD_info.Zn3);
 								}
 								if (!(dataRow["zn4"] is DBNull))
 								{
 									fiders_AUTOREAD_info.Zn4 = double.Parse(dataRow["zn4"].ToString());
-									num3 = 0.0;
-									this.RoundProcessing(task.RoundingType, task.RoundingPlace, ref num3, ref fiders_AUTOREAD_info.Zn4);
+									stepTail = 0.0;
+									this.RoundProcessing(task.RoundingType, task.RoundingPlace, ref stepTail, ref fiders_AUTOREAD_info.Zn4);
 								}
-								num++;
+								rowIndex++;
 							}
 							else
 							{
@@ -415,10 +415,10 @@ namespace Common
 		/// </summary>
 		public bool SaveToArchive(int taskId, int maketType, int sessionId, string filePath, DateTime dtData, bool isManual, SMaketProcessingResult maketResult, bool isTransportOK, out string archFileName, TransferDirections direction, bool saveMaketToArchive)
 		{
-			string text = Path.Combine(Config.Instance.logDir, "Arc");
+			string arcDir = Path.Combine(Config.Instance.logDir, "Arc");
 			int transportByTaskId = Program.dbManager.GetTransportByTaskId(taskId);
 			archFileName = filePath;
-			string text2 = string.Empty;
+			string maketBody = string.Empty;
 			// Maket type 11 is never read or copied. Only its result line is archived.
 			if (File.Exists(filePath) && maketType != 11)
 			{
@@ -429,7 +429,7 @@ namespace Common
 						// Files are read as code page 1251.
 						using (StreamReader streamReader = new StreamReader(fileStream, Encoding.GetEncoding(1251)))
 						{
-							text2 = streamReader.ReadToEnd();
+							maketBody = streamReader.ReadToEnd();
 						}
 					}
 				}
@@ -441,20 +441,20 @@ namespace Common
 						ex.Message
 					});
 				}
-				archFileName = Path.Combine(text, Path.GetFileName(filePath) + "." + DateTime.Now.ToString("yyMMddHHmmss"));
+				archFileName = Path.Combine(arcDir, Path.GetFileName(filePath) + "." + DateTime.Now.ToString("yyMMddHHmmss"));
 				try
 				{
-					if (!Directory.Exists(text))
+					if (!Directory.Exists(arcDir))
 					{
-						Directory.CreateDirectory(text);
+						Directory.CreateDirectory(arcDir);
 					}
 					// A copy of the file is kept only when the body holds control characters other
 					// than tab, CR and LF. In that case the stored body is replaced by an error
 					// text.
-					if (text2.Any((char ch) => ch < ' ' && ch != '\t' && ch != '\n' && ch != '\r'))
+					if (maketBody.Any((char ch) => ch < ' ' && ch != '\t' && ch != '\n' && ch != '\r'))
 					{
 						File.Copy(filePath, archFileName);
-						text2 = CommonResource.errFormatFile;
+						maketBody = CommonResource.errFormatFile;
 					}
 					else
 					{
@@ -471,10 +471,10 @@ namespace Common
 					});
 					// If the first copy fails, names derived from the file's creation time plus
 					// 1..39 seconds are tried. The loop stops at the first copy that succeeds.
-					int num = 1;
+					int secondsOffset = 1;
 					do
 					{
-						archFileName = Path.Combine(text, Path.GetFileName(filePath) + "." + File.GetCreationTime(filePath).AddSeconds((double)num).ToString("yyMMddHHmmss"));
+						archFileName = Path.Combine(arcDir, Path.GetFileName(filePath) + "." + File.GetCreationTime(filePath).AddSeconds((double)secondsOffset).ToString("yyMMddHHmmss"));
 						WWErrors.ToConsole(1, transportByTaskId, CommonResource.logMoveFile, new object[]
 						{
 							filePath,
@@ -494,16 +494,16 @@ namespace Common
 								ex3.Message
 							});
 						}
-						num++;
+						secondsOffset++;
 					}
-					while (num < 40);
+					while (secondsOffset < 40);
 				}
 			}
-			string text3 = SMaketProcessingResult.Serialize(maketResult) + " " + CommonResource.colTrans + " :" + (isTransportOK ? "Ok" : CommonResource.cError);
+			string resultText = SMaketProcessingResult.Serialize(maketResult) + " " + CommonResource.colTrans + " :" + (isTransportOK ? "Ok" : CommonResource.cError);
 			// The result text is capped at 50 characters.
-			if (text3.Length > 50)
+			if (resultText.Length > 50)
 			{
-				text3 = text3.Substring(0, 50);
+				resultText = resultText.Substring(0, 50);
 			}
 			DataTable dataTable = dbManager.dm.ExecQryNE("SELECT * FROM ms_archive WHERE idarc = {0}", new object[]
 			{
@@ -527,7 +527,7 @@ namespace Common
 					archFileName,
 					dtData,
 					isManual ? 1 : 0,
-					text3,
+					resultText,
 					string.Empty
 				});
 				DataRow dataRow = dataTable.Rows[0];
@@ -546,20 +546,20 @@ namespace Common
 				return false;
 			}
 			// For the MS database type, the body is cut to 7999 characters.
-			if (Config.Instance.DB_TYPE == "MS" && text2.Length > 8000)
+			if (Config.Instance.DB_TYPE == "MS" && maketBody.Length > 8000)
 			{
-				text2 = text2.Substring(0, 7999);
+				maketBody = maketBody.Substring(0, 7999);
 			}
 			// The saveMaketToArchive flag forces the body to be stored even when the settings turn
 			// storing off for that direction.
 			if (!saveMaketToArchive && ((direction == TransferDirections.SENDING && !MainVar.SaveSendingMaketToBase) || (direction == TransferDirections.RECEIVING && !MainVar.SaveReceivingMaketToBase)))
 			{
-				text2 = "Save is disabled in settings!";
+				maketBody = "Save is disabled in settings!";
 			}
-			bool flag = false;
+			bool inserted = false;
 			try
 			{
-				flag = dbManager.dm.ExecCommandNE("INSERT INTO ms_archive (idarc, dt, idtask, filelink, dtdata, ismanual, result, maketbody, transportref) values ({0}, {1}, {2}, '{3}', {4}, {5}, '{6}', '{7}', {8})", new object[]
+				inserted = dbManager.dm.ExecCommandNE("INSERT INTO ms_archive (idarc, dt, idtask, filelink, dtdata, ismanual, result, maketbody, transportref) values ({0}, {1}, {2}, '{3}', {4}, {5}, '{6}', '{7}', {8})", new object[]
 				{
 					sessionId,
 					MainVar.DateToDateTimeFormat(DateTime.Now),
@@ -567,13 +567,13 @@ namespace Common
 					((Config.Instance.DB_TYPE == "PG") ? archFileName.Replace("\\", "\\\\") : archFileName).Replace("'", "''"),
 					MainVar.DateToDateFormat(dtData),
 					isManual ? 1 : 0,
-					((Config.Instance.DB_TYPE == "PG") ? text3.Replace("\\", "\\\\") : text3).Replace("'", "''"),
-					((Config.Instance.DB_TYPE == "PG") ? text2.Replace("\\", "\\\\") : text2).Replace("'", "''"),
+					((Config.Instance.DB_TYPE == "PG") ? resultText.Replace("\\", "\\\\") : resultText).Replace("'", "''"),
+					((Config.Instance.DB_TYPE == "PG") ? maketBody.Replace("\\", "\\\\") : maketBody).Replace("'", "''"),
 					transportByTaskId
 				});
 				// The extra data request runs only after the archive row is inserted. If it fails,
 				// that is logged, but the method still returns true.
-				if (flag && !string.IsNullOrEmpty(maketResult.DataArchiveRequest) && this.IsUseMsArchiveData() && !dbManager.dm.ExecCommand(maketResult.DataArchiveRequest, new object[0]))
+				if (inserted && !string.IsNullOrEmpty(maketResult.DataArchiveRequest) && this.IsUseMsArchiveData() && !dbManager.dm.ExecCommand(maketResult.DataArchiveRequest, new object[0]))
 				{
 					WWErrors.ToConsole(1, transportByTaskId, CommonResource.errArcRecSave + " " + maketResult.DataArchiveRequest, new object[0]);
 				}
@@ -582,7 +582,7 @@ namespace Common
 			{
 				WWErrors.ToConsole(1, transportByTaskId, CommonResource.logArcRecSave + " " + ex4, new object[0]);
 			}
-			return flag;
+			return inserted;
 		}
 		public bool DelFromArchiveByTaskId(int taskId)
 		{
