@@ -579,11 +579,11 @@ namespace ARM
 				{
 				case 1:
 				{
-					foreach (DataGridViewRow row2 in grd.Rows)
+					foreach (DataGridViewRow row in grd.Rows)
 					{
-						if (row2.Cells["idfiders"].Style.BackColor != Color.OrangeRed)
+						if (row.Cells["idfiders"].Style.BackColor != Color.OrangeRed)
 						{
-							row2.Visible = false;
+							row.Visible = false;
 							visibleCount--;
 						}
 					}
@@ -591,12 +591,12 @@ namespace ARM
 				}
 				case 2:
 				{
-					foreach (DataGridViewRow row3 in grd.Rows)
+					foreach (DataGridViewRow row in grd.Rows)
 					{
 						// "Problems" keeps both gold and red rows, and hides only green ones.
-						if (row3.Cells["idfiders"].Style.BackColor != Color.Gold && row3.Cells["idfiders"].Style.BackColor != Color.OrangeRed)
+						if (row.Cells["idfiders"].Style.BackColor != Color.Gold && row.Cells["idfiders"].Style.BackColor != Color.OrangeRed)
 						{
-							row3.Visible = false;
+							row.Visible = false;
 							visibleCount--;
 						}
 					}
@@ -604,11 +604,11 @@ namespace ARM
 				}
 				case 3:
 				{
-					foreach (DataGridViewRow row4 in grd.Rows)
+					foreach (DataGridViewRow row in grd.Rows)
 					{
-						if (row4.Cells["haveScript"]?.Value?.ToString() != "1")
+						if (row.Cells["haveScript"]?.Value?.ToString() != "1")
 						{
-							row4.Visible = false;
+							row.Visible = false;
 							visibleCount--;
 						}
 					}
@@ -621,11 +621,11 @@ namespace ARM
 			{
 			case 1:
 			{
-				foreach (DataGridViewRow row5 in grd.Rows)
+				foreach (DataGridViewRow row in grd.Rows)
 				{
-					if (row5.Cells["idfiders"].Style.BackColor != Color.OrangeRed)
+					if (row.Cells["idfiders"].Style.BackColor != Color.OrangeRed)
 					{
-						row5.Visible = false;
+						row.Visible = false;
 						visibleCount--;
 					}
 				}
@@ -633,11 +633,11 @@ namespace ARM
 			}
 			case 2:
 			{
-				foreach (DataGridViewRow row6 in grd.Rows)
+				foreach (DataGridViewRow row in grd.Rows)
 				{
-					if (row6.Cells["idfiders"].Style.BackColor != Color.Gold && row6.Cells["idfiders"].Style.BackColor != Color.OrangeRed)
+					if (row.Cells["idfiders"].Style.BackColor != Color.Gold && row.Cells["idfiders"].Style.BackColor != Color.OrangeRed)
 					{
-						row6.Visible = false;
+						row.Visible = false;
 						visibleCount--;
 					}
 				}
