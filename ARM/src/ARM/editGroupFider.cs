@@ -298,30 +298,30 @@ namespace ARM
                     
                     try
                     {
-                        int num = 1;
+                        int newZnak = 1;
                         if (this.rbM.Checked)
                         {
-                            num = -1;
+                            newZnak = -1;
                         }
                         // For eType below 2 the direction is taken from the radio buttons; for
                         // eType above 1 it comes from cbDirect. The mapping matches SelectedDr:
                         // A+ = 1, A- = 2, R+ = 3, otherwise 4.
-                        int num2 = 4;
+                        int newDr = 4;
                         if (this.rbA_p.Checked)
                         {
-                            num2 = 1;
+                            newDr = 1;
                         }
                         else if (this.rbA_m.Checked)
                         {
-                            num2 = 2;
+                            newDr = 2;
                         }
                         else if (this.rbR_p.Checked)
                         {
-                            num2 = 3;
+                            newDr = 3;
                         }
                         if (this.eType > 1)
                         {
-                            num2 = this.SelectedDr;
+                            newDr = this.SelectedDr;
                         }
 
                         // In group edit the object is a subgroup, so only its sign is stored, on
@@ -330,13 +330,13 @@ namespace ARM
                         {
                             // Nothing is written when the sign is unchanged. Both updates below
                             // depend on the sign actually flipping.
-                            if (num == this.oldZnak)
+                            if (newZnak == this.oldZnak)
                             {
                                 return;
                             }                            
                             this.dm.ExecCommand("update gr_tree set znak = {0} where parentref = {1} and sonref = {2}", new object[]
                             {
-                                    num,
+                                    newZnak,
                                     this.idGr,
                                     oldObject
                             });
@@ -362,8 +362,8 @@ namespace ARM
                             {
                                     this.idGr,
                                     this.oldObject,
-                                    num2,
-                                    num
+                                    newDr,
+                                    newZnak
                             }) > 0)
                             {
                                 Err.ShowError(Properties.CommonResource.cError, Properties.CommonResource.txtErrFider, "");
@@ -374,8 +374,8 @@ namespace ARM
                             // database converting the text to numbers.
                             this.dm.ExecCommand("update gr_sostav SET Dr='{0}', znak='{1}' where idGR = '{2}' and idFiders='{3}' and Dr='{4}' and znak = {5}", new object[]
                             {
-                                    num2,
-                                    num,
+                                    newDr,
+                                    newZnak,
                                     this.idGr,
                                     this.oldObject,
                                     this.oldDr,
@@ -388,8 +388,8 @@ namespace ARM
                             // direction.
                             this.dm.ExecCommand("update gr_sostav set dr = {0}, znak = (select {1}*t.znak from gr_tree t where t.parentref = idgr and t.sonref = {2}) where parentref = {2} and idfiders = {3} and dr = {4} ", new object[]
                             {
-                                    num2,
-                                    num,
+                                    newDr,
+                                    newZnak,
                                     this.idGr,
                                     this.oldObject,
                                     this.oldDr
