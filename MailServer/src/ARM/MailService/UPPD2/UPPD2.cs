@@ -115,8 +115,8 @@ namespace ARM.MailService.UPPD2
 			TDatabuf tDatabuf = new TDatabuf();
 			TUPPDTitle structure;
 			THasptype hkey = new THasptype();
-			THasptype hkey2 = new THasptype();
-			THasptype hkey3 = new THasptype();
+			THasptype sessionKey = new THasptype();
+			THasptype proof = new THasptype();
 			string s = "user01";
 			string s2 = "PASSWORD_PLACEHOLDER";
             tDatabuf.AddBuffer(Encoding.ASCII.GetBytes(s), s.Length);
@@ -127,12 +127,12 @@ namespace ARM.MailService.UPPD2
             tDatabuf.AddByte(0);
             // The field order here (login, 0, Q2, Q1, password, 0) must stay identical to SendKey
             // and GetKey. Otherwise the two sides derive different keys.
-            calcKey(tDatabuf, ref hkey2);
+            calcKey(tDatabuf, ref sessionKey);
             N1 += 1uL;
             Databuf.AddBuffer(N1);
             // This HMAC covers N1+1 together with whatever Databuf already held, because the
             // buffer is not reset first.
-            calcCRC(Databuf, hkey2, ref hkey3);
+            calcCRC(Databuf, sessionKey, ref proof);
             structure.sync = 126;
             structure.prio = 0;
             structure.prand = 217;
@@ -151,8 +151,8 @@ namespace ARM.MailService.UPPD2
             Databuf.AddBuffer(0);
             Databuf.AddBuffer(0);
             Databuf.AddBuffer(16);
-            Databuf.AddBuffer(hkey3);
-            hKey.Set(hkey2.Get());
+            Databuf.AddBuffer(proof);
+            hKey.Set(sessionKey.Get());
             // Padding must happen before the trailing HMAC so the HMAC covers the padded bytes.
             Databuf.SetByFourByte();
             hK1.HaspInit();
@@ -198,23 +198,23 @@ namespace ARM.MailService.UPPD2
 		private void SendKey(byte prand, ulong N1, ulong N2, THasptype Q1, THasptype Q2, string login, string psw, THasptype hKey, ref TDatabuf Databuf)
 		{
 			TDatabuf tDatabuf = new TDatabuf();
-			TDatabuf tDatabuf2 = new TDatabuf();
+			TDatabuf nonceBuf = new TDatabuf();
 			TUPPDTitle structure;
 			THasptype hkey = new THasptype();
-			THasptype hkey2 = new THasptype();
-			THasptype hkey3 = new THasptype();
+			THasptype sessionKey = new THasptype();
+			THasptype proof = new THasptype();
 			tDatabuf.AddBuffer(Encoding.ASCII.GetBytes(login), login.Length);
             tDatabuf.AddByte(0);
             tDatabuf.AddBuffer(Q2.Get(), Q2.KeyLength);
             tDatabuf.AddBuffer(Q1.Get(), Q1.KeyLength);
             tDatabuf.AddBuffer(Encoding.ASCII.GetBytes(psw), psw.Length);
             tDatabuf.AddByte(0);
-            calcKey(tDatabuf, ref hkey2);
+            calcKey(tDatabuf, ref sessionKey);
             // The HMAC is taken over N1 incremented by one, not over N1 itself. N1 is a by-value
             // parameter, so the caller's value is unchanged.
             N1 += 1uL;
-            tDatabuf2.AddBuffer(N1);
-            calcCRC(tDatabuf2, hkey2, ref hkey3);
+            nonceBuf.AddBuffer(N1);
+            calcCRC(nonceBuf, sessionKey, ref proof);
 			structure.sync = 126;
 			structure.prio = 0;
 			structure.prand = prand;
@@ -249,7 +249,7 @@ namespace ARM.MailService.UPPD2
             Databuf.AddByte(0);
             Databuf.AddByte(0);
             Databuf.AddByte(16);
-            Databuf.AddBuffer(hkey3);
+            Databuf.AddBuffer(proof);
             // Pads to a multiple of 4 before the HMAC. Example: a length of 83 becomes 84 with one
             // zero byte.
             Databuf.SetByFourByte();
@@ -283,63 +283,63 @@ namespace ARM.MailService.UPPD2
         {
             int year = DT.Year;
             int month = DT.Month;
-            int num = DT.Day;
-            int num2 = 0;
+            int day = DT.Day;
+            int seconds = 0;
             for (int i = 1970; i < year; i++)
             {
-                num2 += 31536000;
+                seconds += 31536000;
                 if (DateTime.IsLeapYear(i))
                 {
-                    num2 += 86400;
+                    seconds += 86400;
                 }
             }
             // The day becomes 0-based, so the first of the month adds no days.
-            num--;
+            day--;
             switch (month)
             {
                 case 1:
-                    num2 += num * 86400;
+                    seconds += day * 86400;
                     break;
                 case 2:
-                    num2 += (31 + num) * 86400;
+                    seconds += (31 + day) * 86400;
                     break;
                 case 3:
-                    num2 += (59 + num) * 86400;
+                    seconds += (59 + day) * 86400;
                     break;
                 case 4:
-                    num2 += (90 + num) * 86400;
+                    seconds += (90 + day) * 86400;
                     break;
                 case 5:
-                    num2 += (120 + num) * 86400;
+                    seconds += (120 + day) * 86400;
                     break;
                 case 6:
-                    num2 += (151 + num) * 86400;
+                    seconds += (151 + day) * 86400;
                     break;
                 case 7:
-                    num2 += (181 + num) * 86400;
+                    seconds += (181 + day) * 86400;
                     break;
                 case 8:
-                    num2 += (212 + num) * 86400;
+                    seconds += (212 + day) * 86400;
                     break;
                 case 9:
-                    num2 += (243 + num) * 86400;
+                    seconds += (243 + day) * 86400;
                     break;
                 case 10:
-                    num2 += (273 + num) * 86400;
+                    seconds += (273 + day) * 86400;
                     break;
                 case 11:
-                    num2 += (304 + num) * 86400;
+                    seconds += (304 + day) * 86400;
                     break;
                 case 12:
-                    num2 += (334 + num) * 86400;
+                    seconds += (334 + day) * 86400;
                     break;
             }
             if (DateTime.IsLeapYear(year) && month > 2)
             {
-                num2 += 86400;
+                seconds += 86400;
             }
-            num2 -= 7200;
-            return num2;
+            seconds -= 7200;
+            return seconds;
         }
 
 		/// <summary>
@@ -388,8 +388,8 @@ namespace ARM.MailService.UPPD2
         public void SendDataGraphCommon(int IntCnt, ArrayList fidersList, int Obj_Task_id, THasptype hKey, ref TDatabuf Databuf)
         {
             TUPPDBODYA structure;
-            TUPPDTitle structure2;
-            TGraphTitle structure3;
+            TUPPDTitle title;
+            TGraphTitle graphTitle;
             THasptype hkey = new THasptype();
             if (fidersList == null)
             {
@@ -403,26 +403,26 @@ namespace ARM.MailService.UPPD2
             structure.obj_id = TD(Obj_Task_id);
             structure.part_cnt = TD(1);
             structure.data_tag = TD(9);
-            structure2.sync = 126;
-            structure2.prio = 100;
-            structure2.prand = 132;
-            structure2.vchan = 0;
-            structure2.typei = 192;
-            structure2.seq = 0;
-            structure2.infh = 1;
-            structure2.infl = 24;
+            title.sync = 126;
+            title.prio = 100;
+            title.prand = 132;
+            title.vchan = 0;
+            title.typei = 192;
+            title.seq = 0;
+            title.infh = 1;
+            title.infl = 24;
             Databuf.Init();
-            Databuf.AddBuffer(structure2);
+            Databuf.AddBuffer(title);
             Databuf.AddByte(0);
             Databuf.AddByte(0);
             Databuf.AddByte(1);
             Databuf.AddByte(4);
             Databuf.AddBuffer(structure);
-            structure3.chan_cnt = TD(count);
-            structure3.int_cnt = TD(IntCnt);
-            structure3.ts = TD(GETPOSIXDT(Date));
-            structure3.fract = TD(7);
-            Databuf.AddBuffer(structure3);
+            graphTitle.chan_cnt = TD(count);
+            graphTitle.int_cnt = TD(IntCnt);
+            graphTitle.ts = TD(GETPOSIXDT(Date));
+            graphTitle.fract = TD(7);
+            Databuf.AddBuffer(graphTitle);
             // IntCnt values are taken from each feeder, so every Val and RCode array must have at
             // least IntCnt entries.
             Databuf.AddBuffer(fidersList, IntCnt);
@@ -462,8 +462,8 @@ namespace ARM.MailService.UPPD2
 				return;
 			}
 			TUPPDBODYA structure;
-			TUPPDTitle structure2;
-			TEnergyTitle structure3;
+			TUPPDTitle title;
+			TEnergyTitle energyTitle;
 			THasptype hkey = new THasptype();
 			structure.prio = TD(100);
 			structure.lifetime = TD(600000000);
@@ -472,26 +472,26 @@ namespace ARM.MailService.UPPD2
 			structure.obj_id = TD(Obj_Task_id);
 			structure.part_cnt = TD(1);
 			structure.data_tag = TD(7);
-			structure2.sync = 126;
-			structure2.prio = 100;
-			structure2.prand = 132;
-			structure2.vchan = 0;
-			structure2.typei = 192;
-			structure2.seq = 0;
-			structure2.infh = 1;
-            structure2.infl = 24;
+			title.sync = 126;
+			title.prio = 100;
+			title.prand = 132;
+			title.vchan = 0;
+			title.typei = 192;
+			title.seq = 0;
+			title.infh = 1;
+            title.infl = 24;
             Databuf.Init();
-            Databuf.AddBuffer(structure2);
+            Databuf.AddBuffer(title);
             Databuf.AddByte(0);
             Databuf.AddByte(0);
             Databuf.AddByte(1);
             Databuf.AddByte(4);
             Databuf.AddBuffer(structure);
-			structure3.chan_cnt = TD(fidersData.Data.Count);
-			structure3.tz_cnt = TD(1);
-			structure3.ts = TD(GETPOSIXDT(Date));
-			structure3.fract = TD(8);
-			Databuf.AddBuffer(structure3);
+			energyTitle.chan_cnt = TD(fidersData.Data.Count);
+			energyTitle.tz_cnt = TD(1);
+			energyTitle.ts = TD(GETPOSIXDT(Date));
+			energyTitle.fract = TD(8);
+			Databuf.AddBuffer(energyTitle);
 			Databuf.AddBuffer(fidersData);
 			Databuf.SetByFourByte();
 			// The length is patched after padding and before the HMAC, exactly as in
@@ -597,11 +597,11 @@ namespace ARM.MailService.UPPD2
 					// The length at bytes 6–7 is big-endian. The received HMAC sits right after
 					// the payload, and the check covers only header plus payload.
 					byte PClass = FBuf.Get()[2];
-					int num = (FBuf.Get()[6] << 8) + FBuf.Get()[7];
-					tHasptype.Set(FBuf.Get(), 8 + num);
+					int payloadLength = (FBuf.Get()[6] << 8) + FBuf.Get()[7];
+					tHasptype.Set(FBuf.Get(), 8 + payloadLength);
 					// haspKey is both key and output. After a verified check it is cleared again,
 					// so the reply is signed with an all-cleared key.
-					calcCRC(FBuf, 8 + num, haspKey, ref haspKey);
+					calcCRC(FBuf, 8 + payloadLength, haspKey, ref haspKey);
 					if (CheckCRC(haspKey, tHasptype))
 					{
 						DrawLog(LOG_LEVEL_PROCESS, TransportID, CommonResource.txtControlSum);
@@ -609,8 +609,8 @@ namespace ARM.MailService.UPPD2
                         DISCPaket(haspKey, PClass, ref SendBuf);
                         WorkState = 3;
 						DrawLog(LOG_LEVEL_PROCESS, TransportID, CommonResource.txtSendDisc);
-						int num2 = Client.Send(SendBuf.Get(), 0, SendBuf.Length, SocketFlags.None);
-						DrawLog(LOG_LEVEL_PROCESS, TransportID, string.Format(CommonResource.txtSended, num2.ToString(), SendBuf.Length.ToString()));
+						int sentLength = Client.Send(SendBuf.Get(), 0, SendBuf.Length, SocketFlags.None);
+						DrawLog(LOG_LEVEL_PROCESS, TransportID, string.Format(CommonResource.txtSended, sentLength.ToString(), SendBuf.Length.ToString()));
 						flState = 0;
 						SendSocketData(9);
 						flPRM++;
@@ -639,24 +639,24 @@ namespace ARM.MailService.UPPD2
 				{
 					// Server challenge packet: QServ is taken from offset 24 and the 8-byte server
 					// nonce from offset 12, reversed from big-endian.
-					int num3 = FBuf.Get()[7] + (FBuf.Get()[8] << 8);
+					int payloadLength = FBuf.Get()[7] + (FBuf.Get()[8] << 8);
 					QServ.Set(FBuf.Get(), 24);
 					byte[] array = new byte[8];
 					Array.Copy(FBuf.Get(), 12, array, 0, 8);
 					Array.Reverse(array);
 					NServ = BitConverter.ToUInt64(array, 0);
-					tHasptype.Set(FBuf.Get(), num3 + 8);
+					tHasptype.Set(FBuf.Get(), payloadLength + 8);
 					// The HMAC check covers everything except the last 16 bytes, which hold the
 					// received HMAC.
 					calcCRC(FBuf, FBuf.Length - 16, haspKey, ref haspKey);
 					if (CheckCRC(haspKey, tHasptype))
 					{
-						byte pClass2 = FBuf.Get()[2];
+						byte pClass = FBuf.Get()[2];
 						haspKey.HaspInit();
-                        DISCPaket(haspKey, pClass2, ref SendBuf);
+                        DISCPaket(haspKey, pClass, ref SendBuf);
                         DrawLog(LOG_LEVEL_PROCESS, TransportID, string.Format(CommonResource.logSend, "Disc"));
-						int num4 = Client.Send(SendBuf.Get(), SendBuf.Length, SocketFlags.None);
-						DrawLog(LOG_LEVEL_PROCESS, TransportID, string.Format(CommonResource.txtSended, num4.ToString(), SendBuf.Length.ToString()));
+						int sentLength = Client.Send(SendBuf.Get(), SendBuf.Length, SocketFlags.None);
+						DrawLog(LOG_LEVEL_PROCESS, TransportID, string.Format(CommonResource.txtSended, sentLength.ToString(), SendBuf.Length.ToString()));
 						N1 = RandomN1();
 						Q1 = RandomQ1();
 						hkey.HaspInit();
@@ -707,15 +707,15 @@ namespace ARM.MailService.UPPD2
 		private void ReadCallback(IAsyncResult ar)
 		{
 			int Offset = 0;
-			int num = 0;
+			int bytesRead = 0;
 			
             if ((Client != null) && Client.Connected)
             {
-                // EndReceive is called only on a live socket. Otherwise num stays 0, no new
+                // EndReceive is called only on a live socket. Otherwise bytesRead stays 0, no new
                 // receive is posted, and the loop stops.
                 try
                 {
-                    num = Client.EndReceive(ar);
+                    bytesRead = Client.EndReceive(ar);
                 }
                 catch (Exception ex)
                 {
@@ -724,10 +724,10 @@ namespace ARM.MailService.UPPD2
                         Client.Close();
                 }
             }
-            if (num > 0)
+            if (bytesRead > 0)
             {
-                DrawLog(LOG_LEVEL_PROCESS, TransportID, string.Format(CommonResource.logGet1, num.ToString()));
-                TmpBuffLen += num;
+                DrawLog(LOG_LEVEL_PROCESS, TransportID, string.Format(CommonResource.logGet1, bytesRead.ToString()));
+                TmpBuffLen += bytesRead;
             }
             try
             {
@@ -737,16 +737,16 @@ namespace ARM.MailService.UPPD2
                     if ((Offset + 8 + 16) <= TmpBuffLen)
                     {
                         DrawLog(LOG_LEVEL, TransportID, string.Format(CommonResource.isAllHeader, Offset, TmpBuffLen));
-                        int num2 = (TmpBuff[Offset + 6] << 8) + TmpBuff[Offset + 7];
-                        if ((Offset + 8 + 16 + num2) <= TmpBuffLen)
+                        int payloadLength = (TmpBuff[Offset + 6] << 8) + TmpBuff[Offset + 7];
+                        if ((Offset + 8 + 16 + payloadLength) <= TmpBuffLen)
                         {
-                            DrawLog(LOG_LEVEL, TransportID, string.Format(CommonResource.isAllPacket, Offset, num2, TmpBuffLen));
+                            DrawLog(LOG_LEVEL, TransportID, string.Format(CommonResource.isAllPacket, Offset, payloadLength, TmpBuffLen));
                             FBuf.Init();
-                            FBuf.AddBuffer(TmpBuff, (24 + num2));
+                            FBuf.AddBuffer(TmpBuff, (24 + payloadLength));
                             // The packet and any bytes before its sync are dropped, and the
                             // remainder is moved to the front.
-                            TmpBuffLen -= ((Offset + 8 + 16) + num2);
-                            Array.Copy(TmpBuff, Offset + 8 + 16 + num2, TmpBuff, 0, TmpBuffLen);
+                            TmpBuffLen -= ((Offset + 8 + 16) + payloadLength);
+                            Array.Copy(TmpBuff, Offset + 8 + 16 + payloadLength, TmpBuff, 0, TmpBuffLen);
                             flState = 6;
                         }
                     }
@@ -757,7 +757,7 @@ namespace ARM.MailService.UPPD2
                 }
                 // A zero-byte read means the peer closed the connection, so no further receive is
                 // posted.
-                if (num > 0 && Client.Connected)
+                if (bytesRead > 0 && Client.Connected)
                 {
                     Client.BeginReceive(TmpBuff, TmpBuffLen, (0x4000 - TmpBuffLen), SocketFlags.None, ReadCallback, null);
                 }
@@ -788,11 +788,11 @@ namespace ARM.MailService.UPPD2
 			}
 			flState = 2;
 			WorkState = 4;
-			string arg = CommonResource.logForSend + ": " + SendBuf.Length + " Param_id=" + Param_id;
-			string arg2 = CommonResource.cBufer + ":  " + BitConverter.ToString(SendBuf.Get(), 0, SendBuf.Length).Replace('-', ' ');
-			int num = Client.Send(SendBuf.Get(), SendBuf.Length, SocketFlags.None);
-			DrawLog(LOG_LEVEL_PROCESS, TransportID, arg + CommonResource.cRealySend + ": " + num);
-			DrawLog(LOG_LEVEL_PROCESS, TransportID, arg2);
+			string sendInfo = CommonResource.logForSend + ": " + SendBuf.Length + " Param_id=" + Param_id;
+			string bufferDump = CommonResource.cBufer + ":  " + BitConverter.ToString(SendBuf.Get(), 0, SendBuf.Length).Replace('-', ' ');
+			int sentLength = Client.Send(SendBuf.Get(), SendBuf.Length, SocketFlags.None);
+			DrawLog(LOG_LEVEL_PROCESS, TransportID, sendInfo + CommonResource.cRealySend + ": " + sentLength);
+			DrawLog(LOG_LEVEL_PROCESS, TransportID, bufferDump);
 		}
 
 		/// <summary>
@@ -909,10 +909,10 @@ namespace ARM.MailService.UPPD2
 				DrawLog(LOG_LEVEL_ERROR, TransportID, CommonResource.logModifData);
 			}
 			SMaketProcessingResult[] array = new SMaketProcessingResult[GraphData.Count];
-			int num = 0;
+			int feederIndex = 0;
 			foreach (FiderGrUPPDInfo fiderGrUPPDInfo2 in GraphData)
 			{
-				array[num++] = fiderGrUPPDInfo2.DataIntegrity;
+				array[feederIndex++] = fiderGrUPPDInfo2.DataIntegrity;
 				// A zero code at index 24 is replaced with 132 before sending and archiving. This
 				// needs at least 25 codes per feeder.
 				if (fiderGrUPPDInfo2.RCode[24] == 0)
