@@ -831,12 +831,12 @@ namespace ARM
             DateTime time = dtBeg == DateTime.MinValue ? DateTime.Today : dtBeg;
             string start = MainVar.DateTimeToStoredProc(time);
             // A missing or MaxValue end means tomorrow at 00:00, so today is included.
-            DateTime time2 = !(dtEnd == DateTime.MinValue) && !(dtEnd == DateTime.MaxValue) ? dtEnd : DateTime.Today.AddDays(1.0);
-            DateTime time3 = time2;
-            string end = MainVar.DateTimeToStoredProc(time3);
+            DateTime defaultedEnd = !(dtEnd == DateTime.MinValue) && !(dtEnd == DateTime.MaxValue) ? dtEnd : DateTime.Today.AddDays(1.0);
+            DateTime endTime = defaultedEnd;
+            string end = MainVar.DateTimeToStoredProc(endTime);
             if (logger != null)
             {
-                logger.ToLog(string.Format("Recalc point {0} from {1} to {2}", (fName == "") ? idFider.ToString() : fName, time, time3), MsgType.TRACE);
+                logger.ToLog(string.Format("Recalc point {0} from {1} to {2}", (fName == "") ? idFider.ToString() : fName, time, endTime), MsgType.TRACE);
             }
             // The stored procedure runs first; a failure stops here, before any forecast.
             if (!dm.ExecCommand(showModalWithErrors, MainVar.MakeExecSQL("Recalc", idFider + ", " + start + ", " + end + ", " + ((int)mode))))
@@ -844,13 +844,13 @@ namespace ARM
                 return false;
             }
             // The fider's current meter. With none, only the stored procedure applies.
-            int num = dm.GetNumberNE("select {0}fgetidschet({1}, null){2}", new object[]
+            int idMeter = dm.GetNumberNE("select {0}fgetidschet({1}, null){2}", new object[]
             {
                 MainVar.FuncPrefix,
                 idFider,
                 MainVar.OraDual
             });
-            if (num <= 0)
+            if (idMeter <= 0)
             {
                 return true;
             }
@@ -866,31 +866,31 @@ namespace ARM
                     logger.ToLog(CommonResource.logCalcTechPrognosisScheme, MsgType.TRACE);
                 }
                 List<MeterChannel> list = MeterChannel.LoadChannels(dm, idFider);
-                bool flag = false;
+                bool rowsWritten = false;
                 foreach (MeterChannel meterChannel in list)
                 {
-                    object obj = FillMeterTechPrognosis(dm, idFider, num, meterChannel.dr, showModalWithErrors);
-                    if (obj is string)
+                    object techPrognosis = FillMeterTechPrognosis(dm, idFider, idMeter, meterChannel.dr, showModalWithErrors);
+                    if (techPrognosis is string)
                     {
                         if (logger != null)
                         {
-                            logger.ToLog(string.Format(CommonResource.logFillMeterTechPrognosis, num, meterChannel.dr));
-                            logger.ToLog(obj.ToString());
+                            logger.ToLog(string.Format(CommonResource.logFillMeterTechPrognosis, idMeter, meterChannel.dr));
+                            logger.ToLog(techPrognosis.ToString());
                         }
                     }
-                    else if (obj != null && ((ArrayList)obj).Count > 0)
+                    else if (techPrognosis != null && ((ArrayList)techPrognosis).Count > 0)
                     {
                         if (logger != null)
                         {
-                            logger.ToLog(string.Format(CommonResource.logFillMeterTechPrognosis, num, meterChannel.dr), MsgType.TRACE);
+                            logger.ToLog(string.Format(CommonResource.logFillMeterTechPrognosis, idMeter, meterChannel.dr), MsgType.TRACE);
                         }
-                        dm.ExecCommand(false, MainVar.OraBegin + string.Join(";", (string[])((ArrayList)obj).ToArray(typeof(string))) + MainVar.OraEnd, new object[0]);
-                        flag = true;
+                        dm.ExecCommand(false, MainVar.OraBegin + string.Join(";", (string[])((ArrayList)techPrognosis).ToArray(typeof(string))) + MainVar.OraEnd, new object[0]);
+                        rowsWritten = true;
                     }
                 }
                 // The data is copied to d_gr30 over the whole range (both bounds null), and only
                 // when some channel wrote rows.
-                if (flag)
+                if (rowsWritten)
                 {
                     if (logger != null)
                     {
@@ -906,7 +906,7 @@ namespace ARM
                 {
                     logger.ToLog(CommonResource.logCalcPokaz, MsgType.TRACE);
                 }
-                RecalcArchiveData(dm, num, idFider, 0, DateTime.MinValue, 109, logger, showModalWithErrors);
+                RecalcArchiveData(dm, idMeter, idFider, 0, DateTime.MinValue, 109, logger, showModalWithErrors);
             }
             // Selects fills with FILL_TYPE '1'. A fill without that parameter counts as '3' and is
             // excluded.
@@ -919,30 +919,30 @@ namespace ARM
                 // explicit start.
                 DM dm2 = dm;
                 int idFider2 = idFider;
-                int num2 = num;
+                int idMeter2 = idMeter;
                 bool showModalWithErrors2 = showModalWithErrors;
                 bool useDel = false;
                 int idFillManual = 0;
                 DateTime dtFrom = default(DateTime);
-                object obj2 = FillMeterCommPrognosis(dm2, idFider2, num2, showModalWithErrors2, useDel, idFillManual, dtFrom);
+                object commPrognosis = FillMeterCommPrognosis(dm2, idFider2, idMeter2, showModalWithErrors2, useDel, idFillManual, dtFrom);
                 // An error text makes the whole call fail even though the stored recalculation
                 // already ran.
-                if (obj2 is string)
+                if (commPrognosis is string)
                 {
                     if (logger != null)
                     {
                         logger.ToLog(string.Format(CommonResource.logFillMeterCommPrognosis, ""));
-                        logger.ToLog(obj2.ToString());
+                        logger.ToLog(commPrognosis.ToString());
                     }
                     return false;
                 }
-                if (obj2 != null && ((ArrayList)obj2).Count > 0)
+                if (commPrognosis != null && ((ArrayList)commPrognosis).Count > 0)
                 {
                     if (logger != null)
                     {
                         logger.ToLog(string.Format(CommonResource.logFillMeterCommPrognosis, ""), MsgType.TRACE);
                     }
-                    dm.ExecCommand(false, MainVar.OraBegin + string.Join(";", (string[])((ArrayList)obj2).ToArray(typeof(string))) + MainVar.OraEnd, new object[0]);
+                    dm.ExecCommand(false, MainVar.OraBegin + string.Join(";", (string[])((ArrayList)commPrognosis).ToArray(typeof(string))) + MainVar.OraEnd, new object[0]);
                 }
             }
             return true;
