@@ -711,10 +711,10 @@ namespace ARM
                 return;
             }
 
-            double num =(0.2617993877991494 * inTimeOffset);
-            double num2 = 0.5 + Math.Sin(num) * 0.095;
-            double num3 = 0.5 - Math.Cos(num) * 0.325;
-            LineObj lineObj = (new LineObj(Color.Red, 0.5, 0.5, num2, num3)
+            double angle =(0.2617993877991494 * inTimeOffset);
+            double endX = 0.5 + Math.Sin(angle) * 0.095;
+            double endY = 0.5 - Math.Cos(angle) * 0.325;
+            LineObj lineObj = (new LineObj(Color.Red, 0.5, 0.5, endX, endY)
             {
                 Line=
                 {
