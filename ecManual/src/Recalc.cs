@@ -2099,7 +2099,7 @@ UPDATE d_gr30 set val=null, real_val=null, real_val2=null, rcode={6} WHERE idfid
                     if (dtVal >= dtEnd)
                         break;
 
-                    //redmine #13376 пропуск заполнения для 3:00 при переходе на летнее время
+                    //пропуск заполнения для 3:00 при переходе на летнее время
                     if (MainVar.WinterToSummer(dtVal) && dtVal.Hour == 3)
                         continue;
 
@@ -2840,7 +2840,7 @@ where valok=1";
                                 for (int j = 0; j < num; j++)
                                 {
                                     DateTime setDt = dtbeg.AddMinutes(j * interval);
-                                    if (MainVar.WinterToSummer(setDt) && setDt.Hour == 3) //redmine #13376 пропуск заполнения для 3:30 
+                                    if (MainVar.WinterToSummer(setDt) && setDt.Hour == 3) //пропуск заполнения для 3:30 
                                         continue;
                                     
                                     // ind is the 1-based interval number on the day.
@@ -2863,7 +2863,7 @@ where valok=1";
 
                                     //записываем данные в архив
                                     string sql = MainVar.MakeExecSQL("AddToData", string.Format("{0},'{1}',{2},1,1,{3},29,{4},255,{5},{6}", idFider, dtbeg.ToString(MainVar.cDTime), val.ToString("F6"), drMeter, (repeat ? 1 : 0), 111, ind));
-                                    if (!MainVar.WinterToSummer(dtbeg) || dtbeg.Hour != 3) //redmine #13376 пропуск заполнения для 3:30 
+                                    if (!MainVar.WinterToSummer(dtbeg) || dtbeg.Hour != 3) //пропуск заполнения для 3:30 
                                         sqls.Add(sql);
 
                                     i++;
@@ -3484,7 +3484,7 @@ SELECT val
             {
                 if (dm.GetStringNE("select val from t_fillparams where paramname='USE_REWRITE' and idfill={0}", idFill) == "1")
                 {
-                    //redmine #12870 начинаем с тек.времени + 2 часа для безопасности 
+                    //начинаем с тек.времени + 2 часа для безопасности 
                     var dtNow = DateTime.Now.RoundUp(new TimeSpan(0, 60, 0)).AddHours(2);
                     dtStart = dtNow;
                 }
@@ -3923,7 +3923,7 @@ SELECT val
                 double sum = 0;
                 for (int i = 1; i <= 48; i++)
                 {
-                    //redmine #13376 пропуск заполнения для 3:30 
+                    //пропуск заполнения для 3:30 
                     if (ClassExtentions.isWinterToSummer(dt))
                       if ((i == 7) || (i == 8))
                       {
