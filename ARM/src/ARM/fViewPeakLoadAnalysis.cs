@@ -241,9 +241,9 @@ namespace ARM
             {
                 return node;
             }
-            foreach (ViewTreeNode node2 in (node == null) ? this.trvFiders.Nodes : node.Nodes)
+            foreach (ViewTreeNode childNode in (node == null) ? this.trvFiders.Nodes : node.Nodes)
             {
-                return this.GetFiderNode(node2);
+                return this.GetFiderNode(childNode);
             }
             return null;
         }
@@ -258,15 +258,15 @@ namespace ARM
             {
                 return false;
             }
-            foreach (TreeNode node2 in node.Nodes)
+            foreach (TreeNode childNode in node.Nodes)
             {
-                if (node2.Text.ToUpper().Contains(findText.ToUpper()))
+                if (childNode.Text.ToUpper().Contains(findText.ToUpper()))
                 {
                     this.trvFiders.ClearSelNodes();
-                    this.trvFiders.SelectNode(node2, true);
+                    this.trvFiders.SelectNode(childNode, true);
                     return true;
                 }
-                if (this.FindNode(node2, findText))
+                if (this.FindNode(childNode, findText))
                 {
                     return true;
                 }
@@ -310,23 +310,23 @@ namespace ARM
         {
             bool result = false;
             string val;
-            foreach (ViewTreeNode node2 in node.Nodes)
+            foreach (ViewTreeNode childNode in node.Nodes)
             {
-                if (IsLeafNode(node2))
+                if (IsLeafNode(childNode))
                 {
                     if (!this.nodeFiders.TryGetValue(node, out val))
                     {
-                        this.nodeFiders.Add(node2, LoadViewTree.GetSelectedFiders(node2));
+                        this.nodeFiders.Add(childNode, LoadViewTree.GetSelectedFiders(childNode));
                     }
-                    foreach (ViewTreeNode node3 in node2.Nodes)
+                    foreach (ViewTreeNode grandchildNode in childNode.Nodes)
                     {
-                        this.delNodes.Add(node3);
+                        this.delNodes.Add(grandchildNode);
                     }
                     result = true;
                 }
                 else
                 {
-                    result = this.HideNodes(node2);
+                    result = this.HideNodes(childNode);
                 }
             }
             return result;
@@ -376,9 +376,9 @@ namespace ARM
                 list.Add(node);
                 return list;
             }
-            foreach (ViewTreeNode node2 in node.Nodes)
+            foreach (ViewTreeNode childNode in node.Nodes)
             {
-                list.AddRange(this.GetObjects(node2));
+                list.AddRange(this.GetObjects(childNode));
             }
             return list;
         }
@@ -461,19 +461,19 @@ namespace ARM
                         q = string.Concat(new object[] { 
                             "\r\nSELECT ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), " as dt, g.ind, g.dr, z.idzone, ", (MainVar.cDB_TYPE == "MS") ? "sum(cast(str(g.real_val * cnt_koef * 2, 15, 5) as float))" : "sum(cast(round(g.real_val * cnt_koef * 2, 5) as float))", " as real_val\r\nFROM\r\n(\r\n\tSELECT 1.0 as koef, sum(real_val) as real_val, tg.idfiders, min(dt) as dt, max(ind - 1) + 1 as ind, dr, 1 / count(*) as cnt_koef\r\n\tFROM d_gr30 tg, t_fiders tf\r\n\tWHERE tg.idfiders = tf.idfiders AND dt >= ", startDateSql, " AND dt < ", endDateSql, " AND tg.idfiders IN (", this.nodeFiders[node], ") \r\n    AND dr IN (SELECT val FROM t_fidersparam WHERE idfiders IN (", this.nodeFiders[node], ")", " AND paramname in ('CALC_DR_IN', 'CALC_DR_OUT'))\r\n\tGROUP BY tg.idfiders, dt, dr, (ind - 1)\r\n) g\r\nLEFT JOIN\r\n(\r\n\tSELECT v.*, m.idmonth\r\n\tFROM v_zones v, t_seasonsmonth m\r\n\tWHERE v.idsTree = ", this.cbbZoneSut.SelectedValue, " AND v.idseason = m.idseason\r\n) z\r\nON ( (g.ind - 1) >= (z.startw - 1) AND g.ind <= z.endw AND z.idmonth = ", (MainVar.cDB_TYPE == "ORA") ? "extract(month from g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "month(g.dt)" : "DATE_PART('MONTH', g.dt)"), " )\r\nGROUP BY ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), ", g.ind, g.dr, z.idzone"
                          });
-                        DataTable table3 = this.dm.ExecQryNE(q, new object[0]);
-                        if (table3 != null)
+                        DataTable valueTable = this.dm.ExecQryNE(q, new object[0]);
+                        if (valueTable != null)
                         {
                             // Lists the directions configured for the node's fiders. Zero is left
                             // out. Each remaining direction gets one row per zone below, labelled
                             // with the in/out caption and A+ for value 1 or A- for anything else.
                             q = string.Format("SELECT  distinct val, \r\n(case paramname when 'CALC_DR_IN' then '{1}: ' else '{2}: ' end) ||' '||(case val when 1 then 'A+' else 'A-' end)  valname \r\nFROM t_fidersparam p, sp_quality s\r\nWHERE p.val = s.dr and idfiders IN ({0}) AND paramname in ('CALC_DR_IN', 'CALC_DR_OUT') and p.val<>0", this.nodeFiders[node], CommonResource.grIn, CommonResource.grOut);
-                            DataTable table2 = this.dm.ExecQryNE(q, new object[0]);
-                            if (table2 != null)
+                            DataTable directionTable = this.dm.ExecQryNE(q, new object[0]);
+                            if (directionTable != null)
                             {
                                 foreach (DataRow row in table.Rows)
                                 {
-                                    foreach (DataRow directionRow in table2.Rows)
+                                    foreach (DataRow directionRow in directionTable.Rows)
                                     {
                                         // colId holds the node's Name and colZoneId holds the zone
                                         // id. Total rows put 0 in colZoneId.
@@ -493,7 +493,7 @@ namespace ARM
                                             // direction. The #yyyy/MM/dd# literal is the date
                                             // syntax DataTable.Compute expects, whatever the
                                             // culture.
-                                            object dayPeak = table3.Compute("MAX(real_val)", string.Format("dt = #{0}# AND idzone = {1} AND dr = {2}", dateValue.ToString("yyyy/MM/dd"), row["idzone"], directionRow["val"]));
+                                            object dayPeak = valueTable.Compute("MAX(real_val)", string.Format("dt = #{0}# AND idzone = {1} AND dr = {2}", dateValue.ToString("yyyy/MM/dd"), row["idzone"], directionRow["val"]));
                                             if (dayPeak != DBNull.Value)
                                             {
                                                 this.grdPeakLoad.Rows[addedIndex].Cells[string.Format("col{0}", dateValue.ToString("ddMMyyyy"))].Value = Math.Round(Convert.ToDouble(dayPeak), Config.Instance.PrecisionGR);
@@ -504,7 +504,7 @@ namespace ARM
                                         }
                                         // colItog holds the peak over the whole period for this
                                         // zone and direction.
-                                        object periodPeak = table3.Compute("MAX(real_val)", string.Format(" idzone = {0} AND dr = {1}", row["idzone"], directionRow["val"]));
+                                        object periodPeak = valueTable.Compute("MAX(real_val)", string.Format(" idzone = {0} AND dr = {1}", row["idzone"], directionRow["val"]));
                                         if (periodPeak != DBNull.Value)
                                         {
                                             this.grdPeakLoad.Rows[addedIndex].Cells["colItog"].Value = Math.Round(Convert.ToDouble(periodPeak), Config.Instance.PrecisionGR);
@@ -514,9 +514,9 @@ namespace ARM
                                 }
                                 // A per-direction subtotal is added only when the node has more
                                 // than one direction. The overall total row below is always added.
-                                if (table2.Rows.Count > 1)
+                                if (directionTable.Rows.Count > 1)
                                 {
-                                    foreach (DataRow row in table2.Rows)
+                                    foreach (DataRow row in directionTable.Rows)
                                     {
                                         addedIndex = this.grdPeakLoad.Rows.Add(new object[] { node.Name, 0, this.GetNodePath(node), node.Text, CommonResource.txtGrdItog, row["valname"] });
                                         this.grdPeakLoad.Rows[addedIndex].DefaultCellStyle.BackColor = Color.Khaki;
@@ -526,14 +526,14 @@ namespace ARM
                                             // Subtotal rows SUM the doubled values and then halve
                                             // them. For example, half-hours of 10 and 12 are
                                             // stored as 20 and 24, so the result is 44 / 2 = 22.
-                                            object daySum = table3.Compute("SUM(real_val)", string.Format("dt = #{0}#  AND dr = {1}", subtotalDay.ToString("yyyy/MM/dd"), row["val"]));
+                                            object daySum = valueTable.Compute("SUM(real_val)", string.Format("dt = #{0}#  AND dr = {1}", subtotalDay.ToString("yyyy/MM/dd"), row["val"]));
                                             if (daySum != DBNull.Value)
                                             {
                                                 this.grdPeakLoad.Rows[addedIndex].Cells[string.Format("col{0}", subtotalDay.ToString("ddMMyyyy"))].Value = Math.Round((double) (Convert.ToDouble(daySum) / 2.0), Config.Instance.PrecisionGR);
                                             }
                                             subtotalDay = subtotalDay.AddDays(1.0);
                                         }
-                                        object periodSum = table3.Compute("SUM(real_val)", string.Format("dr = {0}", row["val"]));
+                                        object periodSum = valueTable.Compute("SUM(real_val)", string.Format("dr = {0}", row["val"]));
                                         if (periodSum != DBNull.Value)
                                         {
                                             this.grdPeakLoad.Rows[addedIndex].Cells["colItog"].Value = Math.Round((double) (Convert.ToDouble(periodSum) / 2.0), Config.Instance.PrecisionGR);
@@ -547,7 +547,7 @@ namespace ARM
                                 var totalDay = this.dtpStart.Value.Date;
                                 while (totalDay <= this.dtpEnd.Value.Date)
                                 {
-                                    object totalDaySum = table3.Compute("SUM(real_val)", string.Format("dt = #{0}#", totalDay.ToString("yyyy/MM/dd")));
+                                    object totalDaySum = valueTable.Compute("SUM(real_val)", string.Format("dt = #{0}#", totalDay.ToString("yyyy/MM/dd")));
                                     if (totalDaySum != DBNull.Value)
                                     {
                                         this.grdPeakLoad.Rows[addedIndex].Cells[string.Format("col{0}", totalDay.ToString("ddMMyyyy"))].Value = Math.Round((double) (Convert.ToDouble(totalDaySum) / 2.0), Config.Instance.PrecisionGR);
@@ -556,7 +556,7 @@ namespace ARM
                                 }
                                 // An empty filter makes Compute sum every row, across all zones
                                 // and directions.
-                                object totalSum = table3.Compute("SUM(real_val)", "");
+                                object totalSum = valueTable.Compute("SUM(real_val)", "");
                                 if (totalSum != DBNull.Value)
                                 {
                                     this.grdPeakLoad.Rows[addedIndex].Cells["colItog"].Value = Math.Round((double) (Convert.ToDouble(totalSum) / 2.0), Config.Instance.PrecisionGR);
@@ -625,11 +625,11 @@ namespace ARM
                         }
                     }
                     int columnIndex = 1;
-                    foreach (DataGridViewColumn column2 in this.grdPeakLoad.Columns)
+                    foreach (DataGridViewColumn column in this.grdPeakLoad.Columns)
                     {
-                        if (column2.Visible)
+                        if (column.Visible)
                         {
-                            instance.SetCellValue(1, columnIndex, column2.HeaderText);
+                            instance.SetCellValue(1, columnIndex, column.HeaderText);
                             columnIndex++;
                         }
                     }
@@ -639,19 +639,19 @@ namespace ARM
                     foreach (DataGridViewRow row in (IEnumerable) this.grdPeakLoad.Rows)
                     {
                         int rangeColumn = 0;
-                        foreach (DataGridViewColumn column3 in this.grdPeakLoad.Columns)
+                        foreach (DataGridViewColumn column in this.grdPeakLoad.Columns)
                         {
-                            if (column3.Visible)
+                            if (column.Visible)
                             {
                                 // A null cell still moves to the next column, so later values stay
                                 // under their own headers.
-                                if (row.Cells[column3.Index].Value == null)
+                                if (row.Cells[column.Index].Value == null)
                                 {
                                     rangeColumn++;
                                 }
                                 else
                                 {
-                                    rangeValue[row.Index, rangeColumn] = row.Cells[column3.Index].Value;
+                                    rangeValue[row.Index, rangeColumn] = row.Cells[column.Index].Value;
                                     rangeColumn++;
                                 }
                             }
