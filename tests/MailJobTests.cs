@@ -796,6 +796,26 @@ namespace Tests
             }
         }
 
+        // A one-off task saved in the scheduler folder (setting schedulerPath) whose time has passed is restored at
+        // start, and the server still comes up and logs in.
+        [Fact]
+        public void PastOneOffTaskInTheSchedulerFolderDoesNotStopTheStart()
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mailjob-scheduler");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "task.sch"), "<?xml version=\"1.0\"?><DeParsingTaskInfo><taskTime>2020-01-01T00:00:00</taskTime></DeParsingTaskInfo>");
+            try
+            {
+                using (new ConfigFile())
+                using (var run = new ProgramRun("MailServer.exe", "MailServer.cfg", moreSettings: "<schedulerPath>" + folder + "</schedulerPath>"))
+                    Assert.True(ProgramRun.WaitFor(() => run.LoggedIn((int)M.AppList.MAILSERV), 90));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         // The 1-second timer writes the server's status row (t_sysparam MAILERSTATE) once a minute; after the start
         // button it tells that the automatic mode is on.
         [Fact]

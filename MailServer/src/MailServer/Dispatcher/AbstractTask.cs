@@ -28,7 +28,7 @@ namespace MailServer.Dispatcher
 		private event FireListenersTaskFinished FireTerminatedEventListenersMethod;
 		/// <summary>
 		/// A restored task whose time has already passed is moved forward whole periods until it is
-		/// due again. A zero periodicity would loop forever here.
+		/// due again. A task without a positive periodicity keeps its time and is run at once.
 		/// </summary>
 		public AbstractTask(DeParsingTaskInfo infoObject,string assignFile )
 		{
@@ -37,7 +37,7 @@ namespace MailServer.Dispatcher
 			taskTime = infoObject.taskTime;
 
 			periodicity = infoObject._periodicity;
-			if (taskTime < DateTime.Now)
+			if (taskTime < DateTime.Now && periodicity > TimeSpan.Zero)
 			{
 				while (taskTime < DateTime.Now)
 					taskTime =taskTime.Add(periodicity);
