@@ -107,7 +107,7 @@ namespace MailServer.Dispatcher
 			try
 			{
 				if (assignFile != null && assignFile != "")
-					Directory.Delete(assignFile);
+					File.Delete(assignFile);
 			}
 			catch
 			{
