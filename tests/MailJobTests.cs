@@ -552,8 +552,8 @@ namespace Tests
             }
         }
 
-        // A queued request whose addinfo has no '|' is marked done with an error and frees the queue:
-        // the next tick runs the request queued after it and sends its mail.
+        // A queued request whose addinfo has no '|', or a field that is not a number, is marked done with an error
+        // and frees the queue: the next tick runs the request queued after it and sends its mail.
         [Fact]
         public void MalformedRequestDoesNotStopTheQueue()
         {
@@ -565,14 +565,14 @@ namespace Tests
                     using (var smtp = new Smtp(false))
                     {
                         Task(smtp.Port);
-                        Jobs.Sql("delete from ms_remoterequest where idrequest in (90101, 90102)");
-                        Jobs.Sql("insert into ms_remoterequest (idrequest, dtrequest, command, addinfo, dtdata, isdone) values (90101, now(), 0, '901', @p0, 0), (90102, now(), 0, '901|1|', @p0, 0)", Day);
+                        Jobs.Sql("delete from ms_remoterequest where idrequest in (90101, 90102, 90103)");
+                        Jobs.Sql("insert into ms_remoterequest (idrequest, dtrequest, command, addinfo, dtdata, isdone) values (90101, now(), 0, '901', @p0, 0), (90102, now(), 0, '901|yes|', @p0, 0), (90103, now(), 0, '901|1|', @p0, 0)", Day);
                         MailDb();
                         M.Config.Instance.DataStorageDays = 0;
                         var program = typeof(M.MainVar).Assembly.GetType("ARM.Program");
                         program.GetField("ConfigTaskTimerLock1").SetValue(null, false);
                         using (var f = new mail::MailServer.GUI.MainF(new string[0]))
-                            for (int tick = 0; tick < 2; tick++)
+                            for (int tick = 0; tick < 3; tick++)
                             {
                                 program.GetField("ConfigTaskTimerStamp").SetValue(null, DateTime.MinValue);
                                 Jobs.Call(f, "timerStateWriter_Tick", f, EventArgs.Empty);
@@ -580,12 +580,12 @@ namespace Tests
                         smtp.Dispose();
                         Assert.Contains("RCPT TO:<operator@localhost>", smtp.Received.ToString());
                     }
-                    Assert.Equal("1,1", Jobs.Sql("select string_agg(isdone::text, ',' order by idrequest) from ms_remoterequest where idrequest in (90101, 90102)"));
+                    Assert.Equal("1,1,1", Jobs.Sql("select string_agg(isdone::text, ',' order by idrequest) from ms_remoterequest where idrequest in (90101, 90102, 90103)"));
                 }
                 finally
                 {
                     M.Config.Instance.DataStorageDays = days;
-                    Jobs.Sql("delete from ms_remoterequest where idrequest in (90101, 90102)");
+                    Jobs.Sql("delete from ms_remoterequest where idrequest in (90101, 90102, 90103)");
                     Clean();
                 }
             }

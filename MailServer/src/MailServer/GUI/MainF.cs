@@ -1139,94 +1139,112 @@ namespace MailServer.GUI
                                     return;
                                 }
 
-                                // В зависимости от команды - нужно обработать транспорт или задачу
-                                bool byTransport = request.Command == ConfigRemoteCmd.TaskReqByIDTransport;
-                                bool clearError = Convert.ToInt32(param[1]) == 1;
-                                bool saveMaketToArchive = param.Length > 3 && Convert.ToInt32(param[3]) == 1;
-
-                                int taskId = Convert.ToInt32(param[0]);
-                                int trId = byTransport ? taskId : Program.dbManager.GetTransportByTaskId(taskId);
-
-                                // Only one run at a time: when a schedule pass or purge holds
-                                // GlobalRequestID, the request is marked done with ERROR rather
-                                // than queued.
-                                if (GlobalRequestID != -1)
+                                SpecLog spl = null;
+                                try
                                 {
-                                    WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER, Properties.CommonResource.cProcessLocalSendMaket);
-                                    Program.ConfigTaskTimerLock1 = false;
-                                    Program.dbManager.SetDoneFlag(request.IdRequest, (int)ErrorStatus.ERROR);
-                                    return;
-                                }
+                                    // В зависимости от команды - нужно обработать транспорт или задачу
+                                    bool byTransport = request.Command == ConfigRemoteCmd.TaskReqByIDTransport;
+                                    bool clearError = Convert.ToInt32(param[1]) == 1;
+                                    bool saveMaketToArchive = param.Length > 3 && Convert.ToInt32(param[3]) == 1;
 
-                                GlobalRequestID = request.IdRequest;
+                                    int taskId = Convert.ToInt32(param[0]);
+                                    int trId = byTransport ? taskId : Program.dbManager.GetTransportByTaskId(taskId);
 
-                                // The automatic system is paused for the manual request, and ans
-                                // records that it must be restarted once the request finishes.
-                                if (btStartAuto.Checked)
-                                {
-                                    ans = true;
-                                    btStartAuto.Checked = false;
-                                    timerTaskLuncher.Enabled = false;
-                                    WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER, Properties.CommonResource.cStopAutoSendMaket);
-                                }
-
-                                UPPDManualStep manualStep;
-                                switch (request.Command)
-                                {
-                                    case ConfigRemoteCmd.UPPDManualDataAsking: manualStep = UPPDManualStep.UPPD_DATA_ASKING; break;
-                                    case ConfigRemoteCmd.UPPDManualDataSending: manualStep = UPPDManualStep.UPPD_DATA_SENDING; break;
-                                    case ConfigRemoteCmd.ReadyMaketDataAsking: manualStep = UPPDManualStep.READY_MAKET_ASKING; break;
-                                    case ConfigRemoteCmd.ReadyMaketDataSending: manualStep = UPPDManualStep.READY_MAKET_SENDING; break;
-                                    default: manualStep = UPPDManualStep.NONE; break;
-                                }
-
-                                // The per-transport log is watched during the request under the
-                                // request id. Watching stops after the background task is
-                                // disposed.
-                                var spl = new SpecLog(TaskType.Mailer, request.IdRequest, WWErrors.GetLogFileName(trId));
-                                spl.StartWatching(out var fnAns);
-                                if (!string.IsNullOrEmpty(fnAns))
-                                {
-                                    WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER, fnAns);
-                                }
-
-                                using (var backgroundTask = new ARM.GUI.BackgroundTask(
-                                    byTransport ? ARM.GUI.BgTaskType.ByTransport : ARM.GUI.BgTaskType.ByTask, taskId, request.DtData, true, manualStep))
-                                {
-                                    backgroundTask.saveMaketToArchive = saveMaketToArchive;
-                                    if (backgroundTask.TasksList?.Count > 0)
+                                    // Only one run at a time: when a schedule pass or purge holds
+                                    // GlobalRequestID, the request is marked done with ERROR rather
+                                    // than queued.
+                                    if (GlobalRequestID != -1)
                                     {
-                                        WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER,
-                                            string.Format(Properties.CommonResource.txtManualMailerRequest,
-                                                backgroundTask.TasksList[0].TaskName, trId) + " " +
-                                            Properties.CommonResource.cQDate + ": " + request.DtData.ToString("dd.MM.yyyy"));
-                                        ETaskResult res = backgroundTask.TasksProcessing(clearError);
-                                        // Done flag 1 means every task succeeded and 2 means any
-                                        // other result. The names of the produced files are passed
-                                        // as a comma-separated list.
-                                        Program.dbManager.SetDoneFlag(request.IdRequest, res == ETaskResult.AllOk ? 1 : 2, string.Join(",", backgroundTask.ResultList?.DefaultIfEmpty().Select(r => r.FileName)));
+                                        WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER, Properties.CommonResource.cProcessLocalSendMaket);
+                                        Program.ConfigTaskTimerLock1 = false;
+                                        Program.dbManager.SetDoneFlag(request.IdRequest, (int)ErrorStatus.ERROR);
+                                        return;
+                                    }
 
-                                        if (manualStep == UPPDManualStep.READY_MAKET_SENDING ||
-                                            manualStep == UPPDManualStep.UPPD_DATA_SENDING)
+                                    GlobalRequestID = request.IdRequest;
+
+                                    // The automatic system is paused for the manual request, and ans
+                                    // records that it must be restarted once the request finishes.
+                                    if (btStartAuto.Checked)
+                                    {
+                                        ans = true;
+                                        btStartAuto.Checked = false;
+                                        timerTaskLuncher.Enabled = false;
+                                        WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER, Properties.CommonResource.cStopAutoSendMaket);
+                                    }
+
+                                    UPPDManualStep manualStep;
+                                    switch (request.Command)
+                                    {
+                                        case ConfigRemoteCmd.UPPDManualDataAsking: manualStep = UPPDManualStep.UPPD_DATA_ASKING; break;
+                                        case ConfigRemoteCmd.UPPDManualDataSending: manualStep = UPPDManualStep.UPPD_DATA_SENDING; break;
+                                        case ConfigRemoteCmd.ReadyMaketDataAsking: manualStep = UPPDManualStep.READY_MAKET_ASKING; break;
+                                        case ConfigRemoteCmd.ReadyMaketDataSending: manualStep = UPPDManualStep.READY_MAKET_SENDING; break;
+                                        default: manualStep = UPPDManualStep.NONE; break;
+                                    }
+
+                                    // The per-transport log is watched during the request under the
+                                    // request id. Watching stops after the background task is
+                                    // disposed.
+                                    spl = new SpecLog(TaskType.Mailer, request.IdRequest, WWErrors.GetLogFileName(trId));
+                                    spl.StartWatching(out var fnAns);
+                                    if (!string.IsNullOrEmpty(fnAns))
+                                    {
+                                        WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER, fnAns);
+                                    }
+
+                                    using (var backgroundTask = new ARM.GUI.BackgroundTask(
+                                        byTransport ? ARM.GUI.BgTaskType.ByTransport : ARM.GUI.BgTaskType.ByTask, taskId, request.DtData, true, manualStep))
+                                    {
+                                        backgroundTask.saveMaketToArchive = saveMaketToArchive;
+                                        if (backgroundTask.TasksList?.Count > 0)
                                         {
                                             WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER,
-                                                Properties.CommonResource.ulMaketManualDataEdit);
+                                                string.Format(Properties.CommonResource.txtManualMailerRequest,
+                                                    backgroundTask.TasksList[0].TaskName, trId) + " " +
+                                                Properties.CommonResource.cQDate + ": " + request.DtData.ToString("dd.MM.yyyy"));
+                                            ETaskResult res = backgroundTask.TasksProcessing(clearError);
+                                            // Done flag 1 means every task succeeded and 2 means any
+                                            // other result. The names of the produced files are passed
+                                            // as a comma-separated list.
+                                            Program.dbManager.SetDoneFlag(request.IdRequest, res == ETaskResult.AllOk ? 1 : 2, string.Join(",", backgroundTask.ResultList?.DefaultIfEmpty().Select(r => r.FileName)));
+
+                                            if (manualStep == UPPDManualStep.READY_MAKET_SENDING ||
+                                                manualStep == UPPDManualStep.UPPD_DATA_SENDING)
+                                            {
+                                                WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER,
+                                                    Properties.CommonResource.ulMaketManualDataEdit);
+                                            }
+                                        }
+                                        else
+                                        {
+                                            Program.dbManager.SetDoneFlag(request.IdRequest, (int)ErrorStatus.ERROR);
+                                            // The task id is looked up as a transport record here only
+                                            // to name it in the error message.
+                                            STransportInfo trInf = Program.dbManager.GetTransportRecord(taskId);
+                                            WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER,
+                                                string.Format(Properties.CommonResource.txtManualMailerRequestError,
+                                                    taskId + " - '" + trInf.TransportName + "'"));
                                         }
                                     }
-                                    else
+                                }
+                                catch (Exception ex)
+                                {
+                                    // A field that is not a number, or a run that throws, marks the
+                                    // request done with ERROR. Before the request is taken only the
+                                    // flag is lowered, as above; after it the lines below give back
+                                    // GlobalRequestID, the watcher, the flag and the automatic system.
+                                    WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER, Properties.CommonResource.cErrIn + ": " + ex);
+                                    Program.dbManager.SetDoneFlag(request.IdRequest, (int)ErrorStatus.ERROR);
+                                    if (GlobalRequestID != request.IdRequest)
                                     {
-                                        Program.dbManager.SetDoneFlag(request.IdRequest, (int)ErrorStatus.ERROR);
-                                        // The task id is looked up as a transport record here only
-                                        // to name it in the error message.
-                                        STransportInfo trInf = Program.dbManager.GetTransportRecord(taskId);
-                                        WWErrors.ToConsole(MsgLevel.Normal, ErrorStatus.TEST_OPER,
-                                            string.Format(Properties.CommonResource.txtManualMailerRequestError,
-                                                taskId + " - '" + trInf.TransportName + "'"));
+                                        Program.ConfigTaskTimerLock1 = false;
+                                        return;
                                     }
                                 }
 
                                 GlobalRequestID = -1;
-                                spl.StopWatching();
+                                spl?.StopWatching();
                                 spl = null;
                                 GC.Collect();
                                 break;
