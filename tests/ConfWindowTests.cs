@@ -113,6 +113,46 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             }
         }
 
+        // The poll point dialog from the poll-point tree (PortForm): Edit with no event row selected does nothing, and a
+        // minute box emptied while a new minute is typed takes the minute typed.
+        [Fact]
+        public void PollPointDialogTakesEditWithoutAnEventAndARetypedMinute()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("delete from t_reqtree where idnode = 904; delete from t_portschedule where idports = 904; delete from t_ports where idports = 904");
+            clean();
+            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport, active) values (904, 'Test port C2', 1, 1)");
+            Jobs.Sql("insert into t_portschedule (idports, alltime, daytimeb, daytimee) values (904, 0, '2031-07-01 08:30', '2031-07-01 18:00')");
+            Jobs.Sql("insert into t_reqtree (idnode, namenode, typenode, objref, parentref, sortnum) values (904, 'Test port C2', 'PORT', 904, 0, 1)");
+            int minute = -1;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var cf = Open<ConfForm>(m, "mnConf_Click");
+                        Ui.Field<TabControl>(cf, "tcTrees").SelectedTab = Ui.Field<TabPage>(cf, "tpReq");
+                        var tree = Ui.Field<TreeControl>(cf, "treeReq");
+                        tree.SchemeTree.SelectedNode = All(tree.Nodes).Single(n => n.Name == "904");
+                        Ui.Field<ToolStripButton>(cf, "btEdit").PerformClick();
+                    }
+                }, 60, Answer<PortForm>(f =>
+                {
+                    Ui.Call(f, "btnEdit_Click", f, EventArgs.Empty);
+                    var box = Ui.Field<ComboBox>(f, "EdTimeBM");
+                    foreach (string typed in new[] { "7", "", "25" }) box.Text = typed; // typed over, emptied, typed anew
+                    minute = Ui.Field<DateTime>(f, "timeB").Minute;
+                    f.DialogResult = DialogResult.Cancel;
+                }));
+                Assert.Equal(25, minute);
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // The event journal (menu mnLog, LogForm) lists the user events of its period and, on its second tab, the
         // poll records of the chosen poll point, with the type column hidden.
         [Fact]

@@ -13,19 +13,19 @@ namespace ARM {
 		#region Events
 
 		private void EdTimeB_TextChanged(object sender, EventArgs e) {
-			if (!isRefresh) return;
+			if (!isRefresh || !int.TryParse(EdTimeBH.Text, out int hour) || !int.TryParse(EdTimeBM.Text, out int minute)) return;
 			// Only acts while isRefresh is true. Shifting by the difference changes just the hour
 			// and minute and keeps the date, so 08:30 with boxes 10 and 15 becomes 10:15 on the
-			// same day. int.Parse throws on non-numeric text.
-			timeB = timeB.AddHours((int.Parse(EdTimeBH.Text) - timeB.Hour));
-			timeB = timeB.AddMinutes((int.Parse(EdTimeBM.Text) - timeB.Minute));
+			// same day. Text that is not a number, such as a box cleared for typing, is skipped.
+			timeB = timeB.AddHours((hour - timeB.Hour));
+			timeB = timeB.AddMinutes((minute - timeB.Minute));
 			RefreshGraph();
 		}
 		private void EdTimeE_TextChanged(object sender, EventArgs e) {
-			if (!isRefresh) return;
+			if (!isRefresh || !int.TryParse(EdTimeEH.Text, out int hour) || !int.TryParse(EdTimeEM.Text, out int minute)) return;
 			// Same rule as the start time: only hour and minute move, the date stays.
-			timeE = timeE.AddHours((int.Parse(EdTimeEH.Text) - timeE.Hour));
-			timeE = timeE.AddMinutes((int.Parse(EdTimeEM.Text) - timeE.Minute));
+			timeE = timeE.AddHours((hour - timeE.Hour));
+			timeE = timeE.AddMinutes((minute - timeE.Minute));
 			RefreshGraph();
 		}
 		private void EdLastConn_ValueChanged(object sender, EventArgs e) {
@@ -154,6 +154,7 @@ namespace ARM {
 			}
 		}
 		private void btnEdit_Click(object sender, EventArgs e) {
+			if (gridEvents.SelectedRows.Count == 0) return;
 			var row = gridEvents.SelectedRows[0];
 			var addEvent = new AddEvent(dm);
 			addEvent.cbAction.SelectedValue = row.Cells["val"].Value;
