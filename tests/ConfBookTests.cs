@@ -374,6 +374,41 @@ namespace Tests
             }
         }
 
+        // Register addresses (mnParamAddr): Edit on a row's name or address cell edits its address, which is saved.
+        [Fact]
+        public void RegisterAddressIsEditedFromItsNameOrAddressCell()
+        {
+            var dm = Ui.ConfLogin();
+            Action clean = () => Jobs.Sql("delete from sp_paramaddr where idparam = 901");
+            clean();
+            Jobs.Sql("insert into sp_paramaddr (idparam, paramname, paramaddr) values (901, 'Test register', '0x10')");
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var m = Main(dm))
+                    {
+                        var v = Open<VocParamAddr>(m, "mnParamAddr_Click");
+                        int row = v.VocGrd.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells[0].Value) == 901).Index;
+                        foreach (int column in new[] { 1, 2 })
+                        {
+                            v.VocGrd.CurrentCell = v.VocGrd[column, row];
+                            Press(v, "btEdit_Click");
+                            Assert.Equal(2, v.VocGrd.CurrentCell.ColumnIndex);
+                            v.VocGrd.EditingControl.Text = "0x2" + column;
+                            v.VocGrd.NotifyCurrentCellDirty(true);
+                            Press(v, "btSave_Click");
+                        }
+                    }
+                });
+                Assert.Equal("0x22", Jobs.Sql("select paramaddr from sp_paramaddr where idparam = 901"));
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // Users (mnUsers, Users2): a user added with the admin role (group 1) starts Conf with the README's start
         // command and its name in the config; one added with no access (group 3) is refused with its own message.
         [Fact]

@@ -71,12 +71,12 @@ namespace ARM
 		public override void EditRow()
 		{ // выделена первая ячейка - перейти к допустимой и в режим редактирования
 			// Each check reads the selection again after the previous move, so the current cell
-			// can move through several columns before editing starts.
+			// moves on only from a read-only cell: from the name to the address, where editing starts.
 			if ((VocGrd.SelectedCells.Count > 0)&&(VocGrd.SelectedCells[0].ColumnIndex==1))
 			 VocGrd.CurrentCell = VocGrd.Rows[VocGrd.SelectedCells[0].RowIndex].Cells[2];
-			if ((VocGrd.SelectedCells.Count > 0) && (VocGrd.SelectedCells[0].ColumnIndex == 2))
+			if ((VocGrd.SelectedCells.Count > 0) && (VocGrd.SelectedCells[0].ColumnIndex == 2) && VocGrd.SelectedCells[0].ReadOnly)
 			 VocGrd.CurrentCell = VocGrd.Rows[VocGrd.SelectedCells[0].RowIndex].Cells[3];
-			if ((VocGrd.SelectedCells.Count > 0) && (VocGrd.SelectedCells[0].ColumnIndex == 3))
+			if ((VocGrd.SelectedCells.Count > 0) && (VocGrd.SelectedCells[0].ColumnIndex == 3) && VocGrd.SelectedCells[0].ReadOnly)
 			 VocGrd.CurrentCell = VocGrd.Rows[VocGrd.SelectedCells[0].RowIndex].Cells[4];
 			base.EditRow();
 		}
