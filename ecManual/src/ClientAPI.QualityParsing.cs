@@ -40,7 +40,7 @@ namespace ARM
                     qp.dt = dt;
                     qp.qList = new Dictionary<short, double>();
                     double? p = null;
-                    foreach (string qpOb in qpObis)
+                    foreach (string qpOb in isGr ? qpGrObis : qpObis)
                     {
                         // p is reused for every key. Only accepted values go on to be mapped.
                         if(tryConvertVal( everyrecord[qpOb] as JValue, ref p))
