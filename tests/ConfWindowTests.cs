@@ -114,7 +114,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
         }
 
         // The poll point dialog from the poll-point tree (PortForm): Edit with no event row selected does nothing, and a
-        // minute box emptied while a new minute is typed takes the minute typed.
+        // minute box emptied while a new minute is typed, or while an hour is picked, takes the hour and minute given.
         [Fact]
         public void PollPointDialogTakesEditWithoutAnEventAndARetypedMinute()
         {
@@ -124,7 +124,7 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
             Jobs.Sql("insert into t_ports (idports, nameports, idtypeport, active) values (904, 'Test port C2', 1, 1)");
             Jobs.Sql("insert into t_portschedule (idports, alltime, daytimeb, daytimee) values (904, 0, '2031-07-01 08:30', '2031-07-01 18:00')");
             Jobs.Sql("insert into t_reqtree (idnode, namenode, typenode, objref, parentref, sortnum) values (904, 'Test port C2', 'PORT', 904, 0, 1)");
-            int minute = -1;
+            int minute = -1, hour = -1;
             try
             {
                 Ui.Run(() =>
@@ -141,11 +141,14 @@ delete from t_conftree where nodename = 'Test C1 new'; delete from t_fiders wher
                 {
                     Ui.Call(f, "btnEdit_Click", f, EventArgs.Empty);
                     var box = Ui.Field<ComboBox>(f, "EdTimeBM");
-                    foreach (string typed in new[] { "7", "", "25" }) box.Text = typed; // typed over, emptied, typed anew
+                    foreach (string typed in new[] { "7", "" }) box.Text = typed; // typed over, emptied
+                    Ui.Field<ComboBox>(f, "EdTimeBH").SelectedIndex = 10; // an hour picked while the minute box is empty
+                    box.Text = "25";
                     minute = Ui.Field<DateTime>(f, "timeB").Minute;
+                    hour = Ui.Field<DateTime>(f, "timeB").Hour;
                     f.DialogResult = DialogResult.Cancel;
                 }));
-                Assert.Equal(25, minute);
+                Assert.Equal((10, 25), (hour, minute));
             }
             finally
             {

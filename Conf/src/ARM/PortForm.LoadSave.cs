@@ -472,23 +472,23 @@ namespace ARM
 
         private void EdTimeB_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!isRefresh)
+            if (!isRefresh || !int.TryParse(EdTimeBH.Text, out int hour) || !int.TryParse(EdTimeBM.Text, out int minute))
             {
                 return;
             }
-            timeB = timeB.AddHours(int.Parse(EdTimeBH.Text) - timeB.Hour);
-            timeB = timeB.AddMinutes(int.Parse(EdTimeBM.Text) - timeB.Minute);
+            timeB = timeB.AddHours(hour - timeB.Hour);
+            timeB = timeB.AddMinutes(minute - timeB.Minute);
             RefreshGraph();
         }
 
         private void EdTimeE_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!isRefresh)
+            if (!isRefresh || !int.TryParse(EdTimeEH.Text, out int hour) || !int.TryParse(EdTimeEM.Text, out int minute))
             {
                 return;
             }
-            timeE = timeE.AddHours(int.Parse(EdTimeEH.Text) - timeE.Hour);
-            timeE = timeE.AddMinutes(int.Parse(EdTimeEM.Text) - timeE.Minute);
+            timeE = timeE.AddHours(hour - timeE.Hour);
+            timeE = timeE.AddMinutes(minute - timeE.Minute);
             RefreshGraph();
         }
 
