@@ -158,6 +158,40 @@ namespace Tests
             }
         }
 
+        // A report tab of a stored report that takes the chosen points (r_choosefid) lists only the points chosen in the scheme.
+        [Fact]
+        public void ReportGridOfAChoosingReportListsTheChosenPoints()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 3, 4);
+            Action clean = () => Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1; update rep_report set r_choosefid = 0 where r_id = 1", day, day.AddDays(1));
+            clean();
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) select p, @p0 + (i - 1) * interval '30 minutes', i, 1, 1, 1, 1, 100, 0 from generate_series(1, 48) i, generate_series(1, 2) p; update rep_report set r_choosefid = 1 where r_id = 1", day);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var vf = OpenScheme(w);
+                        SelectPoints(vf, 2);
+                        using (var f = new ReportGrid(Ui.Field<DM>(vf, "dm"), 1, w, vf))
+                        {
+                            Ui.Field<DateTimePicker>(f, "dtpDateB").Value = day;
+                            Ui.Field<DateTimePicker>(f, "dtpDateE").Value = day;
+                            Ui.Call(f, "btnExec_Click", f, EventArgs.Empty);
+                            var names = Ui.Field<DataGridView>(f, "reportDataGridView").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[0].Value)).Where(s => s != "").ToArray();
+                            Assert.Equal(new[] { "Feeder 2" }, names);
+                        }
+                    }
+                });
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         /// <summary>The line of point p in the report tab: its code and the 48 half-hours of p * i, then the two empty ones.</summary>
         static string HalfHoursLine(int p)
         {

@@ -95,7 +95,6 @@ namespace ecReport
 					report.DocMode = int.Parse(_ds.Tables["GetReportParams"].Rows[0]["r_docmode"].ToString());
 					report.ReportXls = int.Parse(_ds.Tables["GetReportParams"].Rows[0]["r_xls"].ToString());
 					report.UseSelect = int.Parse(_ds.Tables["GetReportParams"].Rows[0]["r_choosefid"].ToString());
-					report.UseSelect = int.Parse(_ds.Tables["GetReportParams"].Rows[0]["r_isvedom"].ToString());
 					report.CopyRow = int.Parse(_ds.Tables["GetReportParams"].Rows[0]["r_copyRow"].ToString());
 					report.CoordRow = _ds.Tables["GetReportParams"].Rows[0]["r_coordRow"].ToString();
 					report.CntTypeRow = int.Parse(_ds.Tables["GetReportParams"].Rows[0]["r_cntTypeRow"].ToString());
