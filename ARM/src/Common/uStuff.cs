@@ -126,6 +126,7 @@ namespace Common
             SerialNumber = serial;
             SerialBilNumber = serialBil;
             Koef = koef;
+            SortNum = sortNum;
             UseSufix = useSufix;
             MeterType = meterType;
             FirmaName = firmaName;
@@ -184,9 +185,8 @@ namespace Common
         /// </summary>
         public DataElem CopyFiderData()
         {
-            // SortNum goes through the constructor but that constructor never assigns it, so the
-            // copy gets 0; Val, H25, Object, AddParams and DataIntegrity's own contents are not
-            // copied except the DataIntegrity reference.
+            // Val, H25, Object, AddParams and DataIntegrity's own contents are not copied except
+            // the DataIntegrity reference.
             return new DataElem(Type, CodeInMaket, IdFider, Dr, Dt, FiderName, FiderType, Ind, SerialNumber, SerialBilNumber, MeterType, Koef, SortNum, FirmaName, EICcode, UseSufix)
             {
                 DataIntegrity = DataIntegrity
