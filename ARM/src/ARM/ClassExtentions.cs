@@ -129,7 +129,7 @@ namespace ARM
 
         public static string ToEicString(this DateTime dt)
         {
-            return "0" + (dt.Year % 2000).ToString("00") + dt.ToString("MMddHHmm");
+            return "0" + (dt.Year % 2000).ToString("00") + dt.ToString("MMddHHmmss");
         }
 
         public static DateTime FromEicString(this string str)
