@@ -184,8 +184,8 @@ namespace ARM
                 return;
             }
 
-            // From here on, selSource refers to the control's own list, not a copy. Clear() and
-            // Add() on it therefore act on the list that cbListS returned.
+            // From here on, selSource is the list cbListS built for this call. Clear() and Add()
+            // on it leave the control's ticks and items as they are.
             selSource = cbListS.DataSourcesList;
 	        
 	        if (selSource.Count == 0)
@@ -847,10 +847,10 @@ ORDER BY {16}{14}", MainVar.FuncPrefix, isSerialExist ? "1 <> 1" : "1 = 1", Main
                                 String.Format("Execute SQL: Alias={0} Time={1} SQL={2}", dataName,
                                     (DateTime.Now - dt).TotalSeconds, sql), MsgType.TRACE);
                         }
-                        // isDatExists is true only when the first query ran and was empty. In that
-                        // case, the fallback stored in sqlPok still runs below; otherwise the
-                        // table filled above is reused.
-                        isDatExists = sql != "" && ds.Tables[dataName].Rows.Count == 0;
+                        // isDatExists is true when the first query was skipped or ran and was
+                        // empty. In that case, the fallback stored in sqlPok still runs below;
+                        // otherwise the table filled above is reused.
+                        isDatExists = sql == "" || ds.Tables[dataName].Rows.Count == 0;
                         break;
                     }
             }
