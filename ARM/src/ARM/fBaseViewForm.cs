@@ -718,12 +718,11 @@ GROUP BY tg.idfiders, namefider, " + MainVar.DbDateToDbDateStr("dt") + ", dr, ((
         }
         protected DataSet getZoneWorkDataSet(DateTime date, int zone, bool refresh)
         {
-            // A single & evaluates both sides, but the result equals &&. The cached set is
-            // returned only when refresh is requested, even if the month or zone differs from the
-            // cached one.
-            if (zoneDS != null & refresh) return zoneDS;
+            // The cached set is returned only when refresh is requested and it was read for the
+            // same month and zone; its name holds them.
+            if (zoneDS != null && refresh && zoneDS.DataSetName == date.Month + "_" + zone) return zoneDS;
 
-            DataSet ds = new System.Data.DataSet();
+            DataSet ds = new System.Data.DataSet(date.Month + "_" + zone);
             mx.ExecQry(ds, "t_ZonesWork", @"SELECT idZone,StartW,EndW 
     FROM t_ZonesWork WHERE idSeason = (SELECT t_Seasons.idSeason 
     FROM t_Seasons JOIN t_SeasonsMonth ON t_Seasons.idSeason = t_SeasonsMonth.idSeason WHERE idMonth={0} AND t_Seasons.idSTree = {1}) ORDER BY StartW,idZone", date.Date.Month, zone);
