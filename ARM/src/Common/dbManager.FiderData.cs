@@ -50,7 +50,7 @@ namespace Common
 select comp.* from ms_compensation comp, ms_archive arch 
 where comp.src_idarc_ref = arch.idarc and arch.idtask = {0} and arch.dtdata >= {1} and arch.dtdata < {2} and comp.dst_idarc_ref is null
 ";
-                var allData = dm.ExecQryNE(query);
+                var allData = dm.ExecQryNE(query, idTask, MainVar.DateToDateFormat(date.Date.AddDays(1 - date.Day)), MainVar.DateToDateFormat(date.Date.AddDays(1 - date.Day).AddMonths(1)));
                 int idarc = 22;
                 var fiderId = 379; var drId = 1;
                 var rows = allData.Select($"fidersid = {fiderId} and directionid = {drId}");
