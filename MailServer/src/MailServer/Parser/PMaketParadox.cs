@@ -73,7 +73,7 @@ namespace MailServer.Parser
                 // The table name is the copied file name, so the OLE DB provider opens that file
                 // from the folder given as Data Source. Columns 4..55 give 52 values: Pok_S,
                 // Pok_T1..T3 and 48 half-hour slots T00_00..T23_30.
-                OleDbCommand myCommand = new OleDbCommand("SELECT Podstan + '|' + Point, NumberCounter, [Date], Channel, Pok_S, Pok_T1, Pok_T2, Pok_T3, T00_00, T00_30, T01_00, T01_30, T02_00, T02_30, T03_00, T03_30, T04_00, T04_30, T05_00, T05_30, T06_00, T06_30, T07_00, T07_30, T08_00, T08_30, T09_00, T09_30, T10_00, T10_30, T11_00, T11_30, T12_00, T12_30, T13_00, T13_30, T14_00, T14_30, T15_00, T15_30, T16_00, T16_30, T17_00, T17_30, T18_00, T18_30, T19_00, T19_30, T20_00, T20_30, T21_00, T21_30, T22_00, T22_30, T23_00, T23_30 FROM " + fname, myConnection);
+                OleDbCommand myCommand = new OleDbCommand("SELECT Podstan + '|' + Point, NumberCounter, [Date], Channel, Pok_S, Pok_T1, Pok_T2, Pok_T3, T00_00, T00_30, T01_00, T01_30, T02_00, T02_30, T03_00, T03_30, T04_00, T04_30, T05_00, T05_30, T06_00, T06_30, T07_00, T07_30, T08_00, T08_30, T09_00, T09_30, T10_00, T10_30, T11_00, T11_30, T12_00, T12_30, T13_00, T13_30, T14_00, T14_30, T15_00, T15_30, T16_00, T16_30, T17_00, T17_30, T18_00, T18_30, T19_00, T19_30, T20_00, T20_30, T21_00, T21_30, T22_00, T22_30, T23_00, T23_30 FROM [" + fname.Replace("]", "]]") + "]", myConnection);
                 OleDbDataReader myReader = myCommand.ExecuteReader();
                 ParamList = new System.Collections.ArrayList();
                 bool isFirstRow = true;
