@@ -8,6 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -266,7 +267,7 @@ namespace MailServer.Parser
         private string GetAutoread(double val, int roundplace)
         {
             // With rounding on, midpoints round away from zero, so 1.2345 at 3 places gives 1.235.
-            return (Config.Instance.SyriToRounding ? Math.Round(val, roundplace, MidpointRounding.AwayFromZero) : val).ToString();
+            return (Config.Instance.SyriToRounding ? Math.Round(val, roundplace, MidpointRounding.AwayFromZero) : val).ToString(CultureInfo.InvariantCulture);
         }
 
         /*------------------------------------------------------------------*/
@@ -385,7 +386,7 @@ namespace MailServer.Parser
                         writecommand = String.Format("INSERT INTO {0} VALUES (?, ?, ?, 30, '{1}', ?, 0, {2}, {3}, {4}, {5}, {6})",
                             "TmpBase", curDate,
                             GetAutoread(fid.Zn1, Task.RoundingPlace), GetAutoread(fid.Zn2, Task.RoundingPlace), GetAutoread(fid.Zn3, Task.RoundingPlace), GetAutoread(fid.Zn4, Task.RoundingPlace),
-                            String.Join(", ", Enumerable.Range(0, 48).Select(j => (fid.Val[j].Val * Koeff).ToString()).ToArray()));
+                            String.Join(", ", Enumerable.Range(0, 48).Select(j => (fid.Val[j].Val * Koeff).ToString(CultureInfo.InvariantCulture)).ToArray()));
 
                         myCommand.SelectCommand = new OleDbCommand(writecommand, myConnection);
                         myCommand.SelectCommand.Parameters.AddWithValue("Podstan", "" + fid.Object);
