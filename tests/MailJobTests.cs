@@ -360,6 +360,30 @@ namespace Tests
             }
         }
 
+        // A template maket of half-hour rows (a Gr30 group that drops empty rows) for a task that sends no 49th and
+        // 50th half-hours: a day whose first half-hour is empty still leaves out the repeated hour's two.
+        [Fact]
+        public void HalfHourRowsOfADayWithAGapLeaveOutTheRepeatedHour()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    var lines = TemplateMaketLines("<body><EIC/><C_GROUP type=\"Gr30\" suppressemptyrows=\"true\">;<GRVal/></C_GROUP><CRLF/></body>", () =>
+                    {
+                        Jobs.Sql("update ms_tasks set combine_bitmap = 128 where idtask = 901");
+                        Jobs.Sql("insert into d_gr30 (val, real_val, real_val2, rcode, idfiders, dt, ind, dr, h25, integrity) select nullif(i, 1), nullif(i, 1), nullif(i, 1), 100, f, @p0 + (i - 1) * interval '30 minutes', i, 1, h, 100"
+                            + " from generate_series(1, 2) f, generate_series(1, 48) i, generate_series(0, 1) h where h = 0 or i in (5, 6)", Day);
+                    });
+                    Assert.Equal(Enumerable.Range(2, 47).Select(i => i.ToString()), lines.Single(l => l.StartsWith("62Z0000000000011")).Split(';').Skip(1));
+                }
+                finally
+                {
+                    Clean();
+                }
+            }
+        }
+
         // A server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]

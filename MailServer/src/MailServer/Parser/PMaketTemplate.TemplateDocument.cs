@@ -68,7 +68,10 @@ namespace MailServer.Parser
             grouping == "Gr60" && rowNum == 24 && (!g.First().Val[0].DataPresent || wo4950HalfHour) ||
             grouping == "Gr15" && ((rowNum == 96 || rowNum == 97 || rowNum == 98 || rowNum == 99) && (!g.First().Val[0].DataPresent || wo4950HalfHour)) ||
             ((grouping == "Gr30" || grouping == "Gr60" || grouping == "Gr15") && !g.First().Val[0].DataPresent && suppressEmptyRows))
+        {
+          rowNum++;
           continue;
+        }
         List<object> tempstr = new List<object>();
         FiderGrInfo fgr;
         int idParam;
