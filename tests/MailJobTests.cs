@@ -698,6 +698,46 @@ namespace Tests
             }
         }
 
+        // A receiving network-folder task loads a 30817 maket of point 1's hourly values: of the spring clock-change
+        // day (daylight saving on) only the missing hour is left out; sent as a forecast, it fills its direction's
+        // profile although the other direction's profile of that day is there.
+        [Fact]
+        public void MaketOfTheSpringDayAndForecastBesideTheOtherDirectionAreLoaded()
+        {
+            using (Jobs.Lock())
+            {
+                DateTime spring = new DateTime(2025, 3, 30), day = new DateTime(2025, 8, 10);
+                string tz = Environment.GetEnvironmentVariable("TZ"), dst = M.MainVar._UseDST;
+                Func<DateTime, string> maket = d => "((//30817:" + d.ToString("dd.MM.yyyy") + ":4427:++\r\n(0011):300:" + string.Join(":", Enumerable.Range(1, 24)) + "\r\n==))\r\n";
+                try
+                {
+                    FolderTask(30817, "spring.txt", maket(spring));
+                    Jobs.Sql("update ms_tasks set objectid = '4427', date_mask = 'dd.MM.yyyy', number_mask = '0.000', decimal_separator = '.' where idtask = 903;"
+                        + " insert into ms_mailfiders (idtask, subelement_id, subelement_type, codeinmaket, draplus, sortnum) values (903, 1, 'F', '001', 1, 1)");
+                    Environment.SetEnvironmentVariable("TZ", "Europe/Kiev");
+                    TimeZoneInfo.ClearCachedData();
+                    M.MainVar._UseDST = "1";
+                    Assert.Equal(mail::Common.ETaskResult.AllOk, Run(903));
+                    Assert.Equal("46 296", Jobs.Sql("select count(*) || ' ' || sum(val) from d_gr where idfiders = 1 and dr = 1 and dt >= @p0 and dt < @p1", spring, spring.AddDays(1)));
+                    File.WriteAllText(Path.Combine(FolderInbox, "forecast.txt"), maket(day));
+                    Jobs.Sql("update ms_tasks set combine_bitmap = 2049 where idtask = 903");
+                    Jobs.Sql("insert into d_gr30 (val, rcode, idfiders, dt, ind, dr, h25) select 1, 100, 1, @p0 + (i - 1) * interval '30 minutes', i, 2, 0 from generate_series(1, 48) i", day);
+                    Assert.Equal(mail::Common.ETaskResult.AllOk, Run(903));
+                    Assert.Equal("48 300", Jobs.Sql("select count(*) || ' ' || sum(pr_val) from d_gr30 where idfiders = 1 and dr = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TZ", tz);
+                    TimeZoneInfo.ClearCachedData();
+                    M.MainVar._UseDST = dst;
+                    Jobs.Sql("delete from ms_mailfiders where idtask = 903");
+                    ClearFolderTask();
+                    Jobs.ClearDay(1, spring, 1);
+                    Jobs.ClearDay(1, day, 1);
+                }
+            }
+        }
+
         // A receiving network-folder task given a balancing-market file whose only row is of a zone the loader does
         // not know reports a data error and archives the file, instead of failing the task as a transport error
         // and leaving the file in the inbox.

@@ -442,7 +442,11 @@ namespace Common
           // On the spring clock-change day the hour starting at 03:00 does not exist, so values
           // falling there are dropped.
           if (MainVar.UseDST && MainVar.WinterToSummer(dtChange) && dtChange.Hour == 3)
+          {
+            iValue++;
+            dtStart = dtStart.AddMinutes(integration);
             continue;
+          }
 
           var val2 = val.Val;
           if (useLoss)
@@ -522,11 +526,11 @@ namespace Common
       if (koef == 0) koef = 1;
 
       // Existing rows are loaded once for the day, in [date, date+1). Each slot is then matched on
-      // dt and h25 to decide between UPDATE and INSERT.
+      // dt, dr and h25 to decide between UPDATE and INSERT.
       var exists = dm.ExecQryNE("SELECT dt, dr, h25 FROM d_gr30 WHERE idfiders = {0} AND dt >= {1} AND dt < {2}",
                                         idFider, MainVar.DateToDateFormat(date),
                                         MainVar.DateToDateFormat(date.AddDays(1))).Rows.Cast<DataRow>().Select(
-                                          row => new { Dt = Convert.ToDateTime(row["dt"]), H25 = Convert.ToInt16(row["h25"]) }).ToList();
+                                          row => new { Dt = Convert.ToDateTime(row["dt"]), Dr = Convert.ToInt32(row["dr"]), H25 = Convert.ToInt16(row["h25"]) }).ToList();
 
       // Hourly input is turned into 30-minute slots by halving each hour into two equal halves.
       // More than 25 source values would overflow the 50-slot array.
@@ -573,7 +577,7 @@ namespace Common
           // This keeps them apart from the normal 03:00 rows.
           var time = h25 == 0 ? date.AddMinutes(30 * (count - 1)) : date.AddMinutes(180 + (count == 49 ? 1 : 2));
 
-          if (exists.Any(r => r.Dt == time && r.H25 == h25))
+          if (exists.Any(r => r.Dt == time && r.Dr == dr && r.H25 == h25))
             sb.AppendFormat("UPDATE d_gr30 SET pr_val = {0} WHERE idfiders = {1} AND dt = {2} AND dr = {3} AND h25 = {4};", normalizedVal, idFider, MainVar.DateToDateTimeFormat(time), dr, h25);
           else
             sb.AppendFormat("INSERT INTO d_gr30 (val, real_val, real_val2, val_pokaz, rcode, idfiders, dt, ind, dr, h25, integrity, pr_val) VALUES (null, null, null, null, {0}, {1}, {2}, {3}, {4}, {5}, 100, {6});",
