@@ -360,6 +360,30 @@ namespace Tests
             }
         }
 
+        // A template maket of half-hour rows (a Gr30 group that drops empty rows) for a task that sends no 49th and
+        // 50th half-hours: a day whose first half-hour is empty still leaves out the repeated hour's two.
+        [Fact]
+        public void HalfHourRowsOfADayWithAGapLeaveOutTheRepeatedHour()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    var lines = TemplateMaketLines("<body><EIC/><C_GROUP type=\"Gr30\" suppressemptyrows=\"true\">;<GRVal/></C_GROUP><CRLF/></body>", () =>
+                    {
+                        Jobs.Sql("update ms_tasks set combine_bitmap = 128 where idtask = 901");
+                        Jobs.Sql("insert into d_gr30 (val, real_val, real_val2, rcode, idfiders, dt, ind, dr, h25, integrity) select nullif(i, 1), nullif(i, 1), nullif(i, 1), 100, f, @p0 + (i - 1) * interval '30 minutes', i, 1, h, 100"
+                            + " from generate_series(1, 2) f, generate_series(1, 48) i, generate_series(0, 1) h where h = 0 or i in (5, 6)", Day);
+                    });
+                    Assert.Equal(Enumerable.Range(2, 47).Select(i => i.ToString()), lines.Single(l => l.StartsWith("62Z0000000000011")).Split(';').Skip(1));
+                }
+                finally
+                {
+                    Clean();
+                }
+            }
+        }
+
         // A server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]
@@ -670,6 +694,46 @@ namespace Tests
                     ClearFolderTask();
                     Jobs.ClearDay(1, at.Date, 1);
                     Jobs.ClearDay(2, at.Date, 1);
+                }
+            }
+        }
+
+        // A receiving network-folder task loads a 30817 maket of point 1's hourly values: of the spring clock-change
+        // day (daylight saving on) only the missing hour is left out; sent as a forecast, it fills its direction's
+        // profile although the other direction's profile of that day is there.
+        [Fact]
+        public void MaketOfTheSpringDayAndForecastBesideTheOtherDirectionAreLoaded()
+        {
+            using (Jobs.Lock())
+            {
+                DateTime spring = new DateTime(2025, 3, 30), day = new DateTime(2025, 8, 10);
+                string tz = Environment.GetEnvironmentVariable("TZ"), dst = M.MainVar._UseDST;
+                Func<DateTime, string> maket = d => "((//30817:" + d.ToString("dd.MM.yyyy") + ":4427:++\r\n(0011):300:" + string.Join(":", Enumerable.Range(1, 24)) + "\r\n==))\r\n";
+                try
+                {
+                    FolderTask(30817, "spring.txt", maket(spring));
+                    Jobs.Sql("update ms_tasks set objectid = '4427', date_mask = 'dd.MM.yyyy', number_mask = '0.000', decimal_separator = '.' where idtask = 903;"
+                        + " insert into ms_mailfiders (idtask, subelement_id, subelement_type, codeinmaket, draplus, sortnum) values (903, 1, 'F', '001', 1, 1)");
+                    Environment.SetEnvironmentVariable("TZ", "Europe/Kiev");
+                    TimeZoneInfo.ClearCachedData();
+                    M.MainVar._UseDST = "1";
+                    Assert.Equal(mail::Common.ETaskResult.AllOk, Run(903));
+                    Assert.Equal("46 296", Jobs.Sql("select count(*) || ' ' || sum(val) from d_gr where idfiders = 1 and dr = 1 and dt >= @p0 and dt < @p1", spring, spring.AddDays(1)));
+                    File.WriteAllText(Path.Combine(FolderInbox, "forecast.txt"), maket(day));
+                    Jobs.Sql("update ms_tasks set combine_bitmap = 2049 where idtask = 903");
+                    Jobs.Sql("insert into d_gr30 (val, rcode, idfiders, dt, ind, dr, h25) select 1, 100, 1, @p0 + (i - 1) * interval '30 minutes', i, 2, 0 from generate_series(1, 48) i", day);
+                    Assert.Equal(mail::Common.ETaskResult.AllOk, Run(903));
+                    Assert.Equal("48 300", Jobs.Sql("select count(*) || ' ' || sum(pr_val) from d_gr30 where idfiders = 1 and dr = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TZ", tz);
+                    TimeZoneInfo.ClearCachedData();
+                    M.MainVar._UseDST = dst;
+                    Jobs.Sql("delete from ms_mailfiders where idtask = 903");
+                    ClearFolderTask();
+                    Jobs.ClearDay(1, spring, 1);
+                    Jobs.ClearDay(1, day, 1);
                 }
             }
         }
