@@ -170,14 +170,17 @@ namespace Tests
             }
         }
 
-        // The readings tab (start of day) lists the point's zone readings of each day of the period.
+        // The readings tab (start of day) lists the point's zone readings of each day of the period; the timed period
+        // view (no serial column, no source chosen) shows each channel's readings at both times.
         [Fact]
         public void ReadingsAtTheStartOfEachDayOfThePeriod()
         {
             Ui.ViewerLogin();
             var day = new DateTime(2031, 5, 1);
             Jobs.Sql("delete from d_autoread where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(3));
+            Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(3));
             Jobs.Sql("insert into d_autoread (idfiders, dt, dr, zn1, zn2, zn3, zn4, rcode) values (1, @p0, 1, 1000, 600, 400, 0, 100), (1, @p1, 1, 1150, 690, 460, 0, 100)", day, day.AddDays(1));
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val_pokaz, rcode, h25) values (1, @p0, 1, 1, 1000, 100, 0), (1, @p1, 1, 1, 1150, 100, 0)", day, day.AddDays(1));
             try
             {
                 Ui.Run(() =>
@@ -197,38 +200,7 @@ namespace Tests
                         var rows = Ui.Field<DataGridView>(f, "gridPokaz").Rows.Cast<DataGridViewRow>()
                             .Select(r => string.Join(" ", new[] { "idfiders", "zn1", "zn2", "zn3" }.Select(c => Convert.ToString(r.Cells[c].Value, System.Globalization.CultureInfo.InvariantCulture)))).ToList();
                         Assert.Equal(new[] { "1 1000 600 400", "1 1150 690 460" }, rows);
-                    }
-                });
-            }
-            finally
-            {
-                Jobs.Sql("delete from d_autoread where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(3));
-            }
-        }
-
-        // The timed period view (no serial column, no source chosen) shows each channel's readings at both times.
-        [Fact]
-        public void TimedPeriodShowsTheReadingsAtBothTimes()
-        {
-            Ui.ViewerLogin();
-            var day = new DateTime(2031, 5, 1);
-            Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(3));
-            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val_pokaz, rcode, h25) values (1, @p0, 1, 1, 1000, 100, 0), (1, @p1, 1, 1, 1150, 100, 0)", day, day.AddDays(1));
-            try
-            {
-                Ui.Run(() =>
-                {
-                    using (var w = new MainW())
-                    {
-                        var vf = OpenScheme(w);
-                        var tree = Ui.Field<TreeControl>(vf, "Tree");
-                        tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == 1), true);
-                        var tc = Ui.Field<KryptonNavigator>(vf, "TC");
-                        tc.SelectedPage = Ui.Field<KryptonPage>(vf, "tabMeterage");
-                        var f = (fViewMeterage)tc.SelectedPage.Tag;
                         Ui.Field<ComboBox>(f, "cbPokaz").SelectedIndex = 3;
-                        Ui.Field<DateTimePicker>(f, "dtPokazBeg").Value = day;
-                        Ui.Field<DateTimePicker>(f, "dtPokazEnd").Value = day.AddDays(1);
                         Ui.Call(f, "timRefresh_Tick", f, EventArgs.Empty);
                         var row = Ui.Field<DataGridView>(f, "gridPokaz").Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["bval"].Value) != "");
                         Assert.Equal(new[] { 1000.0, 1150.0 }, new[] { Convert.ToDouble(row.Cells["bval"].Value), Convert.ToDouble(row.Cells["eval"].Value) });
@@ -237,6 +209,7 @@ namespace Tests
             }
             finally
             {
+                Jobs.Sql("delete from d_autoread where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(3));
                 Jobs.Sql("delete from d_gr30 where idfiders = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(3));
             }
         }
