@@ -508,22 +508,65 @@ namespace Tests
             Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) values (1, @p0, 1, 1, 5, 5, 5, 100, 0), (1, @p1, 15, 1, 20, 20, 20, 100, 0), (1, @p2, 16, 1, 10, 10, 10, 100, 0)", day, day.AddHours(7), day.AddHours(7.5));
             try
             {
-                Viewer(w =>
-                {
-                    var f = Window<fViewPeakLoadAnalysis>(w, "mnPeakLoadAnalysis_Click");
-                    Ui.Call(f, "fViewPeakLoadAnalysis_Activated", f, EventArgs.Empty);
-                    Ui.Field<viewer::ARM.Common.NodeTypeSelect>(f, "nodeType").SelectedValue = "FIDER";
-                    Ui.Call(f, "nodeType_CbbChangeIndexEvent", f, EventArgs.Empty);
-                    SelectIn(Ui.Field<viewer::MWControls.MWTreeView>(f, "trvFiders"), n => n.TypeDenom == "FIDER" && n.IdReal == 1);
-                    Ui.Field<DateTimePicker>(f, "dtpStart").Value = day;
-                    Ui.Field<DateTimePicker>(f, "dtpEnd").Value = day;
-                    Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
-                    var rows = Ui.Field<DataGridView>(f, "grdPeakLoad").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[4].Value + " " + r.Cells["col07022031"].Value).ToArray();
-                    Assert.Equal(new[] { "Peak 40", "Half-peak ", "Night 10", " 35" }, rows);
-                });
+                Assert.Equal(new[] { "Peak 40", "Half-peak ", "Night 10", " 35" }, PeakLoad(day));
             }
             finally
             {
+                Jobs.ClearDay(1, day, 1);
+            }
+        }
+
+        /// <summary>Feeder 1's rows of «Анализ пиковых нагрузок» for one day: zone and value.</summary>
+        static string[] PeakLoad(DateTime day)
+        {
+            string[] rows = null;
+            Viewer(w =>
+            {
+                var f = Window<fViewPeakLoadAnalysis>(w, "mnPeakLoadAnalysis_Click");
+                Ui.Call(f, "fViewPeakLoadAnalysis_Activated", f, EventArgs.Empty);
+                Ui.Field<viewer::ARM.Common.NodeTypeSelect>(f, "nodeType").SelectedValue = "FIDER";
+                Ui.Call(f, "nodeType_CbbChangeIndexEvent", f, EventArgs.Empty);
+                SelectIn(Ui.Field<viewer::MWControls.MWTreeView>(f, "trvFiders"), n => n.TypeDenom == "FIDER" && n.IdReal == 1);
+                Ui.Field<DateTimePicker>(f, "dtpStart").Value = day;
+                Ui.Field<DateTimePicker>(f, "dtpEnd").Value = day;
+                Ui.Call(w, "mnRefresh_Click", w, EventArgs.Empty);
+                rows = Ui.Field<DataGridView>(f, "grdPeakLoad").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[4].Value + " " + r.Cells["col" + day.ToString("ddMMyyyy")].Value).ToArray();
+            });
+            return rows;
+        }
+
+        // Two rows of one half-hour are averaged: 20 and 30 at 07:00 give 25 -> 50 kW.
+        [Fact]
+        public void PeakLoadAveragesARepeatedHalfHour()
+        {
+            var day = new DateTime(2031, 2, 8);
+            Jobs.ClearDay(1, day, 1);
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) values (1, @p0, 15, 1, 20, 20, 20, 100, 0), (1, @p0, 15, 1, 30, 30, 30, 100, 0)", day.AddHours(7));
+            try
+            {
+                Assert.Equal(new[] { "Peak 50", "Half-peak ", "Night ", " 25" }, PeakLoad(day));
+            }
+            finally
+            {
+                Jobs.ClearDay(1, day, 1);
+            }
+        }
+
+        // A company whose last substation holds a calculated parameter but no point keeps the points of its other substations in the tree.
+        [Fact]
+        public void PeakLoadKeepsACompanyWhoseLastObjectHasNoPoint()
+        {
+            var day = new DateTime(2031, 2, 7);
+            Jobs.ClearDay(1, day, 1);
+            Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val, real_val, real_val2, rcode, h25) values (1, @p0, 15, 1, 20, 20, 20, 100, 0)", day.AddHours(7));
+            Jobs.Sql("insert into t_conftree (idnode, typedenom, nodename, objref, parentref, sortnum, etype) values (90, 'OBJECT', 'Substation 3', 0, 1, 3, 0), (91, 'CALCDATA', 'Calculated 4', 4, 90, 1, 1)");
+            try
+            {
+                Assert.Equal(new[] { "Peak 40", "Half-peak ", "Night ", " 20" }, PeakLoad(day));
+            }
+            finally
+            {
+                Jobs.Sql("delete from t_conftree where idnode in (90, 91)");
                 Jobs.ClearDay(1, day, 1);
             }
         }

@@ -304,7 +304,7 @@ namespace ARM
 
         /// <summary>
         /// The children of each node of the chosen type are queued for removal, so the tree ends at
-        /// that level. The result reflects only the last child that was examined.
+        /// that level. The result is true when any child branch holds a node of the chosen type.
         /// </summary>
         private bool HideNodes(ViewTreeNode node)
         {
@@ -326,7 +326,7 @@ namespace ARM
                 }
                 else
                 {
-                    result = this.HideNodes(childNode);
+                    result |= this.HideNodes(childNode);
                 }
             }
             return result;
@@ -452,14 +452,14 @@ namespace ARM
                             serialSuffix = MainVar.localDM.GetStringNE(serialQuery, new object[0]);
                             serialSuffix = (serialSuffix != "") ? (" (" + serialSuffix + ")") : "";
                         }
-                        // Per half-hour group, cnt_koef is 1 / count(*), so duplicate rows for the
+                        // Per half-hour group, cnt_koef is 1.0 / count(*), so duplicate rows for the
                         // same feeder, time, direction and slot are averaged rather than added.
                         // Multiplying by 2 turns a half-hour energy value into an hourly rate. For
                         // example, 5 recorded in one half-hour becomes 10. The date truncation and
                         // month extraction are written out for each of the three database types
                         // that cDB_TYPE selects.
                         q = string.Concat(new object[] { 
-                            "\r\nSELECT ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), " as dt, g.ind, g.dr, z.idzone, ", (MainVar.cDB_TYPE == "MS") ? "sum(cast(str(g.real_val * cnt_koef * 2, 15, 5) as float))" : "sum(cast(round(g.real_val * cnt_koef * 2, 5) as float))", " as real_val\r\nFROM\r\n(\r\n\tSELECT 1.0 as koef, sum(real_val) as real_val, tg.idfiders, min(dt) as dt, max(ind - 1) + 1 as ind, dr, 1 / count(*) as cnt_koef\r\n\tFROM d_gr30 tg, t_fiders tf\r\n\tWHERE tg.idfiders = tf.idfiders AND dt >= ", startDateSql, " AND dt < ", endDateSql, " AND tg.idfiders IN (", this.nodeFiders[node], ") \r\n    AND dr IN (SELECT val FROM t_fidersparam WHERE idfiders IN (", this.nodeFiders[node], ")", " AND paramname in ('CALC_DR_IN', 'CALC_DR_OUT'))\r\n\tGROUP BY tg.idfiders, dt, dr, (ind - 1)\r\n) g\r\nLEFT JOIN\r\n(\r\n\tSELECT v.*, m.idmonth\r\n\tFROM v_zones v, t_seasonsmonth m\r\n\tWHERE v.idsTree = ", this.cbbZoneSut.SelectedValue, " AND v.idseason = m.idseason\r\n) z\r\nON ( (g.ind - 1) >= (z.startw - 1) AND g.ind <= z.endw AND z.idmonth = ", (MainVar.cDB_TYPE == "ORA") ? "extract(month from g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "month(g.dt)" : "DATE_PART('MONTH', g.dt)"), " )\r\nGROUP BY ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), ", g.ind, g.dr, z.idzone"
+                            "\r\nSELECT ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), " as dt, g.ind, g.dr, z.idzone, ", (MainVar.cDB_TYPE == "MS") ? "sum(cast(str(g.real_val * cnt_koef * 2, 15, 5) as float))" : "sum(cast(round(g.real_val * cnt_koef * 2, 5) as float))", " as real_val\r\nFROM\r\n(\r\n\tSELECT 1.0 as koef, sum(real_val) as real_val, tg.idfiders, min(dt) as dt, max(ind - 1) + 1 as ind, dr, 1.0 / count(*) as cnt_koef\r\n\tFROM d_gr30 tg, t_fiders tf\r\n\tWHERE tg.idfiders = tf.idfiders AND dt >= ", startDateSql, " AND dt < ", endDateSql, " AND tg.idfiders IN (", this.nodeFiders[node], ") \r\n    AND dr IN (SELECT val FROM t_fidersparam WHERE idfiders IN (", this.nodeFiders[node], ")", " AND paramname in ('CALC_DR_IN', 'CALC_DR_OUT'))\r\n\tGROUP BY tg.idfiders, dt, dr, (ind - 1)\r\n) g\r\nLEFT JOIN\r\n(\r\n\tSELECT v.*, m.idmonth\r\n\tFROM v_zones v, t_seasonsmonth m\r\n\tWHERE v.idsTree = ", this.cbbZoneSut.SelectedValue, " AND v.idseason = m.idseason\r\n) z\r\nON ( (g.ind - 1) >= (z.startw - 1) AND g.ind <= z.endw AND z.idmonth = ", (MainVar.cDB_TYPE == "ORA") ? "extract(month from g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "month(g.dt)" : "DATE_PART('MONTH', g.dt)"), " )\r\nGROUP BY ", (MainVar.cDB_TYPE == "ORA") ? "trunc(g.dt)" : ((MainVar.cDB_TYPE == "MS") ? "DATEADD(d, DATEDIFF(d, 0, g.dt), 0)" : "date_trunc('day', g.dt)"), ", g.ind, g.dr, z.idzone"
                          });
                         DataTable valueTable = this.dm.ExecQryNE(q, new object[0]);
                         if (valueTable != null)
@@ -467,7 +467,7 @@ namespace ARM
                             // Lists the directions configured for the node's fiders. Zero is left
                             // out. Each remaining direction gets one row per zone below, labelled
                             // with the in/out caption and A+ for value 1 or A- for anything else.
-                            q = string.Format("SELECT  distinct val, \r\n(case paramname when 'CALC_DR_IN' then '{1}: ' else '{2}: ' end) ||' '||(case val when 1 then 'A+' else 'A-' end)  valname \r\nFROM t_fidersparam p, sp_quality s\r\nWHERE p.val = s.dr and idfiders IN ({0}) AND paramname in ('CALC_DR_IN', 'CALC_DR_OUT') and p.val<>0", this.nodeFiders[node], CommonResource.grIn, CommonResource.grOut);
+                            q = string.Format("SELECT  distinct val, \r\n(case paramname when 'CALC_DR_IN' then '{1}: ' else '{2}: ' end) {3}' '{3}(case val when 1 then 'A+' else 'A-' end)  valname \r\nFROM t_fidersparam p, sp_quality s\r\nWHERE p.val = s.dr and idfiders IN ({0}) AND paramname in ('CALC_DR_IN', 'CALC_DR_OUT') and p.val<>0", this.nodeFiders[node], CommonResource.grIn, CommonResource.grOut, MainVar.DbPlus);
                             DataTable directionTable = this.dm.ExecQryNE(q, new object[0]);
                             if (directionTable != null)
                             {
