@@ -239,8 +239,11 @@ namespace ARM.Common
         /// </Summary>
         private void BtnClear_Click(object sender, EventArgs e)
         {
-            // Only shows all rows again and forgets the stored settings.
+            // Shows all rows again, clears a bound table's filter and sort, and forgets the stored settings.
             if (grd == null) return;
+            DataTable table = (grd.DataSource as DataTable) ?? tbl;
+            if (table != null)
+                table.DefaultView.RowFilter = table.DefaultView.Sort = "";
 
             List<DataGridViewRow> rows = null;
             rows = new List<DataGridViewRow>(grd.Rows.Cast<DataGridViewRow>());
