@@ -384,6 +384,27 @@ namespace Tests
             }
         }
 
+        // A template maket of days (a Dt group) with a half-hour group inside numbers the half-hours of each point
+        // from 1 (tag SortNum).
+        [Fact]
+        public void HalfHourRowsInsideADayGroupAreNumberedFromOne()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    var lines = TemplateMaketLines("<body><C_GROUP type=\"Dt\" shift_hours=\"0\"><EIC/><C_GROUP type=\"Gr30\">;<SortNum/>=<GRVal/></C_GROUP><CRLF/></C_GROUP></body>", () =>
+                        Jobs.Sql("insert into d_gr30 (val, real_val, real_val2, rcode, idfiders, dt, ind, dr, h25, integrity) select i, i, i, 100, f, @p0 + (i - 1) * interval '30 minutes', i, 1, 0, 100"
+                            + " from generate_series(1, 2) f, generate_series(1, 48) i", Day));
+                    Assert.Equal(Enumerable.Range(1, 48).Select(i => i + "=" + i), lines.Single(l => l.StartsWith("62Z0000000000011")).Split(';').Skip(1));
+                }
+                finally
+                {
+                    Clean();
+                }
+            }
+        }
+
         // A server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]
@@ -877,6 +898,19 @@ namespace Tests
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        // A config whose log levels are both 0 still starts the server with its main window (log level 1).
+        [Fact]
+        public void ZeroLogLevelsInTheConfigDoNotStopTheStart()
+        {
+            using (new ConfigFile())
+            using (var run = new ProgramRun("MailServer.exe", "MailServer.cfg", moreSettings: "<LoggerLevel>0</LoggerLevel><logLevel>0</logLevel>"))
+            {
+                Assert.True(ProgramRun.WaitFor(() => run.LoggedIn((int)M.AppList.MAILSERV), 90));
+                Assert.True(ProgramRun.WaitFor(() => ProgramRun.Windows().Contains("\"" + M.Properties.CommonResource.cMaketServer), 60));
+                Assert.False(run.HasExited);
             }
         }
 

@@ -406,7 +406,7 @@ namespace MailServer.GUI
             }
             edDelay.Value = Config.Instance.autoLoginTimeout;
             // A LoggerLevel of 0 takes the legacy logLevel value, and the result is clamped to
-            // 0..4. The edLogLevel control only accepts 1..4.
+            // 1..4, the range of the edLogLevel control.
             if (Config.Instance.LoggerLevel == 0)
             {
                 Config.Instance.LoggerLevel = Config.Instance.logLevel;
@@ -415,9 +415,9 @@ namespace MailServer.GUI
             {
                 Config.Instance.LoggerLevel = 4;
             }
-            else if (Config.Instance.LoggerLevel < 0)
+            else if (Config.Instance.LoggerLevel < 1)
             {
-                Config.Instance.LoggerLevel = 0;
+                Config.Instance.LoggerLevel = 1;
             }
             edLogLevel.Value = Config.Instance.LoggerLevel;
             edLogsDir.Text = Config.Instance.logDir;

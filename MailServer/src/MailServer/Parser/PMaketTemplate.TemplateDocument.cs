@@ -102,7 +102,7 @@ namespace MailServer.Parser
                   // half-hours get SortNum 0..99.
                   row.SortNum = intervalNum++;
                   return row;
-                }));
+                })).ToList();
               // Under a "Dt" grouping the nested part uses the date stored in the "Dt" parameter
               // instead of the report date.
               DateTime subDate = grouping == "Dt" ? (DateTime)subList.First().AddParams.First(p => p.ValueDenom == "Dt").Value : date;
