@@ -61,10 +61,10 @@ namespace MailServer.Parser
             else
             {
                 // The trailing underscore keeps the copy's name apart from the input file's name.
-                // File.Copy throws if such a copy is left over from an earlier run.
+                // A copy left over from an earlier run that failed to parse is overwritten.
                 fname = Path.GetFileNameWithoutExtension(fin.Name) + "_" + ".db";
                 currfile = Path.Combine(Path.GetDirectoryName(fin.Name), fname);
-                File.Copy(fin.Name, currfile);
+                File.Copy(fin.Name, currfile, true);
             }
 
             using (OleDbConnection myConnection = new OleDbConnection(Config.Instance.ParadoxConnectionStr + @"Data Source=" + longPath + @";"))
