@@ -859,10 +859,11 @@ group by idFiders, fiderpath, namefider, tp, tpsob, grsob, serial
                         days = span.Days;
                         hours = (24 * days) + hours;
                         this.gridJur.Rows[techRowIndex].Cells["colE31"].Value = $"{((hours < 10) ? ("0" + hours.ToString()) : hours.ToString())}:{((minutes < 10) ? ("0" + minutes.ToString()) : minutes.ToString())}:{((seconds < 10) ? ("0" + seconds.ToString()) : seconds.ToString())}";
+                        objDev += groupDev;
+                        objOver += groupOver;
+                        objUnder += groupUnder;
                     }
-                    // The group sums are reset before each group. The first group never adds into
-                    // objDev, objOver or objUnder, so the object totals hold only the second and
-                    // third groups.
+                    // The group sums are reset before each group.
                     groupDev = groupOver = groupUnder = 0.0;
                     if (listK.Count != 0)
                     {
