@@ -214,6 +214,48 @@ namespace Tests
             }
         }
 
+        // With fixed dates, the timed period view and both its times, left in a scheme window, come back in the next one.
+        [Fact]
+        public void FixedTimedPeriodIsRestoredInTheNextSchemeWindow()
+        {
+            Ui.ViewerLogin();
+            Config.Instance.Save(); // closing the window saves the config: it is put back afterwards
+            string cfg = System.IO.File.ReadAllText(MainVar.GetConfPath());
+            Config.Instance.fixDT = Config.Instance.saveWins = true;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var vf = OpenScheme(w);
+                        var tc = Ui.Field<KryptonNavigator>(vf, "TC");
+                        tc.SelectedPage = Ui.Field<KryptonPage>(vf, "tabMeterage");
+                        var f = (fViewMeterage)tc.SelectedPage.Tag;
+                        Ui.Field<ComboBox>(f, "cbPokaz").SelectedIndex = 3;
+                        Ui.Field<SelectTime>(f, "stmDate1").Value = new TimeSpan(10, 0, 0);
+                        Ui.Field<SelectTime>(f, "stmDate2").Value = new TimeSpan(15, 30, 0);
+                        Ui.Call(vf, "ViewF_FormClosed", vf, new FormClosedEventArgs(CloseReason.UserClosing));
+                    }
+                    using (var w = new MainW())
+                    {
+                        var vf = OpenScheme(w);
+                        var tc = Ui.Field<KryptonNavigator>(vf, "TC");
+                        tc.SelectedPage = Ui.Field<KryptonPage>(vf, "tabMeterage");
+                        var f = (fViewMeterage)tc.SelectedPage.Tag;
+                        Assert.Equal(3, Ui.Field<ComboBox>(f, "cbPokaz").SelectedIndex);
+                        Assert.Equal(new[] { new TimeSpan(10, 0, 0), new TimeSpan(15, 30, 0) },
+                            new[] { Ui.Field<SelectTime>(f, "stmDate1").Value, Ui.Field<SelectTime>(f, "stmDate2").Value });
+                    }
+                });
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(MainVar.GetConfPath(), cfg);
+                Config.Reload();
+            }
+        }
+
         // The daily graph (text view) lists the point's half-hour values of the day, slot by slot.
         [Fact]
         public void DailyGraphListsTheHalfHoursOfTheDay()

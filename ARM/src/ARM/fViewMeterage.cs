@@ -1217,7 +1217,7 @@ dr["idfiders"].ToString(), dtNow);
                     sqlPok = string.Format(
                         @"
 SELECT {0}fgetfiderpath(v.idfiders, 0) as fiderpath,
-	CASE WHEN {1} THEN namefider ELSE namefider {2} ' (' {2} (SELECT cast(serial as {10}) FROM t_schet WHERE idschet = {0}fgetidschet(v.idfiders,null)) {2} ')' END as namefider,
+	CASE WHEN {1} THEN namefider ELSE namefider {2} ' (' {2} (SELECT cast(serial as {10}) FROM t_schet WHERE idschet = {0}fgetidschet(v.idfiders,null)) {2} ')' END as namefider, '0' as serial,
 	v.dr as drs, {0}fgetzonename(zn) as zonename, bval, eval, {3} as potr, koef, {3} * koef / {4} as real_potr, 100 as rcode, v.idfiders, gs.znak, zn
 FROM
 (
@@ -1250,12 +1250,10 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
                         int rIndex = gridPokaz.Rows.Add(dr.ItemArray.Take(gridPokaz.ColumnCount).ToArray());
                         if (isTarif && gridPokaz.Rows[rIndex].Cells["bval"].Value.ToString() != "" && gridPokaz.Rows[rIndex].Cells["eval"].Value.ToString() != "")
                         {
-                            // Group multipliers are parsed as int, so a fractional multiplier
-                            // throws here.
-                            int koef = 1;
+                            double koef = 1;
                             if (gridPokaz.Columns.Contains("koef"))
                             {
-                                koef = int.Parse(gridPokaz.Rows[rIndex].Cells["koef"].Value.ToString());
+                                koef = double.Parse(gridPokaz.Rows[rIndex].Cells["koef"].Value.ToString());
                             }
 
                             double p;
@@ -1272,9 +1270,7 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
                                 double b = Math.Round(double.Parse(gridPokaz.Rows[rIndex].Cells["bval"].Value.ToString()), Config.Instance.PrecisionAutoread);
                                 p = Math.Round(double.Parse(gridPokaz.Rows[rIndex].Cells["eval"].Value.ToString()), Config.Instance.PrecisionAutoread) - b;
                                 if (gridPokaz.Columns.Contains("potr")) gridPokaz.Rows[rIndex].Cells["potr"].Value = p;
-                                // In this branch, real_potr is divided by delim again, while the
-                                // truncating branch does not divide.
-                                gridPokaz.Rows[rIndex].Cells["real_potr"].Value = p * koef / delim;
+                                gridPokaz.Rows[rIndex].Cells["real_potr"].Value = p * koef;
                             }
                             else
                             {
@@ -2043,9 +2039,10 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
                         cbPokaz.SelectedIndex = 3;
                         dtPokazBeg.Value = new DateTime(viewF.fixY1, viewF.fixM1, viewF.fixD1);
                         dtPokazEnd.Value = new DateTime(viewF.fixY2, viewF.fixM2, viewF.fixD2);
+                        // Setting stmDate1 saves both times, so the end time is read first.
+                        TimeSpan end = new TimeSpan(viewF.fixH2, viewF.fixMM2, 0);
                         stmDate1.Value = new TimeSpan(viewF.fixH1, viewF.fixMM1, 0);
-                        // Both times take fixH1 and fixMM1; the saved end time is not used here.
-                        stmDate2.Value = new TimeSpan(viewF.fixH1, viewF.fixMM1, 0);
+                        stmDate2.Value = end;
                     }
 
                     dtPokazBeg.ValueChanged += dtPokazBeg_ValueChanged;
@@ -2106,9 +2103,7 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
                 }
                 if (cbPokaz.SelectedIndex == 3)
                 {
-                    // The timed period is stored as dayshift, and SetDTValue maps dayshift back to
-                    // start of day.
-                    viewF.fixType = Convert.ToInt32(dtType.dayshift);
+                    viewF.fixType = Convert.ToInt32(dtType.periodshift);
                     viewF.fixD1 = dtPokazBeg.Value.Day;
                     viewF.fixM1 = dtPokazBeg.Value.Month;
                     viewF.fixY1 = dtPokazBeg.Value.Year;
