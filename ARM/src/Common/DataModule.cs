@@ -1097,7 +1097,7 @@ namespace Common
             }
         }
 
-        public static void UpdateBlob(string path, string name, int id)
+        public static bool UpdateBlob(string path, string name, int id)
         {
             byte[] bytes = null;
 
@@ -1109,9 +1109,9 @@ namespace Common
                 fs.Read(bytes, 0, Convert.ToInt32(fs.Length));
                 fs.Close();
             }
-            catch { }
+            catch { return false; }
             // This runs outside the try, so a path that cannot be hashed throws to the caller. A
-            // failed read above does not.
+            // failed read above returns false.
             var sha1 = ARM.MainVar.GetSha1(path);
 
             var s1 = "update rt_xls set x_name = '" + QuoteSql(name) + "', x_bytes={0} where x_id=" + id;
@@ -1127,11 +1127,12 @@ namespace Common
             else{
                 try{
                     if (localDM.IsFieldExists("rt_xls", "sha1"))
-                        localDM.ExecCommand(s2, ("'" + Bytes2Hex(bytes) + "'"), sha1);
+                        return localDM.ExecCommand(s2, ("'" + Bytes2Hex(bytes) + "'"), sha1);
                     else
-                        localDM.ExecCommand(s1, ("'" + Bytes2Hex(bytes) + "'"));
-                 }catch{}
+                        return localDM.ExecCommand(s1, ("'" + Bytes2Hex(bytes) + "'"));
+                 }catch{ return false; }
                  }
+            return true;
 
         }
 

@@ -563,14 +563,14 @@ namespace Common
         public static void ToConsole(int inLogLevel, int inSession, int inTransport, bool isError, string message, params object[] args)
         {
             // The database record is written even when the file log skipped the message for its
-            // level. Single quotes are turned into double quotes before formatting, and a bad
-            // format string throws here.
+            // level. Single quotes are turned into double quotes; as in the file log, formatting
+            // runs only when args are given, and then a bad format string throws here.
             ToLogFile(inLogLevel, inTransport, true, message, args);
                 MainVar.ToDbLog(
                     dbManager.dm,
                     isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Message,
                     Program.form.GlobalRequestID,
-                    string.Format(message.Replace('\'', '\"'), args),
+                    args != null && args.Length > 0 ? string.Format(message.Replace('\'', '\"'), args) : message.Replace('\'', '\"'),
                     inSession,
                     -1);
         }
@@ -635,15 +635,19 @@ namespace Common
                             header = string.Format("[{0}] {1} ({2} - {3})\r\n", DateTime.Now.ToString(MainVar.cDTime), CommonResource.cNewLog, CommonResource.logVersion, Assembly.GetExecutingAssembly().GetName().Version.ToString());
                         if (useSendMessage && Program.GUIMainWnd != IntPtr.Zero)
                         {
-                            // The BSTR is allocated here and not freed in this method; the
-                            // receiving window is expected to free it.
-                            SendToWindow(Program.GUIMainWnd, WM_USER, Marshal.StringToBSTR(header), IntPtr.Zero);
+                            // SendToWindow returns once the window has handled the text, and no
+                            // window here frees it, so the BSTR is freed after the call.
+                            IntPtr headerBstr = Marshal.StringToBSTR(header);
+                            SendToWindow(Program.GUIMainWnd, WM_USER, headerBstr, IntPtr.Zero);
+                            Marshal.FreeBSTR(headerBstr);
                         }
                     }
 
                     // This message is sent regardless of useSendMessage and even when the window
-                    // handle is zero.
-                    SendToWindow(Program.GUIMainWnd, WM_USER, Marshal.StringToBSTR(messageText), IntPtr.Zero);
+                    // handle is zero; its BSTR is freed after the call as well.
+                    IntPtr messageBstr = Marshal.StringToBSTR(messageText);
+                    SendToWindow(Program.GUIMainWnd, WM_USER, messageBstr, IntPtr.Zero);
+                    Marshal.FreeBSTR(messageBstr);
 
                     FileStream fs = null;
 

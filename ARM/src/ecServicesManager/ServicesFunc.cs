@@ -363,6 +363,7 @@ namespace ecServicesManager
                     // bool.ToString writes "True" or "False".
                     confData = replaceInConf(confData, "isStorePwd", isPwd.ToString());
                     confData = replaceInConf(confData, "Password", pwd);
+                    confData = replaceInConf(confData, "Server", srv);
                     confData = replaceInConf(confData, "DataBase", db);
                     confData = replaceInConf(confData, "DB_TYPE", dbt);
                     System.IO.File.WriteAllText(fName, confData);
