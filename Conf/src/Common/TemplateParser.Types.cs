@@ -831,8 +831,8 @@ namespace Common
         {
             ToLogFile(inLogLevel, inTransport, true, message, args);
             // The database log is written whatever the LoggerLevel filter decides. Single quotes
-            // are replaced only in the format string, not in args.
-            MainVar.ToDbLog(dbManager.dm, isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Message, Program.form.GlobalRequestID, string.Format(message.Replace('\'', '\"'), args), inSession, 0);
+            // are replaced only in the format string, not in args, which format it only when given.
+            MainVar.ToDbLog(dbManager.dm, isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Message, Program.form.GlobalRequestID, args != null && args.Length > 0 ? string.Format(message.Replace('\'', '\"'), args) : message.Replace('\'', '\"'), inSession, 0);
         }
 
         public static string GetLogFileName(int transportId)

@@ -569,11 +569,11 @@ namespace Common
         public static void ToConsole(int inLogLevel, int inSession, int inTransport, bool isError, string message, params object[] args)
         {
             ToLogFile(inLogLevel, inTransport, true, message, args);
-            // The database log is written whatever LoggerLevel is, unlike the file log. Its
-            // string.Format is not guarded, so a bad format string throws here. Single quotes
-            // become double quotes only in the database text.
+            // The database log is written whatever LoggerLevel is, unlike the file log. It is
+            // formatted only when args are given, and then a bad format string throws here. Single
+            // quotes become double quotes only in the database text.
             MainVar.ToDbLog(MainVar.localDM, isError ? MainVar.DbLogMessageType.Error : MainVar.DbLogMessageType.Message,
-                Program.form.GlobalRequestID, string.Format(message.Replace('\'', '"'), args), inSession, 0);
+                Program.form.GlobalRequestID, args != null && args.Length > 0 ? string.Format(message.Replace('\'', '"'), args) : message.Replace('\'', '"'), inSession, 0);
         }
         #endregion
 
