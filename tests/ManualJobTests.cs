@@ -165,6 +165,30 @@ namespace Tests
             }
         }
 
+        // A half-hour posted for a point whose meter records hours (60 minutes) leaves the hour it has as it was.
+        [Fact]
+        public void HalfHourOfAnHourlyMeterKeepsItsHour()
+        {
+            using (Jobs.Lock())
+            {
+                var day = new DateTime(2030, 6, 15);
+                Jobs.ClearDay(3, day, 1);
+                Jobs.Sql("update t_schet set idgrcom = 2 where idschet = 3");
+                Jobs.Sql("insert into d_gr (idfiders, dt, ind, dr, val, rcode) values (3, @p0, 2, 1, 10, 100)", day.AddHours(1));
+                try
+                {
+                    using (var w = Main())
+                        PostHalfHour(w, day);
+                    Assert.Equal(10.0, Jobs.Sql("select val from d_gr where idfiders = 3 and dr = 1 and dt = @p0", day.AddHours(1)));
+                }
+                finally
+                {
+                    Jobs.Sql("update t_schet set idgrcom = 1 where idschet = 3");
+                    Jobs.ClearDay(3, day, 1);
+                }
+            }
+        }
+
         // An hourly value typed for 14:00-15:00 is split over the meter's two half-hours of the profile.
         [Fact]
         public void HourValueIsSplitIntoHalfHours()

@@ -223,6 +223,14 @@ UPDATE d_gr30 SET pr_val = null WHERE idfiders = {0} AND dt >= {1} AND dt < {2} 
                             
                             if (tag30 == 1)
                             {
+                                var tmp = dm.GetObjectEx("select s.value from t_schet t, sp_grcom s where idfiders={0} and dt_end is null and t.idgrcom=s.idgrcom",
+                                                         new object[] {row.Cells[FID_IDX30].Value});
+                                var step = 30;
+                                if (tmp != null)
+                                    int.TryParse(tmp.ToString(), out step);
+                                // No half-hour of a longer meter interval can be written: none is cleared either.
+                                if (step > 30)
+                                    continue;
                                 recalcday = true;
                                 if (!dm.ExecCommand("delete from d_gr where idfiders={0} and dt>={1} and dt<{2} and dr={3} {4}",
                                                     CheckNull(row.Cells[FID_IDX30].Value),
@@ -270,12 +278,6 @@ UPDATE d_gr30 SET pr_val = null WHERE idfiders = {0} AND dt >= {1} AND dt < {2} 
 
                                 if (CheckNull(row.Cells[i + 1].Value) != "null")
                                 {
-                                    var tmp = dm.GetObjectEx("select s.value from t_schet t, sp_grcom s where idfiders={0} and dt_end is null and t.idgrcom=s.idgrcom",
-                                                             new object[] {row.Cells[FID_IDX30].Value});
-                                    var step = 30;
-                                    if (tmp != null)
-                                        int.TryParse(tmp.ToString(), out step);
-
                                     var nrow = 30 / step;
                                     var val = double.Parse(row.Cells[i + 1].Value.ToString().Replace(',', '.'));
                                     if (cb30Koef.Checked) val /= double.Parse(row.Cells["koef30"].Value.ToString());
