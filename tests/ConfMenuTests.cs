@@ -380,6 +380,39 @@ namespace Tests
             }
         }
 
+        // «Edit port» on a point's row in data completeness, the point polled by two ports of which none has mode 0,
+        // opens the dialog of its first port.
+        [Fact]
+        public void DataCompletenessEditsTheFirstPortWhenNoneHasModeZero()
+        {
+            var day = new DateTime(2031, 7, 1);
+            Action clean = () => { Jobs.ClearDay(1, day, 1); Jobs.Sql("delete from t_portdescr where idports in (905, 906); delete from t_ports where idports in (905, 906)"); };
+            clean();
+            Jobs.Sql("insert into d_gr30 (idfiders, dr, dt, val, real_val, rcode) select 1, 1, @p0 + interval '30 minutes' * g, 1, 1, 0 from generate_series(1, 5) g", day);
+            Jobs.Sql("insert into t_ports (idports, nameports, idtypeport, active, portmode) values (905, 'Test port C34', 1, 1, 1), (906, 'Test port C34b', 1, 1, 1); insert into t_portdescr (idports, idfiders) values (905, 1), (906, 1)");
+            string shown = null;
+            try
+            {
+                Main(m =>
+                {
+                    var da = OpenDataAnalysis(m, day);
+                    Ui.Call(da, "BtRefresh_Click", da, EventArgs.Empty);
+                    var g = Ui.Field<DataGridView>(da, "GrdGr30");
+                    g.CurrentCell = g.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["nameobject"].Value) == "Feeder 1").Cells["nameobject"];
+                    Ui.Call(da, "pmnGr30Edit_Click", da, EventArgs.Empty);
+                }, f =>
+                {
+                    if (f is PortForm) shown = Ui.Field<TextBox>(f, "EdName").Text;
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                Assert.Equal("Test port C34", shown);
+            }
+            finally
+            {
+                clean();
+            }
+        }
+
         // Close day (generation, compensation, fixation) fixes the day chosen for each point marked IS_FIXED.
         [Fact]
         public void CloseDayFixesTheChosenDayOfFixedPoints()

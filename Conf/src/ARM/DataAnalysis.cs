@@ -552,8 +552,8 @@ namespace ARM
                 if (ds.Tables["ports"].Rows.Count == 0)
                 {
                     dm.ExecQry(ds, "ports", "select * from t_ports where idports in ({0}) and portmode=0", ports);
-                    // Rows[0] throws when no port has mode 0.
-                    this.ShowPortForm(ds.Tables["ports"].Rows[0]["idports"].ToString());
+                    // When no port has mode 0 the first port of the point is opened.
+                    this.ShowPortForm(ds.Tables["ports"].Rows.Count > 0 ? ds.Tables["ports"].Rows[0]["idports"].ToString() : ports.Split(',')[0]);
                     return;
                 }
                 this.ShowPortForm(ds.Tables["ports"].Rows[0]["idports"].ToString());
@@ -586,7 +586,7 @@ namespace ARM
                 if (ds.Tables["ports"].Rows.Count == 0)
                 {
                     dm.ExecQry(ds, "ports", "select * from t_ports where idports in ({0}) and portmode=0", ports);
-                    this.ShowRegisterForm(ds.Tables["ports"].Rows[0]["idports"].ToString());
+                    this.ShowRegisterForm(ds.Tables["ports"].Rows.Count > 0 ? ds.Tables["ports"].Rows[0]["idports"].ToString() : ports.Split(',')[0]);
                     return;
                 }
                 this.ShowRegisterForm(ds.Tables["ports"].Rows[0]["idports"].ToString());
