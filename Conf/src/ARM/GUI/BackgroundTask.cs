@@ -452,9 +452,9 @@ GROUP by df.idfiders",
 					Result = ETaskResult.TransportError;
 				}
 
-				// A partial result is still logged as finished when SendFullDataOnly is off. Only
-				// when it is on does a non-AllOk result count as a failure.
-				if ((fTaskResult == ETaskResult.AllOk) || ((fTaskResult != ETaskResult.AllOk) && fTaskResult != ETaskResult.ParallelProcessing && !ft.SendFullDataOnly))
+				// A partial result is still logged as finished when SendFullDataOnly is off; a
+				// transport error never is.
+				if ((fTaskResult == ETaskResult.AllOk) || ((fTaskResult != ETaskResult.AllOk) && fTaskResult != ETaskResult.TransportError && fTaskResult != ETaskResult.ParallelProcessing && !ft.SendFullDataOnly))
 				{
 					log.ToConsole(1, ft.TransportId, ARM.Properties.CommonResource.logTaskFinishSuc + (fTaskResult != ETaskResult.AllOk ? ARM.Properties.CommonResource.logTaskResult : ""), new object[] { ft.TaskName });
 					if (ShowDialogs)
@@ -519,7 +519,7 @@ GROUP by df.idfiders",
 					}
 
 					var t2 = t.Key.TaskDescription;
-					if ((fTaskResult == ETaskResult.AllOk) || ((fTaskResult != ETaskResult.AllOk) && !t2.SendFullDataOnly))
+					if ((fTaskResult == ETaskResult.AllOk) || ((fTaskResult != ETaskResult.AllOk) && fTaskResult != ETaskResult.TransportError && !t2.SendFullDataOnly))
 					{
 						log.ToConsole(1, t2.TransportId, ARM.Properties.CommonResource.logTaskFinishSuc + (fTaskResult != ETaskResult.AllOk ? ARM.Properties.CommonResource.logTaskResult : ""), new object[] { t2.TaskName });
 						if (ShowDialogs)
