@@ -101,6 +101,7 @@ namespace Office
         {
             try
             {
+                LastException = null;
                 // The count is read before the empty target document is added, so the loop below
                 // copies exactly that many documents.
                 long count = (int)oDocuments.GetType().InvokeMember("Count", BindingFlags.GetProperty, null, oDocuments, null);
@@ -127,8 +128,9 @@ namespace Office
                     docItem.GetType().InvokeMember("Close", BindingFlags.InvokeMethod, null, docItem, new object[] { false });
                 }
             }
-            catch
+            catch (Exception e)
             {
+                LastException = e;
             }
         }
 
