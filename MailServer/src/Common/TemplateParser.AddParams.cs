@@ -171,7 +171,7 @@ WHERE {0} AND t.idnode = p.idnode AND s.paramdenom = p.paramdenom
          string.Join(", ", valueDenoms.Select(d => d.Qt())), nodesq, MainVar.DateToDateFormat(parDate.Date));
          var tbl = MainVar.localDM.ExecQryNE(qry);
 
-         var list = tbl?.Rows.Cast<DataRow>().SelectMany(r => getAddParam(r["typedenom"].ToString(), r["paramdenom"].ToString(), r["paramval"].ToString(), r["type"].ToString(), r["valsql"].ToString(), r["dateval"] as DateTime?)).ToList();
+         var list = tbl?.Rows.Cast<DataRow>().SelectMany(r => getAddParam(r["typedenom"].ToString(), r["paramdenom"].ToString(), r["paramval"].ToString(), r["type"].ToString(), r["valsql"].ToString(), r["dateval"] as DateTime?).Select(a => { a.NodeId = Convert.ToInt32(r["idnode"]); return a; })).ToList();
 
          if (list == null)
             list = new List<AddParam>();
