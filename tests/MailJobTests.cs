@@ -384,6 +384,32 @@ namespace Tests
             }
         }
 
+        // A template maket read by the template parser, sent for a node, with a Journal tag of one event code mails, for each point, the sum of the info values of
+        // that point's events of the code on the day (d_jurnal), leaving out events of other codes.
+        [Fact]
+        public void JournalMaketSumsThePointsEventsOfItsCode()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    var lines = TemplateMaketLines("<body><EIC/>;<Journal idevent=\"5\"/><CRLF/></body>", () =>
+                    {
+                        // the parser reads the points of the node the task sends for
+                        Jobs.Sql("update ms_tasks set use_template_parser = 1, sending_node_denom = 'OBJECT' where idtask = 901; insert into ms_mailfiders (idtask, subelement_id, subelement_type, sortnum) values (901, 2, 'N', 3)");
+                        Jobs.Sql("insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (2, 'EMAIL', 'substation@localhost', '2024-01-01')");
+                        Jobs.Sql("insert into d_jurnal (idfiders, dt, idsob, info, duration) values (1, @p0, 5, '3', 60), (1, @p1, 5, '4', 30), (1, @p1, 6, '100', 0)", Day.AddHours(10), Day.AddHours(12));
+                    });
+                    Assert.Equal("62Z0000000000011;7", lines.Single(l => l.StartsWith("62Z0000000000011")));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from d_jurnal where idfiders = 1 and dt >= @p0 and dt < @p1; delete from t_nodeparam where idnode = 2 and paramdenom = 'EMAIL'", Day, Day.AddDays(1));
+                    Clean();
+                }
+            }
+        }
+
         // A server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]

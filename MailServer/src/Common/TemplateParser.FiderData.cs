@@ -739,7 +739,7 @@ namespace Common
                 foreach (DataRow rdr in rec.Rows)
                 {
                     DataElem de = new DataElem(
-                        ElemType.QualityParam, eicToCodeInMaket ? eic : string.Empty, fiderId, Convert.ToInt32(rdr["idsob"]), Convert.ToDateTime(rdr["dt"]), nameFider, typeFider, 0,
+                        ElemType.Journal, eicToCodeInMaket ? eic : string.Empty, fiderId, Convert.ToInt32(rdr["idsob"]), Convert.ToDateTime(rdr["dt"]), nameFider, typeFider, 0,
                         serial.ToString(), serial_bil, nameType, koef, sortnum, nameFirma, eic, true);
                     de.Val.DataPresent = true;
                     koef = 1;
@@ -751,6 +751,8 @@ namespace Common
                     de.Val.StrVal = rdr["descr"].ToString();
                     de.SetAddParams(GetAddParams(fiderId, nodeDenoms, addParams, date));
                     de.SetAddParams(GetAddParams(idRP, nodeDenoms, addParams, date));
+                    // The Journal tag picks the events of its code by this parameter.
+                    de.AddParams.Set("Journal", "idevent", de.Dr, de.Dt);
                     result.Add(de);
                 }
             }
