@@ -410,6 +410,40 @@ namespace Tests
             }
         }
 
+        // A company's debt mailing (maket R2) stores the company's debt: with its last rent bill an ordinary one and a
+        // rent prepayment bill three months back, the month in between that was overpaid by 50 counts against the
+        // last month's unpaid 100.
+        [Fact]
+        public void DebtMailingCountsTheRentMonthsSinceThePrepaymentBill()
+        {
+            using (Jobs.Lock())
+            {
+                var m0 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                Func<int, string> num = k => "9/" + m0.AddMonths(k).ToString("MM") + "-1Р";
+                try
+                {
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Jobs.Sql("insert into sp_list (denom, val, name_param, val_attach) values ('IBS_DOC_TYPE', 'R2', 'Debt', '6')");
+                        Jobs.Sql("insert into t_nodeparam (idnode, paramdenom, paramval) values (1, 'IBS_EMAIL', 'company@localhost'), (1, 'IBS_SENDMES', '1'), (1, 'IBS_DBEG_DOG', @p0)", m0.AddMonths(-5).ToString("dd.MM.yyyy"));
+                        Jobs.Sql("insert into ibs_bill (id, noderef, b_d1, b_d2, b_type, b_num, d_pay) values (90001, 1, @p0, @p1, '1РП', '9/0-1РП', null), (90002, 1, @p1 + interval '1 day', @p2, '1Р', @p4, @p1 + interval '6 days'), (90003, 1, @p2 + interval '1 day', @p3, '1Р', @p5, @p2 + interval '6 days')",
+                            m0.AddMonths(-3), m0.AddMonths(-2).AddDays(-1), m0.AddMonths(-1).AddDays(-1), m0.AddDays(-1), num(-2), num(-1));
+                        Jobs.Sql("insert into ibs_bill_sub (id, par, priz, val) values (90001, 'BALCUR', 0, 0), (90002, 'ALLPAY', 0, 100), (90003, 'ALLPAY', 0, 100)");
+                        Jobs.Sql("insert into ibs_pay (noderef, dt, suma, month_index) values (1, @p0, 150, @p1)", m0.AddMonths(-2).AddDays(10), num(-2));
+                        Run();
+                    }
+                    Assert.Equal("-50.00", Jobs.Sql("select paramval from t_nodeparam where idnode = 1 and paramdenom = 'IBS_DOLG'"));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from ibs_pay where noderef = 1; delete from ibs_bill_sub where id between 90001 and 90003; delete from ibs_bill where id between 90001 and 90003");
+                    Jobs.Sql("delete from t_nodeparam where idnode = 1 and paramdenom like 'IBS%'; delete from sp_list where denom = 'IBS_DOC_TYPE'");
+                    Clean();
+                }
+            }
+        }
+
         // A server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]

@@ -282,9 +282,7 @@ where noderef = {0}  and b_type in ('1РП') and b_d1 = (select max(b_d1) from i
 
             }
             double sumc = 0; 
-            // Unlike the main section, rent months are counted from the month after per1, not
-            // per1P.
-            sumc = mm.Where(b => b.Key >= per1.AddMonths(1) && b.Key < dDogEnd.AddDays(1)).Sum(b => b.Value[1]);
+            sumc = mm.Where(b => b.Key >= per1P.AddMonths(1) && b.Key < dDogEnd.AddDays(1)).Sum(b => b.Value[1]);
             BalUP += sumc;
 
             List<double> mm1;
@@ -293,7 +291,7 @@ where noderef = {0}  and b_type in ('1РП') and b_d1 = (select max(b_d1) from i
             if (IsType1PR)
                 sumc = mm.Where(b => b.Key >= dDogStartR && b.Key < per1 && b.Value[1] < 0).Sum(b => b.Value[1]);
             else
-                sumc = mm.Where(b => b.Key >= dDogStartR && b.Key <= per1 && b.Value[1] < 0).Sum(b => b.Value[1]);
+                sumc = mm.Where(b => b.Key >= dDogStartR && b.Key <= per1P && b.Value[1] < 0).Sum(b => b.Value[1]);
             if (sumc < 0) BalUP += sumc;
             if (IsType1PR)
             {
