@@ -798,6 +798,32 @@ namespace Tests
             }
         }
 
+        // A receiving network-folder task loads a 30817 maket for point 1 whose meter has no interval type: the
+        // hourly values go into the point's interval values (d_gr) as the file gives them.
+        [Fact]
+        public void MaketForAPointWhoseMeterHasNoIntervalTypeIsLoaded()
+        {
+            using (Jobs.Lock())
+            {
+                DateTime day = new DateTime(2025, 8, 10);
+                try
+                {
+                    Jobs.Sql("update t_schet set idgrcom = null where idschet = 1");
+                    FolderTask(30817, "hours.txt", "((//30817:10.08.2025:4427:++\r\n(0011):300:" + string.Join(":", Enumerable.Range(1, 24)) + "\r\n==))\r\n");
+                    Jobs.Sql("update ms_tasks set objectid = '4427', date_mask = 'dd.MM.yyyy', number_mask = '0.000', decimal_separator = '.' where idtask = 903;"
+                        + " insert into ms_mailfiders (idtask, subelement_id, subelement_type, codeinmaket, draplus, sortnum) values (903, 1, 'F', '001', 1, 1)");
+                    Run(903);
+                    Assert.Equal("24 300", Jobs.Sql("select count(*) || ' ' || sum(val) from d_gr where idfiders = 1 and dr = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
+                }
+                finally
+                {
+                    Jobs.Sql("update t_schet set idgrcom = 1 where idschet = 1; delete from ms_mailfiders where idtask = 903");
+                    ClearFolderTask();
+                    Jobs.ClearDay(1, day, 1);
+                }
+            }
+        }
+
         // A receiving network-folder task given a balancing-market file whose only row is of a zone the loader does
         // not know reports a data error and archives the file, instead of failing the task as a transport error
         // and leaving the file in the inbox.

@@ -328,12 +328,12 @@ namespace Common
           case 28: integration = 30; break; // 26 + 2
           case 57: integration = 60; break; //56 + 2
         }
-      if (idSchet != integration)
+      if (idSchet > 0 && idSchet != integration)
       {
         var fder = dm.GetStringNE("select {0}fgetfiderpath(idfiders, 1) from t_fiders where idfiders = {1}", MainVar.FuncPrefix, realIdFider);
         WWErrors.ToConsole(1, tran, Properties.CommonResource.logIncomingMaketDataIntegration, integration, fder, idSchet);
         // The 1500 is an upper bound that leaves room for extra clock-change intervals. For
-        // example, 1500/48 gives 31 slots. If idSchet is 0 this division throws.
+        // example, 1500/48 gives 31 slots.
         var newData = new IPMaket.AcceptibleValues[1500 / idSchet];
         if (idSchet > integration)
         {
