@@ -180,19 +180,17 @@ where comp.src_idarc_ref = arch.idarc and arch.idtask = {0} and arch.dtdata >= {
 ";
 
                 var qryDt = dm.ExecQryNE (sqlSelCompensations, taskId, MainVar.DateToDateFormat (begDate), MainVar.DateToDateFormat (begDate.AddMonths (1)));
-                var bufSelDt = 22;
-                int biDtQuadrant = 379;
-                int taskDirection = 1;
-                DataRow[] datarowsAdded = qryDt.Select(string.Format("fidersid = {0} and directionid = {1}", biDtQuadrant, taskDirection));
+                var bufSelDt = task.IdSession;
+                DataRow[] datarowsAdded = qryDt.Select();
                 string sqlBufAdd = "";
 
                 for (int i = 0; i < datarowsAdded.Length; i++)
                 {
                     Console.WriteLine(datarowsAdded[i][0]);
-                    double valBuf = double.Parse(datarowsAdded[i][4].ToString());
+                    double valBuf = double.Parse(datarowsAdded[i]["val"].ToString());
                     sqlBufAdd +=
                         string.Format("update ms_compensation set dst_idarc_ref = {0} where src_idarc_ref = {1} and fidersid = {2} and directionid = {3}; ",
-                            bufSelDt, datarowsAdded[i][0], biDtQuadrant, taskDirection);
+                            bufSelDt, datarowsAdded[i][0], datarowsAdded[i]["fidersid"], datarowsAdded[i]["directionid"]);
                 }
 
                 dm.ExecCommand(sqlBufAdd);
