@@ -405,6 +405,66 @@ namespace Tests
             }
         }
 
+        // A template maket read by the template parser, sent for a node, with a Journal tag of one event code mails, for each point, the sum of the info values of
+        // that point's events of the code on the day (d_jurnal), leaving out events of other codes.
+        [Fact]
+        public void JournalMaketSumsThePointsEventsOfItsCode()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    var lines = TemplateMaketLines("<body><EIC/>;<Journal idevent=\"5\"/><CRLF/></body>", () =>
+                    {
+                        // the parser reads the points of the node the task sends for
+                        Jobs.Sql("update ms_tasks set use_template_parser = 1, sending_node_denom = 'OBJECT' where idtask = 901; insert into ms_mailfiders (idtask, subelement_id, subelement_type, sortnum) values (901, 2, 'N', 3)");
+                        Jobs.Sql("insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (2, 'EMAIL', 'substation@localhost', '2024-01-01')");
+                        Jobs.Sql("insert into d_jurnal (idfiders, dt, idsob, info, duration) values (1, @p0, 5, '3', 60), (1, @p1, 5, '4', 30), (1, @p1, 6, '100', 0)", Day.AddHours(10), Day.AddHours(12));
+                    });
+                    Assert.Equal("62Z0000000000011;7", lines.Single(l => l.StartsWith("62Z0000000000011")));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from d_jurnal where idfiders = 1 and dt >= @p0 and dt < @p1; delete from t_nodeparam where idnode = 2 and paramdenom = 'EMAIL'", Day, Day.AddDays(1));
+                    Clean();
+                }
+            }
+        }
+
+        // A company's debt mailing (maket R2) stores the company's debt: with its last rent bill an ordinary one and a
+        // rent prepayment bill three months back, the month in between that was overpaid by 50 counts against the
+        // last month's unpaid 100.
+        [Fact]
+        public void DebtMailingCountsTheRentMonthsSinceThePrepaymentBill()
+        {
+            using (Jobs.Lock())
+            {
+                var m0 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                Func<int, string> num = k => "9/" + m0.AddMonths(k).ToString("MM") + "-1Р";
+                try
+                {
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Jobs.Sql("insert into sp_list (denom, val, name_param, val_attach) values ('IBS_DOC_TYPE', 'R2', 'Debt', '6')");
+                        Jobs.Sql("insert into t_nodeparam (idnode, paramdenom, paramval) values (1, 'IBS_EMAIL', 'company@localhost'), (1, 'IBS_SENDMES', '1'), (1, 'IBS_DBEG_DOG', @p0)", m0.AddMonths(-5).ToString("dd.MM.yyyy"));
+                        Jobs.Sql("insert into ibs_bill (id, noderef, b_d1, b_d2, b_type, b_num, d_pay) values (90001, 1, @p0, @p1, '1РП', '9/0-1РП', null), (90002, 1, @p1 + interval '1 day', @p2, '1Р', @p4, @p1 + interval '6 days'), (90003, 1, @p2 + interval '1 day', @p3, '1Р', @p5, @p2 + interval '6 days')",
+                            m0.AddMonths(-3), m0.AddMonths(-2).AddDays(-1), m0.AddMonths(-1).AddDays(-1), m0.AddDays(-1), num(-2), num(-1));
+                        Jobs.Sql("insert into ibs_bill_sub (id, par, priz, val) values (90001, 'BALCUR', 0, 0), (90002, 'ALLPAY', 0, 100), (90003, 'ALLPAY', 0, 100)");
+                        Jobs.Sql("insert into ibs_pay (noderef, dt, suma, month_index) values (1, @p0, 150, @p1)", m0.AddMonths(-2).AddDays(10), num(-2));
+                        Run();
+                    }
+                    Assert.Equal("-50.00", Jobs.Sql("select paramval from t_nodeparam where idnode = 1 and paramdenom = 'IBS_DOLG'"));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from ibs_pay where noderef = 1; delete from ibs_bill_sub where id between 90001 and 90003; delete from ibs_bill where id between 90001 and 90003");
+                    Jobs.Sql("delete from t_nodeparam where idnode = 1 and paramdenom like 'IBS%'; delete from sp_list where denom = 'IBS_DOC_TYPE'");
+                    Clean();
+                }
+            }
+        }
+
         // A server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]
@@ -754,6 +814,32 @@ namespace Tests
                     Jobs.Sql("delete from ms_mailfiders where idtask = 903");
                     ClearFolderTask();
                     Jobs.ClearDay(1, spring, 1);
+                    Jobs.ClearDay(1, day, 1);
+                }
+            }
+        }
+
+        // A receiving network-folder task loads a 30817 maket for point 1 whose meter has no interval type: the
+        // hourly values go into the point's interval values (d_gr) as the file gives them.
+        [Fact]
+        public void MaketForAPointWhoseMeterHasNoIntervalTypeIsLoaded()
+        {
+            using (Jobs.Lock())
+            {
+                DateTime day = new DateTime(2025, 8, 10);
+                try
+                {
+                    Jobs.Sql("update t_schet set idgrcom = null where idschet = 1");
+                    FolderTask(30817, "hours.txt", "((//30817:10.08.2025:4427:++\r\n(0011):300:" + string.Join(":", Enumerable.Range(1, 24)) + "\r\n==))\r\n");
+                    Jobs.Sql("update ms_tasks set objectid = '4427', date_mask = 'dd.MM.yyyy', number_mask = '0.000', decimal_separator = '.' where idtask = 903;"
+                        + " insert into ms_mailfiders (idtask, subelement_id, subelement_type, codeinmaket, draplus, sortnum) values (903, 1, 'F', '001', 1, 1)");
+                    Run(903);
+                    Assert.Equal("24 300", Jobs.Sql("select count(*) || ' ' || sum(val) from d_gr where idfiders = 1 and dr = 1 and dt >= @p0 and dt < @p1", day, day.AddDays(1)));
+                }
+                finally
+                {
+                    Jobs.Sql("update t_schet set idgrcom = 1 where idschet = 1; delete from ms_mailfiders where idtask = 903");
+                    ClearFolderTask();
                     Jobs.ClearDay(1, day, 1);
                 }
             }
