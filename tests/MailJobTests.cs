@@ -405,6 +405,33 @@ namespace Tests
             }
         }
 
+        // A half-hour template maket of a task with auto compensation marks the month's pending compensation
+        // row of an earlier send of the task with the archive record of this send.
+        [Fact]
+        public void AutoCompensationMarksThePendingRowWithThisSendsArchive()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    TemplateMaketLines("<body><EIC/>;<GR1_50 devider=\";\"/><CRLF/></body>", () =>
+                    {
+                        Jobs.Sql("update ms_tasks set combine_bitmap = 1024 where idtask = 901");
+                        Jobs.Sql("insert into ms_archive (dt, idtask, dtdata, result) values (@p0, 901, @p0, 'earlier')", Day.AddDays(-5));
+                        Jobs.Sql("insert into ms_compensation (src_idarc_ref, fidersid, directionid, dt, val) select idarc, 1, 1, dtdata, 5 from ms_archive where idtask = 901");
+                        Jobs.Sql("insert into d_gr30 (val, real_val, real_val2, rcode, idfiders, dt, ind, dr, h25, integrity) select i, i, i, 100, f, @p0 + (i - 1) * interval '30 minutes', i, 1, 0, 100"
+                            + " from generate_series(1, 2) f, generate_series(1, 48) i", Day);
+                    });
+                    Assert.Equal(Jobs.Sql("select idarc from ms_archive where idtask = 901 and result <> 'earlier'"), Jobs.Sql("select dst_idarc_ref from ms_compensation where fidersid = 1 and dt = @p0", Day.AddDays(-5)));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from ms_compensation where src_idarc_ref in (select idarc from ms_archive where idtask = 901)");
+                    Clean();
+                }
+            }
+        }
+
         // A template maket read by the template parser, sent for a node, with a Journal tag of one event code mails, for each point, the sum of the info values of
         // that point's events of the code on the day (d_jurnal), leaving out events of other codes.
         [Fact]

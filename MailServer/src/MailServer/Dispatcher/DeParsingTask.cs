@@ -148,8 +148,9 @@ namespace MailServer.Dispatcher
 
             // The session id is taken from the archive sequence before building, so the archive
             // record and UPPD share one id.
+            task.IdSession = Common.dbManager.dm.GetNextIdFromSequence("seq_idArc_ms_Archive", "ms_Archive", "idArc");
             this.deParser = new DeParser(this.FileName, this.maketType, this.task, this.date)
-            { SessionId = Common.dbManager.dm.GetNextIdFromSequence("seq_idArc_ms_Archive", "ms_Archive", "idArc") };
+            { SessionId = task.IdSession };
             bool eSignFail = false;
             try
             {
