@@ -458,6 +458,30 @@ namespace Tests
             }
         }
 
+        // A Journal tag that lists several event codes sums the point's events of each of them and of no other code.
+        [Fact]
+        public void JournalMaketOfSeveralCodesSumsTheEventsOfEach()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    var lines = TemplateMaketLines("<body><EIC/>;<Journal idevent=\"5,6\"/>;<Journal idevent=\"7\"/><CRLF/></body>", () =>
+                    {
+                        Jobs.Sql("update ms_tasks set use_template_parser = 1, sending_node_denom = 'OBJECT' where idtask = 901; insert into ms_mailfiders (idtask, subelement_id, subelement_type, sortnum) values (901, 2, 'N', 3)");
+                        Jobs.Sql("insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (2, 'EMAIL', 'substation@localhost', '2024-01-01')");
+                        Jobs.Sql("insert into d_jurnal (idfiders, dt, idsob, info, duration) values (1, @p0, 5, '3', 60), (1, @p1, 6, '100', 0), (1, @p1, 7, '20', 0)", Day.AddHours(10), Day.AddHours(12));
+                    });
+                    Assert.Equal("62Z0000000000011;103;20", lines.Single(l => l.StartsWith("62Z0000000000011")));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from d_jurnal where idfiders = 1 and dt >= @p0 and dt < @p1; delete from t_nodeparam where idnode = 2 and paramdenom = 'EMAIL'", Day, Day.AddDays(1));
+                    Clean();
+                }
+            }
+        }
+
         // A company's debt mailing (maket R2) stores the company's debt: with its last rent bill an ordinary one and a
         // rent prepayment bill three months back, the month in between that was overpaid by 50 counts against the
         // last month's unpaid 100.

@@ -172,11 +172,11 @@ namespace Common
                             {
                                 IEnumerable<DataElem> j;
                                 // With idevent, only JQualityEvent elements dated strictly after
-                                // workPart.BeginDt that carry the same idevent count. Without it,
+                                // workPart.BeginDt with one of its idevent codes count. Without it,
                                 // the whole group counts regardless of type. j is re-enumerated
                                 // for Count, First and Sum.
-                                if (tag.Options.Get("idevent", out int on))
-                                    j = gr.Where(e => e.Type == ElemType.JQualityEvent && e.Dt > workPart.BeginDt && e.AddParams.Get("idevent", out int jn) && jn == on);
+                                if (tag.Options.Get("idevent", out string on))
+                                    j = gr.Where(e => e.Type == ElemType.JQualityEvent && e.Dt > workPart.BeginDt && e.AddParams.Get("idevent", out int jn) && on.SplitRemoveEmpty(',').Any(id => int.Parse(id.Trim()) == jn));
                                 else
                                     j = gr;
 

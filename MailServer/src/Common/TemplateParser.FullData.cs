@@ -528,7 +528,7 @@ namespace Common {
 			#region Journal
 			if (ti.Any(t => t.Key == "Journal"))
 			{
-				List<int> idEventList = ti.Where(t => t.Key == "Journal" && t.Options.Get("idevent", out int tmp)).Select(t => { t.Options.Get("idevent", out int temp); return temp; }).Distinct().ToList();
+				List<int> idEventList = ti.Where(t => t.Key == "Journal" && t.Options.Get("idevent", out string tmp)).SelectMany(t => t.Options["idevent"].SplitRemoveEmpty(',').Select(id => Convert.ToInt32(id.Trim()))).Distinct().ToList();
 				foreach (int fider in fiders)
 				{
 					// The end is passed as text: the day after the last report day, in MainVar.cDT

@@ -754,12 +754,11 @@ namespace Common
                             #endregion
                             #region Новые теги
                             case "Journal":
-                                // Every comma item must be an integer. Only the last parsed value
-                                // ends up in intVal and is stored, not the full list.
+                                // Every comma item must be an integer. The whole list is stored.
                                 if (!reader.GetAttr("idevent", out format) || !format.SplitRemoveEmpty(',').All(id => int.TryParse(id.Trim(), out intVal)))
                                     validArgumentsBuilder.Append("Error in event attribute in tag <Journal>");
                                 else
-                                    attrData.Add("idevent", intVal.ToString());
+                                    attrData.Add("idevent", format);
                                 if (reader.GetAttr("eventname", out current) && current)
                                     attrData.Add("eventname", current.ToString());
                                 validArgumentsBuilder.AppendFormat("{{{0}}}", argsListCount.GetCount(startTag, 1));
