@@ -214,6 +214,65 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Points 1 and 2 selected, the readings tab in the timed period view over the day, with A+ readings of 1000
+        /// at its start and 2000 at its end for both: the tab, whose grid ends with the channel total row.
+        /// </summary>
+        static fViewMeterage PeriodOfTwoPoints(MainW w, DateTime day)
+        {
+            var vf = OpenScheme(w);
+            var tree = Ui.Field<TreeControl>(vf, "Tree");
+            foreach (int id in new[] { 1, 2 })
+                tree.MWSchemeTree.SelectNode(Nodes(tree.SchemeTree.Nodes).Single(n => n.TypeDenom == "FIDER" && n.IdReal == id), id == 2);
+            var tc = Ui.Field<KryptonNavigator>(vf, "TC");
+            tc.SelectedPage = Ui.Field<KryptonPage>(vf, "tabMeterage");
+            var f = (fViewMeterage)tc.SelectedPage.Tag;
+            Ui.Field<ComboBox>(f, "cbPokaz").SelectedIndex = 3;
+            Ui.Field<DateTimePicker>(f, "dtPokazBeg").Value = day;
+            Ui.Field<DateTimePicker>(f, "dtPokazEnd").Value = day.AddDays(1);
+            Ui.Call(f, "timRefresh_Tick", f, EventArgs.Empty);
+            return f;
+        }
+
+        static void PeriodReadings(DateTime day, bool add)
+        {
+            Jobs.Sql("delete from d_gr30 where idfiders in (1, 2) and dt >= @p0 and dt < @p1", day, day.AddDays(2));
+            if (add) Jobs.Sql("insert into d_gr30 (idfiders, dt, ind, dr, val_pokaz, rcode, h25) select p, @p0 + (d - 1) * interval '1 day', 1, 1, 1000 * d, 100, 0 from generate_series(1, 2) p, generate_series(1, 2) d", day);
+        }
+
+        // With the placement (path) column shown, choosing path level 1 in its menu shortens each point's path
+        // to its last level and leaves the channel total row as the total.
+        [Fact]
+        public void PathLevelKeepsTheTotalRow()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 6, 1);
+            PeriodReadings(day, true);
+            Config.Instance.Save(); // the scheme window saves the config: it is put back afterwards
+            string cfg = System.IO.File.ReadAllText(MainVar.GetConfPath());
+            Config.Instance.ShowFiderPath = true;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var f = PeriodOfTwoPoints(w, day);
+                        Ui.Field<ToolStripMenuItem>(f, "toolStripMenuItem2").PerformClick();
+                        var rows = Ui.Field<DataGridView>(f, "gridPokaz").Rows.Cast<DataGridViewRow>()
+                            .Select(r => string.Join("|", new[] { "fiderpath", "real_potr" }.Select(c => Convert.ToString(r.Cells[c].Value, System.Globalization.CultureInfo.InvariantCulture)))).ToList();
+                        Assert.Equal(new[] { "Substation 1|1000", "Substation 1|1000", viewer::ARM.Properties.CommonResource.cTotal + "|2000" }, rows);
+                    }
+                });
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(MainVar.GetConfPath(), cfg);
+                Config.Reload();
+                PeriodReadings(day, false);
+            }
+        }
+
         // With fixed dates, the timed period view and both its times, left in a scheme window, come back in the next one.
         [Fact]
         public void FixedTimedPeriodIsRestoredInTheNextSchemeWindow()

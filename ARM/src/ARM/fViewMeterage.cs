@@ -1369,6 +1369,7 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
                                     if (Config.Instance.ShowFiderPath)
                                     {
                                         gridPokaz.Rows[rn].Cells["namefider"].Value = string.Empty;
+                                        gridPokaz.Rows[rn].Cells["fiderpathFULL"].Value = ARM.Properties.CommonResource.cTotal;
                                     }
 
                                     gridPokaz.Rows[rn].Cells["drs"].Value = MainVar.DirectionToStr(Convert.ToInt32(ctr), (int)viewF.EType, isCheckSource);
@@ -1406,6 +1407,7 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
                                 if (Config.Instance.ShowFiderPath)
                                 {
                                     gridPokaz.Rows[rn].Cells["namefider"].Value = string.Empty;
+                                    gridPokaz.Rows[rn].Cells["fiderpathFULL"].Value = ARM.Properties.CommonResource.cTotal;
                                 }
 
                                 gridPokaz.Rows[rn].Cells["drs"].Value =
@@ -2185,9 +2187,8 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
             for (int ind = 0; ind < Grd.RowCount; ind++)
             {
                 string expVal = Grd.Rows[ind].Cells[expInd].Value.ToString();
-                // The path separator is the first character of DIV_FOR_PATH; a longer value throws
-                // in Convert.ToChar.
-                string[] path = expVal.Split(Convert.ToChar(fgetfiderpathSlash));
+                // The path separator is the whole DIV_FOR_PATH value, as fgetfiderpath joins the levels with it.
+                string[] path = expVal.Split(new[] { fgetfiderpathSlash }, StringSplitOptions.None);
                 string pathVal = expVal;
                 // Only the last lv levels are shown; lv = 0 shows the full path. For example,
                 // "A/B/C/D" with lv 2 gives "C/D".
@@ -2200,7 +2201,7 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
                     }
 
                     if (pathVal.Length > 1)
-                        pathVal = pathVal.Substring(0, pathVal.Length - 1);
+                        pathVal = pathVal.Substring(0, pathVal.Length - fgetfiderpathSlash.Length);
                 }
                 else
                 {
