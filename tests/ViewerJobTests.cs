@@ -273,6 +273,42 @@ namespace Tests
             }
         }
 
+        // With the serial column shown, sorting it compares a point's row with the channel total row, whose serial is
+        // unset: the total row is left out of the order. (Mono's grid does not raise SortCompare; the handler is
+        // given the cell values the .NET grid gives it.)
+        [Fact]
+        public void SortingBySerialLeavesTheTotalRowOut()
+        {
+            Ui.ViewerLogin();
+            var day = new DateTime(2031, 6, 4);
+            PeriodReadings(day, true);
+            Config.Instance.Save(); // the scheme window saves the config: it is put back afterwards
+            string cfg = System.IO.File.ReadAllText(MainVar.GetConfPath());
+            Config.Instance.ShowColSN = true;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (var w = new MainW())
+                    {
+                        var f = PeriodOfTwoPoints(w, day);
+                        var grid = Ui.Field<DataGridView>(f, "gridPokaz");
+                        var serial = grid.Columns["serial"];
+                        var e = new DataGridViewSortCompareEventArgs(serial, grid.Rows[0].Cells[serial.Index].Value, grid.Rows[2].Cells[serial.Index].Value, 0, 2);
+                        Ui.Call(f, "gridPokaz_SortCompare", grid, e);
+                        Assert.Equal("100001", Convert.ToString(grid.Rows[0].Cells[serial.Index].Value));
+                        Assert.True(e.Handled);
+                    }
+                });
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(MainVar.GetConfPath(), cfg);
+                Config.Reload();
+                PeriodReadings(day, false);
+            }
+        }
+
         // With fixed dates, the timed period view and both its times, left in a scheme window, come back in the next one.
         [Fact]
         public void FixedTimedPeriodIsRestoredInTheNextSchemeWindow()

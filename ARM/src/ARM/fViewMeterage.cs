@@ -1942,7 +1942,7 @@ ORDER BY idfiders, case when v.dr < 0 then abs(v.dr) + 4 else v.dr end, zn", Mai
         private void gridPokaz_SortCompare(object sender, DataGridViewSortCompareEventArgs e)
         {
             // Записи с итогами в сортировке не учитываем
-            if ((e.CellValue1.ToString() == String.Empty) || (e.CellValue2.ToString() == String.Empty))
+            if ((Convert.ToString(e.CellValue1) == String.Empty) || (Convert.ToString(e.CellValue2) == String.Empty))
             {
                 e.Handled = true;
             }
