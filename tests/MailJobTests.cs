@@ -1155,5 +1155,38 @@ namespace Tests
                 }
             }
         }
+
+        // The send result window (FillLog) shows each task of a transport run with its own outcome: a node send
+        // with no node to send to adds no result row, and the mailed task beside it is still shown as sent.
+        [Fact]
+        public void ResultWindowShowsEachTaskWithItsOwnOutcome()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    using (var smtp = new Smtp(false))
+                    {
+                        Task(smtp.Port);
+                        Jobs.Sql("insert into ms_tasks (idtask, taskname, idmaket, idtransport, combine_bitmap, filemask, sending_node_denom, draplus, draminus) values (902, 'Test nodes', 6, 901, 0, 'nodes', 'OBJECT', 1, 0)");
+                        MailDb();
+                        using (var t = new M.GUI.BackgroundTask(M.GUI.BgTaskType.ByTransportId, 901, Day, true, mail::Common.UPPDManualStep.NONE))
+                        using (var f = new M.GUI.STaskResultListF())
+                        {
+                            t.TasksProcessing();
+                            f.FillLog(t);
+                            var items = Jobs.Field<ListBox>(f, "kbResultList").Items.Cast<object>().Select(i => i.ToString()).ToList();
+                            Assert.EndsWith(" " + M.Properties.CommonResource.cSuccess1 + "!", items.Single(i => i.StartsWith("Test readings - ")));
+                            Assert.EndsWith(" " + M.Properties.CommonResource.cUnSuccess + " !", items.Single(i => i.StartsWith("Test nodes - ")));
+                        }
+                    }
+                }
+                finally
+                {
+                    Jobs.Sql("delete from ms_archive where idtask = 902; delete from ms_tasks where idtask = 902");
+                    Clean();
+                }
+            }
+        }
     }
 }

@@ -19,12 +19,13 @@ namespace ARM.GUI
 {
     /// <summary>
     /// Outcome of one sent or received item; FileName holds the archive session id as text ("0"
-    /// when there is none).
+    /// when there is none), TaskId the task it belongs to.
     /// </summary>
     public struct TResultList
     {
         public string FileName;
         public bool Result;
+        public int TaskId;
 
         public TResultList(string fileName, bool result)
         {
@@ -199,7 +200,7 @@ namespace ARM.GUI
                                 last_result = deParser.TaskRealization(IsManual, useTransport);
                                 session_id = deParser.GetSessionID();
 
-                                ResultList.Add(new TResultList() { FileName = session_id.ToString(), Result = last_result == ETaskResult.AllOk });
+                                ResultList.Add(new TResultList() { FileName = session_id.ToString(), Result = last_result == ETaskResult.AllOk, TaskId = taskDescription.TaskId });
 
                                 // Pauses between company sends, at least one second when
                                 // SecSMTPDelay is 0.
@@ -235,7 +236,7 @@ namespace ARM.GUI
                                     session_id = deParser.GetSessionID();
                                 }
 
-                                ResultList.Add(new TResultList() { FileName = session_id.ToString(), Result = last_result == ETaskResult.AllOk });
+                                ResultList.Add(new TResultList() { FileName = session_id.ToString(), Result = last_result == ETaskResult.AllOk, TaskId = taskDescription.TaskId });
 
                                 System.Threading.Thread.Sleep(1000 * (Config.Instance.SecSMTPDelay == 0 ? 1 : Config.Instance.SecSMTPDelay));
                             }
@@ -375,7 +376,7 @@ namespace ARM.GUI
 
                         // Company and node sends already added their own result rows above.
                         if (!isIbsWarning && string.IsNullOrEmpty(taskDescription.SendingNodeDenom))
-                            ResultList.Add(new TResultList() { FileName = session_id.ToString(), Result = last_result == ETaskResult.AllOk });
+                            ResultList.Add(new TResultList() { FileName = session_id.ToString(), Result = last_result == ETaskResult.AllOk, TaskId = taskDescription.TaskId });
                         switch (last_result)
                         {
                             //---
@@ -409,7 +410,7 @@ namespace ARM.GUI
                         WWErrors.ToConsole(WWErrorLevels.eError, taskDescription.TransportId, ARM.Properties.CommonResource.cError + ": " + e);
 
                         last_result = ETaskResult.TransportError;
-                        ResultList.Add(new TResultList() { FileName = "0", Result = false });
+                        ResultList.Add(new TResultList() { FileName = "0", Result = false, TaskId = taskDescription.TaskId });
                         common_result = ETaskResult.TransportError;
                     }//catch
 
@@ -590,8 +591,8 @@ namespace ARM.GUI
         }
 
         /// <summary>
-        /// Pairs the tasks with ResultList by position, so it assumes one result row per task in
-        /// the same order.
+        /// Shows a task as successful when one of its own ResultList rows is: a task may have
+        /// several rows (one per company or node) or none (skipped, or nothing to send).
         /// </summary>
         public void FillLog(BackgroundTask InList)
         {
@@ -601,11 +602,10 @@ namespace ARM.GUI
                 return;
             }
 
-            int i = 0;
             foreach (MailTaskRecord item in InList.TasksList)
             {
                 string direct = (item.Direct == TransferDirections.SENDING) ? Properties.CommonResource.cSend : Properties.CommonResource.cAcc; 
-                kbResultList.Items.Add(item.TaskName + " - " + direct + (InList.ResultList[i++].Result ? " "+Properties.CommonResource.cSuccess1+"!" : " " + Properties.CommonResource.cUnSuccess + " !"));
+                kbResultList.Items.Add(item.TaskName + " - " + direct + (InList.ResultList.Any(r => r.TaskId == item.TaskId && r.Result) ? " "+Properties.CommonResource.cSuccess1+"!" : " " + Properties.CommonResource.cUnSuccess + " !"));
             }
         }
 
