@@ -1767,7 +1767,7 @@ CREATE TABLE ibs_bill_sub (
     idfiders integer,
     par varchar(50),
     priz integer DEFAULT 0,
-    val double precision
+    val varchar(255)
 );
 CREATE TABLE ibs_pay (
     noderef integer,

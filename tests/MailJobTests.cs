@@ -492,6 +492,35 @@ namespace Tests
             }
         }
 
+        // A bill maket run for a month with no bill builds the company's bill (accounts by platform, TYPE_BAL 1)
+        // with every row it writes, its operator's name among them (the PDF is not made here, SelectPdf being a stand-in).
+        [Fact]
+        public void BillBuiltForTheSendNamesItsOperator()
+        {
+            using (Jobs.Lock())
+            {
+                try
+                {
+                    Task(0);
+                    Jobs.Sql("insert into ms_maket (idmaket, maketname, idclass, is_sql) select 7, 'Template', '4', 0 where not exists (select 1 from ms_maket where idmaket = 7)");
+                    Jobs.Sql("delete from ms_template where idmaket = 7; insert into ms_template (idmaket, templatemaket) values (7, '<body></body>')");
+                    Jobs.Sql("update ms_tasks set idmaket = 7, objectid = '0' where idtask = 901; insert into sp_list (denom, val, name_param, val_attach) values ('IBS_BILL_TYPE', '0', 'Bill', '7')");
+                    Jobs.Sql("insert into t_sysparam (idparam, paramtype, paramname, val) values (90001, 17, 'TYPE_BAL', '1'), (90002, 17, 'NDS', '20')");
+                    Jobs.Sql("insert into ibs_platform (noderef, idfiders, d1) values (2, 1, '2024-01-01'); insert into ibs_volumes (noderef, idfiders, dt_period, vol_decl) values (2, 1, @p0, 100)", new DateTime(Day.Year, Day.Month, 1));
+                    Jobs.Sql("insert into ibs_company (idcomp, namecomp) values (90001, 'Test operator'); insert into t_nodeparam (idnode, paramdenom, paramval, dateval) values (2, 'IBS_OPERATOR', '90001', '2024-01-01')");
+                    Run();
+                    Assert.Equal("Test operator", Jobs.Sql("select s.val from ibs_bill b join ibs_bill_sub s on s.id = b.id where b.noderef = 2 and s.par = 'OPERATORNAME'"));
+                    Assert.Equal(5L, Jobs.Sql("select count(*) from ibs_bill b join ibs_bill_sub s on s.id = b.id where b.noderef = 2 and s.idfiders = 1"));
+                }
+                finally
+                {
+                    Jobs.Sql("delete from ibs_bill_sub where id in (select id from ibs_bill where noderef = 2); delete from ibs_bill where noderef = 2; delete from ibs_platform where noderef = 2; delete from ibs_volumes where noderef = 2");
+                    Jobs.Sql("delete from ibs_company where idcomp = 90001; delete from t_nodeparam where idnode = 2 and paramdenom = 'IBS_OPERATOR'; delete from sp_list where denom = 'IBS_BILL_TYPE'; delete from t_sysparam where idparam in (90001, 90002)");
+                    Clean();
+                }
+            }
+        }
+
         // A server that refuses the mail makes the run a transport error, and the work log (tab «Журнал»)
         // lists the day's log of the transport under its name, showing the refusal.
         [Fact]

@@ -12,9 +12,9 @@ namespace Common
     /// <summary>
     /// Builds or rebuilds one bill for a node and period. It returns -1 when a volume-based type
     /// has no positive declared volume for the month. It returns 0 when numbering, id allocation,
-    /// deleting the old bill or inserting the new header threw. Otherwise it returns the new bill
-    /// id. Line items go to ibs_bill_sub keyed by bill id, par, priz and, for per-feeder rows,
-    /// idfiders.
+    /// deleting the old bill or inserting the new header threw, or when a line item failed to
+    /// insert (that bill is removed). Otherwise it returns the new bill id. Line items go to
+    /// ibs_bill_sub keyed by bill id, par, priz and, for per-feeder rows, idfiders.
     /// </summary>
     public static int GetBillP(DM dm, string nodeId, DateTime dtBegB, DateTime dtEndB, string sTypeBill, string sTypeNode)
     {
@@ -52,7 +52,7 @@ namespace Common
       // Two-digit month, so the date string below always reads dd.MM.yyyy. For example, dtBegB of
       // 15.03 gives "03" and dtVol of 01.03 of that year.
       string monthText = dtBegB.Month >= 10 ? dtBegB.Month.ToString() : "0" + dtBegB.Month.ToString();
-      string dtVol = MainVar.DateToDateTimeFormat(Convert.ToDateTime("01." + monthText + "." + dtBegB.Year.ToString()));
+      string dtVol = MainVar.DateToDateTimeFormat(DateTime.ParseExact("01." + monthText + "." + dtBegB.Year.ToString(), "dd.MM.yyyy", CultureInfo.InvariantCulture));
       // Only the plain advance types and the distribution types are gated on declared volume. The
       // correction types ("К"), "1РП" and "1П" skip this check and are always billed.
       if (new string[12]
@@ -158,7 +158,8 @@ namespace Common
       query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OPERATORNAME',{1},'{2}')", billId, 0, (opername ?? "").Replace("'", "''"));
       try
       {
-        dm.ExecCommand(query);
+        if (!dm.ExecCommand(query))
+          errorFlag = (byte) 1;
       }
       catch (Exception)
       {
@@ -350,7 +351,8 @@ namespace Common
                 query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},'{2}',{4})", billId, 0, avansDates[index - 1].ToString(), parName, fiderId);
                 try
                 {
-                  dm.ExecCommand(query);
+                  if (!dm.ExecCommand(query))
+                    errorFlag = (byte) 1;
                 }
                 catch (Exception)
                 {
@@ -360,7 +362,8 @@ namespace Common
                 query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", billId, 0, avansVolumes[index - 1].ToString(), parName, fiderId);
                 try
                 {
-                  dm.ExecCommand(query);
+                  if (!dm.ExecCommand(query))
+                    errorFlag = (byte) 1;
                 }
                 catch (Exception)
                 {
@@ -369,7 +372,8 @@ namespace Common
                 query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", billId, 0, avansAll.ToString(), parName, fiderId);
                 try
                 {
-                  dm.ExecCommand(query);
+                  if (!dm.ExecCommand(query))
+                    errorFlag = (byte) 1;
                 }
                 catch (Exception)
                 {
@@ -378,7 +382,8 @@ namespace Common
                 query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'{3}',{1},{2},{4})", billId, 0, avansNds.ToString(), parName, fiderId);
                 try
                 {
-                  dm.ExecCommand(query);
+                  if (!dm.ExecCommand(query))
+                    errorFlag = (byte) 1;
                 }
                 catch (Exception)
                 {
@@ -388,7 +393,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'VAL',{1},{2},{3})", billId, 0, volume.ToString(), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -396,7 +402,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'COST',{1},{2},{3})", billId, 0, tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -404,7 +411,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',0,{1},{2})", billId, sumTotal.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -412,7 +420,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMNDS',0,{1},{2})", billId, sumNds.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -420,7 +429,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMALL',0,{1},{2})", billId, sumAll.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -442,7 +452,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", billId, 0, overpayment.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -450,7 +461,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", billId, 0, payCur.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -458,7 +470,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", billId, 0, balCur.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -466,7 +479,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", billId, 0, allPay.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -474,7 +488,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", billId, 0, allPayNds.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -535,7 +550,8 @@ namespace Common
               query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'VAL',{1},{2},{3})", billId, classRef, volume.ToString(), fiderId);
               try
               {
-                dm.ExecCommand(query);
+                if (!dm.ExecCommand(query))
+                  errorFlag = (byte) 1;
               }
               catch (Exception)
               {
@@ -543,7 +559,8 @@ namespace Common
               query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'COST',{1},{2},{3})", billId, classRef, tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), fiderId);
               try
               {
-                dm.ExecCommand(query);
+                if (!dm.ExecCommand(query))
+                  errorFlag = (byte) 1;
               }
               catch (Exception)
               {
@@ -551,7 +568,8 @@ namespace Common
               query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',{1},{2},{3})", billId, classRef, lineSum.ToString("F2"), fiderId);
               try
               {
-                dm.ExecCommand(query);
+                if (!dm.ExecCommand(query))
+                  errorFlag = (byte) 1;
               }
               catch (Exception)
               {
@@ -560,7 +578,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',0,{1},{2})", billId, sumTotal.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -568,7 +587,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMNDS',0,{1},{2})", billId, sumNds.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -576,7 +596,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMALL',0,{1},{2})", billId, sumAll.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -597,7 +618,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", billId, 0, overpayment.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -605,7 +627,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", billId, 0, payCur.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -613,7 +636,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", billId, 0, balCur.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -621,7 +645,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", billId, 0, allPay.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -629,7 +654,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", billId, 0, allPayNds.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -678,7 +704,8 @@ namespace Common
               query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'VAL',{1},{2},{3})", billId, classRef, volume.ToString(), fiderId);
               try
               {
-                dm.ExecCommand(query);
+                if (!dm.ExecCommand(query))
+                  errorFlag = (byte) 1;
               }
               catch (Exception)
               {
@@ -686,7 +713,8 @@ namespace Common
               query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'COST',{1},{2},{3})", billId, classRef, tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), fiderId);
               try
               {
-                dm.ExecCommand(query);
+                if (!dm.ExecCommand(query))
+                  errorFlag = (byte) 1;
               }
               catch (Exception)
               {
@@ -694,7 +722,8 @@ namespace Common
               query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',{1},{2},{3})", billId, classRef, lineSum.ToString("F2"), fiderId);
               try
               {
-                dm.ExecCommand(query);
+                if (!dm.ExecCommand(query))
+                  errorFlag = (byte) 1;
               }
               catch (Exception)
               {
@@ -703,7 +732,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUM',0,{1},{2})", billId, sumTotal.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -711,7 +741,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMNDS',0,{1},{2})", billId, sumNds.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -719,7 +750,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val, idfiders) values({0},'SUMALL',0,{1},{2})", billId, sumAll.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -763,7 +795,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", billId, 0, payCur.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -771,7 +804,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", billId, 0, balCur.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -779,7 +813,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", billId, 0, allPay.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -787,7 +822,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", billId, 0, allPayNds.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -795,7 +831,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", billId, 0, overpayment.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -833,7 +870,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'VAL',{1},{2},{3})", billId, 0, volume.ToString(), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -841,7 +879,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'COST',{1},{2},{3})", billId, 0, tariff.ToString("F" + Config.Instance.PrecisionTAR.ToString()), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -849,7 +888,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUM',0,{1},{2})", billId, sumTotal.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -857,7 +897,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMNDS',0,{1},{2})", billId, sumNds.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -865,7 +906,8 @@ namespace Common
             query = string.Format("insert into ibs_bill_sub (id, par, priz, val,idfiders) values({0},'SUMALL',0,{1},{2})", billId, sumAll.ToString("F2"), fiderId);
             try
             {
-              dm.ExecCommand(query);
+              if (!dm.ExecCommand(query))
+                errorFlag = (byte) 1;
             }
             catch (Exception)
             {
@@ -904,7 +946,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'PAYCUR',{1},{2})", billId, 0, payCur.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -912,7 +955,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'BALCUR',{1},{2})", billId, 0, balCur.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -920,7 +964,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAY',{1},{2})", billId, 0, allPay.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -928,7 +973,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'ALLPAYNDS',{1},{2})", billId, 0, allPayNds.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -936,7 +982,8 @@ namespace Common
           query = string.Format("insert into ibs_bill_sub (id, par, priz, val) values({0},'OVERPAYMENT',{1},{2})", billId, 0, overpayment.ToString("F2"));
           try
           {
-            dm.ExecCommand(query);
+            if (!dm.ExecCommand(query))
+              errorFlag = (byte) 1;
           }
           catch (Exception)
           {
@@ -944,9 +991,12 @@ namespace Common
           break;
         }
       }
-      // A type not matched by the switch still returns the new id, leaving a bill that holds only
-      // the operator name row.
-      return billId;
+      // A line item that failed to insert leaves the bill incomplete, so it is removed and 0
+      // returned. A type not matched by the switch still returns the new id, leaving a bill that
+      // holds only the operator name row.
+      if (errorFlag == 1)
+        dm.ExecCommand("delete from ibs_bill_sub where id = {0}; delete from ibs_bill where id = {0}", billId);
+      return errorFlag == 1 ? 0 : billId;
     }
 
     /// <summary>

@@ -228,11 +228,11 @@ namespace MailServer.Parser
                             // SQL text. The newest matching bill wins.
                             billId = ARM.MainVar.localDM.GetNumberNE("SELECT max(id) FROM ibs_bill WHERE noderef = {0} AND b_type = '{1}' AND b_d1 = {2} AND b_d2 = {3}",
                                 new object[] { companyId, billType.Replace("'", "''"), ARM.MainVar.DateToDateFormat(date), ARM.MainVar.DateToDateFormat(periodEnd) });
-                            // A missing bill is generated only for bills. For acts a missing bill
-                            // ends in DataError.
+                            // A missing bill is generated only for bills. For acts a missing bill,
+                            // and for bills one that failed to build (0), ends in DataError.
                             if (isBill && billId == int.MinValue)
                                 billId = Common.GetDataClass.GetBill(ARM.MainVar.localDM, companyId.ToString(), date, periodEnd, billType, minTreeLevel);
-                            if (billId == int.MinValue)
+                            if (billId == int.MinValue || billId == 0)
                             {
                                 return new SMaketProcessingResult(0)
                                 {
